@@ -1,0 +1,27 @@
+using System.Windows.Forms;
+
+using DevExpress.Utils;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.Controls;
+
+
+namespace IXRATOR.DevGridOp
+{
+    /// <summary>
+    /// Main-position pane that shows both row and column headers.
+    /// </summary>
+    public class CDevGridOpMainRouter : CDevGridOpBase
+    {
+        public CDevGridOpMainRouter(CDevGridOpManager oGridOpManager, DevExpress.XtraGrid.GridControl oGrid, int nColumnsCount, int nRowsCount)
+            : base(oGridOpManager, oGrid, DevGridPosition.Main, nColumnsCount, nRowsCount)
+        {
+            GridFormat.DisplayRowColumnHeaders(true, true);
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System.Windows.Forms;
+using DevExpress.XtraBars.Ribbon;
+using DevExpress.XtraBars;
+using DevExpress.XtraTab;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraEditors;
+using RENRITIA.DrawLib;
+
+namespace IXRATOR
+{
+    /// <summary>
+    /// MuteCore Attributes
+    /// </summary>
+    public class FormMuteMask : FormMaskBase
+    {
+        private DataMute mute;
+        private int N;
+
+        #region Design Members Declaration
+        private BackstageViewItemSeparator backstageViewItemSeparator1;
+        private System.ComponentModel.IContainer components = null;
+        #endregion
+
+        #region Constructors
+        /// <summary>
+        /// Parameterless constructor for the forms designer only. It skips InitUI and leaves mute
+        /// null, so no mask grid is built.
+        /// </summary>
+        public FormMuteMask()//帮助设计器的
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// New Form by "Designer"
+        /// </summary>
+        public FormMuteMask(CDataBase presetCoreData)
+            : base(presetCoreData)
+        {
+            // The data must be a DataMute, or the cast throws InvalidCastException. A null passes
+            // the cast but fails when N is read on the next line.
+            this.mute = (DataMute)presetCoreData;
+            this.N = mute.N;
+
+            InitializeComponent();
+
+            // Runs after InitializeComponent so the designer layout exists before the mask grid is
+            // added.
+            InitUI();
+        }
+        #endregion
+
+        #region Construct Module-Dependent GUI Objects
+        private void InitUI()
+        {
+            //Grp1
+            CMaskAttrGroup grp = Mask.AddGroup();
+            grp.RowNames = new string[] 
+            {
+                "Muted"
+            };
+            // One mask array per row name, in the same order as RowNames.
+            grp.MaskValuesOrg = new bool[][]
+            {
+                mute.Mask_Muted
+            };
+
+            //创建布局
+            CreateLayout(Mask);
+
+            // The dialog title is the block's full prototype name.
+            this.Text = Module.ModuleProto.FullName;
+            this.ResumeLayout(false);
+        }
+        #endregion
+
+        #region  Designer generated code
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.backstageViewItemSeparator1 = new DevExpress.XtraBars.Ribbon.BackstageViewItemSeparator();
+            this.SuspendLayout();
+            // 
+            // backstageViewItemSeparator1
+            // 
+            this.backstageViewItemSeparator1.Name = "backstageViewItemSeparator1";
+            // 
+            // Form1
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(104, 135);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.Name = "FormMuteMask";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+    }
+}

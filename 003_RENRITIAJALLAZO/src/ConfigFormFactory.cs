@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+using RENRITIA.Interfaces;
+using RENRITIA.Utils;
+
+namespace RENRITIA.JALLAZO
+{
+}

@@ -1,0 +1,15 @@
+namespace RENRITIA.JALLAZO.DevGridOp
+{
+    /*
+     * 说明: Set Room Group菜单的父ID枚举
+     */
+    public enum GroupClickMenuParentID
+    {
+        /// <summary>
+        /// The ordinals run from 0 to 2, in this order.
+        /// </summary>
+        SetSelectedRoomGroup,
+        SetRowRoomGroup,
+        SetColumnRoomGroup,
+    }
+}

@@ -1,0 +1,11 @@
+using RENRITIA.JALLAZO.DataInfo;
+
+namespace RENRITIA.JALLAZO.DevGridOp
+{
+    /// <summary>
+    /// 弹出的调节控件被单击时的处理器
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    public delegate void PopSpinClickingHandler(object sender, CPopSpinClickingArgs e);
+}

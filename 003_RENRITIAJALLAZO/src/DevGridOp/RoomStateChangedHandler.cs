@@ -1,0 +1,11 @@
+using RENRITIA.JALLAZO.DataInfo;
+
+namespace RENRITIA.JALLAZO.DevGridOp
+{
+    /// <summary>
+    /// 矩阵房间的状态改变处理器
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    public delegate void RoomStateChangedHandler(object sender, CRoomStateChangedArgs e);
+}

@@ -1,0 +1,15 @@
+namespace RENRITIA.JALLAZO
+{
+    /*
+     * [适用于DM8500]预置操作结果
+     */
+    public enum EnumPresetCmdResult
+    {
+        /// <summary>
+        /// There are no explicit values, so Success = 0, Fail = 1 and None = 2.
+        /// </summary>
+        Success,
+        Fail,
+        None,
+    }
+}

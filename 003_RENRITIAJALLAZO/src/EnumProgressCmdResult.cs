@@ -1,0 +1,16 @@
+namespace RENRITIA.JALLAZO
+{
+    /*
+     * [适用于DM8500]进度命令结果
+     */
+    public enum EnumProgressCmdResult
+    {
+        /// <summary>
+        /// None is 99 rather than 2, so it cannot be confused with a new result appended after
+        /// Fail.
+        /// </summary>
+        Success,
+        Fail,
+        None = 99
+    }
+}

@@ -1,0 +1,16 @@
+namespace RENRITIA.JALLAZO
+{
+    /*
+     * [适用于DM8500]保护状态
+     */
+    public enum EnumProtectionStatus
+    {
+        /// <summary>
+        /// With no explicit values, Unknown is 0 and therefore the default of an uninitialised
+        /// field.
+        /// </summary>
+        Unknown,
+        ProtectionOn,
+        ProtectionOff
+    };
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+
+using RENRITIA.JALLAZO.Common;
+
+namespace RENRITIA.JALLAZO.Net.Cmd
+{
+    /// <summary>
+    /// Reading and handling received commands are separate steps.
+    /// </summary>
+    public interface ICmdHandler
+    {
+
+        void BeginRead();
+
+        void HandleReceivedCmds();
+    }
+}

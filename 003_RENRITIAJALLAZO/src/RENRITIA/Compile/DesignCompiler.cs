@@ -1,0 +1,14 @@
+using RENRITIA.JALLAZO;
+using RENRITIA.Utils;
+using RENRITIA.Model;
+
+namespace RENRITIA.Compile
+{
+    /// <summary>
+    /// Empty base type for device-specific design compilers.
+    /// </summary>
+    public class DesignCompiler
+    {       
+        
+    }
+}

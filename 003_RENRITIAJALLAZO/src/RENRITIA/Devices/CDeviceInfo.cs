@@ -1,0 +1,5 @@
+using RENRITIA.Common.Utility;
+
+namespace RENRITIA.Devices
+{
+}

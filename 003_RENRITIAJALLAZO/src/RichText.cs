@@ -1,0 +1,6 @@
+using RENRITIA.Interfaces;
+using DevExpress.XtraRichEdit.Layout;
+
+namespace RENRITIA.JALLAZO
+{
+}

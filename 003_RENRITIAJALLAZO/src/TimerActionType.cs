@@ -1,0 +1,11 @@
+namespace RENRITIA.JALLAZO
+{
+    // Define timer actions.
+    public enum TimerActionType
+    {
+        /// <summary>
+        /// Mute all modules.
+        /// </summary>
+        MuteAll,
+    }
+}

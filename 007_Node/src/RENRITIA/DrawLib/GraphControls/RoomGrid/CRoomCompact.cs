@@ -1,0 +1,16 @@
+namespace RENRITIA.DrawLib.GraphControls.RoomGrid
+{
+    internal class CRoomCompact
+    {
+        public CRoomCompact()
+        {
+        }
+    }
+
+    internal class CRoomFull
+    {
+        public CRoomFull()
+        {
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using RENRITIA.DrawLib.lbnGraphic;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+namespace RENRITIA.DrawLib.GraphControls.RoomGrid
+{
+	/// <summary>
+	/// Passed to column header painting, carrying the target Graphics, bounds and style for one
+	/// column.
+	/// </summary>
+	public class CRoomGridCoumnsHeaderPaintArgs
+	{
+		public CRoomGridView m_GridView;
+		public System.Drawing.Graphics m_Graphics;
+		private RENRITIA.DrawLib.lbnGraphic.Style m_DrawingStyle;
+		public System.Drawing.Rectangle m_Bounds = System.Drawing.Rectangle.Empty;
+		/// <summary>
+		/// -1 until set by the constructor.
+		/// </summary>
+		private int m_ColumnIndex = -1;
+		private RENRITIA.DrawLib.lbnGraphic.ExtendedGraphics m_ExtendedGraphics = null;
+		public bool IsFocusColumn
+		{
+			get
+			{
+				// Compares against the view's current focus column each time it is read, so the
+				// answer follows focus changes.
+				return this.m_GridView.FocusColumnIndex == this.m_ColumnIndex;
+			}
+		}
+		public RENRITIA.DrawLib.lbnGraphic.ExtendedGraphics ExtendedGraphics
+		{
+			get
+			{
+				return this.m_ExtendedGraphics;
+			}
+		}
+		public RENRITIA.DrawLib.lbnGraphic.Style DrawingStyle
+		{
+			get
+			{
+				return this.m_DrawingStyle;
+			}
+		}
+		public System.Drawing.Rectangle Bounds
+		{
+			get
+			{
+				return this.m_Bounds;
+			}
+		}
+		public CRoomGridView GridView
+		{
+			get
+			{
+				return this.m_GridView;
+			}
+		}
+		public CRoomViewInfo ViewInfo
+		{
+			get
+			{
+				// Read through the grid view on every access, so the view must be set before this
+				// is used.
+				return this.m_GridView.ViewInfo;
+			}
+		}
+		public RENRITIA.DrawLib.lbnGraphic.GdiManager GdiManager
+		{
+			get
+			{
+				return this.m_GridView.GdiManager;
+			}
+		}
+		public System.Drawing.Graphics Graphics
+		{
+			get
+			{
+				return this.m_Graphics;
+			}
+		}
+		public int ColumnIndex
+		{
+			get
+			{
+				return this.m_ColumnIndex;
+			}
+		}
+		/// <summary>
+		/// Keeps the given Graphics and style by reference; they are meant for use only during the
+		/// paint call.
+		/// </summary>
+		public CRoomGridCoumnsHeaderPaintArgs(CRoomGridView oGridView, System.Drawing.Graphics g, System.Drawing.Rectangle rcBounds, int nColumnIndex, RENRITIA.DrawLib.lbnGraphic.Style oDrawingStyle, RENRITIA.DrawLib.lbnGraphic.ExtendedGraphics oExtendedGraphics)
+		{
+			this.m_GridView = oGridView;
+			this.m_Graphics = g;
+			this.m_Bounds = rcBounds;
+			this.m_ColumnIndex = nColumnIndex;
+			this.m_DrawingStyle = oDrawingStyle;
+			this.m_ExtendedGraphics = oExtendedGraphics;
+		}
+	}
+}
