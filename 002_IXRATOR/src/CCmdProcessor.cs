@@ -1874,7 +1874,7 @@ namespace IXRATOR
                 Array.Copy(data, offset, cmd, 10, dataLen);
             //---the data field end--------
 
-            byte[] chksum = UtilClient.CalcChecksum(cmd, 0, dataLen + 10);
+            byte[] chksum = CRC.CalcChecksum(cmd, 0, dataLen + 10);
             cmd[dataLen + 10] = chksum[0];
             cmd[dataLen + 11] = chksum[1];
             cmd[dataLen + 12] = CMD_END;

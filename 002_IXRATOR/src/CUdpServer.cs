@@ -181,7 +181,7 @@ namespace IXRATOR
             Array.Copy(client.DeviceInfo.DeviceIdBytes, 0, cmd, 14, 20);
 
             #region copy CheckSum
-            Byte[] check = UtilClient.CalcChecksum(cmd, 0, 34);
+            Byte[] check = CRC.CalcChecksum(cmd, 0, 34);
             cmd[34] = check[0];
             cmd[35] = check[1];
             #endregion
@@ -205,7 +205,7 @@ namespace IXRATOR
             Array.Copy(CCmdProcessor.CMD_FIND_DEVICE, 0, cmd, 4, CCmdProcessor.CMD_FIND_DEVICE.Length);
 
             #region copy CheckSum
-            Byte[] check = UtilClient.CalcChecksum(cmd, 0, 10);
+            Byte[] check = CRC.CalcChecksum(cmd, 0, 10);
             cmd[10] = check[0];
             cmd[11] = check[1];
             #endregion

@@ -88,16 +88,5 @@ namespace IXRATOR
             string deviceID = UtilClient.GetRowDeviceID(gridDeviceView, rowHandle);
             return NetService.ClientManager.GetInUseClientByID(deviceID);
         }
-
-        public static byte[] CalcChecksum(byte[] data, int offset, int dataLen)
-        {
-            ushort sum = 0;
-            for (int i = offset; i < offset + dataLen; i++)
-            {
-                sum += data[i];
-            }
-
-            return BitConverter.GetBytes(sum);
-        }
     }
 }

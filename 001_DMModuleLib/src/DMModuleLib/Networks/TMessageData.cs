@@ -1,5 +1,6 @@
 using System;
 using DMModuleLib.DataAccess.DesignFiles;
+using RENRITIA.Utils;
 
 namespace DMModuleLib.Networks
 {
@@ -194,7 +195,7 @@ namespace DMModuleLib.Networks
 
             // The checksum covers the header marker, the length field and the message data, which
             // is 8+n bytes. It must run after those writes and excludes the CRC and tail.
-            this.CheckSum = TNetworksUtil.CRC32Mcu(wt.GetActualBuffer(), offset, 8 + nDataLen);
+            this.CheckSum = CRC.CRC32Mcu(wt.GetActualBuffer(), offset, 8 + nDataLen);
             wt.WriteUInt32(offset + 8 + nDataLen, this.CheckSum);
             wt.WriteBytes(offset + 12 + nDataLen, MsgTail);
             return wt.GetActualBuffer();

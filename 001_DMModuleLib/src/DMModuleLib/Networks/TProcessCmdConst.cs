@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Net;
 using DMModuleLib.DataAccess.DesignFiles;
+using RENRITIA.Utils;
 
 namespace DMModuleLib.Networks
 {
@@ -85,7 +86,7 @@ namespace DMModuleLib.Networks
             offset = 8 + nDataLen;
             // Covers bytes 0..7+n, so it must run after the data is written and before the CRC and
             // tail.
-            uint nCheckSum = TNetworksUtil.CRC32Mcu(wt.GetActualBuffer(), 0, 8 + nDataLen);
+            uint nCheckSum = CRC.CRC32Mcu(wt.GetActualBuffer(), 0, 8 + nDataLen);
             wt.WriteUInt32(offset, nCheckSum);
             offset = 12 + nDataLen;
             wt.WriteBytes(offset, CMD_END);
@@ -117,7 +118,7 @@ namespace DMModuleLib.Networks
         //命令头约定长度	4
         public static readonly int CMD_HEAD_LEN = 4;
         //命令头
-        public static readonly byte[] CMD_HEAD = Encoding.ASCII.GetBytes("[RENRITIA-");
+        public static readonly byte[] CMD_HEAD = Encoding.ASCII.GetBytes("[REN");
         //命令尾约定长度	4
         public static readonly int CMD_END_LEN = 4;
         //命令尾

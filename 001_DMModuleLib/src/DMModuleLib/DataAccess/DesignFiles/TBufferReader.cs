@@ -78,7 +78,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
             return value;
         }
 
-        public Int64 ReadInt64(int offset, long value)
+        public Int64 ReadInt64(int offset)
         {
             if (CheckInvalid(offset, 8)) return 0;
             return BitConverter.ToInt64(m_Buffer, offset);

@@ -153,7 +153,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
             return v;
         }
 
-        public UInt64 ReadUInt64(int offset)
+        public UInt64 ReadUInt64(ref int offset)
         {
             if (CheckInvalid(offset, 8)) return 0;
             UInt64 v = BitConverter.ToUInt64(m_Buffer, offset);
