@@ -14,16 +14,11 @@ if ! dotnet build DMDesigner.sln -nologo -v q -clp:ErrorsOnly; then
   echo "build failed"; echo "0 passed, 1 failed"; exit 1
 fi
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-started=""
-if [ -z "${DISPLAY:-}" ]; then
-  export DISPLAY=:97
-  Xvfb $DISPLAY -screen 0 1280x1024x24 >/dev/null 2>&1 & started=$!
-  sleep 1
-fi
 export MONO_IOMAP=all
 out=$(mktemp)
-(cd tests/bin/Debug/net48 && mono "$runner" Tests.dll -noshadow -parallel none) 2>&1 | tee "$out"
-[ -n "$started" ] && kill "$started" 2>/dev/null
+run=(mono "$runner" Tests.dll -noshadow -parallel none)
+[ -z "${DISPLAY:-}" ] && run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
+(cd tests/bin/Debug/net48 && "${run[@]}") 2>&1 | tee "$out"
 summary=$(grep -E "Tests +Total:" "$out" | tail -1)
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 failed=$(echo "$summary" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
