@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace IXRATOR
 {
-    public class BandPoint : RENRITIA.BandData
+    public class BandPoint : BandData
     {
         // Dot Bounds for paint
         public RectangleF Bounds;       //中心点

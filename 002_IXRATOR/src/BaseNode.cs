@@ -11,7 +11,6 @@ using DevExpress.XtraEditors.Mask.Design;
 using DevExpress.XtraEditors.Mask;
 
 using Node;
-using Transitions;
 
 namespace IXRATOR
 {

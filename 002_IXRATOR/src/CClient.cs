@@ -5,7 +5,6 @@ using System.Net.NetworkInformation;
 using System.ComponentModel;
 using System;
 using System.Collections.Generic;
-using RENRITIA.DspNode.ModuleAttribute.Group;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;

@@ -5,9 +5,7 @@ using System.IO.Ports;
 using System.Net.NetworkInformation;
 using System.Collections.Generic;
 using System.Threading;
-using RENRITIA.UI;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
 using RENRITIA.Utils;
 
 

@@ -1,5 +1,5 @@
 using RENRITIA.Interfaces;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using Node.Comm;
 
 namespace IXRATOR

@@ -3,7 +3,6 @@ using System.Drawing.Text;
 using DevExpress.XtraBars;
 
 using Node;
-using Transitions;
 using RENRITIA.DrawLib;
 
 namespace IXRATOR

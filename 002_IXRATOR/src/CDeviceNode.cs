@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Text;
 
 using Node;
-using Transitions;
 using RENRITIA.DrawLib;
 
 namespace IXRATOR

@@ -1,12 +1,6 @@
 using System;
 using System.ComponentModel;
-using DM.Util;
-using DrawLib;
 using RENRITIA.DrawLib;
-using RENRITIA.Interfaces.Node;
-using RENRITIA.Interfaces.IXRATOR;
-using RENRITIA.Interfaces.Message;
-using RENRITIA.Interfaces.DXE;
 
 namespace IXRATOR
 {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using Node;
 
 namespace IXRATOR

@@ -1,7 +1,7 @@
 namespace IXRATOR
 {
     using DevExpress.XtraVerticalGrid;
-    using RENRITIA.Util;
+    using RENRITIA.Utils;
     using Node;
     using Node.Comm;
     using System;

@@ -5,13 +5,8 @@ using RENRITIA.Interfaces;
 using RENRITIA;
 using DevExpress.XtraBars;
 using System.Windows.Forms;
-using RENRITIA.Interfaces.DngNetControl;
-using RENRITIA.DspNode.ModuleAttribute.Group;
-using RENRITIA.DspNode.Interface;
 using DevExpress.XtraVerticalGrid;
-using RENRITIA.DspNode.ModuleAttribute.Group.Dynamic;
 using DevExpress.XtraGrid.Columns;
-using RENRITIA.DspNode;
 using Node;
 
 namespace IXRATOR

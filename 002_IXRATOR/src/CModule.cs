@@ -11,7 +11,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Designer;
 using Node;
 using Node.Comm;
-using Node.EFX;
 using IXRATOR;
 using System.Xml.Linq;
 

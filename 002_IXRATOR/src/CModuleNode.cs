@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Node;
 using System.Drawing;
 using System.IO;
-using IXRATOR.Blocks;
 using log4net;
 
 namespace IXRATOR

@@ -12,8 +12,6 @@ using System.Drawing.Design;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
 using RENRITIA.DrawLib;
-using RENRITIA.Interface;
-using Common;
 
 namespace IXRATOR
 {

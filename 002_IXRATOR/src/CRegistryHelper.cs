@@ -1,5 +1,5 @@
 using System;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using Node.Comm;
 using System.Windows.Forms;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraVerticalGrid;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using log4net;
 using log4net.Config;
 using Node.Comm;

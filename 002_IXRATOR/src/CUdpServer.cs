@@ -5,9 +5,7 @@ using System.IO.Ports;
 using System.Text;
 using System.Net.NetworkInformation;
 using System.Net;
-using RENRITIA.UI;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
 using RENRITIA.Utils;
 using System.Threading.Tasks;
 

@@ -1,8 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RENRITIA.Util;
-using RENRITIA.Designer;
+using RENRITIA.Utils;
 
 
 namespace IXRATOR

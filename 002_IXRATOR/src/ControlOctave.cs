@@ -15,7 +15,7 @@ namespace IXRATOR
         /// </summary>
         private int N = new int();
 
-        public Enum.EnumModuleType OctaveType = new Enum.EnumModuleType();
+        public EnumModuleType OctaveType = new EnumModuleType();
 
         #region 全局参数
 
@@ -85,11 +85,11 @@ namespace IXRATOR
             }
             // Types other than 1/3 and 2/3 octave keep factor 1.
             double factor = 1;
-            if(OctaveType== Enum.EnumModuleType.Equalizer_Octave_1_3)
+            if(OctaveType== EnumModuleType.Equalizer_Octave_1_3)
             {
                 factor = 1.0/3;
             }
-            else if(OctaveType == Enum.EnumModuleType.Equalizer_Octave_2_3)
+            else if(OctaveType == EnumModuleType.Equalizer_Octave_2_3)
             {
                 factor = 2.0/3;
             }

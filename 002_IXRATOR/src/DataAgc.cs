@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using IXRATOR.Node;
 using RENRITIA.Utils;
 
 namespace IXRATOR

@@ -2,7 +2,6 @@ using System;
 using RENRITIA;
 using RENRITIA.Utils;
 using Node;
-using RENRITIA.Meters;
 using System.Xml.Linq;
 using Node.Comm;
 
@@ -121,7 +120,7 @@ namespace IXRATOR
                 if (_Bypass_All != value)
                 {
                     _Bypass_All = value;
-                    if (!__NoFire) FireCmd(eParaID.Bypass_All, DT._bool, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Bypass_All, DT._bool, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -148,9 +147,9 @@ namespace IXRATOR
             N = n;
             BandIndex = 0;
             Band = new string[n];
-            Center_Frequence_HZ = new Decimals(n, this, eParaID.Center_Frequence_HZ, DT._float);
-            Bandwidth_octaves = new Decimals(n, this, eParaID.Bandwidth_octaves, DT._float);
-            Bypass_Band = new Bools(n, this, eParaID.Bypass_Band, DT._bool);
+            Center_Frequence_HZ = new Decimals(n, this, (int)EnumAttrType.Center_Frequence_HZ, DT._float);
+            Bandwidth_octaves = new Decimals(n, this, (int)EnumAttrType.Bandwidth_octaves, DT._float);
+            Bypass_Band = new Bools(n, this, (int)EnumAttrType.Bypass_Band, DT._bool);
             _Bypass_All = false;
             Channel_Identifier = "";
             ShowDragPoints = true;

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using IXRATOR.Node;
-using IXRATOR.Node.Comm;
 using RENRITIA.Utils;
 
 namespace IXRATOR

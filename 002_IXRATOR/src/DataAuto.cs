@@ -4,8 +4,6 @@ using RENRITIA.DrawLib;
 using RENRITIA.Interfaces;
 using RENRITIA.Utils;
 using Node;
-using Node.Devices;
-using Node.Documents;
 
 namespace IXRATOR
 {

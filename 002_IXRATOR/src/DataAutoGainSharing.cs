@@ -1,9 +1,7 @@
 using System;
 using Node;
 using Node.Comm;
-using Node.Defines;
 using RENRITIA.Utils;
-using RENRITIA.Module.GALRELOR;
 using System.IO;
 
 namespace IXRATOR

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using RENRITIA.Utils;
-using RENRITIA.Comm;
 using Node;
 using Node.Comm;
 using System.IO;
-using DataEngine;
 
 namespace IXRATOR
 {

@@ -1,8 +1,6 @@
 using System;
 using Node;
 using Node.Comm;
-using Node.Defines;
-using RENRITIA.Module.GALRELOR;
 using RENRITIA.Utils;
 using System.Runtime.CompilerServices;
 

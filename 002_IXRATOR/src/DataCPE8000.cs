@@ -4,8 +4,6 @@ using System.ComponentModel;
 using Node;
 using Node.Comm;
 using RENRITIA.Utils;
-using Node.Defines;
-using RENRITIA.Module.GALRELOR;
 
 namespace IXRATOR {
     /// <summary>

@@ -2,10 +2,7 @@ using System;
 using System.Linq;
 using Node;
 using Node.Comm;
-using Node.Defines;
-using RENRITIA.Interface;
 using RENRITIA.Utils;
-using RENRITIA.Module.GALRELOR;
 using System.IO;
 
 namespace IXRATOR

@@ -62,11 +62,11 @@ namespace IXRATOR
         public override void CopyMaskFrom(CDataBase dataPreset)
         {
             var t = (DataComplimiter)dataPreset;
-            Mask_Attack_Time_ms = DM.Utils.Util.CloneBools(t.Mask_Attack_Time_ms);
-            Mask_Release_Time_ms = DM.Utils.Util.CloneBools(t.Mask_Release_Time_ms);
-            Mask_Compression_Ratio = DM.Utils.Util.CloneBools(t.Mask_Compression_Ratio);
-            Mask_Threshold_dB = DM.Utils.Util.CloneBools(t.Mask_Threshold_dB);
-            Mask_Bypass = DM.Utils.Util.CloneBools(t.Mask_Bypass);
+            Mask_Attack_Time_ms = RENRITIA.Utils.Util.CloneBools(t.Mask_Attack_Time_ms);
+            Mask_Release_Time_ms = RENRITIA.Utils.Util.CloneBools(t.Mask_Release_Time_ms);
+            Mask_Compression_Ratio = RENRITIA.Utils.Util.CloneBools(t.Mask_Compression_Ratio);
+            Mask_Threshold_dB = RENRITIA.Utils.Util.CloneBools(t.Mask_Threshold_dB);
+            Mask_Bypass = RENRITIA.Utils.Util.CloneBools(t.Mask_Bypass);
             this.MaskOn = t.MaskOn;
         }
 
@@ -81,7 +81,7 @@ namespace IXRATOR
                 if (_Attack_Time_ms != value)
                 {
                     _Attack_Time_ms = value;
-                    if (!__NoFire) FireCmd((int)enumCmd.Attack_Time_ms, DT._float, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Attack_Time_ms, DT._float, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -96,7 +96,7 @@ namespace IXRATOR
                 if (_Release_Time_ms != value)
                 {
                     _Release_Time_ms = value;
-                    if (!__NoFire) FireCmd((int)enumCmd.Release_Time_ms, DT._float, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Release_Time_ms, DT._float, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -111,7 +111,7 @@ namespace IXRATOR
                 if (_Compression_Ratio != value)
                 {
                     _Compression_Ratio = value;
-                    if (!__NoFire) FireCmd((int)enumCmd.Compression_Ratio, DT._float, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Compression_Ratio, DT._float, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -126,7 +126,7 @@ namespace IXRATOR
                 if (_Threshold_dB != value)
                 {
                     _Threshold_dB = value;
-                    if (!__NoFire) FireCmd((int)enumCmd.Threshold_dB, DT._float, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Threshold_dB, DT._float, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -141,7 +141,7 @@ namespace IXRATOR
                 if (_Bypass != value)
                 {
                     _Bypass = value;
-                    if (!__NoFire) FireCmd((int)enumCmd.Bypass, DT._bool, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Bypass, DT._bool, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }

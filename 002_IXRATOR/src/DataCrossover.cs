@@ -132,9 +132,9 @@ namespace IXRATOR
         // DSP data
         //
         bool _Input; public bool Input
-        { get { return _Input; } set { if (_Input != value) { _Input = value; if (!__NoFire) FireCmd(RENRITIA.Constants.eParamID.eID_XOVER_Input, DT._bool, value); if (!__NoPresetValueChanged) PresetValueChanged = true; } } }
+        { get { return _Input; } set { if (_Input != value) { _Input = value; if (!__NoFire) FireCmd((int)EnumAttrType.Input, DT._bool, value); if (!__NoPresetValueChanged) PresetValueChanged = true; } } }
         decimal _Input_Level_dB; public decimal Input_Level_dB
-        { get { return _Input_Level_dB; } set { if (_Input_Level_dB != value) { _Input_Level_dB = value; if (!__NoFire) FireCmd(RENRITIA.Constants.eParamID.eID_XOVER_InputLevelDB, DT._float, value); if (!__NoPresetValueChanged) PresetValueChanged = true; } } }
+        { get { return _Input_Level_dB; } set { if (_Input_Level_dB != value) { _Input_Level_dB = value; if (!__NoFire) FireCmd((int)EnumAttrType.Input_Level_dB, DT._float, value); if (!__NoPresetValueChanged) PresetValueChanged = true; } } }
         public string Input_Identifier;
         public Bools Output;
         public Decimals Output_Level_dB;
@@ -144,7 +144,7 @@ namespace IXRATOR
         public Strings Filter_Type_Slope;
 
         bool _Synchronize_crossovers; public bool Synchronize_crossovers
-        { get { return _Synchronize_crossovers; } set { if (_Synchronize_crossovers != value) { _Synchronize_crossovers = value; if (!__NoFire) FireCmd(RENRITIA.Constants.eParamID.eID_XOVER_SyncCuttofs, DT._bool, value); if (!__NoPresetValueChanged) PresetValueChanged = true; } } }
+        { get { return _Synchronize_crossovers; } set { if (_Synchronize_crossovers != value) { _Synchronize_crossovers = value; if (!__NoFire) FireCmd((int)EnumAttrType.Synchronize_crossovers, DT._bool, value); if (!__NoPresetValueChanged) PresetValueChanged = true; } } }
 
         //-----------------------------------------------------------------
         // Abstract CModuleData methods
@@ -189,12 +189,12 @@ namespace IXRATOR
             _Input = false;
             _Input_Level_dB = 0.0m;
             Input_Identifier = "";
-            Output = new Bools(Ways, this, RENRITIA.Constants.eParamID.eID_XOVER_Out, DT._bool);
-            Output_Level_dB = new Decimals(Ways, this, RENRITIA.Constants.eParamID.eID_XOVER_OutLevelDB, DT._float);
+            Output = new Bools(Ways, this, (int)EnumAttrType.Crossover_Output, DT._bool);
+            Output_Level_dB = new Decimals(Ways, this, (int)EnumAttrType.Crossover_Output_Level_dB, DT._float);
             Output_Identifier = new string[ways];
-            Output_Polarity = new Bools(Ways, this, RENRITIA.Constants.eParamID.eID_XOVER_InvertPolarity, DT._bool);
-            Cutoff_Frequency = new Decimals(NFreqs, this, RENRITIA.Constants.eParamID.eID_XOVER_FilterCuttofs, DT._float);
-            Filter_Type_Slope = new Strings(NFreqs, this, RENRITIA.Constants.eParamID.eID_XOVER_FilterTypesSlopes, DT._enum_Filter_Type_Slope2);
+            Output_Polarity = new Bools(Ways, this, (int)EnumAttrType.Crossover_Output_Polarity, DT._bool);
+            Cutoff_Frequency = new Decimals(NFreqs, this, (int)EnumAttrType.Crossover_Cutoff_Frequency, DT._float);
+            Filter_Type_Slope = new Strings(NFreqs, this, (int)EnumAttrType.Crossover_Filter_Type_Slope, DT._enum_Filter_Type_Slope2);
 
             _Synchronize_crossovers = true;
 

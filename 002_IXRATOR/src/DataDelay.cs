@@ -50,8 +50,8 @@ namespace IXRATOR
         public override void CopyMaskFrom(CDataBase dataPreset)
         {
             var t = (DataDelay)dataPreset;
-            Mask_Delay_Value = DM.Utils.Util.CloneBools(t.Mask_Delay_Value);
-            Mask_Bypass = DM.Utils.Util.CloneBools(t.Mask_Bypass);
+            Mask_Delay_Value = RENRITIA.Utils.Util.CloneBools(t.Mask_Delay_Value);
+            Mask_Bypass = RENRITIA.Utils.Util.CloneBools(t.Mask_Bypass);
             this.MaskOn = t.MaskOn;
         }
 
@@ -102,7 +102,7 @@ namespace IXRATOR
                     _Delay_Time_ms = v;
                     // The command carries the value as entered in the current units, not the
                     // converted milliseconds.
-                    if (!__NoFire) FireCmd((int)enumCmd.Delay_Time_ms, DT._float, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Delay_Time_ms, DT._float, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -149,8 +149,8 @@ namespace IXRATOR
                     {
                         // A unit change resends the delay as well, because the displayed number
                         // changes even though the stored milliseconds do not.
-                        FireCmd((int)enumCmd.Units, DT._enum_Units, value, true);
-                        FireCmd((int)enumCmd.Delay_Time_ms, DT._float, Delay_Value, true);
+                        FireCmd((int)EnumAttrType.Units, DT._enum_Units, value, true);
+                        FireCmd((int)EnumAttrType.Delay_Time_ms, DT._float, Delay_Value, true);
                     }
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
@@ -167,7 +167,7 @@ namespace IXRATOR
                 if (_Bypass != value)
                 {
                     _Bypass = value;
-                    if (!__NoFire) FireCmd((int)enumCmd.Bypass, DT._bool, value);
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Bypass, DT._bool, value);
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -185,8 +185,8 @@ namespace IXRATOR
             _Units = units;
             if (!__NoFire)
             {
-                FireCmd((int)enumCmd.Units, DT._enum_Units, _Units, true);
-                FireCmd((int)enumCmd.Delay_Time_ms, DT._float, Delay_Value, true);
+                FireCmd((int)EnumAttrType.Units, DT._enum_Units, _Units, true);
+                FireCmd((int)EnumAttrType.Delay_Time_ms, DT._float, Delay_Value, true);
             }
             if (!__NoPresetValueChanged) PresetValueChanged = true;
         }

@@ -51,9 +51,9 @@ namespace IXRATOR
 
             ChannelIndex = 0;
             Channel = new string[N];
-            Aec_Enabled = new Sbytes(N, this, (int)enumCmd.Aec_Enabled, DT._sbyte);
-            Noise_Reduction = new Sbytes(N, this, (int)enumCmd.Noise_Reduction, DT._sbyte);
-            Nonlinear_Processing = new Sbytes(N, this, (int)enumCmd.Nonlinear_Processing, DT._sbyte);
+            Aec_Enabled = new Sbytes(N, this, (int)EnumAttrType.AEC_Enabled, DT._sbyte);
+            Noise_Reduction = new Sbytes(N, this, (int)EnumAttrType.Noise_Reduction, DT._sbyte);
+            Nonlinear_Processing = new Sbytes(N, this, (int)EnumAttrType.Non_linear_processing, DT._sbyte);
 
             Channel_Identifier = new string[N];
 
@@ -66,7 +66,7 @@ namespace IXRATOR
             Out= new float[N];
             LastERLE= new float[N];
 
-            MinThreshold = new Decimals(N, this, (int)enumCmd.MinThreshold, DT._float);
+            MinThreshold = new Decimals(N, this, (int)EnumAttrType.Min_Threshold_1, DT._float);
 
             AecNumbers = new int[N];
             IsFromDM8000Input = new bool[N];
@@ -139,12 +139,12 @@ namespace IXRATOR
         /// </summary>
         public bool IsAecEnabled(int i)
         {
-            return (Aec_Enabled[i] == (int)enumDMAec_setting.On) || (Aec_Enabled[i] == (int)enumDMAec_setting.OnAll);
+            return (Aec_Enabled[i] == 1) || (Aec_Enabled[i] == 3);
         }
 
         public bool IsNREnabled(int i)
         {
-            return (Aec_Enabled[i] == (int)enumDMAec_setting.OnNR) || (Aec_Enabled[i] == (int)enumDMAec_setting.OnAll);
+            return (Aec_Enabled[i] == 2) || (Aec_Enabled[i] == 3);
         }
 
         public string NRValueToText(int i)
@@ -165,27 +165,27 @@ namespace IXRATOR
 
             if (text == "Off")
             {
-                if (Aec_Enabled[i] == (int)enumDMAec_setting.OnAll)
+                if (Aec_Enabled[i] == 3)
                 {
-                    Aec_Enabled[i] = (int)enumDMAec_setting.On;
+                    Aec_Enabled[i] = 1;
                     aec_changed = true;
                 }
-                else if (Aec_Enabled[i] == (int)enumDMAec_setting.OnNR)
+                else if (Aec_Enabled[i] == 2)
                 {
-                    Aec_Enabled[i] = (int)enumDMAec_setting.OnOff;
+                    Aec_Enabled[i] = 0;
                     aec_changed = true;
                 }
             }
             else
             {
-                if (Aec_Enabled[i] == (int)enumDMAec_setting.OnOff)
+                if (Aec_Enabled[i] == 0)
                 {
-                    Aec_Enabled[i] = (int)enumDMAec_setting.OnNR;
+                    Aec_Enabled[i] = 2;
                     aec_changed = true;
                 }
-                else if (Aec_Enabled[i] == (int)enumDMAec_setting.On)
+                else if (Aec_Enabled[i] == 1)
                 {
-                    Aec_Enabled[i] = (int)enumDMAec_setting.OnAll;
+                    Aec_Enabled[i] = 3;
                     aec_changed = true;
                 }
 
@@ -196,8 +196,8 @@ namespace IXRATOR
             if (!__NoFire)
             {
                 // The command index is offset by the channel, giving one command per channel.
-                if (aec_changed) FireCmd((int)enumCmd.Aec_Enabled + i, DT._sbyte, Aec_Enabled[i], true);
-                if (noise_reduction_changed) FireCmd((int)enumCmd.Noise_Reduction + i, DT._sbyte, Noise_Reduction[i], true);
+                if (aec_changed) FireCmd((int)EnumAttrType.AEC_Enabled + i, DT._sbyte, Aec_Enabled[i], true);
+                if (noise_reduction_changed) FireCmd((int)EnumAttrType.Noise_Reduction + i, DT._sbyte, Noise_Reduction[i], true);
             }
             if (!__NoPresetValueChanged) PresetValueChanged = true;
         }

@@ -40,11 +40,11 @@ namespace IXRATOR
 
             ChannelIndex = 0;
             Channel = new string[N];
-            Input_Gain_dB = new Sbytes(N, this, (int)enumCmd.Input_Gain_dB, DT._sbyte);
-            Phantom_Power = new Bools(N, this, (int)enumCmd.Phantom_Power, DT._bool);
-            Input = new Bools(N, this, (int)enumCmd.Input, DT._bool);
-            Input_Level_dB = new Decimals(N, this, (int)enumCmd.Input_Level_dB, DT._float);
-            Inverted = new Bools(N, this, (int)enumCmd.Inverted, DT._bool);
+            Input_Gain_dB = new Sbytes(N, this, (int)EnumAttrType.Input_Gain_dB, DT._sbyte);
+            Phantom_Power = new Bools(N, this, (int)EnumAttrType.Phantom_Power, DT._bool);
+            Input = new Bools(N, this, (int)EnumAttrType.Input, DT._bool);
+            Input_Level_dB = new Decimals(N, this, (int)EnumAttrType.Input_Level_dB, DT._float);
+            Inverted = new Bools(N, this, (int)EnumAttrType.Inverted, DT._bool);
             Channel_Identifier = new string[N];
             Peak = new float[N];
 

@@ -2,21 +2,15 @@ using System;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.IO;
-using DrawLib;
 using Node;
 using Node.Comm;
 using RENRITIA.Utils;
-using RENRITIA.Utils.Comm;
-using RENRITIA.Presets;
-using RENRITIA.Core;
-using RENRITIA.Localization;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
 using log4net;
 using log4net.Config;
-using can = Node.CmdAndReply;
 
 namespace IXRATOR {
 [Serializable]
@@ -138,16 +132,16 @@ namespace IXRATOR {
             T = (IsIncDec) ? ((GangEnabled) ? 2 : N * 2) : 0;
             ChannelIndex = 0;
 
-            Muted = new Bools(ArrLen, this, can.CMD.SET_MUTE, DT._bool);
-            Level_dB = new Decimals(ArrLen, this, can.CMD.SET_LEVEL, DT._float);
+            Muted = new Bools(ArrLen, this, (int)EnumAttrType.Muted, DT._bool);
+            Level_dB = new Decimals(ArrLen, this, (int)EnumAttrType.Level_dB, DT._float);
             Level_dB.SendInterval = 100;
-            Maximum = new Decimals(ArrLen, this, can.CMD.SET_MAXDB_LEVEL_CONTROLLER, DT._float);
-            Minimum = new Decimals(ArrLen, this, can.CMD.SET_MINDB_LEVEL_CONTROLLER, DT._float);
+            Maximum = new Decimals(ArrLen, this, (int)EnumAttrType.Maximum, DT._float);
+            Minimum = new Decimals(ArrLen, this, (int)EnumAttrType.Minimum, DT._float);
 
             // The inc/dec and ramp arrays are allocated for every level type, whether or not that
             // feature is enabled.
-            Level_Inc_Dec_dB = new Decimals(ArrLen, this, can.CMD.SET_INCDEC_SCALE, DT._float);
-            Ramp_Rate = new Ints(ArrLen, this, can.CMD.SET_RAMPRATE, DT._short);
+            Level_Inc_Dec_dB = new Decimals(ArrLen, this, (int)EnumAttrType.Level_Inc_Dec_dB, DT._float);
+            Ramp_Rate = new Ints(ArrLen, this, (int)EnumAttrType.Ramp_Rate_ms, DT._short);
             Level_Label = new string[ArrLen];
             // Identifiers are sized by N even when ganged, because links stay per channel.
             Channel_Identifier = new string[n];

@@ -8,11 +8,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
-using can = Node.CmdAndReply;
-using RENRITIA.Utils.Comm;
 using RENRITIA.Utils;
-using RENRITIA.Core;
-using RENRITIA.Presets;
 
 namespace IXRATOR {
 [Serializable]
@@ -77,7 +73,7 @@ namespace IXRATOR {
             set {
                 if (_Response_Time_ms != value) {
                     _Response_Time_ms = value;
-                    if (!__NoFire) FireCmd(can.CMD.SET_RESPONSETIME_LEVELLER, DT._float, value);   // 3401 0D49
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Response_Time_ms, DT._float, value);   // 3401 0D49
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -89,7 +85,7 @@ namespace IXRATOR {
             set {
                 if (_Threshold_dB != value) {
                     _Threshold_dB = value;
-                    if (!__NoFire) FireCmd(can.CMD.SET_THRESHOLD_LEVELLER, DT._float, value);   // 3474 0D92
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Threshold_dB, DT._float, value);   // 3474 0D92
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }
@@ -101,7 +97,7 @@ namespace IXRATOR {
             set {
                 if (_Bypass != value) {
                     _Bypass = value;
-                    if (!__NoFire) FireCmd(can.CMD.SET_BYPASS, DT._bool, value);    // 74   004A
+                    if (!__NoFire) FireCmd((int)EnumAttrType.Bypass, DT._bool, value);    // 74   004A
                     if (!__NoPresetValueChanged) PresetValueChanged = true;
                 }
             }

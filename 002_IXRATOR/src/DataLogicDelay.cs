@@ -8,11 +8,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
-using can = Node.CmdAndReply;
-using RENRITIA.Utils.Comm;
 using RENRITIA.Utils;
-using RENRITIA.Core;
-using RENRITIA.Presets;
 
 namespace IXRATOR {
 [Serializable]
@@ -100,9 +96,9 @@ namespace IXRATOR {
             N = n;
             ChannelIndex = 0;
 
-            On_Delay = new Decimals(N, this, can.CMD.SET_LOGIC_DELAY_ON_VALUE, DT._int);
-            Off_Delay = new Decimals(N, this, can.CMD.SET_LOGIC_DELAY_OFF_VALUE, DT._int);
-            Bypass = new Bools(N, this, can.CMD.SET_BYPASS, DT._bool);
+            On_Delay = new Decimals(N, this, (int)EnumAttrType.On_Delay_ms, DT._int);
+            Off_Delay = new Decimals(N, this, (int)EnumAttrType.Off_Delay_ms, DT._int);
+            Bypass = new Bools(N, this, (int)EnumAttrType.Bypass, DT._bool);
             Channel_Identifier = new string[N];
 
             for (int c = 0; c < N; c++) {

@@ -8,11 +8,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
-using can = Node.CmdAndReply;
-using RENRITIA.Utils.Comm;
 using RENRITIA.Utils;
-using RENRITIA.Core;
-using RENRITIA.Presets;
 
 namespace IXRATOR {
 [Serializable]
@@ -83,12 +79,12 @@ namespace IXRATOR {
 
             if (ModuleType == EnumModuleType.Control_Flip_Flop || ModuleType == EnumModuleType.Control_Logic_State)
             {
-                Channel_State = new Bools(N, this, can.CMD.SET_FLIPFLOP_VALUE, DT._bool);
+                Channel_State = new Bools(N, this, (int)EnumAttrType.Channel_1_State, DT._bool);
                 Channel_Label = new string[N];
             } else {
                 // Only flip-flop and logic-state types hold states. Other types get empty arrays,
                 // while identifiers and the mask are still sized by N.
-                Channel_State = new Bools(0, this, can.CMD.SET_FLIPFLOP_VALUE, DT._bool);
+                Channel_State = new Bools(0, this, (int)EnumAttrType.Channel_1_State, DT._bool);
                 Channel_Label = new string[0];
             }
             

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Timers;
 using System.IO;
-using ProtoType;
 using Node;
-using Node.Attributes;
-using Node.ModuleProperties;
 using RENRITIA.Utils;
 using Node.Comm;
 

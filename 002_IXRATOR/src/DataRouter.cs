@@ -1,10 +1,7 @@
 using System;
 using System.Timers;
 using System.IO;
-using ProtoType;
 using Node;
-using Node.Attributes;
-using Node.ModuleProperties;
 using RENRITIA.Utils;
 
 namespace IXRATOR {

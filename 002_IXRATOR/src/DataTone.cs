@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using RENRITIA;
-using RENRITIA.Designer;
 using RENRITIA.Utils;
 using Node;
 using Node.Comm;

@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.Net.NetworkInformation;
 using System.Net;
-using RENRITIA.UI;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
 using RENRITIA.Utils;
 
 

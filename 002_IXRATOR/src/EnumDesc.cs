@@ -1,6 +1,4 @@
 using Node;
-using Device;
-using RENRITIA.ProtClasses;
 
 namespace IXRATOR
 {

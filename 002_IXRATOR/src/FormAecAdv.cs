@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using RENRITIA.DrawLib.GraphControls;
-using IXRATOR.Lan;
 using DevExpress.XtraEditors;
 namespace IXRATOR
 {
@@ -22,7 +21,7 @@ namespace IXRATOR
             // This sets StatusAttrType, which the next check reads, so it must run before
             // OpenStatus.
             UpdateAecIndexAndTitle();//needs to be after init
-            if (StatusAttrType != EnumAttrType._UNKNOWN)
+            if (StatusAttrType != EnumAttrType.Attr_Unknown)
                 OpenStatus(StatusAttrType);
         }
 
@@ -34,7 +33,7 @@ namespace IXRATOR
             int aecNumber = DataAec.AecNumbers[I];//the global aec index selected in cascade bar
             // Zero or less means no AEC is assigned, so no status is opened. Otherwise the number
             // is an offset from aec_1: aecNumber 3 gives aec_1 + 2.
-            StatusAttrType = aecNumber > 0 ? EnumAttrType.aec_1 + aecNumber - 1 : EnumAttrType._UNKNOWN;
+            StatusAttrType = aecNumber > 0 ? EnumAttrType.AEC_Status_1 + aecNumber - 1 : EnumAttrType.Attr_Unknown;
             String aecName = aecNumber > 0 ? "AEC" + aecNumber : "?";
             Text = "AEC Advanced - Channel " + (I + 1) + " - " + aecName;
         }

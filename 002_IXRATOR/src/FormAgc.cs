@@ -55,7 +55,7 @@ namespace IXRATOR
         CControlStateManager m_ControlStateManager = new CControlStateManager();
         private System.ComponentModel.IContainer components = null;
 
-        public FormAgc(Node.CModule module): base(module)
+        public FormAgc(CModule module): base(module)
         {
             // This must be assigned before Init, which reads every setting and meter value from
             // it.

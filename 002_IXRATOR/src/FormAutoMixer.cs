@@ -10,13 +10,9 @@ using System.Windows.Forms;
 
 using System.Xml.Serialization;
 using log4net;
-using Node.Classes;
-using Node.Control;
-using Node.Defines;
 using FormButtonEvents = Node.Defines.FormButtonEvents;
 using IXRATOR.DevGridOp;
 using IXRATOR;
-using DMon;
 using RENRITIA.Interfaces;
 
 namespace IXRATOR

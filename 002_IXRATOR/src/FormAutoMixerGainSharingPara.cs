@@ -6,8 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
-using RENRITIA.Util;
-using RENRITIA.DsnMngr.UnitDsn;
+using RENRITIA.Utils;
 using Node;
 
 

@@ -5,7 +5,7 @@ using log4net;
 using Node;
 using RENRITIA.DrawLib;
 using RENRITIA.DrawLib.GraphControls;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.Interfaces;
 
 namespace IXRATOR

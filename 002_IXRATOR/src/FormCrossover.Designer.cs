@@ -1,4 +1,3 @@
-using RENRITIA.DspComponents;
 
 namespace IXRATOR {
     partial class FormCrossover {

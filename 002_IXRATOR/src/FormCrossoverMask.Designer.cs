@@ -3,7 +3,6 @@ namespace IXRATOR
     using System;
     using System.Drawing;
     using System.Reflection;
-    using Jefe_2015;
     using System.Windows.Forms;
     using DevExpress.XtraVerticalGrid;
     using DevExpress.XtraVerticalGrid.ViewInfo;
@@ -15,10 +14,6 @@ namespace IXRATOR
     using DevExpress.XtraGrid.Mask;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Repository;
-    using RENRITIA.IXRATOR;
-    using RENRITIA.DeviceDatas;
-    using RENRITIA.DeviceCoregrate;
-    using RENRITIA.DeviceUI.Mask;
     using DevExpress.XtraBars.Ribbon;
 
     public class FormCrossoverMask : FormMaskBase

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RENRITIA.CompMan;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using RENRITIA;

@@ -4,13 +4,9 @@ using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
-using CDelegate;
-using CSLib.Controls;
-using DataModel;
 using System.Threading;
 
 using Node;
-using ControlDesigner;
 using Math = System.Math;
 
 namespace IXRATOR

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using RENRITIA.Interfaces;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.DrawLib;
 
 namespace IXRATOR

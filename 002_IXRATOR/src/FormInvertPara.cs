@@ -179,7 +179,7 @@ namespace IXRATOR
         
         private void btnOK_Click(object sender, EventArgs e)
         {
-            EnumModuleType newType = checkGang.Checked ? EnumModuleType.InvertEditGang : EnumModuleType.InvertEdit;
+            EnumModuleType newType = checkGang.Checked ? EnumModuleType.Control_Invert_ganged : EnumModuleType.Control_Invert;
             // Packs the three options as bit flags: gang = 1, horizontal = 2, hide labels = 4. For
             // example, gang plus hide labels gives 1 + 4 = 5.
             int UserData = (checkGang.Checked ? 1 : 0) + (checkAlignHorizontal.Checked ? 2 : 0) + (checkHideLabel.Checked ? 4 : 0);

@@ -9,7 +9,7 @@ using System.Security.Cryptography;
 using DevExpress.XtraBars.Docking;
 
 using Node;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.Interfaces;
 using RENRITIA.DrawLib;
 

@@ -20,7 +20,6 @@ namespace IXRATOR
     using DevExpress.XtraVerticalGrid;
     using Node;
     using RENRITIA.Interfaces;
-    using DM.Commands;
     using RENRITIA.Utils;
 
     public partial class FormMain : DevExpress.XtraEditors.XtraForm, IDesigner

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Node;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.Interfaces;
-using TDesigner;
-using DesignerModules;
 using DevExpress.Utils;
 using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
@@ -20,8 +18,6 @@ using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using Node.Structure;
-using Node.Interfaces;
 
 
 namespace IXRATOR

@@ -13,9 +13,8 @@ using DevExpress.XtraNavBar.ViewInfo;
 using DevExpress.XtraBars.Docking;
 
 using Node;
-using Node.Window;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.Interfaces;
 
 namespace IXRATOR

@@ -12,7 +12,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
-using SchemaManager;
 using Node;
 using RENRITIA.DrawLib;
 
@@ -22,7 +21,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.WinExplorer;
 using DevExpress.XtraGrid.Views.WinExplorer.ViewInfo;
 
-using DM;
 
 namespace IXRATOR
 {

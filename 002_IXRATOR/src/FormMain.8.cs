@@ -3,14 +3,10 @@ using System.Drawing;
 
 using System.Windows.Forms;
 
-using RENRITIA.Util;
-using RENRITIA.Util.ServiceUtil;
+using RENRITIA.Utils;
 using RENRITIA.Interfaces;
 
-using RENRITIA.Net;
-using RENRITIA.Console;
 using RENRITIA.DrawLib;
-using RENRITIA.DataBase;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;

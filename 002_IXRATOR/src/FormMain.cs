@@ -9,8 +9,7 @@ using DevExpress.XtraGrid.Views;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.StyleFormatCondition;
 using DevExpress.XtraVerticalGrid;
-using RENRITIA.Util;
-using RENRITIA.Fun;
+using RENRITIA.Utils;
 using RENRITIA.DrawLib;
 using Node;
 
@@ -21,7 +20,6 @@ using DevExpress.XtraTreeList;
 using System.Resources;
 using DevExpress.Utils.Menu;
 using DevExpress.Utils.Drawing;
-using IXRATOR.Utils;
 
 namespace IXRATOR
 {

@@ -2,14 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using IXRATOR.db.com;
-using IXRATOR.Intf;
-using IXRATOR.Mlog;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using RENRITIA.Utils;
-using QInfo;
 
 namespace IXRATOR
 {

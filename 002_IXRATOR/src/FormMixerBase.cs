@@ -4,15 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 
-using DM.DeviceAdapter;
-using DM.Designer.GALRELOR;
-using DM.GUI.Controls;
 using RENRITIA.Interfaces;
 using DevExpress.XtraBars.Commands;
 using IXRATOR.DevGridOp;
-using DM.Util;
-using DM.GUI.Controls.Db;
-using DM.Designer.GALRELOR.Resources;
 
 namespace IXRATOR
 {

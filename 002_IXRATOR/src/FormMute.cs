@@ -6,10 +6,6 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 
-using DataModule;
-using Ros.Module;
-using DataModuleProperty;
-using ProtoType;
 
 using Node;
 

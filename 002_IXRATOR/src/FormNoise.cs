@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using RENRITIA.Audio.Station;
-using RENRITIA.Audio.Station.DataCore;
 using RENRITIA.Interfaces;
 using IXRATOR;
 

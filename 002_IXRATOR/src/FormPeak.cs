@@ -7,7 +7,7 @@ using System.Drawing;
 using RENRITIA.DrawLib;
 using RENRITIA.DrawLib.GraphControls;
 using Node;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 

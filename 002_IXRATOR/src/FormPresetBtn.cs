@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using Node;
 using DevExpress.XtraBars.Ribbon;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 
 namespace IXRATOR
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using RENRITIA.DrawLib.GraphControls;
 using DevExpress.XtraEditors;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.DrawLib;
 
 namespace IXRATOR

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using RENRITIA.DrawLib.GraphControls;
 using DevExpress.XtraEditors;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.DrawLib;
 
 namespace IXRATOR

@@ -1,4 +1,3 @@
-using DataLib;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -14,13 +13,6 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraVerticalGrid;
-using RENRITIA.DeviceStudio.Interfaces;
-using RENRITIA.DeviceStudio.Lib;
-using RENRITIA.DrawLib.Drawing2D;
-using RENRITIA.DrawLib.Drawing3D;
-using RENRITIA.DrawLib.Drawing;
-using RENRITIA.Util.Interfaces;
-using RENRITIA.Util.Text;
 
 namespace IXRATOR
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using DevExpress.XtraEditors;
 
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using Node;
 
 namespace IXRATOR

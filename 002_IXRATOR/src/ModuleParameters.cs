@@ -1,4 +1,4 @@
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using log4net;
 using System.Drawing.Design;
 using IXRATOR;

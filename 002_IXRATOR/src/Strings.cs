@@ -1,5 +1,5 @@
 using System;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using System.IO;
 using RENRITIA.Interfaces;
 using Node;

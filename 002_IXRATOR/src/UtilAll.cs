@@ -1,6 +1,4 @@
 using IXRATOR;
-using RENRITIA.DrawLib.Core;
-using RENRITIA.Interfaces.Module;
 using Node;
 using System;
 using System.Collections.Generic;

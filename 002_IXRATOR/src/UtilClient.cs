@@ -7,8 +7,6 @@ using System.Windows.Forms;
 
 using RENRITIA.DrawLib;
 using RENRITIA.Interfaces;
-using RENRITIA.Util;
-using RENRITIA.UI;
 using RENRITIA.Utils;
 
 namespace IXRATOR

@@ -1,6 +1,10 @@
 using System;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /*
      * [适用于DM8500]属性

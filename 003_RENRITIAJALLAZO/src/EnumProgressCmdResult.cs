@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /*
      * [适用于DM8500]进度命令结果

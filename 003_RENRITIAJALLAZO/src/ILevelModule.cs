@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /* 
      * 说明: [适用于DM8500]Level模块实现的接口

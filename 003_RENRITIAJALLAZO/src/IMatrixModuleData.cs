@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Interface of matrix module dat for form.

@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Implementers refresh their controls when the mode changes.

@@ -1,6 +1,10 @@
 using System.Windows.Forms;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     public delegate void ActiveXDocumentChangedHandler(object sender, XMdiTabPageDocumentEventArgs e);
     public delegate void ActiveXDocumentChangingHandler(object sender, XMdiTabPageDocumentCancelEventArgs e);

@@ -12,7 +12,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using RENRITIA.DrawLib.GraphControls.RoomGrid;
 using Node;
-using Node.View;
 using Node.Comm;
 
 namespace IXRATOR.DevGridOp

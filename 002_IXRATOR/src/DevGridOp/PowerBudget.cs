@@ -16,7 +16,6 @@ using DevExpress.Data.Filtering;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using RENRITIA.DrawLib.Equipment;
 
 namespace IXRATOR.DevGridOp
 {

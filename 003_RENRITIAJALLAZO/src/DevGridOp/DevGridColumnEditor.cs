@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /*
      * 说明: 节点编辑器类型

@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /* 
     * 说明: [适用于DM8500]鼠标动作

@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// 网格外层控件位置

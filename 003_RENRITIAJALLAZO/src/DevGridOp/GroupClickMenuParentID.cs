@@ -1,4 +1,8 @@
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /*
      * 说明: Set Room Group菜单的父ID枚举

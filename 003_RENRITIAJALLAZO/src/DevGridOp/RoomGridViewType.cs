@@ -1,6 +1,10 @@
 using System.Windows.Forms;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// Chooses how much of each room the grid shows.
