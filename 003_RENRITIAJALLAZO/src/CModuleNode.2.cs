@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using RENRITIA.Cmd;
 using RENRITIA.Interfaces;
-using RENRITIA.Interfaces.Global;
+using static RENRITIA.Interfaces.Global;
 using Node;
 using log4net;
 namespace RENRITIA.JALLAZO

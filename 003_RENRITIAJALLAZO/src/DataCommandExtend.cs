@@ -14,6 +14,7 @@ using RENRITIA.JALLAZO.Extends;
 using RENRITIA.Controls;
 using Channel = System.Int16;
 using ChannelPV = System.Int16;
+using MyCmd = RENRITIA.JALLAZO.EnumAttrType;
 using Node;
 using Node.Comm;
 using RENRITIA.JALLAZO.Commu;
@@ -1379,5 +1380,13 @@ namespace RENRITIA.JALLAZO
         }
 
         #endregion
+    }
+
+    /// <summary>First codes of the identifier ranges (32 each) a command block sends: its control inputs
+    /// (as DataCommand's Input_Identifier) and its logic outputs (control outputs).</summary>
+    public enum DataCommandChannel
+    {
+        C_Offset_Identifier_CtrlIn = EnumAttrType.Input_Identifier,
+        C_Offset_Identifier_DataOut = EnumAttrType.Ctrl_Out_1_Identifier,
     }
 }

@@ -156,7 +156,7 @@ namespace RENRITIA.JALLAZO
         /// Derived from the module's input count: 2 gives Stereo, 3 to 8 gives MultiChannel, and
         /// anything else, including no module, gives Mono.
         /// </summary>
-        public Node.EnumChannelType ChannelType
+        public EnumChannelType ChannelType
         {
             get
             {

@@ -67,7 +67,7 @@ namespace RENRITIA.JALLAZO
                     if (node.Module.View != null)
                     {
                         DataPassThrough rmDataPassThrough = (DataPassThrough)node.Module.CoreData;
-                        foreach (Node.ModuleGroup group in node.Module.View.ModuleGroups)
+                        foreach (ModuleGroup group in node.Module.View.ModuleGroups)
                         {
                             if (group.GetHashCode() == rmDataPassThrough.GroupHashCode)
                             {
@@ -104,7 +104,7 @@ namespace RENRITIA.JALLAZO
 
                     // The group is built only after every module is collected, then set on each
                     // data object so all of them point at the same instance.
-                    RENRITIA.JALLAZO.Node.ModuleGroup group = new ModuleGroup(passthroughModules);
+                    ModuleGroup group = new ModuleGroup(passthroughModules);
                     moduleNodes[0].Module.View.ModuleGroups.Add(group);
                     lstDataPassThroughs.ForEach(pt => pt.Group = group);
                 }

@@ -206,9 +206,9 @@ namespace RENRITIA.JALLAZO
         {
             // Throws InvalidCastException if the argument is not a DataUSBOutput.
             var c = (DataUSBOutput)dataPreset;
-            Mask_Output = c.Mask_Output.CloneBools();
-            Mask_Output_Level_dB = c.Mask_Output_Level_dB.CloneBools();
-            Mask_Inverted = c.Mask_Inverted.CloneBools();
+            Mask_Output = Util.CloneBools(c.Mask_Output);
+            Mask_Output_Level_dB = Util.CloneBools(c.Mask_Output_Level_dB);
+            Mask_Inverted = Util.CloneBools(c.Mask_Inverted);
             MaskOn = c.MaskOn;
         }
         #endregion

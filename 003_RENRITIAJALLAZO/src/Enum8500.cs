@@ -342,8 +342,8 @@ namespace RENRITIA.JALLAZO
                 case EnumModuleType.Filter_HighPass_48:
                 case EnumModuleType.Filter_LowPass_24:
                 case EnumModuleType.Filter_LowPass_48:
-                    DataHighLowPass data = (DataHighLowPass)_module.CoreData;
-                    float nOrder = ToOrder(data.Filter_Type_Slope);
+                    DataHighLowPass dataPass = (DataHighLowPass)_module.CoreData;
+                    float nOrder = ToOrder(dataPass.Filter_Type_Slope);
                     _mips = nIn * (0.17 + 0.53 * nOrder) + 0.84;
                     _dmMemory = 6 + (16 + lineBoost) * nIn;
                     _pmMemory = 18;

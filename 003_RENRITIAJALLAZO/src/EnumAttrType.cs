@@ -1005,6 +1005,14 @@ namespace RENRITIA.JALLAZO
         /// </summary>
         CmdStr_ExpectedLogicOutPort = 0x137E,
 
+        // Names DataCommandExtend uses (through MyCmd) for codes above.
+        CmdStr_CommandID = Command_ID,
+        CmdStr_CommandString = Command_String,
+        CmdStr_CommandStringEncoding = CmdStr_Encoding,
+        CmdStr_ExpectedResponseString = CmdStr_ExpectedResponseStr,
+        CmdStr_ExpectedLogicOutPortIndex = CmdStr_ExpectedLogicOutPort,
+        C_FIRST_CMD_TRIGGER = Command_Trigger,
+
         #endregion CommandString
         #endregion 新增属性
         #region 扩展属性
@@ -1361,6 +1369,21 @@ namespace RENRITIA.JALLAZO
         Lake_LogicIn = 0x2F74,
 
         Lake_LogicOut = 0x2F75,
+
+        // Names DataDSeriesLake uses for the first code of each per-channel range above.
+        Lake_FramePreset_PresetOperation = Lake_FramePreset_Operation,
+        Lake_RouterPriority_1 = Lake_IRAM_RouterPriority,
+        Lake_RouterMute_1 = Lake_IRAM_RouterInputMute,
+        Lake_MixerGain_1 = Lake_IRAM_MixerGain,
+        Lake_PilotEnable_1 = Lake_LoadPilot_Enable,
+        Lake_PilotReadingTone1_1 = Lake_LoadPilot_Reading_Tone1,
+        Lake_PilotReadingTone2_1 = Lake_LoadPilot_Reading_Tone2,
+        Lake_PilotThresholdTone1Lower_1 = Lake_LoadPilot_Threshold_Tone1_Lower,
+        Lake_PilotThresholdTone2Lower_1 = Lake_LoadPilot_Threshold_Tone2_Lower,
+        Lake_PilotThresholdTone1Upper_1 = Lake_LoadPilot_Threshold_Tone1_Upper,
+        Lake_PilotThresholdTone2Upper_1 = Lake_LoadPilot_Threshold_Tone2_Upper,
+        Lake_PowerChannelsMute_1 = Lake_Power_Mute,
+        Lake_PowerChannelsAttenuation_1 = Lake_Power_Attenuation,
 
         KonneKT_ID = 0x2F76,
 

@@ -370,6 +370,11 @@ namespace RENRITIA.JALLAZO
         /// numbers, because every entry is assigned explicitly.
         /// </summary>
         CommandStringExtend = 100,
+        // Range bounds CModuleNode.UpdateSpecialLabel uses for the per-channel blocks.
+        Filter_Compressor_Expander = Dynamic_Leveler,
+        Filter_Headroom = Dynamic_CompLimiter,
+        Router_Level = Module_Router,
+        Router_Delay = Module_Delay,
     }
 
 }

@@ -9,7 +9,7 @@ using RENRITIA.StatusUpdate;
 
 namespace RENRITIA.JALLAZO
 {
-    public class FormAecAdv : FormStatusCtrlDlg
+    public partial class FormAecAdv : FormStatusCtrlDlg
     {
 
         public DataDmAec DataAec;

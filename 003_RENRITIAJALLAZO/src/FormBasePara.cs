@@ -44,7 +44,7 @@ namespace RENRITIA.JALLAZO
 
         public void FireMinimumEvent(int XPositionOnView, int YPositionOnView)
         {
-            RENRITIA.JALLAZO.Node.CEmbedFormManager.CMinimumEventArgs m_Arg = new RENRITIA.JALLAZO.Node.CEmbedFormManager.CMinimumEventArgs((float)XPositionOnView, (float)YPositionOnView);
+            Node.CEmbedFormManager.CMinimumEventArgs m_Arg = new Node.CEmbedFormManager.CMinimumEventArgs((float)XPositionOnView, (float)YPositionOnView);
             // The position reaches OnMinimumSizeChanged through the event args, and the form is
             // hidden the same way as for a user minimize.
             this.OnMinimumSizeChanged(m_Arg);

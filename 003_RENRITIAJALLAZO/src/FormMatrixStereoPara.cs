@@ -280,8 +280,8 @@ namespace RENRITIA.JALLAZO
 		private void InitializeComponent()
 		{
             this.label1 = new System.Windows.Forms.Label();
-            this.spinInStereoCount = new RENRITIA.ControlSpinEdit();
-            this.spinInMonoCount = new RENRITIA.ControlSpinEdit();
+            this.spinInStereoCount = new ControlSpinEdit();
+            this.spinInMonoCount = new ControlSpinEdit();
             this.label2 = new System.Windows.Forms.Label();
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.btnOK = new DevExpress.XtraEditors.SimpleButton();
@@ -289,9 +289,9 @@ namespace RENRITIA.JALLAZO
             this.groupInputs = new DevExpress.XtraEditors.GroupControl();
             this.groupOutputs = new DevExpress.XtraEditors.GroupControl();
             this.label3 = new System.Windows.Forms.Label();
-            this.spinOutStereoCount = new RENRITIA.ControlSpinEdit();
+            this.spinOutStereoCount = new ControlSpinEdit();
             this.label4 = new System.Windows.Forms.Label();
-            this.spinOutMonoCount = new RENRITIA.ControlSpinEdit();
+            this.spinOutMonoCount = new ControlSpinEdit();
             ((System.ComponentModel.ISupportInitialize)(this.spinInStereoCount.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.spinInMonoCount.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.checkDelay.Properties)).BeginInit();

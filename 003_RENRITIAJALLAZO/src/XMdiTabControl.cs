@@ -119,5 +119,7 @@ namespace RENRITIA.JALLAZO
 	{
 		Ms150 = 0x00,
 		Ms300 = 0x01,
+		Short = Ms150,
+		Medium = Ms300,
 	}
 }

@@ -25,6 +25,8 @@ namespace RENRITIA.JALLAZO.Extends
     [Serializable]
     public class TDataBaseExtend : CDataBase
     {        
+        /// <summary>Offset of the 16-bit attribute id within an attribute record.</summary>
+        protected const int AttrOffset_AttrType = 2;
         private int m_TickCount = 0;
         /// <summary>
         /// Nesting depth of BeginUpdate/EndUpdate; zero means normal state, any positive value
