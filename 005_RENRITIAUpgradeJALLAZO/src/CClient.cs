@@ -146,6 +146,7 @@ namespace RENRITIA.Upgrade.JALLAZO
                 else if (Util.BytesStartWith(cmd, 4, CMD_SET_FACTORY_INFO_REPLY)) HandleCmdSetReply(cmd, EnumProgressCmd.SetFactoryInfo);
                 else if (Util.BytesStartWith(cmd, 4, CMD_RS232_TEST_REPLY)) HandleCmdRs232TestReply(cmd);
                 else if (Util.BytesStartWith(cmd, 4, CMD_SCREEN_TEST_REPLY)) HandleCmdScreenTestReply(cmd);
+                else if (Util.BytesStartWith(cmd, 4, CMD_KEY_TEST_REPLY)) HandleCmdKeyTestReply(cmd);
             }
         }
         /// <summary>
@@ -232,7 +233,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         private void HandleCmdConnectOK(byte[] cmd)
         {
             if (!Util.CheckCmdLength(cmd, 0, "CONNECT_OK")) return;
-            Log.Info("<-- tcp recv CONNECT_OK from " + RemoteEndPoint?.ToString()+" ID("+DeviceSN+")");
+            Utils.Log.Info("<-- tcp recv CONNECT_OK from " + RemoteEndPoint?.ToString()+" ID("+DeviceSN+")");
             // The lock is taken only if this thread does not already hold it. The finally block
             // then releases it only when it is held.
             if (!Server.LockClients.IsWriteLockHeld) Server.LockClients.EnterWriteLock();
@@ -260,13 +261,13 @@ namespace RENRITIA.Upgrade.JALLAZO
         private void HandleCmdTick(byte[] cmd)
         {
             if (!Util.CheckCmdLength(cmd, 4, "TICK")) return;
-            Log.Info("<-- tcp recv TICK from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv TICK from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             // The tick reply echoes the received frame with the direction byte changed to 0x01.
             // This turns the 81 04 tick into 01 04 (CMD_TICK_REPLY) while keeping the 4-byte tag
             // as it came in.
             LastTickTag = BitConverter.ToInt32(cmd, 10);
             cmd[4] = 1;
-            Log.Info("--> tcp send TICK_REPLY to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send TICK_REPLY to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             SendData(cmd);//回复tick
         }
         private void HandleCmdDeviceInfoReply(byte[] cmd)
@@ -289,14 +290,14 @@ namespace RENRITIA.Upgrade.JALLAZO
                 {
                     Server.Manager.ShowDeviceInfo(DeviceInfo);
                 });
-                Log.Info("<-- tcp recv GET_DEVICE_INFO_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+                Utils.Log.Info("<-- tcp recv GET_DEVICE_INFO_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             }
         }
         private void HandleCmdUpgradeConfirm(byte[] cmd)
         {
             if (!Util.CheckCmdLength(cmd, 1, "UPGRADE_CONFIRM")) return;
             int status = cmd[10];
-            Log.Info("<-- tcp recv UPGRADE_CONFIRM("+status+") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv UPGRADE_CONFIRM("+status+") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             if (UpgradeConfirmCallback != null)
             {
                 // Callbacks run on pool threads. Handlers must marshal to the UI thread
@@ -312,7 +313,7 @@ namespace RENRITIA.Upgrade.JALLAZO
             if (!Util.CheckCmdLength(cmd, 2, "UPGRADE_PART_REPLY")) return;
             int partIndex = cmd[10];
             int status = cmd[11];
-            Log.Info("<-- tcp recv UPGRADE_PART_REPLY(" + partIndex + "," + status + ") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv UPGRADE_PART_REPLY(" + partIndex + "," + status + ") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             if (UpgradePartReplyCallback != null)
             {
                 Task.Factory.StartNew(() =>
@@ -325,7 +326,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         {
             if (!Util.CheckCmdLength(cmd, 1, "DEVICE_STATUS")) return;
             int status = cmd[10];
-            Log.Info("<-- tcp recv DEVICE_STATUS(" + status + ") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv DEVICE_STATUS(" + status + ") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             if (UpgradeMgrDeviceStatusCallback != null)
             {
                 Task.Factory.StartNew(() =>
@@ -338,7 +339,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         {
             if (!Util.CheckCmdLength(cmd, 1, progressCmd.ToString())) return;
             int status = cmd[10];
-            Log.Info("<-- tcp recv " + progressCmd.ToString() + "("+status+") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv " + progressCmd.ToString() + "("+status+") from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             if (SetProgressCallback != null)
             {
                 Task.Factory.StartNew(() =>
@@ -350,7 +351,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         private void HandleCmdRs232TestReply(byte[] cmd)
         {
             if (!Util.CheckCmdLength(cmd, 5, "RS232_TEST_REPLY")) return;
-            Log.Info("<-- tcp recv RS232_TEST_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceInfo.DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv RS232_TEST_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceInfo.DeviceSN + ")");
             byte comCount = cmd[10];
             int status = BitConverter.ToInt32(cmd, 11);
             if (Rs232TestReplyCallback != null)
@@ -362,7 +363,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         private void HandleCmdScreenTestReply(byte[] cmd)
         {
             if (!Util.CheckCmdLength(cmd, 2, "SCREEN_TEST_REPLY")) return;
-            Log.Info("<-- tcp recv SCREEN_TEST_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceInfo.DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv SCREEN_TEST_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceInfo.DeviceSN + ")");
             byte brightness = cmd[10];
             byte status = cmd[11];
             if (ScreenTestReplyCallback != null)
@@ -374,7 +375,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         private void HandleCmdKeyTestReply(byte[] cmd)
         {
             if (!Util.CheckCmdLength(cmd, 1, "KEY_TEST_REPLY")) return;
-            Log.Info("<-- tcp recv KEY_TEST_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceInfo.DeviceSN + ")");
+            Utils.Log.Info("<-- tcp recv KEY_TEST_REPLY from " + RemoteEndPoint?.ToString() + " ID(" + DeviceInfo.DeviceSN + ")");
             byte key = cmd[10];
             if (KeyTestReplyCallback != null)
                 Task.Factory.StartNew(() =>
@@ -388,7 +389,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         public int SendConnectOK()
         {
             byte[] cmdData = new byte[0];
-            Log.Info("--> tcp send CONNECT_OK to " + RemoteEndPoint?.ToString()+" ID("+DeviceSN+")");
+            Utils.Log.Info("--> tcp send CONNECT_OK to " + RemoteEndPoint?.ToString()+" ID("+DeviceSN+")");
             return SendCmd(CMD_CONNECT_OK, cmdData);
         }
 
@@ -439,29 +440,29 @@ namespace RENRITIA.Upgrade.JALLAZO
         public void SendConnectCmd()
         {
             byte[] cmdData = new byte[0];
-            Log.Info("--> tcp send CONNECT to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send CONNECT to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             SendCmd(CMD_CONNECT, cmdData);
         }
         public int SendGetDeviceInfo()
         {
             byte[] cmdData = new byte[0];
-            Log.Info("--> tcp send GET_DEVICE_INFO to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send GET_DEVICE_INFO to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             return SendCmd(CMD_GET_DEVICE_INFO, cmdData);
         }
         public int SendUpgradeRequest()
         {
             IsUpgrading = true;
-            Log.Info("--> tcp send UPGRADE_REQUEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send UPGRADE_REQUEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             return SendCmd(CMD_UPGRADE_REQUEST, null);
         }
         public int SendUpgradePart(byte[] data)
         {
-            Log.Info("--> tcp send UPGRADE_PART(" + data.Length + ") to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send UPGRADE_PART(" + data.Length + ") to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             return SendCmd(CMD_UPGRADE_PART, data);
         }
         public int SendSetName(string name)
         {
-            Log.Info("--> tcp send SET_DEVICE_NAME_DESC to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send SET_DEVICE_NAME_DESC to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             // The name goes in a fixed 120-byte zero-padded field, matching the device-info
             // layout. A name longer than 120 UTF-8 bytes makes Array.Copy throw.
             byte[] cmdData = new byte[120];
@@ -471,7 +472,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         }
         public int SendSetFactoryInfo(string sn, byte[] mac)
         {
-            Log.Info("--> tcp send SET_FACTORY_INFO to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send SET_FACTORY_INFO to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             // SN occupies bytes 0-19 and MAC bytes 20-25. An SN over 20 UTF-8 bytes or a MAC over
             // 6 bytes makes Array.Copy throw.
             byte[] cmdData = new byte[26];//20字节SN 6字节MAC
@@ -482,53 +483,53 @@ namespace RENRITIA.Upgrade.JALLAZO
         }
         public int SendDspFpgaTest()
         {
-            Log.Info("--> tcp send DSP_FPGA_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send DSP_FPGA_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             byte[] cmdData = new byte[0];
             return SendCmd(CMD_DSP_FPGA_TEST, null);
         }
         public int SendLedTest(byte ledNo, byte colorNo)
         {
-            Log.Info("--> tcp send Panel_LED_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send Panel_LED_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             byte[] cmdData = new byte[] { ledNo,colorNo};
             return SendCmd(CMD_Panel_LED_TEST, cmdData);
         }
         public int SendGpioInputTest()
         {
-            Log.Info("--> tcp send GPIO_INPUT_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send GPIO_INPUT_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             byte[] cmdData = new byte[1];
             return SendCmd(CMD_GPIO_INPUT_TEST, cmdData);
         }
         public int SendGpioOutputTest(byte gpioIndex,byte highOrLow)
         {
-            Log.Info("--> tcp send GPIO_OUTPUT_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send GPIO_OUTPUT_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             byte[] cmdData = new byte[] { gpioIndex, highOrLow };
             return SendCmd(CMD_GPIO_OUTPUT_TEST, cmdData);
         }
         public int SendUsbAudioTest()
         {
-            Log.Info("--> tcp send USB_AUDIO_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send USB_AUDIO_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             byte[] cmdData = new byte[0];
             return SendCmd(CMD_USB_AUDIO_TEST, null);
         }
         public int SendEnterTestMode()
         {
-            Log.Info("--> tcp send ENTER_TEST_MODE to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send ENTER_TEST_MODE to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             return SendCmd(CMD_ENTER_TEST_MODE, null);
         }
         public int SendExitTestMode()
         {
-            Log.Info("--> tcp send EXIT_TEST_MODE to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send EXIT_TEST_MODE to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             return SendCmd(CMD_EXIT_TEST_MODE, null);
         }
         public int SendScreenTest(byte brightness)
         {
-            Log.Info("--> tcp send SCREEN_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send SCREEN_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             byte[] cmdData = new byte[] { brightness };
             return SendCmd(CMD_SCREEN_TEST, cmdData);
         }
         public int SendRs232Test()
         {
-            Log.Info("--> tcp send RS232_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+            Utils.Log.Info("--> tcp send RS232_TEST to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
             byte[] cmdData = new byte[0];
             return SendCmd(CMD_RS232_TEST, cmdData);
         }
@@ -599,7 +600,7 @@ namespace RENRITIA.Upgrade.JALLAZO
             if (TcpNotConnected || Tcp == null || Stream == null) return;
             if (!Tcp.Connected)
             {
-                Log.Info("Tcp connection closed normally " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+                Utils.Log.Info("Tcp connection closed normally " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
                 CloseAndRemove();
             }
             else
@@ -608,11 +609,11 @@ namespace RENRITIA.Upgrade.JALLAZO
                 try
                 {
                     readBytesCount = Stream.EndRead(ar);
-                    Log.Debug("<-- tcp recv " + readBytesCount + " bytes from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ") : " + Util.BytesToStrHex(ReadBuf, DataSize, readBytesCount));
+                    Utils.Log.Debug("<-- tcp recv " + readBytesCount + " bytes from " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ") : " + Util.BytesToStrHex(ReadBuf, DataSize, readBytesCount));
                     // A read of zero bytes means the peer closed the connection.
                     if (readBytesCount == 0)
                     {
-                        Log.Info("Tcp connection closed normally " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
+                        Utils.Log.Info("Tcp connection closed normally " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ")");
                         CloseAndRemove();
                         return;
                     }
@@ -624,7 +625,7 @@ namespace RENRITIA.Upgrade.JALLAZO
                     }
                     catch (Exception ex)
                     {
-                        Log.Error("Exception  in HandleReceivedCmds " + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + "): " + ex.ToString());
+                        Utils.Log.Error("Exception  in HandleReceivedCmds " + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + "): " + ex.ToString());
                     }
                     if (IsStopping()) return;
                     // After HandleReceivedCmds this uses the possibly grown ReadBuf, so the free
@@ -633,7 +634,7 @@ namespace RENRITIA.Upgrade.JALLAZO
                 }
                 catch (Exception ex)
                 {
-                    Log.Error("Exception  in TcpReadCallback " + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + "): " + ex.ToString());
+                    Utils.Log.Error("Exception  in TcpReadCallback " + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + "): " + ex.ToString());
                     HandleSocketException(ex);
                     return;
                 }
@@ -655,7 +656,7 @@ namespace RENRITIA.Upgrade.JALLAZO
             }
             catch (Exception ex)
             {
-                Log.Error("Exception in Close(): "+ex.ToString() + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + ")");
+                Utils.Log.Error("Exception in Close(): "+ex.ToString() + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + ")");
             }
             finally
             {
@@ -697,12 +698,12 @@ namespace RENRITIA.Upgrade.JALLAZO
                 try
                 {
                     Stream.Write(data, offset, len);
-                    Log.Debug("--> tcp send " + len + " bytes to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ") : " + Util.BytesToStrHex(data, offset, len));
+                    Utils.Log.Debug("--> tcp send " + len + " bytes to " + RemoteEndPoint?.ToString() + " ID(" + DeviceSN + ") : " + Util.BytesToStrHex(data, offset, len));
                     return len;
                 }
                 catch (Exception ex)
                 {
-                    Log.Error("Exception  in SendData   ID(" + DeviceSN + "): " + ex.ToString());
+                    Utils.Log.Error("Exception  in SendData   ID(" + DeviceSN + "): " + ex.ToString());
                     HandleSocketException(ex);
                     return -1;
                 }
@@ -720,7 +721,7 @@ namespace RENRITIA.Upgrade.JALLAZO
                 SocketException sockError = ex.InnerException as SocketException;
                 if (sockError.SocketErrorCode != SocketError.Success)
                 {
-                    Log.Error("tcp SocketErrorCode " + sockError.SocketErrorCode + " " + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + ")");
+                    Utils.Log.Error("tcp SocketErrorCode " + sockError.SocketErrorCode + " " + RemoteEndPoint?.ToString() + "  ID(" + DeviceSN + ")");
                     CloseAndRemove();
                 }
             }

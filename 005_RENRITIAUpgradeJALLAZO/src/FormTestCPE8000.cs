@@ -68,10 +68,16 @@ namespace RENRITIA.Upgrade.JALLAZO
 
         private void FormTest_Load(object sender, EventArgs e)
         {
+            Client.ScreenTestReplyCallback = new CDelegate.delegateV2II(OnScreenTestReply);
+            Client.KeyTestReplyCallback = new CDelegate.delegateV1I(OnKeyTestReply);
+            Client.SendEnterTestMode();
         }
 
         private void FormTest_FormClosing(object sender, FormClosingEventArgs e)
         {
+            Client.ScreenTestReplyCallback = null;
+            Client.KeyTestReplyCallback = null;
+            Client.SendExitTestMode();
         }
 
         protected override void Dispose(bool disposing)

@@ -15,11 +15,6 @@ using DevExpress.XtraBars.Ribbon;
 
 using RENRITIA.DrawLib;
 using RENRITIA.DrawLib.GraphControls;
-using RENRITIA.UserControls;
-using RENRITIA.Util;
-using RENRITIA.Util.TreeList;
-using RENRITIA.App;
-using RENRITIA.DeviceComm;
 using RENRITIA.Upgrade.JALLAZO.Properties;
 
 

@@ -7,11 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 using DevExpress.XtraBars.Ribbon;
 
-using RENRITIA.Util;
-using RENRITIA.App;
-using RENRITIA.DeviceComm;
 using RENRITIA.DrawLib.GraphControls;
-using RENRITIA.DrawLib.Css;
 using RENRITIA.Upgrade.JALLAZO.Properties;
 
 

@@ -233,7 +233,7 @@ namespace RENRITIA.Upgrade.JALLAZO
 
         private string SafeGetFirmwarePath()
         {
-            // SafePath guarantees a trailing backslash, so the folder name is appended straight
+            // SafePath guarantees a trailing separator, so the folder name is appended straight
             // onto the startup path.
             string loc = SafePath(Application.StartupPath) + "FirmwareFiles";
             // A failure to create the folder is ignored; Directory.GetFiles in the caller will
@@ -255,10 +255,10 @@ namespace RENRITIA.Upgrade.JALLAZO
         {
             if (string.IsNullOrEmpty(sPath))
                 return "";
-            else if (sPath[sPath.Length - 1] == '\\')
+            else if (sPath[sPath.Length - 1] == Path.DirectorySeparatorChar)
                 return sPath;
             else
-                return sPath + "\\";
+                return sPath + Path.DirectorySeparatorChar;
         }
 
         private bool AddFile(string filePath)

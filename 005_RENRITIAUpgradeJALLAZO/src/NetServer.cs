@@ -118,7 +118,7 @@ namespace RENRITIA.Upgrade.JALLAZO
                         int _elapsed = Environment.TickCount - client.LastActiveTime;
                         if (_elapsed >= 30000)
                         {
-                            Log.Error("tcp have not received ETH_CONNECT_TICK for " + _elapsed + " ms " + client.RemoteEndPoint + "  ID(" + client.DeviceSN + ")");
+                            Utils.Log.Error("tcp have not received ETH_CONNECT_TICK for " + _elapsed + " ms " + client.RemoteEndPoint + "  ID(" + client.DeviceSN + ")");
                             client.CloseAndRemove(); // CloseAndRemove() in-this-thread without needing thread-join
 
                             ListChanged = true;
@@ -178,12 +178,12 @@ namespace RENRITIA.Upgrade.JALLAZO
 
                 Udp.BeginReceive(UdpReadCallback, null);
 
-                Log.Info("UDP server listens on port " + Manager.UiUdpServerPort);
+                Utils.Log.Info("UDP server listens on port " + Manager.UiUdpServerPort);
                 return true;
             }
             catch (Exception ex)
             {
-                Log.Error("Exception in StartUdpServer(): " + ex);
+                Utils.Log.Error("Exception in StartUdpServer(): " + ex);
                 if (ex is System.Net.Sockets.SocketException)
                 {
                     System.Net.Sockets.SocketException socketEx = (ex as System.Net.Sockets.SocketException);
@@ -206,7 +206,7 @@ namespace RENRITIA.Upgrade.JALLAZO
             }
             catch (Exception ex)
             {
-                Log.Error("Exception in m_udpServer.Close(): " + ex);
+                Utils.Log.Error("Exception in m_udpServer.Close(): " + ex);
             }
 
         }
@@ -221,6 +221,7 @@ namespace RENRITIA.Upgrade.JALLAZO
             const uint IOC_IN = 0x80000000;
             const uint IOC_VENDOR = 0x18000000;
             uint IOC_UDP_CONNRESET = IOC_IN | IOC_VENDOR | 12;
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // Windows-only ioctl, it throws elsewhere (Mono)
             client.Client.IOControl((int)IOC_UDP_CONNRESET, new byte[] { Convert.ToByte(false), Convert.ToByte(false), Convert.ToByte(false), Convert.ToByte(false) }, null);
         }
         private void ShowUdpSocketErrMsg(System.Net.Sockets.SocketException socketEx, System.Net.IPAddress listenIP)
@@ -248,12 +249,12 @@ namespace RENRITIA.Upgrade.JALLAZO
                     Udp.Close();
                     Udp = null;
 
-                    Log.Info("UDP Server stopped.");
+                    Utils.Log.Info("UDP Server stopped.");
                 }
             }
             catch (Exception ex)
             {
-                Log.Error("Exception in StopUdpServer(): " + ex);
+                Utils.Log.Error("Exception in StopUdpServer(): " + ex);
             }
         }
 
@@ -303,11 +304,11 @@ namespace RENRITIA.Upgrade.JALLAZO
             {
                 oUdp.Send(cmd, cmd.Length, sBoardcast, nUdpServerPort);
             }
-            catch (Exception ex) { Log.Error("SendBroadcastOne: " + ex.Message); }
+            catch (Exception ex) { Utils.Log.Error("SendBroadcastOne: " + ex.Message); }
 
             try
             {
-                Log.Info("--> udp send BROADCAST to " + sBoardcast + ":" + nUdpServerPort + " : " + Util.BytesToStrHex(cmd));
+                Utils.Log.Info("--> udp send BROADCAST to " + sBoardcast + ":" + nUdpServerPort + " : " + Util.BytesToStrHex(cmd));
             }
             catch (Exception) { }
         }
@@ -352,7 +353,7 @@ namespace RENRITIA.Upgrade.JALLAZO
                 }
                 catch (Exception ex)
                 {
-                    Log.Error("UdpReadCallback exception: " + ex);
+                    Utils.Log.Error("UdpReadCallback exception: " + ex);
                 }
                 finally
                 {
@@ -364,7 +365,7 @@ namespace RENRITIA.Upgrade.JALLAZO
         }
         private void HandleUdpCmd(byte[] cmd, System.Net.IPEndPoint remoteEndPoint)
         {
-            Log.Debug("<-- udp recv " + cmd.Length + " bytes from " + remoteEndPoint + " : " + Util.BytesToStrHex(cmd));
+            Utils.Log.Debug("<-- udp recv " + cmd.Length + " bytes from " + remoteEndPoint + " : " + Util.BytesToStrHex(cmd));
             // A frame is accepted only with the head, the end byte and total length = data length
             // + 13; e.g. a 144-byte BROADCAST_REPLY carries data length 131. A frame under 10
             // bytes makes ToInt32 throw, which UdpReadCallback logs.
@@ -383,7 +384,7 @@ namespace RENRITIA.Upgrade.JALLAZO
             if (!Util.CheckCmdLength(cmd, 144, "BROADCAST_REPLY"))
                 return;
 
-            Log.Info("<-- udp recv BROADCAST_REPLY from " + remoteEndPoint);
+            Utils.Log.Info("<-- udp recv BROADCAST_REPLY from " + remoteEndPoint);
 
             byte[] deviceType = new byte[4];
             byte[] sn = new byte[20];
@@ -441,6 +442,10 @@ namespace RENRITIA.Upgrade.JALLAZO
         }
         protected System.Collections.Generic.SortedList<string, TNetworkCard> GetBoardcastAddressList()
         {
+            // A broadcast address in the settings (e.g. 127.0.0.1 for runs and tests) replaces the network cards.
+            string address = Properties.Settings.Default.BroadcastAddress;
+            if (!string.IsNullOrEmpty(address))
+                return new SortedList<string, TNetworkCard> { { address, new TNetworkCard("Settings", address, "255.255.255.255") } };
             return TNetworkCardHelper.GetBoardcastAddressList();
         }
         /// <summary>

@@ -100,7 +100,7 @@ namespace RENRITIA.Upgrade.JALLAZO
                     // The adapter's Connection key under the network class GUID decides the type.
                     // A PnpInstanceID starting with "PCI" is a physical card; otherwise
                     // MediaSubType 1 is virtual and 2 is wireless. Without the key the type stays
-                    // "Unknown".
+                    // "Unknown" on Windows; elsewhere the interface type decides.
                     string regKey = @"SYSTEM\CurrentControlSet\Control\Network\{4D36E972-E325-11CE-BFC1-08002BE10318}\" + adapter.Id + @"\Connection";
                     Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regKey, false);
                     if (rk != null)
@@ -114,6 +114,8 @@ namespace RENRITIA.Upgrade.JALLAZO
                         else if (mediaSubType == 2)
                             sCardType = "WirelessCard";
                     }
+                    else if (Environment.OSVersion.Platform != PlatformID.Win32NT) // no such registry key off Windows (Mono)
+                        sCardType = adapter.NetworkInterfaceType == NetworkInterfaceType.Ethernet ? "NetworkCard" : adapter.NetworkInterfaceType == NetworkInterfaceType.Wireless80211 ? "WirelessCard" : sCardType;
 
                     IPInterfaceProperties IPProperties = adapter.GetIPProperties();
                     UnicastIPAddressInformationCollection myUnicastAddresses = IPProperties.UnicastAddresses;

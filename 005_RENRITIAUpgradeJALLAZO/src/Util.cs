@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 
-using LibDrawUI;
 
 namespace RENRITIA.Upgrade.JALLAZO
 {
