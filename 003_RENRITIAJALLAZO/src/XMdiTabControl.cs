@@ -123,5 +123,7 @@ namespace IXRATOR
 	{
 		Ms150 = 0x00,
 		Ms300 = 0x01,
+		Short = Ms150,
+		Medium = Ms300,
 	}
 }
