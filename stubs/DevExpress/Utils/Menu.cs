@@ -115,3 +115,14 @@ namespace DevExpress.Utils.Menu
         }
     }
 }
+
+namespace DevExpress.Utils
+{
+    /// <summary>A control that a DropDownButton opens: a popup menu or a popup container.</summary>
+    public interface IDXDropDownControl
+    {
+        void Show(DevExpress.Utils.Menu.IDXMenuManager manager, System.Windows.Forms.Control control, System.Drawing.Point pos);
+        void Hide();
+        bool Visible { get; }
+    }
+}
