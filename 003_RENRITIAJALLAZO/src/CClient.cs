@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Net;
 using RENRITIA.JALLAZO.Extends;
 using System.ComponentModel;
-using RENRITIA.Net;
 using System.Windows.Forms;
 
 namespace RENRITIA.JALLAZO

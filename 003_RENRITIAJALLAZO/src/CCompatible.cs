@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using System.Windows.Forms;
 using System.Threading.Tasks;
 using RENRITIA.JALLAZO;
-using RENRITIA.Cmd;
 using RENRITIA.Utils;
 
 namespace RENRITIA.JALLAZO

@@ -5,7 +5,6 @@ using Node.Comm;
 using System.IO;
 using RENRITIA.JALLAZO.Extends;
 using RENRITIA.JALLAZO.Net.Cmd;
-using RENRITIA.JALLAZO.Layouts;
 
 namespace RENRITIA.JALLAZO
 {

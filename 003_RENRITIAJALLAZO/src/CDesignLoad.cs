@@ -7,16 +7,11 @@ using System.IO;
 using System.Diagnostics;
 
 using DevExpress.XtraEditors;
-using RENRITIA.Cmd;
 using RENRITIA.DrawLib;
 using RENRITIA.Interfaces;
-using RENRITIA.Node;
 using RENRITIA.Utils;
 
-using RENRITIA.Cmd.ClientCmd;
 
-using RENRITIA.Resource.Upgrade._8500;
-using RENRITIA.Resource.Upgrade._0108;
 
 namespace RENRITIA.JALLAZO
 {

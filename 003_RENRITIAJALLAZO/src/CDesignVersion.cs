@@ -1,4 +1,3 @@
-using RENRITIA.Model;
 using System;
 
 namespace RENRITIA.JALLAZO

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 
 using Node;
 using Node.Comm;
-using Protocol;
-using Node.Editor;
 
 using RENRITIA.Interfaces;
 
@@ -18,8 +16,6 @@ using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraEditors.Repository;
 
-using RENRITIA.Cmd;
-using RENRITIA.Util;
 
 
 namespace RENRITIA.JALLAZO

@@ -20,10 +20,8 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraVerticalGrid;
 
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
 
 using RENRITIA.JALLAZO;
-using RENRITIA.JALLAZO.Node;
 
 namespace RENRITIA.JALLAZO
 {

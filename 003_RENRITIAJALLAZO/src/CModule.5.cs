@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using RENRITIA;
-using RENRITIA.Cmd;
 using System.Windows.Forms;
 using System.IO.Ports;
 using log4net;
@@ -12,12 +11,9 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
 using RENRITIA.Interfaces;
-using Device;
 using Node;
 namespace RENRITIA.JALLAZO
 {
-    using RENRITIA.JALLAZO.Cmd;
-    using RENRITIA.JALLAZO.Model;
 
 
     public partial class CModule : ICustomTypeDescriptor, IReadWriteDSP

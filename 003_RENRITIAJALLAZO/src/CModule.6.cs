@@ -8,9 +8,6 @@ using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils;
-using RENRITIA.JALLAZO.Xml.Svr;
-using RENRITIA.JALLAZO.Node;
-using RENRITIA.JALLAZO.Tag;
 
 namespace RENRITIA.JALLAZO
 {

@@ -10,7 +10,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraVerticalGrid;
 
 
-using RENRITIA.Util;
 
 using Node;
 

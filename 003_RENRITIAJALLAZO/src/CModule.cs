@@ -13,7 +13,6 @@ using System.Reflection;
 using System.IO;
 using RENRITIA.Upgrade.JALLAZO;
 using RENRITIA.Core;
-using RENRITIA.Core.General;
 
 namespace RENRITIA.JALLAZO
 {

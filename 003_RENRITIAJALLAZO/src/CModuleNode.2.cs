@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using RENRITIA.Cmd;
 using RENRITIA.Interfaces;
 using static RENRITIA.Interfaces.Global;
 using Node;

@@ -5,7 +5,6 @@ using RENRITIA.Interfaces;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraEditors.Repository;
 using Node.Comm;
-using RENRITIA.JALLAZO.Common;
 
 namespace RENRITIA.JALLAZO
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Net.Sockets;
 using System.Net;
-using RENRITIA.Cmd;
 using RENRITIA.Upgrade.JALLAZO;
 using RENRITIA.DrawLib;
 

@@ -3,7 +3,6 @@ using System.Net;
 using System.Net.Sockets;
 using RENRITIA.DrawLib;
 using RENRITIA.Utils;
-using RENRITIA.Cmd;
 using RENRITIA.Interfaces;
 
 namespace RENRITIA.JALLAZO

@@ -1,5 +1,4 @@
 using System;
-using RENRITIA.DesignTime;
 
 
 namespace RENRITIA.JALLAZO

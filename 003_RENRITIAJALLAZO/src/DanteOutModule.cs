@@ -1,5 +1,4 @@
 using System;
-using RENRITIA.JALLAZO.Bind;
 
 using RENRITIA.Upgrade.JALLAZO;
 

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Popup;
-using RENRITIA.GALRELOR;
-using RENRITIA.JALLAZO.Util;
 
 namespace RENRITIA.JALLAZO
 {

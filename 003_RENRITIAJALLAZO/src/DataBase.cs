@@ -1,8 +1,6 @@
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using RENRITIA.Cmd;
 using RENRITIA.Upgrade;
-using RENRITIA.Node;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using RENRITIA.Interfaces;
@@ -12,7 +10,6 @@ using RENRITIA.JALLAZO;
 using RENRITIA.Upgrade.JALLAZO;
 using RENRITIA.DrawLib;
 using log4net;
-using NGE;
 
 namespace RENRITIA.JALLAZO
 {

@@ -11,23 +11,13 @@ using RENRITIA.Utils;
 using RENRITIA.Devices;
 using RENRITIA.JALLAZO;
 using RENRITIA.JALLAZO.Extends;
-using RENRITIA.Controls;
 using Channel = System.Int16;
 using ChannelPV = System.Int16;
 using MyCmd = RENRITIA.JALLAZO.EnumAttrType;
 using Node;
 using Node.Comm;
-using RENRITIA.JALLAZO.Commu;
-using DMModuleLib.Draw.Commons;
-using DMModuleLib.Data;
-using DMModuleLib.Draw.Views;
-using DMModuleLib.Draw.Ports;
-using DMModuleLib.Draw.Shapes;
-using DMModuleLib.Draw.Containers;
 using DMModuleLib.DataAccess;
 using DMModuleLib.DataAccess.DesignFiles;
-using RENRITIA.PJ;
-using RENRITIA.DSPBuilds;
 
 namespace RENRITIA.JALLAZO
 {

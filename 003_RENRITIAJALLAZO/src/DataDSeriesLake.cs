@@ -3,16 +3,10 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using RENRITIA.JALLAZO.Extends;
-using RENRITIA.JALLAZO.ImageProcesser;
-using RENRITIA.JALLAZO.VersionControll;
 using RENRITIA.Interfaces;
 using DMModuleLib;
 using DMModuleLib.DataAccess;
 using DMModuleLib.DataAccess.DesignFiles;
-using DMModuleLib.EditorItem;
-using DMModuleLib.ModuleGraphicLib;
-using DMModuleLib.Util;
-using RENRITIA.JALLAZO.Util.Command;
 using PropertyChangingEventArgs = System.ComponentModel.PropertyChangingEventArgs;
 
 namespace RENRITIA.JALLAZO

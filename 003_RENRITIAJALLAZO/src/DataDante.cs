@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RENRITIA.GALRELOR;
-using RENRITIA.JALLAZO.Util;
-using RENRITIA.Upgrade.JALLAZO.Utils;
 
 namespace RENRITIA.JALLAZO
 {

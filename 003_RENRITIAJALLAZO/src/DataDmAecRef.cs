@@ -1,6 +1,4 @@
 using System;
-using RENRITIA.GALRELOR;
-using RENRITIA.JALLAZO.Util;
 
 namespace RENRITIA.JALLAZO
 {

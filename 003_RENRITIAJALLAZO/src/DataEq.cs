@@ -8,7 +8,6 @@ using Node.Comm;
 using System.Reflection;
 using RENRITIA.Utils;
 using DevExpress.XtraVerticalGrid;
-using RENRITIA.Themes;
 
 #endregion
 

@@ -3,8 +3,6 @@ using System.IO;
 
 using log4net;
 
-using RENRITIA.Node;
-using RENRITIA.Util;
 
 using WFModule = System.Windows.Forms.Control;
 using UChannel = System.UInt16;

@@ -2,8 +2,6 @@ using System;
 
 using log4net;
 
-using RENRITIA.Node;
-using RENRITIA.Util;
 
 using WFModule = System.Windows.Forms.Control;
 using UChannel = System.UInt16;

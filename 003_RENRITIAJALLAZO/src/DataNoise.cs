@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Node;
-using RENRITIA.Containers;
 using RENRITIA.Utils;
 using Node.Comm;
 

@@ -1,7 +1,6 @@
 using System;
 using Node;
 using Node.Comm;
-using RENRITIA.Containers;
 using RENRITIA.Utils;
 
 namespace RENRITIA.JALLAZO

@@ -3,8 +3,6 @@ using System.IO;
 using Node;
 using Node.Comm;
 using RENRITIA.Utils;
-using RENRITIA.Containers;
-using RENRITIA.Upgrade.Core;
 
 namespace RENRITIA.JALLAZO
 	{

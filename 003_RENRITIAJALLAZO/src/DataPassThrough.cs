@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using RENRITIA.JALLAZO.Node;
 using System.IO;
-using RENRITIA.Designer.Upgrade;
 using RENRITIA.Upgrade;
 using RENRITIA.Utils;
 using BinaryReader = System.IO.BinaryReader;

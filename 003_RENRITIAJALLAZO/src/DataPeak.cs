@@ -4,7 +4,6 @@ using System.IO;
 using Node;
 using Node.Comm;
 using RENRITIA.Utils;
-using RENRITIA.Containers;
 
 namespace RENRITIA.JALLAZO
 	{

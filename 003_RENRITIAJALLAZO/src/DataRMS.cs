@@ -6,7 +6,6 @@ using RENRITIA.DrawLib;
 using RENRITIA.Utils;
 using Node;
 using Node.Comm;
-using RENRITIA.Cmd;
 
 namespace RENRITIA.JALLAZO
 {

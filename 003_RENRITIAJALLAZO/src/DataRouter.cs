@@ -4,7 +4,6 @@ using System.IO;
 using RENRITIA.DrawLib;
 using RENRITIA.Utils;
 using Node;
-using RENRITIA.Cmd;
 
 namespace RENRITIA.JALLAZO
 {

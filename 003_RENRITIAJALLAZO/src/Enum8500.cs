@@ -1,7 +1,5 @@
 using System;
 using Node;
-using RENRITIA.Dialogue8500;
-using RENRITIA.JALLAZO.Data;
 
 namespace RENRITIA.JALLAZO
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.Windows.Forms;
 using RENRITIA.Utils;
 using RENRITIA.Interfaces;
-using RENRITIA.Utils.Macro;
 using RENRITIA.StatusUpdate;
 
 namespace RENRITIA.JALLAZO

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using RENRITIA.JALLAZO.Extends;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
-using RENRITIA.JALLAZO.Upgrade;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.DXErrorProvider;

@@ -20,21 +20,11 @@ using DevExpress.Utils;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
-using RENRITIA._ZedGraph;
-using RENRITIA._ZedGraph.GraphFilter;
-using RENRITIA.JALLAZO.Ctrl;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO.Extends;
-using RENRITIA.JALLAZO.ucSysDevice;
 using RENRITIA.Upgrade.JALLAZO;
-using RENRITIA.Cmd;
-using RENRITIA.Cmd.ProtoSnmp;
-using RENRITIA.Cmd.CommInterface;
-using RENRITIA.Util.Timer;
-using RENRITIA.Util.Encryption;
 using RENRITIA.DrawLib;
 using RENRITIA.JALLAZO;
-using RENRITIA.Util;
 
 namespace RENRITIA.JALLAZO
 {

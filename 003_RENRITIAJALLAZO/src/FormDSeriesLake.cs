@@ -18,20 +18,8 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
-using RENRITIA.Cmd;
-using RENRITIA.DrawLib.Enums;
 using RENRITIA.DrawLib.GraphControls;
-using RENRITIA.DrawLib.GraphLib;
-using RENRITIA.DrawLib.GraphLib.EditUI;
 using RENRITIA.Interfaces;
-using RENRITIA.Util;
-using RENRITIA.Util.CommonUtil;
-using RENRITIA.Util.KVM2500;
-using RENRITIA.Util.KVMDefine;
-using RENRITIA.Util.KVMHMI;
-using RENRITIA.Util.ListViewUtil;
-using RENRITIA.Util.NetworkUtil;
-using RENRITIA.Util.SilverUI;
 using log4net;
 
 namespace RENRITIA.JALLAZO

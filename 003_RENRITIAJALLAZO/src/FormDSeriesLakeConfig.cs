@@ -5,12 +5,8 @@ using System.Drawing;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 
-using RENRITIA.Common;
-using RENRITIA.Cmd;
-using RENRITIA.Interfaces.Utils;
 using RENRITIA.Interfaces;
 using RENRITIA.DrawLib.GraphControls;
-using RENRITIA.Util;
 
 using RENRITIA.Upgrade.JALLAZO;
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using RENRITIA.JALLAZO;
-using RENRITIA.ConnectedDevices;
 
 namespace RENRITIA.JALLAZO
 {

@@ -3,7 +3,6 @@ using DevExpress.XtraEditors;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using RENRITIA.Base;
 using Node;
 using RENRITIA.Utils;
 

@@ -9,7 +9,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using RENRITIA.Base;
 using Node;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.Utils;

@@ -24,8 +24,6 @@ using DevExpress.XtraGrid.Views.Layout;
 using log4net;
 using RENRITIA.DrawLib;
 using RENRITIA.JALLAZO.Properties;
-using RENRITIA.Util;
-using RENRITIA.Cmd;
 using RENRITIA.Interfaces;
 using RENRITIA.Upgrade.JALLAZO;
 

@@ -11,17 +11,13 @@ namespace RENRITIA.JALLAZO
     using DevExpress.XtraGrid.Views.Grid.ViewInfo;
     using Node;
     using RENRITIA.Utils;
-    using RENRITIA.JALLAZO.Modules;
     using RENRITIA.Interfaces;
-    using RENRITIA.Net.Protocol;
     using CDelegate = Net.CDelegate;
     using CMsgBox = RENRITIA.JALLAZO.Utils.CMsgBox;
     using CProgress = RENRITIA.JALLAZO.Utils.CProgress;
     using CRecentItem = RENRITIA.JALLAZO.Utils.CRecentItem;
-    using RENRITIA.JALLAZO.Services;
     using DevExpress.XtraEditors;
     using System.Xml.Serialization;
-    using RENRITIA.Util;
 
     /// <summary>
     /// Summary description for FormMain.

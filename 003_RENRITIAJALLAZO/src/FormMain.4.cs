@@ -4,7 +4,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTab;
-using RENRITIA.Cmd;
 using RENRITIA.JALLAZO.Properties;
 using RENRITIA.Interfaces;
 using RENRITIA.Upgrade.JALLAZO;
@@ -22,7 +21,6 @@ using DevExpress.XtraVerticalGrid.Editors;
 using DevExpress.Data;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using RENRITIA.Util.IO;
 using RENRITIA.DrawLib;
 using Node;
 

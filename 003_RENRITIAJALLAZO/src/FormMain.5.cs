@@ -17,27 +17,13 @@ namespace RENRITIA.JALLAZO
     using DevExpress.XtraVerticalGrid.Rows;
     using DevExpress.XtraTreeList.Nodes;
     using RENRITIA.JALLAZO.DevGridOp;
-    using RENRITIA.JALLAZO.Lang;
-    using RENRITIA.JALLAZO.Node;
-    using RENRITIA.JALLAZO.Node.Comm;
-    using RENRITIA.JALLAZO.Node.Config;
-    using RENRITIA.JALLAZO.Node.Draw;
-    using RENRITIA.JALLAZO.Node.Events;
-    using RENRITIA.JALLAZO.Node.Test;
-    using RENRITIA.JALLAZO.TestManager;
     using RENRITIA.Interfaces;
     using log4net.Plugin;
     using DevExpress.Utils;
     using RENRITIA.DrawLib;
     using System.IO.Compression;
-    using RENRITIA.Util;
     using DevExpress.LookAndFeel;
-    using RENRITIA.Node;
-    using RENRITIA.Node.Draw.Line;
     using RENRITIA.Utils;
-    using RENRITIA.JALLAZO.Node.Design;
-    using RENRITIA.JALLAZO.Node.Base;
-    using RENRITIA.JALLAZO.TestManager.RelayHelper;
     using RENRITIA.Upgrade.GALRELOR;
     using System.Collections.Generic;
 

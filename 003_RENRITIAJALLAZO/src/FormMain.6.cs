@@ -23,10 +23,8 @@ using DevExpress.XtraTreeList;
 using Node;
 using RENRITIA.Interfaces;
 using RENRITIA.Upgrade.JALLAZO;
-using DM.Util;
 using DevExpress.XtraEditors.Repository;
 using General = Node.General;
-using DM.Cmd;
 
 namespace RENRITIA.JALLAZO
 {

@@ -16,7 +16,6 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 
-using RENRITIA.Util;
 using RENRITIA.Interfaces;
 
 using log4net;

@@ -1,7 +1,6 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using log4net;
-using MDIComponents;
 using System.Windows.Forms;
 
 namespace RENRITIA.JALLAZO

@@ -17,20 +17,9 @@ using DevExpress.XtraSplashScreen;
 using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraVerticalGrid;
-using DM;
-using DM.DevUtil;
 using RENRITIA.DrawLib;
-using DM.DSP;
 using RENRITIA.Interfaces;
-using DM.Prompt;
-using RENRITIA.JALLAZO.DataSet;
-using RENRITIA.JALLAZO.Log;
-using RENRITIA.JALLAZO.ModuleInfo;
-using RENRITIA.JALLAZO.Node;
 using RENRITIA.JALLAZO.Properties;
-using DM.UI;
-using DM.UI.Draw;
-using DM.UI.Project;
 using RENRITIA.Upgrade;
 
 namespace RENRITIA.JALLAZO

@@ -12,7 +12,6 @@ using DevExpress.Data;
 using DevExpress.XtraBars;
 
 using Node;
-using MDIComponents;
 using EventArgs = System.EventArgs;
 
 namespace RENRITIA.JALLAZO

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors.Repository;
-using MDIComponents;
 using Node;
 using System.Windows.Forms;
 

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using RENRITIA;
-using RENRITIA.Util;
-using RENRITIA.Cmd;
 using RENRITIA.DrawLib;
 using RENRITIA.Upgrade.JALLAZO;
 using DevExpress.XtraEditors.Repository;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
-using RENRITIA.Util;
 using RENRITIA.JALLAZO.DevGridOp;
 using DevExpress.XtraBars;
 

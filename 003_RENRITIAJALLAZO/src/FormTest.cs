@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
-using RENRITIA.Cmd.Objects.Led;
 using System.Threading;
 using RENRITIA.Upgrade.JALLAZO;
 

@@ -1,5 +1,4 @@
 using DevExpress.XtraBars;
-using DM.Meters;
 
 namespace RENRITIA.JALLAZO
 {

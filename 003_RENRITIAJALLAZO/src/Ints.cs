@@ -1,5 +1,4 @@
 using System;
-using RENRITIA.Node;
 using RENRITIA.Utils;
 using System.IO;
 using System.Xml.Schema;

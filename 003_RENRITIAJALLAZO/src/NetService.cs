@@ -1,4 +1,3 @@
-using RENRITIA.JALLAZO.NetConfig;
 using RENRITIA.Interfaces;
 
 namespace RENRITIA.JALLAZO

@@ -1,6 +1,5 @@
 using DevExpress.XtraBars;
 using RENRITIA.JALLAZO;
-using RENRITIA.Model;
 using System;
 using System.Collections.Generic;
 

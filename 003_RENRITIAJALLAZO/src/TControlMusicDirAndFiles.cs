@@ -5,10 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using RENRITIA.DrawLib;
-using RENRITIA.Cmd;
 using RENRITIA.Interfaces;
-using RENRITIA.Util;
-using RENRITIA.DevGrid;
 
 using RENRITIA.JALLAZO.Extends;
 

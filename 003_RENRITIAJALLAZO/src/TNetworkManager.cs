@@ -10,10 +10,7 @@ using RENRITIA.JALLAZO.xbExtend;
 using RENRITIA.DrawLib;
 using RENRITIA.JALLAZO.xbExtend.MyNetworks;
 
-using DMModuleLib.Extends;
-using Tool;
 using RENRITIA.JALLAZO.Extends;
-using RENRITIA.JALLAZO.xbExtend.MyUtils;
 using System.Net.Sockets;
 
 namespace RENRITIA.JALLAZO

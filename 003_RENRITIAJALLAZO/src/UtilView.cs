@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Node;
-using RENRITIA.JALLAZO.Service;
 
 namespace RENRITIA.JALLAZO
 {

@@ -9,10 +9,7 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 
-using RENRITIA.JALLAZO.Cmd;
 using RENRITIA.JALLAZO.Extends;
-using RENRITIA.JALLAZO.DataInfo;
-using RENRITIA.JALLAZO.Common;
 
 using log4net;
 

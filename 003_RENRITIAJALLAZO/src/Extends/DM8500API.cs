@@ -1,7 +1,5 @@
 using System;
-using JALLAZO.Net.ClientAPI;
 using JALLAZO.Net.Cmd;
-using JALLAZO.Net.AppBase;
 using DMModuleLib.DataAccess;
 using DMModuleLib.DataAccess.DesignFiles;
 

@@ -1,4 +1,3 @@
-using RENRITIA.JALLAZO.DataInfo;
 
 namespace RENRITIA.JALLAZO.Extends
 {

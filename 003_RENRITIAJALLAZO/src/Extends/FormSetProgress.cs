@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using RENRITIA.Interface;
 using System.Threading;
 using System.IO;
 using System.Drawing;

@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 
-using RENRITIA.JALLAZO.DataInfo;
-using RENRITIA.JALLAZO.Cmd;
-using RENRITIA.JALLAZO.Common;
 
 namespace RENRITIA.JALLAZO.Extends
 {

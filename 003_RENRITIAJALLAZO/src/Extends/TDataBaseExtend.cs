@@ -8,13 +8,11 @@ using System.Windows.Forms;
 
 
 using DMModuleLib.DataAccess;
-using DMModuleLib.ServerService;
 using RENRITIA.Utils;
 using StringUtil = DMModuleLib.StringLib.StringUtil;
 using RENRITIA.DrawLib;
 
 using RENRITIA.JALLAZO;
-using DMModuleLib.ServerService.ClientCommand;
 
 namespace RENRITIA.JALLAZO.Extends
 {

@@ -8,10 +8,8 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
 
-using RENRITIA.JALLAZO.DataPreparing;
 using System.Resources;
 using RENRITIA.Upgrade.JALLAZO;
-using MControl;
 using RENRITIA.JALLAZO.Extends;
 
 namespace RENRITIA.JALLAZO.Extends

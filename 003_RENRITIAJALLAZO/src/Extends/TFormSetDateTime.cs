@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
-using RENRITIA.Interface;
 
 namespace RENRITIA.JALLAZO.Extends {
 

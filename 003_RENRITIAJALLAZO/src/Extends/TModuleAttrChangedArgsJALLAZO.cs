@@ -1,7 +1,6 @@
 using DMModuleLib.DataAccess;
 
 using RENRITIA.DrawLib;
-using RENRITIA.Commons;
 
 namespace RENRITIA.JALLAZO.Extends
 {

@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Net;
 using System.Threading;
 using RENRITIA.JALLAZO;
-using RENRITIA.Cmd;
 using Node.Comm;
 
 namespace RENRITIA.JALLAZO.xbExtend

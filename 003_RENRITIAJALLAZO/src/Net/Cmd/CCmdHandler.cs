@@ -1,5 +1,4 @@
 using RENRITIA.Utils;
-using RENRITIA.Utils.DataStructure;
 using RENRITIA.JALLAZO.Extends;
 using System;
 using System.Collections.Generic;
@@ -9,9 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using RENRITIA.JALLAZO.NetService;
-using RENRITIA.JALLAZO.CDelegate;
-using RENRITIA.JALLAZO.Migrate;
+using static RENRITIA.JALLAZO.CDelegate;
 using RENRITIA.Upgrade;
 using RENRITIA.Upgrade.GALRELOR;
 using JALLAZO.Net.Cmd;

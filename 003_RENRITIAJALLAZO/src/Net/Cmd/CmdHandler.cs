@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net.Sockets;
-using RENRITIA.Cmd;
 using System.Net;
 using RENRITIA.Utils;
 

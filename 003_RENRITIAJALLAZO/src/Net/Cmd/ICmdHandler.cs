@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using RENRITIA.JALLAZO.Common;
 
 namespace RENRITIA.JALLAZO.Net.Cmd
 {

@@ -1,6 +1,5 @@
 using RENRITIA.JALLAZO;
 using RENRITIA.Utils;
-using RENRITIA.Model;
 
 namespace RENRITIA.Compile
 {

@@ -1,4 +1,3 @@
-using RENRITIA.Common.Utility;
 
 namespace RENRITIA.Devices
 {

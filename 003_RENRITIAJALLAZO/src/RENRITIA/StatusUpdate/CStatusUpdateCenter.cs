@@ -1,4 +1,3 @@
-using RENRITIA.UpgradeModel;
 using System;
 using System.Collections.Generic;
 using RENRITIA.JALLAZO;

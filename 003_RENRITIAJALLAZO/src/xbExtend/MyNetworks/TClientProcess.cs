@@ -2,7 +2,6 @@ using RENRITIA.JALLAZO.Extends;
 using RENRITIA.JALLAZO.xbExtend;
 using RENRITIA.JALLAZO;
 using System.Net.Sockets;
-using RENRITIA.Util;
 using System.Net;
 using System.Threading;
 using System.Timers;

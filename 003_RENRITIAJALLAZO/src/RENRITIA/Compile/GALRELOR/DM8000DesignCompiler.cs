@@ -1,5 +1,4 @@
 using RENRITIA.Compile;
-using RENRITIA.Dal;
 using RENRITIA.JALLAZO;
 using System;
 using System.Collections.Generic;
