@@ -4103,14 +4103,4 @@ namespace RENRITIA.JALLAZO
         #endregion
     }
 
-    #region << InstanceTagItem >>
-
-    class InstanceTagItem
-    {
-        public string InstanceTag;
-        public byte ModuleType;
-        public byte InstanceID;
-    }
-
-    #endregion
 }

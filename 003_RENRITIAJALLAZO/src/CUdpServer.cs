@@ -254,8 +254,8 @@ namespace RENRITIA.JALLAZO
 
             Array.Copy(cmd, 44, deviceName, 0, 120);
 
-            String deviceUpdate = Util.BytesIsAllZero(cmd, 160 + 4, 4) ? "" : Util.VersionBytesToStr(cmd, 160 + 4 + 4 + 2 + 4);
-            EnumProtectionStatus deviceProtectionStatus = cmd[160 + 4 + 4] == 1 ? EnumProtectionStatus.Protected : EnumProtectionStatus.NotProtectedByAceUpdate;
+            String deviceUpdate = Util.BytesIsAllZero(cmd, 160 + 4, 4) ? "" : Util.VersionBytesToStr(cmd, 160 + 4);
+            EnumProtectionStatus deviceProtectionStatus = cmd[160 + 4 + 4] == 1 ? EnumProtectionStatus.ProtectionOn : EnumProtectionStatus.ProtectionOff;
             
             Array.Copy(cmd, 160 + 4 + 4 + 4, ipv4, 0, 4);
 
@@ -334,8 +334,8 @@ namespace RENRITIA.JALLAZO
 
             Array.Copy(cmd, 44, deviceName, 0, 120);
 
-            String deviceUpdate = Util.BytesIsAllZero(cmd, 160 + 4, 4) ? "" : Util.VersionBytesToStr(cmd, 160 + 4 + 4 + 2 + 4);
-            EnumProtectionStatus deviceProtectionStatus = cmd[160 + 4 + 4] == 1 ? EnumProtectionStatus.Protected : EnumProtectionStatus.NotProtectedByAceUpdate;
+            String deviceUpdate = Util.BytesIsAllZero(cmd, 160 + 4, 4) ? "" : Util.VersionBytesToStr(cmd, 160 + 4);
+            EnumProtectionStatus deviceProtectionStatus = cmd[160 + 4 + 4] == 1 ? EnumProtectionStatus.ProtectionOn : EnumProtectionStatus.ProtectionOff;
             
             Array.Copy(cmd, 160 + 4 + 4 + 4, ipv4, 0, 4);
 
@@ -436,6 +436,7 @@ namespace RENRITIA.JALLAZO
         private void PreventConnectResetError(UdpClient client)
         {
             //SIO_UDP_CONNRESET
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // Windows-only ioctl, it throws elsewhere (Mono)
             client.Client.IOControl(unchecked((int)0x9800000C), new byte[4], null);
         }
 

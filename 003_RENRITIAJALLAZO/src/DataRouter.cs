@@ -412,6 +412,22 @@ namespace RENRITIA.JALLAZO
       {
       }
 
+      // A router only switches crosspoints: it has no input or output switches, gains or delays.
+      public bool GetInput_I(int nIndex) { return false; }
+      public void SetInput_I(int nIndex, bool value) { }
+      public decimal GetInput_I_Level_dB(int nIndex) { return 0; }
+      public void SetInput_I_Level_dB(int nIndex, decimal value) { }
+      public bool GetOutput_I(int nIndex) { return false; }
+      public void SetOutput_I(int nIndex, bool value) { }
+      public decimal GetOutput_I_Level_dB(int nIndex) { return 0; }
+      public void SetOutput_I_Level_dB(int nIndex, decimal value) { }
+      public decimal GetLevel_dB(int nRowIndex, int nColumnIndex) { return 0; }
+      public void SetLevel_dB(int nRowIndex, int nColumnIndex, decimal value) { }
+      public bool GetDelay_State(int nRowIndex, int nColumnIndex) { return false; }
+      public void SetDelay_State(int nRowIndex, int nColumnIndex, bool value) { }
+      public decimal GetDelay(int nRowIndex, int nColumnIndex) { return 0; }
+      public void SetDelay(int nRowIndex, int nColumnIndex, decimal value) { }
+
       public bool GetLevel_State(int nRowIndex, int nColumnIndex)
       {
          int nInputChannelIndex = CalcInputIndex(nRowIndex);

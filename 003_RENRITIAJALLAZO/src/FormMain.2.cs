@@ -12,10 +12,6 @@ namespace RENRITIA.JALLAZO
     using Node;
     using RENRITIA.Utils;
     using RENRITIA.Interfaces;
-    using CDelegate = Net.CDelegate;
-    using CMsgBox = RENRITIA.JALLAZO.Utils.CMsgBox;
-    using CProgress = RENRITIA.JALLAZO.Utils.CProgress;
-    using CRecentItem = RENRITIA.JALLAZO.Utils.CRecentItem;
     using DevExpress.XtraEditors;
     using System.Xml.Serialization;
 

@@ -25,6 +25,7 @@ using RENRITIA.Interfaces;
 using RENRITIA.Upgrade.JALLAZO;
 using DevExpress.XtraEditors.Repository;
 using General = Node.General;
+using Log = RENRITIA.Utils.Log;
 
 namespace RENRITIA.JALLAZO
 {
@@ -281,7 +282,7 @@ namespace RENRITIA.JALLAZO
             // first Shown.
             if (m_bFirstPaint)
             {
-                DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm();
+                DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm(false);
                 m_bFirstPaint = false;
                 // This is a background thread, so it cannot keep the process alive. It waits 50
                 // ms, then OpenFirstDesignView marshals sheet creation back to the UI thread.

@@ -294,6 +294,7 @@ namespace RENRITIA.JALLAZO.xbExtend
         {
             // Applies a Winsock I/O control with a four-byte zero input to the socket; the code
             // gives no more on its meaning.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // Windows-only ioctl, it throws elsewhere (Mono)
             client.Client.IOControl(-1744830452, new byte[4], null);
         }
     }

@@ -1218,7 +1218,7 @@ namespace RENRITIA.JALLAZO.Net.Cmd
             int userNum = (cmdLen - 4) / 33;
             for (int i0 = 0; i0 < userNum; i0++)
             {
-                byte[] encryptedName = Util.RC4Encrypt(cmd, 33 * i0, 32, (UInt32)time);
+                byte[] encryptedName = Util.RC4Encrypt(cmd, 33 * i0, 32, time);
                 string name = Util.BytesToAsciiStr(encryptedName);
                 EnumPrivilege pri = (EnumPrivilege)cmd[33 * i0 + 32];
 
