@@ -1,6 +1,10 @@
 using System.Windows.Forms;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     public delegate void ActiveXDocumentChangedHandler(object sender, XMdiTabPageDocumentEventArgs e);
     public delegate void ActiveXDocumentChangingHandler(object sender, XMdiTabPageDocumentCancelEventArgs e);
@@ -119,5 +123,7 @@ namespace RENRITIA.JALLAZO
 	{
 		Ms150 = 0x00,
 		Ms300 = 0x01,
+		Short = Ms150,
+		Medium = Ms300,
 	}
 }
