@@ -660,6 +660,14 @@ namespace RENRITIA.Utils
 
         #region UTF8 / Version / IP / Mac
 
+        /// <summary>The text without any of the given characters.</summary>
+        public static string RemoveChars(string str, string chars)
+        {
+            StringBuilder sb = new StringBuilder(str.Length);
+            foreach (char c in str) if (chars.IndexOf(c) < 0) sb.Append(c);
+            return sb.ToString();
+        }
+
         /// <summary>
         /// 将二进制形式存贮的字符串，转换为UTF8格式的.Net字符串。
         /// 

@@ -2,6 +2,7 @@ namespace Firmware.Upgrade
 {
     using Node;
     using Node.Comm;
+    using RENRITIA.Utils;
     using System;
     using System.IO;
     using System.Text;
@@ -334,7 +335,7 @@ namespace Firmware.Upgrade
                 inArray = new byte[position];
                 Array.Copy(buffer, inArray, position);
             }
-            return UtilCRC.GetCRC32(inArray);
+            return CRC.CRC32Mcu(inArray);
         }
 
         public bool Write(BinaryWriter wt, CWriteArgs e)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.IO;
+using Node;
 using System.Reflection;
 
 namespace RENRITIA.DrawLib.GraphControls

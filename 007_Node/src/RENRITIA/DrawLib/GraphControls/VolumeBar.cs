@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
+using Node;
 using System.Windows.Forms;
 
 namespace RENRITIA.DrawLib.GraphControls
@@ -597,15 +598,16 @@ namespace RENRITIA.DrawLib.GraphControls
             }
             else
             {
-                float fValue = m_MinValue;
+                float fValue = m_MinValue, fMax = m_MaxValue;
                 // Marks go at min, min+step and so on below max, then max is added. For -64 to 36
-                // with step 20 this gives -64, -44, -24, -4, 16, 36.
-                while (fValue < m_MaxValue)
+                // with step 20 this gives -64, -44, -24, -4, 16, 36. The first mark resets the
+                // range to itself, so the loop keeps the requested max aside.
+                while (fValue < fMax)
                 {
                     AddValueScale(fValue);
                     fValue += fStep;
                 }
-                AddValueScale(m_MaxValue);
+                AddValueScale(fMax);
             }
             m_Value = m_MinValue;
             this.Invalidate();
