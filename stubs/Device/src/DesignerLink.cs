@@ -497,24 +497,16 @@ namespace Device
                             Reply(0x58, ok);
                         }
                         break;
-                    case 0x59: // CHANGE_PWD: user, old, new, tag
-                        {
-                            int tag = BitConverter.ToInt32(d, 96);
-                            DeviceUser user = s.FindUser(DeviceStore.Decrypt32(d, 0, tag));
-                            bool ok = user != null && DeviceStore.Decrypt32(d, 32, tag) == user.Password;
-                            if (ok)
-                                user.Password = DeviceStore.Decrypt32(d, 64, tag);
-                            Reply(0x59, ok);
-                        }
-                        break;
+                    case 0x59: // CHANGE_PWD: user, old password, new password, tag
                     case 0x5A: // RESET_PWD: user, new password, admin password, tag
                         {
                             int tag = BitConverter.ToInt32(d, 96);
+                            bool change = f.Code1 == 0x59;
                             DeviceUser user = s.FindUser(DeviceStore.Decrypt32(d, 0, tag));
-                            bool ok = user != null && DeviceStore.Decrypt32(d, 64, tag) == s.AdminPassword;
+                            bool ok = user != null && DeviceStore.Decrypt32(d, change ? 32 : 64, tag) == (change ? user.Password : s.AdminPassword);
                             if (ok)
-                                user.Password = DeviceStore.Decrypt32(d, 32, tag);
-                            Reply(0x5A, ok);
+                                user.Password = DeviceStore.Decrypt32(d, change ? 64 : 32, tag);
+                            Reply(f.Code1, ok);
                         }
                         break;
                     case 0x5E: // RESET_ADMIN_PWD: password, super password, tag
