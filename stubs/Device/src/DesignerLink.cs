@@ -280,6 +280,14 @@ namespace Device
             byte[] d = f.Data;
             if (!f.Is(0x00, 0x06))
                 Program.Log("tcp recv " + f.CodeText + " (" + d.Length + ")");
+            if (f.Is(0x80, 0x47) && d.Length >= 8) // SetDateTime (B): sec, min, hour, day, month, year, ...
+            {
+                DateTime utc = new DateTime(BitConverter.ToUInt16(d, 5), d[4], d[3], d[2], d[1], d[0], DateTimeKind.Utc);
+                lock (m_Store)
+                    m_Store.ClockOffset = utc - DateTime.UtcNow;
+                Program.Log("clock set to " + utc.ToString("u"));
+                Send(0x00, 0x47, ExtendReply(true));
+            }
             if (f.Code0 != 0x00)
                 return;
             DeviceStore s = m_Store;
@@ -557,6 +565,14 @@ namespace Device
                         break;
                 }
             }
+        }
+
+        /// <summary>Reply of the extended commands: status, message 100, int32.</summary>
+        static byte[] ExtendReply(bool ok)
+        {
+            byte[] data = new byte[105];
+            data[0] = (byte)(ok ? 1 : 0);
+            return data;
         }
 
         void PresetReply(int code1, short presetID, bool ok)

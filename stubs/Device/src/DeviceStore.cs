@@ -1,5 +1,5 @@
 // Part of stubs/Device, the stand-in for a GALRELOR/JALLAZO matrix device: what the device keeps
-// (identity, network settings, design, presets, attributes, users, firmware, files, clock). Everything
+// (identity, network settings, design, presets, attributes, users, firmware, clock). Everything
 // it answers is read from here; everything it is sent is written here.
 using System;
 using System.Collections.Generic;
@@ -50,8 +50,6 @@ namespace Device
         public string AdminPassword = "";
         public List<DeviceUser> Users = new List<DeviceUser>();
 
-        public Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
-        public HashSet<string> Dirs = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         public TimeSpan ClockOffset = TimeSpan.Zero;
 
         public static short PresetID(byte[] record)
