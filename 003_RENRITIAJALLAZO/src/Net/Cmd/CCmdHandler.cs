@@ -1,5 +1,4 @@
 using RENRITIA.Utils;
-using RENRITIA.Utils.DataStructure;
 using RENRITIA.JALLAZO.Extends;
 using System;
 using System.Collections.Generic;
@@ -9,9 +8,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using RENRITIA.JALLAZO.NetService;
-using RENRITIA.JALLAZO.CDelegate;
-using RENRITIA.JALLAZO.Migrate;
+using static RENRITIA.JALLAZO.CDelegate;
 using RENRITIA.Upgrade;
 using RENRITIA.Upgrade.GALRELOR;
 using JALLAZO.Net.Cmd;
@@ -1221,7 +1218,7 @@ namespace RENRITIA.JALLAZO.Net.Cmd
             int userNum = (cmdLen - 4) / 33;
             for (int i0 = 0; i0 < userNum; i0++)
             {
-                byte[] encryptedName = Util.RC4Encrypt(cmd, 33 * i0, 32, (UInt32)time);
+                byte[] encryptedName = Util.RC4Encrypt(cmd, 33 * i0, 32, time);
                 string name = Util.BytesToAsciiStr(encryptedName);
                 EnumPrivilege pri = (EnumPrivilege)cmd[33 * i0 + 32];
 
