@@ -5,7 +5,8 @@
 set -u
 cd "$(dirname "$0")"
 device=""
-args=()
+# The upgrade library's discovery broadcast goes to this machine only.
+args=(--broadcast 127.0.0.1)
 while [ $# -gt 0 ]; do
   case "$1" in
     --device) device="${2:-}"; shift 2 || shift ;;
