@@ -1,7 +1,11 @@
 using System;
 using System.Numerics;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     #region 有标定的标准曲线
     /// <summary>

@@ -12,7 +12,11 @@ using DevExpress.XtraEditors.Mask;
 
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Base for designer nodes. Marked serializable so the node and its fields can go through

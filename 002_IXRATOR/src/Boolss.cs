@@ -5,7 +5,11 @@ using System.IO;
 
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	/// <summary>
 	/// Two-dimensional on/off grid. Each row goes to the device as one int bitmask, sent under the

@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Option list for one attribute. Contains1_N marks lists that end in a "{1~N}" range entry.

@@ -7,7 +7,11 @@ using System.Drawing.Text;
 using Node;
 using RENRITIA.DrawLib;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public class CDeviceNode : BaseNode
 	{

@@ -8,7 +8,11 @@ using DevExpress.Skins;
 using IXRATOR;
 using Node.Comm;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Wraps the tabbed MDI manager and keeps a document object for each tab page. It raises its

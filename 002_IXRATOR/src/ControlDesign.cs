@@ -4,7 +4,11 @@ using System.Windows.Forms;
 using RENRITIA.Utils;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class ControlDesign : UserControl
     {

@@ -4,7 +4,11 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Collections.Generic;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     /// <summary>
     /// Base graph for frequency-response controls: 32 log-spaced columns between the entries of
     /// Grids, a linear dB scale from DbMax down to DbMin, curves drawn over the grid, and draggable

@@ -2,7 +2,11 @@ using System;
 using System.IO;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Settings of an automatic gain control block. Each property setter pushes a change to the

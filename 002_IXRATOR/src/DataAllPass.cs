@@ -5,7 +5,11 @@ using Node;
 using System.Xml.Linq;
 using Node.Comm;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     // Control Data Per Module Instance Handle ------------------------------------------------
     [Serializable]

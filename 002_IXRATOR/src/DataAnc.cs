@@ -2,7 +2,11 @@ using System;
 using System.IO;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Settings of the ambient noise compensation block. The setters follow the same compare, fire,

@@ -5,7 +5,11 @@ using RENRITIA.Interfaces;
 using RENRITIA.Utils;
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     [Serializable]
     internal class DataAuto : CDataBase, IMatrixModuleData

@@ -4,7 +4,11 @@ using Node.Comm;
 using RENRITIA.Utils;
 using System.IO;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Parameter data for an auto gain-sharing block with N inputs and M outputs; the last output

@@ -5,7 +5,11 @@ using Node;
 using Node.Comm;
 using System.IO;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Base for module data. It holds layout fields, queues changed attributes as commands to the

@@ -4,7 +4,11 @@ using Node.Comm;
 using RENRITIA.Utils;
 using System.Runtime.CompilerServices;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Panel data bound to up to six volume modules; each slot holds a module, its instance id and

@@ -5,7 +5,11 @@ using Node;
 using Node.Comm;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     /// <summary>
     /// One panel entry; setting its name sends it by the entry's position in the owner's list, so
     /// an entry not yet in the list sends nothing.

@@ -5,7 +5,11 @@ using Node.Comm;
 using RENRITIA.Utils;
 using System.IO;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 只用于存储 2/4/6 command 功能块的数据

@@ -10,7 +10,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
 [Serializable]
     class DataLogicDelay : CDataBase {
         public bool[] Mask_On_Delay, Mask_Off_Delay, Mask_Bypass;   // Masking flag of Functional parameter

@@ -10,7 +10,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
 [Serializable]
     class DataLogicGate : CDataBase {
         public bool[] Mask_Channel_State;

@@ -4,7 +4,11 @@ using Node.Comm;
 using System.IO;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     // マトリックス
     [Serializable]
     class DataMatrix : CDataBase, IMatrixModuleData {

@@ -5,7 +5,11 @@ using System.IO;
 using System.Collections;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     // ミュート
     [Serializable]

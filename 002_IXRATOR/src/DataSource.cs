@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Source selector data for N inputs. _Selected_Source holds a 1-based input number, and 0

@@ -1,7 +1,11 @@
 using System;
 using System.IO;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Matrix mixer data with N inputs (rows) and M outputs (columns). It stores a switch and a

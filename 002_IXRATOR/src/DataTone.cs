@@ -6,7 +6,11 @@ using RENRITIA.Utils;
 using Node;
 using Node.Comm;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Settings model for the test-tone generator: five numeric fields with their ranges, a single

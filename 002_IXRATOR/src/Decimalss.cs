@@ -4,7 +4,11 @@ using System.IO;
 
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	/// <summary>
 	/// Two-dimensional decimal grid. Each cell is sent to the device on its own.

@@ -9,7 +9,11 @@ using DevExpress.XtraBars.Ribbon;
 using log4net;
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Automatic gain control panel. Each editor writes into the shared DataAgc and pushes the

@@ -5,7 +5,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 { 
     public class FormAgcPara : FormBasePara
     {

@@ -7,7 +7,11 @@ using DevExpress.XtraBars;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Drawing; 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormAllPass:FormBaseCtrlDlg
     {

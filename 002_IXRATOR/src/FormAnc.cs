@@ -8,7 +8,11 @@ using RENRITIA.DrawLib;
 using RENRITIA.DrawLib.GraphControls;
 using IXRATOR.Properties;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormAnc : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

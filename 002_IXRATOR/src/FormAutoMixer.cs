@@ -15,7 +15,11 @@ using IXRATOR.DevGridOp;
 using IXRATOR;
 using RENRITIA.Interfaces;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	/// <summary>
 	/// Summary description for FormAutoMixer.

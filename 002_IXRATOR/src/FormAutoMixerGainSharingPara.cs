@@ -10,7 +10,11 @@ using RENRITIA.Utils;
 using Node;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog for the gain-sharing auto mixer: N is the input count (2..32), M the output count,

@@ -1,7 +1,11 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
   /// <summary>
   /// Dialog base whose content scrolls inside scrollControl, which fills the fixed-border form.

@@ -6,7 +6,11 @@ using RENRITIA.DrawLib.GraphControls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormCP8000 : FormBaseCtrlDlg, ILevelModule
     {

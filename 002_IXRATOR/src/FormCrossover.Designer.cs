@@ -1,5 +1,9 @@
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     partial class FormCrossover {
         private System.ComponentModel.IContainer components = null;
 

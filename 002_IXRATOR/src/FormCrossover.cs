@@ -6,7 +6,11 @@ using System.Windows.Forms;
 
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     public partial class FormCrossover : FormBaseCtrlDlg {
         /// <summary>
         /// Core data of the module; the handlers write it directly before pushing each change to

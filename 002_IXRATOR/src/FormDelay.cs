@@ -12,7 +12,11 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog that edits the delay value, display unit and bypass flag of a DataDelay module,

@@ -5,7 +5,11 @@ using System.Xml.Linq;
 using RENRITIA;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormDeviceProtection : DevExpress.XtraEditors.XtraForm
     {

@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog with one row per input channel: a channel label, an AEC checkbox, an "Adv" button and

@@ -1,4 +1,8 @@
-  namespace IXRATOR
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
   {
       partial class FormDmInput
       {

@@ -4,7 +4,11 @@ using DevExpress.XtraTab;
 using RENRITIA.DrawLib.GraphControls;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormDmInput : FormStatusCtrlDlg
     {

@@ -18,7 +18,11 @@ using DevExpress.XtraBars.Ribbon;
 using RENRITIA.DrawLib;
 using DevExpress.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	/// <summary>
 	/// Six rows of editors, one per channel, bound to the module's DataDmOutput. An edit writes to

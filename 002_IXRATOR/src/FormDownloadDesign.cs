@@ -5,7 +5,11 @@ using DevExpress.XtraEditors;
 using RENRITIA.Utils;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog that lists ready or connected devices, checks the chosen one against the active

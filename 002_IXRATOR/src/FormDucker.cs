@@ -6,7 +6,11 @@ using RENRITIA.Interfaces;
 using RENRITIA.Utils;
 using RENRITIA.DrawLib;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public class FormDucker : FormBaseCtrlDlg
 	{

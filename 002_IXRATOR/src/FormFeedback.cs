@@ -3,7 +3,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormFeedback : FormStatusCtrlDlg
     {

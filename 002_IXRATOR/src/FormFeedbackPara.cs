@@ -5,7 +5,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// dialog to change Feedback ParaNum

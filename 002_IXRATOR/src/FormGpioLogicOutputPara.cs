@@ -28,7 +28,11 @@ using DevExpress.XtraGrid.Views;
 using IXRATOR;
 using log4net;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog that sets how many logic outputs the block has and maps each output to a distinct

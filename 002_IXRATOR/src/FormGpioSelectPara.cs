@@ -28,7 +28,11 @@ using DevExpress.XtraGrid.Views;
 using IXRATOR;
 using log4net;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog that picks one GPIO and its wiring mode for a selector block and relabels the block.

@@ -5,7 +5,11 @@ using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     #region FormGpio
 

@@ -6,7 +6,11 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormInvert : FormBaseScroll, Node.IEmbedForm, IMode
     {

@@ -4,7 +4,11 @@ using System.Windows.Forms;
 using RENRITIA.DrawLib;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormInvertPara : FormBasePara
     {

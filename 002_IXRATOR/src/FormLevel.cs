@@ -14,7 +14,11 @@ using Node;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormLevel : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

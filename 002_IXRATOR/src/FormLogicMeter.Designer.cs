@@ -10,7 +10,11 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using RENRITIA.DrawLib.GraphControls;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormLogicMeter : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

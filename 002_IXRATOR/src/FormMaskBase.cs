@@ -7,7 +7,11 @@ using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
    /// <summary>
    /// Базовый класс для форм с масками (форма с маской, форма для задания опций)

@@ -5,7 +5,11 @@ using DevExpress.XtraEditors.Controls;
 using System.Drawing;
 using System.ComponentModel;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormMatrixPara : FormBasePara
     {

@@ -9,7 +9,11 @@ using DevExpress.XtraEditors.Repository;
 
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormMute : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

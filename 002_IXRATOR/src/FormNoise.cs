@@ -7,7 +7,11 @@ using DevExpress.XtraEditors.Controls;
 using RENRITIA.Interfaces;
 using IXRATOR;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public partial class FormNoise : FormBaseCtrlDlg
 	{

@@ -2,7 +2,11 @@ using DevExpress.XtraBars;
 using System;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     partial class FormOptions
     {

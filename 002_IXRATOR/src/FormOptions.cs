@@ -4,7 +4,11 @@ using DevExpress.XtraBars;
 using RENRITIA.Utils;
 using DevExpress.XtraTab;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormOptions : DevExpress.XtraEditors.XtraForm
     {

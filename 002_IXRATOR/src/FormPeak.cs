@@ -11,7 +11,11 @@ using RENRITIA.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormPeak : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

@@ -1,7 +1,11 @@
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     partial class FormPresetBtn 
     {

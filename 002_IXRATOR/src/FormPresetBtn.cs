@@ -8,7 +8,11 @@ using RENRITIA.Utils;
 using Node;
 using DevExpress.XtraBars.Ribbon;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     public partial class FormPresetBtn : FormBaseScroll, IEmbedForm {
         private DataPresetBtn presetBtn;
         private int N;

@@ -6,7 +6,11 @@ using System.Windows.Forms;
 using RENRITIA.DrawLib;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormPresetManager : DevExpress.XtraEditors.XtraForm
     {

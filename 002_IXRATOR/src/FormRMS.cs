@@ -5,7 +5,11 @@ using DevExpress.XtraEditors.Controls;
 using RENRITIA.DrawLib.GraphControls;
 
 using DevExpress.XtraEditors;
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public class FormRMS : FormStatusCtrlDlg, Node.IEmbedForm, IMode
 	{

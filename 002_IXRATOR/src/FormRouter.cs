@@ -4,7 +4,11 @@ using System.Windows.Forms;
 using IXRATOR.DevGridOp;
 using RENRITIA.Interfaces;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Form du router.

@@ -14,7 +14,11 @@ using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraVerticalGrid;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public class FormToneMask : FormMaskBase
 	{

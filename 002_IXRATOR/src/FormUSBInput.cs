@@ -5,7 +5,11 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog with one row per USB input channel (N rows, taken from DataUSBInput.N): channel

@@ -10,7 +10,11 @@ using DevExpress.XtraEditors.Controls;
 using System.Data;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     namespace DevGridOp
     {

@@ -4,7 +4,11 @@ using System.IO;
 using RENRITIA.Interfaces;
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
   //# DSP 용 Top Level 문자열 배열
   [Serializable]

@@ -3,7 +3,11 @@ using System.Windows.Forms;
 using System.Drawing;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Places controls on a form so each one lines up with a row and column of the given

@@ -2,7 +2,11 @@ using DevExpress.XtraTabbedMdi;
 using IXRATOR;
 using System.Windows.Forms;
 using System.Drawing;
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Ties one tab page to its diagram form and the form's design control. Image, Caption and

@@ -1,5 +1,9 @@
 using IXRATOR;
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class XMdiTabPageDocumentCancelEventArgs
     {

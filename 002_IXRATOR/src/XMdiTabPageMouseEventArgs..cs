@@ -1,7 +1,11 @@
 using System.Windows.Forms;
 using DevExpress.XtraTabbedMdi;
 using System.Drawing;
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Describes a mouse-up on a tab header, with the page, its document and the raw mouse

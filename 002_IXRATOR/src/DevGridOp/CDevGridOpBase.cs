@@ -22,7 +22,11 @@ using System.Data;
 
 /// @addtogroup IXRATOR.DevGridOp
 /// @{
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// CDevGridOpBase

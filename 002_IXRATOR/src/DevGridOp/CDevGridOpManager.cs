@@ -13,7 +13,11 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using IXRATOR.Properties;
 using System.Drawing;
 ///////////////////////////////////////////////////////////////////////////
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// Keeps a set of grid sections aligned: scroll bars, focus, row height, column width and

@@ -2,7 +2,11 @@
 // 根据项目特点自行编写
 ///////////////////////////////////////////////////////////////////////
 ///////////////////////////////////////////////////////////////////////////
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// Payload for value and label change events. RowIndex is the grid row handle and ColumnIndex

@@ -3,7 +3,11 @@
 ///////////////////////////////////////////////////////////////////////
 using System.Drawing;
 ///////////////////////////////////////////////////////////////////////////
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// Payload for a grid's context-menu event; the fields after the constructor can be set by

@@ -3,7 +3,11 @@
 ///////////////////////////////////////////////////////////////////////
 using System;
 ///////////////////////////////////////////////////////////////////////////
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// Raised before the popup slider opens. A handler sets Handled together with MaxValue and

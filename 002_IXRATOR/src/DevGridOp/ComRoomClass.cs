@@ -1,7 +1,11 @@
 using System;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// Keeps a pair of external scroll bars and a room grid in step both ways. The grid's
