@@ -318,14 +318,14 @@ namespace IXRATOR
           int nCol = group.NCol;
 
           string sText = group.RowHead;
-          SizeF sizeString = Node.CForm.GetStringSizeF(this, sText);
+          SizeF sizeString = CForm.GetStringSizeF(this, sText);
 
           float fwRowHeaderWidth = sizeString.Width;
 
           for (int i = 0; i < nRow; i++)
           {
               sText = group.RowNames[i];
-              sizeString = Node.CForm.GetStringSizeF(this, sText);
+              sizeString = CForm.GetStringSizeF(this, sText);
               if (fwRowHeaderWidth < sizeString.Width)
                   fwRowHeaderWidth = sizeString.Width;
           }
