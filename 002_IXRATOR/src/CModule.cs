@@ -863,6 +863,32 @@ namespace IXRATOR
                 this.View.OnDocumentChanged();
             }
         }
+        /// <summary>
+        /// Asks the connected device, in run mode, to send this module's status attribute.
+        /// </summary>
+        public void OpenStatus(EnumAttrType attrType)
+        {
+            SendStatusOpenClose(attrType, true);
+        }
+
+        public void CloseStatus(EnumAttrType attrType)
+        {
+            SendStatusOpenClose(attrType, false);
+        }
+
+        private void SendStatusOpenClose(EnumAttrType attrType, bool open)
+        {
+            if (attrType == EnumAttrType.Attr_Unknown || View == null)
+                return;
+            CClient client = View.ConnetedClient;
+            if (client == null || client.TcpClosed || !client.RunningMode)
+                return;
+            if (open)
+                client.CmdProcessor.SendStatusOpen(ModuleProto.ModuleType, ID, attrType);
+            else
+                client.CmdProcessor.SendStatusClose(ModuleProto.ModuleType, ID, attrType);
+        }
+
         public void RaiseModulePropertyChanged()
         {
             if (this.View != null)

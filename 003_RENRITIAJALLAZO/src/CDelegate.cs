@@ -1,7 +1,11 @@
 using System.Windows.Forms;
 using log4net;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Groups the delegate types used to pass callbacks.

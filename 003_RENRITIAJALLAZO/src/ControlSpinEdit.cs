@@ -5,7 +5,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Numeric spinner with centred text that validates once spinning stops rather than on every

@@ -4,7 +4,11 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Centred text box that can reject chosen characters typed by the user.

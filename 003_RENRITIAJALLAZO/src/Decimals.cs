@@ -1,10 +1,13 @@
 using System;
-using RENRITIA.Node;
 using RENRITIA.Utils;
 using System.IO;
 using System.Xml.Serialization;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 数字数据类型

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
-using RENRITIA.JALLAZO;
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Display names for enum values; any value not listed falls back to its own ToString().

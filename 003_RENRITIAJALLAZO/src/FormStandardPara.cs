@@ -7,7 +7,11 @@ using RENRITIA.JALLAZO.Extends;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     public class FormStandardPara : FormBasePara
     {

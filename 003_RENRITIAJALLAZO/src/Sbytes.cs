@@ -1,11 +1,14 @@
 using System;
-using RENRITIA.Node;
 using RENRITIA.Utils;
 using System.IO;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 有符号字节数据类型

@@ -1,10 +1,13 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using RENRITIA.JALLAZO;
 using Node;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Common base for the arrays: element i reports changes as attribute AttrType + i.

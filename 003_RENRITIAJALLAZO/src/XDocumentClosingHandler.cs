@@ -1,6 +1,10 @@
 using DevExpress.XtraTabbedMdi;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// The cancel event arguments allow a handler to stop the document from closing.

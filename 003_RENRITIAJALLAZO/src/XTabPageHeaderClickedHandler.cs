@@ -1,6 +1,10 @@
 using DevExpress.XtraTabbedMdi;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// The mouse event arguments carry the clicked tab page.
