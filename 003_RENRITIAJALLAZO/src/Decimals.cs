@@ -3,7 +3,11 @@ using RENRITIA.Utils;
 using System.IO;
 using System.Xml.Serialization;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 数字数据类型
