@@ -4,7 +4,11 @@ using System.IO;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 整形数据类型

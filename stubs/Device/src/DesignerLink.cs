@@ -280,6 +280,14 @@ namespace Device
             byte[] d = f.Data;
             if (!f.Is(0x00, 0x06))
                 Program.Log("tcp recv " + f.CodeText + " (" + d.Length + ")");
+            if (f.Is(0x80, 0x47) && d.Length >= 8) // SetDateTime (B): sec, min, hour, day, month, year, ...
+            {
+                DateTime utc = new DateTime(BitConverter.ToUInt16(d, 5), d[4], d[3], d[2], d[1], d[0], DateTimeKind.Utc);
+                lock (m_Store)
+                    m_Store.ClockOffset = utc - DateTime.UtcNow;
+                Program.Log("clock set to " + utc.ToString("u"));
+                Send(0x00, 0x47, ExtendReply(true));
+            }
             if (f.Code0 != 0x00)
                 return;
             DeviceStore s = m_Store;
@@ -497,24 +505,16 @@ namespace Device
                             Reply(0x58, ok);
                         }
                         break;
-                    case 0x59: // CHANGE_PWD: user, old, new, tag
-                        {
-                            int tag = BitConverter.ToInt32(d, 96);
-                            DeviceUser user = s.FindUser(DeviceStore.Decrypt32(d, 0, tag));
-                            bool ok = user != null && DeviceStore.Decrypt32(d, 32, tag) == user.Password;
-                            if (ok)
-                                user.Password = DeviceStore.Decrypt32(d, 64, tag);
-                            Reply(0x59, ok);
-                        }
-                        break;
+                    case 0x59: // CHANGE_PWD: user, old password, new password, tag
                     case 0x5A: // RESET_PWD: user, new password, admin password, tag
                         {
                             int tag = BitConverter.ToInt32(d, 96);
+                            bool change = f.Code1 == 0x59;
                             DeviceUser user = s.FindUser(DeviceStore.Decrypt32(d, 0, tag));
-                            bool ok = user != null && DeviceStore.Decrypt32(d, 64, tag) == s.AdminPassword;
+                            bool ok = user != null && DeviceStore.Decrypt32(d, change ? 32 : 64, tag) == (change ? user.Password : s.AdminPassword);
                             if (ok)
-                                user.Password = DeviceStore.Decrypt32(d, 32, tag);
-                            Reply(0x5A, ok);
+                                user.Password = DeviceStore.Decrypt32(d, change ? 64 : 32, tag);
+                            Reply(f.Code1, ok);
                         }
                         break;
                     case 0x5E: // RESET_ADMIN_PWD: password, super password, tag
@@ -565,6 +565,14 @@ namespace Device
                         break;
                 }
             }
+        }
+
+        /// <summary>Reply of the extended commands: status, message 100, int32.</summary>
+        static byte[] ExtendReply(bool ok)
+        {
+            byte[] data = new byte[105];
+            data[0] = (byte)(ok ? 1 : 0);
+            return data;
         }
 
         void PresetReply(int code1, short presetID, bool ok)
