@@ -105,8 +105,8 @@ using System; using System.Drawing; using System.Windows.Forms; namespace Node {
 									endPort = link.FromPort;
 								end = this.View.SnapPoint(endPort.CObject.Bounds.Location, this.CurrentObject);
 							}
-							link.InsertPointLuoxb(this.Forwards, end);
-							myMultiLinkManager.InsertPointLuoxb(this.Forwards, this.StartPort, this.EndPort, end, bestport);
+							link.InsertPointBratavia(this.Forwards, end);
+							myMultiLinkManager.InsertPointBratavia(this.Forwards, this.StartPort, this.EndPort, end, bestport);
 							// While set, arrow keys no longer move the links.
 							myMultiLinkManager.InsertPointsJustNow = true;
 							myMultiLinkManager.OldMouseDownPtSnap = end;

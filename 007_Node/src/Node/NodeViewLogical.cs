@@ -3,11 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using RENRITIA.DrawLib.lbnGraphic;
 
-using RENRITIA.DrawLib.lbnGui.PropertyForm;
-using RENRITIA.DrawLib.lbnGraphic.BaseItem;
-using RENRITIA.DrawLib.lbnGui;
-using RENRITIA.DrawLib.lbnGui.PropertySetting;
-using RENRITIA.DrawLib.lbnCore;
 
 namespace Node
 {
