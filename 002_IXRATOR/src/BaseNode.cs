@@ -11,9 +11,12 @@ using DevExpress.XtraEditors.Mask.Design;
 using DevExpress.XtraEditors.Mask;
 
 using Node;
-using Transitions;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Base for designer nodes. Marked serializable so the node and its fields can go through

@@ -5,10 +5,13 @@ using System.Drawing;
 using System.Drawing.Text;
 
 using Node;
-using Transitions;
 using RENRITIA.DrawLib;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public class CDeviceNode : BaseNode
 	{

@@ -1,11 +1,14 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using RENRITIA.Util;
-using RENRITIA.Designer;
+using RENRITIA.Utils;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class ControlDesign : UserControl
     {

@@ -1,9 +1,12 @@
 using System;
 using System.IO;
-using IXRATOR.Node;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Settings of an automatic gain control block. Each property setter pushes a change to the

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
-using IXRATOR.Node;
-using IXRATOR.Node.Comm;
 using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Settings of the ambient noise compensation block. The setters follow the same compare, fire,

@@ -4,10 +4,12 @@ using RENRITIA.DrawLib;
 using RENRITIA.Interfaces;
 using RENRITIA.Utils;
 using Node;
-using Node.Devices;
-using Node.Documents;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     [Serializable]
     internal class DataAuto : CDataBase, IMatrixModuleData

@@ -1,12 +1,14 @@
 using System;
 using Node;
 using Node.Comm;
-using Node.Defines;
 using RENRITIA.Utils;
-using RENRITIA.Module.GALRELOR;
 using System.IO;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Parameter data for an auto gain-sharing block with N inputs and M outputs; the last output

@@ -1,13 +1,15 @@
 using System;
 using System.Collections.Generic;
 using RENRITIA.Utils;
-using RENRITIA.Comm;
 using Node;
 using Node.Comm;
 using System.IO;
-using DataEngine;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Base for module data. It holds layout fields, queues changed attributes as commands to the

@@ -1,12 +1,14 @@
 using System;
 using Node;
 using Node.Comm;
-using Node.Defines;
-using RENRITIA.Module.GALRELOR;
 using RENRITIA.Utils;
 using System.Runtime.CompilerServices;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Panel data bound to up to six volume modules; each slot holds a module, its instance id and

@@ -2,13 +2,14 @@ using System;
 using System.Linq;
 using Node;
 using Node.Comm;
-using Node.Defines;
-using RENRITIA.Interface;
 using RENRITIA.Utils;
-using RENRITIA.Module.GALRELOR;
 using System.IO;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 只用于存储 2/4/6 command 功能块的数据

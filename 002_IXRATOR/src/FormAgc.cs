@@ -9,7 +9,11 @@ using DevExpress.XtraBars.Ribbon;
 using log4net;
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Automatic gain control panel. Each editor writes into the shared DataAgc and pushes the
@@ -55,7 +59,7 @@ namespace IXRATOR
         CControlStateManager m_ControlStateManager = new CControlStateManager();
         private System.ComponentModel.IContainer components = null;
 
-        public FormAgc(Node.CModule module): base(module)
+        public FormAgc(CModule module): base(module)
         {
             // This must be assigned before Init, which reads every setting and meter value from
             // it.

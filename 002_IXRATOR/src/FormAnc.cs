@@ -3,13 +3,16 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using RENRITIA.Util;
-using RENRITIA.Controller;
+using RENRITIA.Utils;
 using RENRITIA.DrawLib;
 using RENRITIA.DrawLib.GraphControls;
 using IXRATOR.Properties;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormAnc : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

@@ -6,12 +6,15 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
-using RENRITIA.Util;
-using RENRITIA.DsnMngr.UnitDsn;
+using RENRITIA.Utils;
 using Node;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog for the gain-sharing auto mixer: N is the input count (2..32), M the output count,

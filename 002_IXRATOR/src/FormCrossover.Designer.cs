@@ -1,6 +1,9 @@
-using RENRITIA.DspComponents;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     partial class FormCrossover {
         private System.ComponentModel.IContainer components = null;
 

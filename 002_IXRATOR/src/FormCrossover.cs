@@ -3,11 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using RENRITIA.DspComponents;
 
 using DevExpress.XtraEditors;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     public partial class FormCrossover : FormBaseCtrlDlg {
         /// <summary>
         /// Core data of the module; the handlers write it directly before pushing each change to

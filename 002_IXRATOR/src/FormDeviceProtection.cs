@@ -1,12 +1,15 @@
 using System;
 using System.Windows.Forms;
-using RENRITIA.CompMan;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using RENRITIA;
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormDeviceProtection : DevExpress.XtraEditors.XtraForm
     {

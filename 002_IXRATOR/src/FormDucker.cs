@@ -3,10 +3,14 @@ using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using RENRITIA.Interfaces;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using RENRITIA.DrawLib;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public class FormDucker : FormBaseCtrlDlg
 	{

@@ -2,16 +2,16 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using IXRATOR.db.com;
-using IXRATOR.Intf;
-using IXRATOR.Mlog;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Ribbon;
 using DevExpress.XtraEditors;
 using RENRITIA.Utils;
-using QInfo;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
    /// <summary>
    /// Базовый класс для форм с масками (форма с маской, форма для задания опций)
@@ -322,14 +322,14 @@ namespace IXRATOR
           int nCol = group.NCol;
 
           string sText = group.RowHead;
-          SizeF sizeString = Node.CForm.GetStringSizeF(this, sText);
+          SizeF sizeString = CForm.GetStringSizeF(this, sText);
 
           float fwRowHeaderWidth = sizeString.Width;
 
           for (int i = 0; i < nRow; i++)
           {
               sText = group.RowNames[i];
-              sizeString = Node.CForm.GetStringSizeF(this, sText);
+              sizeString = CForm.GetStringSizeF(this, sText);
               if (fwRowHeaderWidth < sizeString.Width)
                   fwRowHeaderWidth = sizeString.Width;
           }

@@ -6,14 +6,14 @@ using DevExpress.XtraEditors;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 
-using DataModule;
-using Ros.Module;
-using DataModuleProperty;
-using ProtoType;
 
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormMute : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

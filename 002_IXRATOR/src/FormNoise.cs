@@ -4,12 +4,14 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using RENRITIA.Audio.Station;
-using RENRITIA.Audio.Station.DataCore;
 using RENRITIA.Interfaces;
 using IXRATOR;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public partial class FormNoise : FormBaseCtrlDlg
 	{

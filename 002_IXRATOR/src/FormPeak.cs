@@ -7,11 +7,15 @@ using System.Drawing;
 using RENRITIA.DrawLib;
 using RENRITIA.DrawLib.GraphControls;
 using Node;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormPeak : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {

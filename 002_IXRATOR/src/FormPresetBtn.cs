@@ -4,11 +4,15 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using Node;
 using DevExpress.XtraBars.Ribbon;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     public partial class FormPresetBtn : FormBaseScroll, IEmbedForm {
         private DataPresetBtn presetBtn;
         private int N;

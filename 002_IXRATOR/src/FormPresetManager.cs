@@ -4,9 +4,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RENRITIA.DrawLib;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormPresetManager : DevExpress.XtraEditors.XtraForm
     {

@@ -1,4 +1,3 @@
-using DataLib;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -14,15 +13,12 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraVerticalGrid;
-using RENRITIA.DeviceStudio.Interfaces;
-using RENRITIA.DeviceStudio.Lib;
-using RENRITIA.DrawLib.Drawing2D;
-using RENRITIA.DrawLib.Drawing3D;
-using RENRITIA.DrawLib.Drawing;
-using RENRITIA.Util.Interfaces;
-using RENRITIA.Util.Text;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	public class FormToneMask : FormMaskBase
 	{

@@ -1,10 +1,14 @@
 using System;
-using RENRITIA.Util;
+using RENRITIA.Utils;
 using System.IO;
 using RENRITIA.Interfaces;
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
   //# DSP 용 Top Level 문자열 배열
   [Serializable]

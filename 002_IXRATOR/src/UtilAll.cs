@@ -1,6 +1,4 @@
 using IXRATOR;
-using RENRITIA.DrawLib.Core;
-using RENRITIA.Interfaces.Module;
 using Node;
 using System;
 using System.Collections.Generic;
@@ -14,7 +12,11 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class UtilPreset
     {

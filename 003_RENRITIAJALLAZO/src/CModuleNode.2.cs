@@ -4,9 +4,8 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using RENRITIA.Cmd;
 using RENRITIA.Interfaces;
-using RENRITIA.Interfaces.Global;
+using static RENRITIA.Interfaces.Global;
 using Node;
 using log4net;
 namespace RENRITIA.JALLAZO

@@ -11,22 +11,13 @@ using RENRITIA.Utils;
 using RENRITIA.Devices;
 using RENRITIA.JALLAZO;
 using RENRITIA.JALLAZO.Extends;
-using RENRITIA.Controls;
 using Channel = System.Int16;
 using ChannelPV = System.Int16;
+using MyCmd = RENRITIA.JALLAZO.EnumAttrType;
 using Node;
 using Node.Comm;
-using RENRITIA.JALLAZO.Commu;
-using DMModuleLib.Draw.Commons;
-using DMModuleLib.Data;
-using DMModuleLib.Draw.Views;
-using DMModuleLib.Draw.Ports;
-using DMModuleLib.Draw.Shapes;
-using DMModuleLib.Draw.Containers;
 using DMModuleLib.DataAccess;
 using DMModuleLib.DataAccess.DesignFiles;
-using RENRITIA.PJ;
-using RENRITIA.DSPBuilds;
 
 namespace RENRITIA.JALLAZO
 {
@@ -1379,5 +1370,13 @@ namespace RENRITIA.JALLAZO
         }
 
         #endregion
+    }
+
+    /// <summary>First codes of the identifier ranges (32 each) a command block sends: its control inputs
+    /// (as DataCommand's Input_Identifier) and its logic outputs (control outputs).</summary>
+    public enum DataCommandChannel
+    {
+        C_Offset_Identifier_CtrlIn = EnumAttrType.Input_Identifier,
+        C_Offset_Identifier_DataOut = EnumAttrType.Ctrl_Out_1_Identifier,
     }
 }

@@ -4,12 +4,11 @@ using System.Data;
 using System.Windows.Forms;
 using RENRITIA.Utils;
 using RENRITIA.Interfaces;
-using RENRITIA.Utils.Macro;
 using RENRITIA.StatusUpdate;
 
 namespace RENRITIA.JALLAZO
 {
-    public class FormAecAdv : FormStatusCtrlDlg
+    public partial class FormAecAdv : FormStatusCtrlDlg
     {
 
         public DataDmAec DataAec;

@@ -23,10 +23,9 @@ using DevExpress.XtraTreeList;
 using Node;
 using RENRITIA.Interfaces;
 using RENRITIA.Upgrade.JALLAZO;
-using DM.Util;
 using DevExpress.XtraEditors.Repository;
 using General = Node.General;
-using DM.Cmd;
+using Log = RENRITIA.Utils.Log;
 
 namespace RENRITIA.JALLAZO
 {
@@ -283,7 +282,7 @@ namespace RENRITIA.JALLAZO
             // first Shown.
             if (m_bFirstPaint)
             {
-                DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm();
+                DevExpress.XtraSplashScreen.SplashScreenManager.CloseForm(false);
                 m_bFirstPaint = false;
                 // This is a background thread, so it cannot keep the process alive. It waits 50
                 // ms, then OpenFirstDesignView marshals sheet creation back to the UI thread.

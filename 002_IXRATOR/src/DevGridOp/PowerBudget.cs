@@ -16,9 +16,12 @@ using DevExpress.Data.Filtering;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using RENRITIA.DrawLib.Equipment;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     public class CPowerUsageOperation
     {
