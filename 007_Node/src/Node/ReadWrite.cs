@@ -47,8 +47,10 @@ namespace Node
             }
         }
         private lbeRWType m_RWType = lbeRWType.RWObject;
-        public CReadArgs(BinaryReader oBinReader, lbeRWType eRWType)
+        public CView View;
+        public CReadArgs(BinaryReader oBinReader, lbeRWType eRWType, CView oView = null)
         {
+            View = oView;
             m_rd = oBinReader;
             m_RWType = eRWType;
         }
@@ -72,8 +74,10 @@ namespace Node
         }
         private lbeRWType m_RWType = lbeRWType.RWObject;
 
-        public CWriteArgs(BinaryWriter oBinWriter, lbeRWType eRWType)
+        public CView View;
+        public CWriteArgs(BinaryWriter oBinWriter, lbeRWType eRWType, CView oView = null)
         {
+            View = oView;
             m_wt = oBinWriter;
             m_RWType = eRWType;
         }
