@@ -34,7 +34,7 @@ namespace Node {
     private float myLeftSpacing = 2, myRightSpacing = 2;
     [NonSerialized] private bool myLayingOut;
 
-    public UnitNode() {}
+    public UnitNode() { Resizable = false; }
 
     /// <summary>Builds the box, the name and the ports; ports are named 1, 2, ... per side.</summary>
     public virtual void Initialize(string text, int nLeft, int nRight, int nTop, int nBottom) {
