@@ -495,7 +495,7 @@ namespace Node.Draw
             this.myGradientPalette.Location = new System.Drawing.Point(0, 0);
             this.myGradientPalette.Name = "myGradientPalette";
             this.myGradientPalette.Orientation = System.Windows.Forms.Orientation.Vertical;
-            this.myGradientPalette.ScrollBarVisibility = Node.Draw.CViewScrollBarVisibility.IfNeeded;
+            this.myGradientPalette.ScrollBarVisibility = Node.CViewScrollBarVisibility.IfNeeded;
             this.myGradientPalette.SelectedItemBorder = System.Windows.Forms.Border3DStyle.Sunken;
             this.myGradientPalette.Size = new System.Drawing.Size(270, 117);
             this.myGradientPalette.TabIndex = 0;
@@ -513,7 +513,7 @@ namespace Node.Draw
             this.myHatchPalette.Location = new System.Drawing.Point(0, 0);
             this.myHatchPalette.Name = "myHatchPalette";
             this.myHatchPalette.Orientation = System.Windows.Forms.Orientation.Vertical;
-            this.myHatchPalette.ScrollBarVisibility = Node.Draw.CViewScrollBarVisibility.IfNeeded;
+            this.myHatchPalette.ScrollBarVisibility = Node.CViewScrollBarVisibility.IfNeeded;
             this.myHatchPalette.SelectedItemBorder = System.Windows.Forms.Border3DStyle.Sunken;
             this.myHatchPalette.Size = new System.Drawing.Size(220, 192);
             this.myHatchPalette.TabIndex = 0;

@@ -181,7 +181,7 @@ namespace Node.Draw
     ///  unrelated modifications at once.
     /// </remarks>
     public bool StartTransaction()
-    { return View != null ? View.StartTransaction() : false; }
+    { if (View == null) return false; View.StartTransaction(); return true; }
 
     /// <summary>Finishes the undo transaction that was started with StartTransaction</summary>
     /// <param name="tname">The name to display in the Edit-&gt;Undo menu</param>
