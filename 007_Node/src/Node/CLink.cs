@@ -9,6 +9,9 @@ namespace Node {
   public class CStroke : CShape {
     public const int ChangedAllPoints = 1201, ChangedStyle = 1202, ChangedHighlightPen = 1236;
     private List<PointF> myPoints = new List<PointF>();
+    /// <summary>The bends the user placed; a link routes through them.</summary>
+    protected List<PointF> m_UserInsertedPoints = new List<PointF>();
+    public List<PointF> UserInsertedPoints { get { return m_UserInsertedPoints; } }
     private CStrokeStyle myStyle = CStrokeStyle.Line;
     private float myCurviness = 10;
     private Pen myHighlightPen;
@@ -122,7 +125,7 @@ namespace Node {
 
     public override CObject CopyObject(CCopyDictionary env) {
       CStroke s = (CStroke)base.CopyObject(env);
-      if (s != null) s.myPoints = new List<PointF>(myPoints);
+      if (s != null) { s.myPoints = new List<PointF>(myPoints); s.m_UserInsertedPoints = new List<PointF>(m_UserInsertedPoints); }
       return s;
     }
 
@@ -186,7 +189,6 @@ namespace Node {
     private IPort myFromPort, myToPort;
     private bool myOrthogonal, myAvoidsNodes;
     private CLinkAdjustingStyle myAdjustingStyle = CLinkAdjustingStyle.Calculate;
-    protected List<PointF> m_UserInsertedPoints = new List<PointF>();
     private int myOneToMultiLinkIndex = -1;
     private short myLayerIndex;
 
@@ -233,7 +235,6 @@ namespace Node {
     public CLinkAdjustingStyle AdjustingStyle { get { return myAdjustingStyle; } set { myAdjustingStyle = value; } }
     public int OneToMultiLinkIndex { get { return myOneToMultiLinkIndex; } set { myOneToMultiLinkIndex = value; } }
     public short LayerIndex { get { return myLayerIndex; } set { myLayerIndex = value; } }
-    public List<PointF> UserInsertedPoints { get { return m_UserInsertedPoints; } }
     public void CopyUserInsertedPoints(CLink src) { m_UserInsertedPoints = new List<PointF>(src.m_UserInsertedPoints); }
 
     /// <summary>Adds a bend the user placed while drawing: after the others when drawing forwards.</summary>
@@ -332,7 +333,6 @@ namespace Node {
       CLink l = (CLink)base.CopyObject(env);
       if (l != null) {
         l.myFromPort = null; l.myToPort = null;
-        l.m_UserInsertedPoints = new List<PointF>(m_UserInsertedPoints);
         env.AddDelayedLink(this, l);
       }
       return l;

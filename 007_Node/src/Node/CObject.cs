@@ -236,7 +236,8 @@ namespace Node {
     protected internal virtual void OnLayerChanged(CLayer oldLayer, CLayer newLayer) {}
 
     public CDocument Document { get { CLayer l = Layer; return l != null ? l.Document : null; } }
-    public CView View { get { CLayer l = Layer; return l != null ? l.View : null; } }
+    /// <summary>The view whose own layer holds this object; null for document objects.</summary>
+    public CView View { get { CLayer l = Layer; return l != null && l.IsInView ? l.View : null; } }
     public bool IsInDocument { get { return Document != null; } }
     public bool IsInView { get { CLayer l = Layer; return l != null && l.IsInView; } }
     public bool IsTopLevel { get { return myParent == null; } }
