@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using Node;
 using Xunit;
 
@@ -8,6 +9,20 @@ namespace Tests.Node
     /// <summary>The diagram core: nodes linked through their ports, in a document shown by a view.</summary>
     public class DiagramCoreTests
     {
+        /// <summary>A view that takes mouse drags in document coordinates.</summary>
+        private class MouseView : CView
+        {
+            public MouseView(CDocument doc) : base(doc) { Size = new Size(400, 300); }
+            public void Drag(PointF from, PointF to)
+            {
+                Point a = ConvertDocToView(from), b = ConvertDocToView(to);
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, a.X, a.Y, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, a.X + 4, a.Y + 4, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, b.X, b.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, b.X, b.Y, 0));
+            }
+        }
+
         /// <summary>Two unit nodes in a document, the first's output linked to the second's input.</summary>
         private static CLink TwoLinkedNodes(CDocument doc, out UnitNode a, out UnitNode b)
         {
@@ -117,6 +132,34 @@ namespace Tests.Node
             Assert.NotSame(a.RightPorts[0], copy.RightPorts[0]);
             Assert.Same(copy, copy.RightPorts[0].Parent);
             Assert.Equal(4, doc.GetEnumerator().Count());
+        }
+    
+        [Fact]
+        public void TheMouseDragsANodeAndDrawsALinkBetweenFreePorts()
+        {
+            CDocument doc = new CDocument();
+            UnitNode a, b;
+            CLink link = TwoLinkedNodes(doc, out a, out b);
+            using (MouseView view = new MouseView(doc))
+            {
+                view.DragsRealtime = true;
+                PointF pos = b.Position;
+                view.Drag(b.Icon.Center, new PointF(b.Icon.Center.X + 30, b.Icon.Center.Y + 20));
+                Assert.Equal(new PointF(pos.X + 30, pos.Y + 20), b.Position);
+                Assert.Equal(b.LeftPorts[1].GetToLinkPoint(link), link.GetPoint(link.PointsCount - 1));
+                Assert.Same(b, view.Selection.Primary);
+
+                view.Drag(a.RightPorts[1].Center, b.LeftPorts[1].Center);   // taken input: no link
+                Assert.Equal(1, a.RightPorts[1].LinksCount + b.LeftPorts[1].LinksCount);
+                view.Drag(a.RightPorts[1].Center, b.LeftPorts[0].Center);
+                CLink drawn = (CLink)b.LeftPorts[0].Links.First();
+                Assert.Same(a.RightPorts[1], drawn.FromPort);
+                Assert.Same(doc, drawn.Document);
+                Assert.Equal(0, view.Layers.Default.Count);   // the temporary ports and link are gone
+                view.Undo();
+                Assert.Null(drawn.Document);
+                Assert.Equal(0, a.RightPorts[1].LinksCount);
+            }
         }
     }
 }

@@ -49,7 +49,7 @@ namespace Node {
       myAllowEdit = true, myAllowResize = true, myAllowSelect = true, myAllowDragOut, myAllowRelink = true, myDragRoutesRealtime = true;
     private CPickInRectangleStyle mySelectInRectangleStyle = CPickInRectangleStyle.SelectableOnlyIntersectsBounds;
     private CViewDisableKeys myDisableKeys = CViewDisableKeys.None;
-    private float myPortGravity = 20, myArrowMoveSmall = 1, myArrowMoveLarge = 10;
+    private float myPortGravity = 10, myArrowMoveSmall = 1, myArrowMoveLarge = 10;
     private bool myBackgroundHasSheet, myIsPrinting;
     private int myUpdateLevel;
     private string myCursorName = "default";
