@@ -143,7 +143,7 @@ namespace Tests.Node
             using (MouseView view = new MouseView(doc))
             {
                 view.DragsRealtime = true;
-                PointF pos = b.Position;
+                PointF pos = b.Position, port = b.LeftPorts[0].Center;
                 view.Drag(b.Icon.Center, new PointF(b.Icon.Center.X + 30, b.Icon.Center.Y + 20));
                 Assert.Equal(new PointF(pos.X + 30, pos.Y + 20), b.Position);
                 Assert.Equal(b.LeftPorts[1].GetToLinkPoint(link), link.GetPoint(link.PointsCount - 1));
@@ -159,6 +159,10 @@ namespace Tests.Node
                 view.Undo();
                 Assert.Null(drawn.Document);
                 Assert.Equal(0, a.RightPorts[1].LinksCount);
+                view.Undo();
+                Assert.Equal(pos, b.Position);
+                Assert.Equal(port, b.LeftPorts[0].Center);
+                Assert.Equal(b.LeftPorts[1].GetToLinkPoint(link), link.GetPoint(link.PointsCount - 1));
             }
         }
     }
