@@ -1,6 +1,10 @@
 using System;
 using System.Numerics;
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 分频算法

@@ -1,7 +1,11 @@
 using System;
 using System.Numerics;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// 倍频程算法

@@ -1,4 +1,8 @@
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Settings of one equalizer band. Bypass keeps the values but switches the band off.

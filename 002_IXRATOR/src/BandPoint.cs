@@ -1,6 +1,10 @@
 using System.Drawing;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class BandPoint : BandData
     {

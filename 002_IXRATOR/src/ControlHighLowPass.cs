@@ -2,7 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO {
+#else
 namespace IXRATOR {
+#endif
     /// <summary>
     /// High-pass or low-pass view with one curve and one cutoff drag point. Dragging changes only
     /// the cutoff frequency.

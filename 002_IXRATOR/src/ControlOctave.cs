@@ -1,7 +1,11 @@
 using System;
 using System.Drawing.Drawing2D;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Octave equalizer graph: one curve for the combined response and one drag point per band;

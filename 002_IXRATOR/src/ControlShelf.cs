@@ -1,6 +1,10 @@
 using System;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Shelf filter graph with a single drag point: horizontal position sets the cutoff, vertical

@@ -6,7 +6,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using RENRITIA.DrawLib.GraphControls;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog that shows live input level, noise floor and SNR meters and edits the minimum SNR,

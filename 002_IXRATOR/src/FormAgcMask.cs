@@ -1,7 +1,11 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Mask dialog that lists the automatic gain control's parameters.

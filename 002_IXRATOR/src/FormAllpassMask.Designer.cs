@@ -1,4 +1,8 @@
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     using System.Drawing;
     using System.Reflection;

@@ -1,6 +1,10 @@
 using DevExpress.XtraBars.Ribbon;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormAncMask : FormMaskBase
     {

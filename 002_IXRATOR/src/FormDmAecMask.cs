@@ -1,7 +1,11 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Mask dialog for a DataDmAec preset that picks which echo-cancellation functions appear in

@@ -1,7 +1,11 @@
 using System;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Picks which input attributes a preset applies. Each row name labels the mask array at the

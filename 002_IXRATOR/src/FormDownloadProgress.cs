@@ -9,7 +9,11 @@ using System.Threading;
 using Node;
 using Math = System.Math;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormDownloadProgress : XtraForm
     {

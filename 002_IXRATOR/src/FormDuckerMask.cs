@@ -1,7 +1,11 @@
 using System;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Picks which ducker attributes a preset applies. The title comes from the module prototype's

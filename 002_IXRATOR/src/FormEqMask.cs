@@ -1,7 +1,11 @@
 using System;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Picks which equalizer attributes a preset applies, using two groups: the per-band settings,

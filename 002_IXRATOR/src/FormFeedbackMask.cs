@@ -3,7 +3,11 @@ using DevExpress.XtraEditors;
 using System.Drawing;
 using RENRITIA.DrawLib;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	/// <summary>
 	/// Chooses which feedback-suppressor settings a preset includes, as two groups of checkbox

@@ -1,7 +1,11 @@
 using System;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Picks whether a preset applies the invert setting; there is one row with one mask array.

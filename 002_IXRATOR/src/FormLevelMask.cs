@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public class FormLevelMask : FormMaskBase
     {

@@ -14,7 +14,11 @@ using DevExpress.Utils;
 using DevExpress.XtraTab;
 using IXRATOR;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
 	/// <summary>
 	/// Maskeditor für DataMatrix

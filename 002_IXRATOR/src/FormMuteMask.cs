@@ -10,7 +10,11 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraEditors;
 using RENRITIA.DrawLib;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// MuteCore Attributes

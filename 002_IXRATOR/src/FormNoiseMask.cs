@@ -12,7 +12,11 @@ using RENRITIA.DrawLib;
 
 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// NoiseCore Attributes

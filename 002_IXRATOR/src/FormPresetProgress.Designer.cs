@@ -1,6 +1,10 @@
 using System;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     partial class FormPresetProgress
     {

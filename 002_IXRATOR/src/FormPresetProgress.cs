@@ -2,7 +2,11 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormPresetProgress : DevExpress.XtraEditors.XtraForm
     {

@@ -1,6 +1,10 @@
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormShelfMask : FormMaskBase
     {

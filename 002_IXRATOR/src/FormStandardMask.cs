@@ -1,7 +1,11 @@
 using System.Windows.Forms;
 using DevExpress.XtraBars.Ribbon;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     public partial class FormStandardMask : FormMaskBase
     {

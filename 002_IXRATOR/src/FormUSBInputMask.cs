@@ -2,7 +2,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Dialog that picks which USB input settings a preset covers, one switch per channel for each

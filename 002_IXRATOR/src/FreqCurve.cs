@@ -1,6 +1,10 @@
 using System.Drawing; 
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// A response curve's data with two pens. LinePen picks a pen by IsActive.

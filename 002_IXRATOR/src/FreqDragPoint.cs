@@ -6,7 +6,11 @@ using DevExpress.XtraEditors;
 using RENRITIA.Utils;
 using Node;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
   /// <summary>
   /// Draggable point on the equalizer curve. Its hit areas (Bounds and the bandwidth bounds) follow

@@ -10,6 +10,7 @@ using DevExpress.XtraEditors;
 using RENRITIA.DrawLib;
 using RENRITIA.Interfaces;
 using RENRITIA.Utils;
+using Node;
 
 
 

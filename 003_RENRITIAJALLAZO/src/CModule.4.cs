@@ -22,6 +22,7 @@ using DevExpress.XtraVerticalGrid;
 using RENRITIA.DrawLib;
 
 using RENRITIA.JALLAZO;
+using Node;
 
 namespace RENRITIA.JALLAZO
 {

@@ -8,6 +8,7 @@ using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils;
+using Node;
 
 namespace RENRITIA.JALLAZO
 {

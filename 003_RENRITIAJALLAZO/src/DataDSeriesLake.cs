@@ -7,6 +7,7 @@ using RENRITIA.Interfaces;
 using DMModuleLib;
 using DMModuleLib.DataAccess;
 using DMModuleLib.DataAccess.DesignFiles;
+using Node;
 using PropertyChangingEventArgs = System.ComponentModel.PropertyChangingEventArgs;
 
 namespace RENRITIA.JALLAZO

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 
 using log4net;
+using Node;
 
 
 using WFModule = System.Windows.Forms.Control;

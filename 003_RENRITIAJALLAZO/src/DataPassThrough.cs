@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using RENRITIA.Upgrade;
 using RENRITIA.Utils;
+using Node;
 using BinaryReader = System.IO.BinaryReader;
 using BinaryWriter = System.IO.BinaryWriter;
 

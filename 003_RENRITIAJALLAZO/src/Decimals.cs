@@ -2,6 +2,7 @@ using System;
 using RENRITIA.Utils;
 using System.IO;
 using System.Xml.Serialization;
+using Node;
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO

@@ -26,6 +26,7 @@ namespace RENRITIA.JALLAZO
     using RENRITIA.Utils;
     using RENRITIA.Upgrade.GALRELOR;
     using System.Collections.Generic;
+    using Node;
 
     public partial class FormMain : DevExpress.XtraEditors.XtraForm, IDesigner
     {

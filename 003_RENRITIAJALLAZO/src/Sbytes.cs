@@ -3,6 +3,7 @@ using RENRITIA.Utils;
 using System.IO;
 using System.Xml.Schema;
 using System.Xml.Serialization;
+using Node;
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO

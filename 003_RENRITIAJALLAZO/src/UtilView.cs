@@ -1097,4 +1097,16 @@ namespace RENRITIA.JALLAZO
         #endregion
 
     }
+
+    /// <summary>
+    /// The blocks a signal flow through SearchNode reaches: where it starts, where it ends, and
+    /// every block on the way (GetAudioFlowNodes, GetLogicFlowNodes).
+    /// </summary>
+    public class FlowNodes
+    {
+        public CModuleNode SearchNode;
+        public List<CModuleNode> FirstNodes = new List<CModuleNode>();
+        public List<CModuleNode> LastNodes = new List<CModuleNode>();
+        public HashSet<CModuleNode> AllNodes = new HashSet<CModuleNode>();
+    }
 }

@@ -12,7 +12,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using IXRATOR.Properties;
 ///////////////////////////////////////////////////////////////////////////
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// 顶部一行

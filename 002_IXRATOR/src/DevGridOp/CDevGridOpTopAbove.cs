@@ -11,7 +11,11 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using IXRATOR.Properties;
 ///////////////////////////////////////////////////////////////////////////
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// 表头一行

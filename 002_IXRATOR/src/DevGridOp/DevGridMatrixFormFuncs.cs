@@ -14,7 +14,11 @@ using RENRITIA.DrawLib.GraphControls.RoomGrid;
 using Node;
 using Node.Comm;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO.DevGridOp
+#else
 namespace IXRATOR.DevGridOp
+#endif
 {
     public class CDevGridMatrixFormFuncs
     {
