@@ -165,5 +165,26 @@ namespace Tests.Node
                 Assert.Equal(b.LeftPorts[1].GetToLinkPoint(link), link.GetPoint(link.PointsCount - 1));
             }
         }
+    
+        [Fact]
+        public void CutAndPasteGoThroughTheClipboard()
+        {
+            CDocument doc = new CDocument();
+            UnitNode a, b;
+            CLink link = TwoLinkedNodes(doc, out a, out b);
+            using (CView view = new CView(doc))
+            {
+                view.Selection.Select(b);
+                view.EditCut();
+                Assert.Null(b.Document);
+                Assert.Null(link.Document);
+                view.EditPaste();
+                UnitNode pasted = (UnitNode)view.Selection.Single();
+                Assert.Same(doc, pasted.Document);
+                Assert.Equal("B", pasted.Text);
+                Assert.Equal(new PointF(b.Left + 10, b.Top + 10), pasted.Position);
+                Assert.Equal(0, pasted.LeftPorts[1].LinksCount);
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 
 namespace Node {
   /// <summary>Something that holds layers: a document, or a view for its own view-only objects.</summary>
@@ -349,9 +350,8 @@ namespace Node {
       CCopyDictionary env = new CCopyDictionary(view);
       List<CObject> tops = new List<CObject>();
       foreach (CObject o in coll) if (o != null && o.CanCopy() && !tops.Contains(o.TopLevelObject)) tops.Add(o.TopLevelObject);
-      tops.Sort((a, b) => (a is CLink ? 1 : 0).CompareTo(b is CLink ? 1 : 0));
       List<CObject> copies = new List<CObject>();
-      foreach (CObject o in tops) { CObject c = env.Copy(o); if (c != null) copies.Add(c); }
+      foreach (CObject o in tops.FindAll(o => !(o is CLink)).Concat(tops.FindAll(o => o is CLink))) { CObject c = env.Copy(o); if (c != null) copies.Add(c); }
       env.FinishDelayedCopies();
       foreach (CObject c in copies) {
         if (!(c is CLink) || ((CLink)c).FromPort == null && ((CLink)c).ToPort == null) { PointF p = c.Position; c.Position = new PointF(p.X + offset.Width, p.Y + offset.Height); }

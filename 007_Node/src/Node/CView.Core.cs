@@ -532,7 +532,32 @@ namespace Node {
     }
     public void EditDelete() { DeleteSelection(Selection); }
     /// <summary>Copies the selection next to itself.</summary>
-    public void EditCopy() { CopySelection(Selection, new SizeF(10, 10), true); }
+    public void EditDuplicate() { CopySelection(Selection, new SizeF(10, 10), true); }
+
+    /// <summary>
+    /// The objects last copied, kept in a document of their own; the system clipboard holds the
+    /// format "Node.CDocument" to tell that they are there.
+    /// </summary>
+    private static CDocument myClipboardDocument;
+    public static readonly string ClipboardFormat = typeof(CDocument).FullName;
+    public virtual void EditCopy() {
+      if (Selection.IsEmpty || !CanCopyObjects()) return;
+      CDocument clip = new CDocument();
+      clip.CopyFromCollection(Selection, SizeF.Empty, this);
+      myClipboardDocument = clip;
+      try { Clipboard.SetDataObject(new DataObject(ClipboardFormat, Guid.NewGuid().ToString()), false); } catch (Exception) {}
+      if (ClipboardCopied != null) ClipboardCopied(this, EventArgs.Empty);
+    }
+    public virtual void EditCut() { EditCopy(); EditDelete(); }
+    /// <summary>Copies the objects on the clipboard into the document and selects them.</summary>
+    public virtual void EditPaste() {
+      bool present = false;
+      try { IDataObject d = Clipboard.GetDataObject(); present = d != null && d.GetDataPresent(ClipboardFormat); } catch (Exception) {}
+      if (!present || myClipboardDocument == null || !CanInsertObjects()) return;
+      List<CObject> objs = new List<CObject>(myClipboardDocument.GetEnumerator());
+      CopySelection(objs, new SizeF(10, 10), true);
+      if (ClipboardPasted != null) ClipboardPasted(this, EventArgs.Empty);
+    }
 
     /// <summary>Makes the link a user drew from one port to another and adds it to the document.</summary>
     public virtual ILink CreateLink(IPort from, IPort to) {
@@ -668,6 +693,8 @@ namespace Node {
         case Keys.Escape: Selection.Clear(); return;
         case Keys.A: if (ctrl) SelectAll(); return;
         case Keys.C: if (ctrl) EditCopy(); return;
+        case Keys.X: if (ctrl) EditCut(); return;
+        case Keys.V: if (ctrl) EditPaste(); return;
         case Keys.Z: if (ctrl) Undo(); return;
         case Keys.Y: if (ctrl) Redo(); return;
         case Keys.Left: off = new SizeF(-step, 0); break;
