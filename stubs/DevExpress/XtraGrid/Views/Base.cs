@@ -1,0 +1,567 @@
+// Stand-in for DevExpress (DevExpress.XtraGrid.Views.Base): BaseView and ColumnView, the views a GridControl
+// shows. A view reads its rows from the grid's DataSource (IList, IListSource such as a DataTable, BindingList),
+// row handle = index in that list; values are read and written through the list's property descriptors and
+// CellValueChanged / FocusedRowChanged / SelectionChanged are raised as they happen. Also the view events' args
+// and enums of this namespace. Built on System.Windows.Forms; the drawing is done by the derived views.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public enum ScrollVisibility { Never, Always, Auto }
+    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
+    public enum GridAnimationType { Default, NeverAnimate, AnimateAllContent, AnimateFocusedItem }
+
+    /// <summary>A view of a GridControl: the grid hosts the control the view draws with.</summary>
+    public abstract class BaseView : Component
+    {
+        GridControl grid;
+        int updateCount;
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public string ViewCaption { get; set; }
+        public DevExpress.XtraEditors.Controls.BorderStyles BorderStyle { get; set; }
+
+        public GridControl GridControl
+        {
+            get { return grid; }
+            set
+            {
+                if (grid == value) return;
+                grid = value;
+                if (grid != null && !grid.ViewCollection.Contains(this)) grid.ViewCollection.Add(this);
+            }
+        }
+
+        public bool IsFocusedView => grid != null && grid.FocusedView == this;
+        public bool IsLoading => updateCount > 0;
+
+        public event MouseEventHandler MouseDown, MouseUp, MouseMove, MouseWheel;
+        public event EventHandler MouseLeave, MouseEnter, Click, DoubleClick, GotFocus, LostFocus;
+        public event KeyEventHandler KeyDown, KeyUp;
+        public event KeyPressEventHandler KeyPress;
+
+        internal void RaiseMouseDown(MouseEventArgs e) { MouseDown?.Invoke(this, e); }
+        internal void RaiseMouseUp(MouseEventArgs e) { MouseUp?.Invoke(this, e); }
+        internal void RaiseMouseMove(MouseEventArgs e) { MouseMove?.Invoke(this, e); }
+        internal void RaiseMouseWheel(MouseEventArgs e) { MouseWheel?.Invoke(this, e); }
+        internal void RaiseMouseLeave(EventArgs e) { MouseLeave?.Invoke(this, e); }
+        internal void RaiseMouseEnter(EventArgs e) { MouseEnter?.Invoke(this, e); }
+        internal void RaiseClick(EventArgs e) { Click?.Invoke(this, e); }
+        internal void RaiseDoubleClick(EventArgs e) { DoubleClick?.Invoke(this, e); }
+        internal void RaiseGotFocus(EventArgs e) { GotFocus?.Invoke(this, e); }
+        internal void RaiseLostFocus(EventArgs e) { LostFocus?.Invoke(this, e); }
+        internal void RaiseKeyDown(KeyEventArgs e) { KeyDown?.Invoke(this, e); }
+        internal void RaiseKeyUp(KeyEventArgs e) { KeyUp?.Invoke(this, e); }
+        internal void RaiseKeyPress(KeyPressEventArgs e) { KeyPress?.Invoke(this, e); }
+
+        /// <summary>The control this view draws with; made once, hosted by the grid while the view is its MainView.</summary>
+        internal abstract Control ViewControl { get; }
+
+        /// <summary>Called by the grid when its data source changed or must be read again.</summary>
+        internal abstract void OnDataSourceChanged();
+
+        public virtual int RowCount => 0;
+
+        public void BeginInit() { updateCount++; }
+        public void EndInit() { EndUpdate(); }
+        public virtual void BeginUpdate() { updateCount++; }
+        public virtual void EndUpdate()
+        {
+            if (updateCount > 0) updateCount--;
+            if (updateCount == 0) LayoutChanged();
+        }
+        public void BeginDataUpdate() { BeginUpdate(); }
+        public void EndDataUpdate() { EndUpdate(); }
+
+        /// <summary>Lays the columns and rows out again from the options and redraws.</summary>
+        public virtual void LayoutChanged() { if (updateCount == 0) OnLayoutChanged(); }
+        internal abstract void OnLayoutChanged();
+        public virtual void RefreshData() { OnDataSourceChanged(); }
+        public void Invalidate() { ViewControl.Invalidate(); }
+        public bool Focus() { return ViewControl.Focus(); }
+    }
+
+    /// <summary>A view with columns bound to the fields of the grid's data source.</summary>
+    public abstract class ColumnView : BaseView
+    {
+        public const int InvalidRowHandle = GridControl.InvalidRowHandle;
+        readonly GridColumnCollection columns;
+        IList list;
+        PropertyDescriptorCollection props;
+        IBindingList listNotify;
+        public ViewAppearances Appearance { get; } = new ViewAppearances();
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+        public ColumnViewOptionsSelection OptionsSelection { get; } = new ColumnViewOptionsSelection();
+        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
+        public ColumnViewOptionsLayout OptionsLayout { get; } = new ColumnViewOptionsLayout();
+        public bool ActiveFilterEnabled { get; set; } = true;
+
+        protected ColumnView()
+        {
+            columns = new GridColumnCollection(this);
+            Appearance.Changed += delegate { Invalidate(); };
+            OptionsBehavior.Changed = OptionsSelection.Changed = delegate { LayoutChanged(); };
+        }
+
+        public GridColumnCollection Columns => columns;
+
+        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event FocusedColumnChangedEventHandler FocusedColumnChanged;
+        public event CellValueChangedEventHandler CellValueChanged, CellValueChanging;
+        public event CancelEventHandler ShowingEditor;
+        public event EventHandler ShownEditor, HiddenEditor;
+        public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
+        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+
+        protected void RaiseFocusedRowChanged(int prev, int focused)
+        {
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(prev, focused));
+        }
+        protected void RaiseFocusedColumnChanged(GridColumn prev, GridColumn focused)
+        {
+            FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prev, focused));
+        }
+        protected internal void RaiseCellValueChanging(CellValueChangedEventArgs e) { CellValueChanging?.Invoke(this, e); }
+        protected void RaiseCellValueChanged(CellValueChangedEventArgs e) { CellValueChanged?.Invoke(this, e); }
+        protected bool RaiseShowingEditor()
+        {
+            var e = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, e);
+            return !e.Cancel;
+        }
+        protected void RaiseShownEditor() { ShownEditor?.Invoke(this, EventArgs.Empty); }
+        protected void RaiseHiddenEditor() { HiddenEditor?.Invoke(this, EventArgs.Empty); }
+        protected void RaiseSelectionChanged()
+        {
+            SelectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs(CollectionChangeAction.Refresh, GridControl.InvalidRowHandle));
+        }
+
+        internal override void OnLayoutChanged() { OnDataChanged(); }
+
+        // ---- data ----
+        /// <summary>Binds the view to the grid's current data source; columns are made from its fields when there are none.</summary>
+        internal override void OnDataSourceChanged()
+        {
+            object source = GridControl?.DataSource;
+            if (listNotify != null) listNotify.ListChanged -= OnListChanged;
+            list = null; props = null; listNotify = null;
+            if (source != null)
+            {
+                object resolved = ListBindingHelper.GetList(source, GridControl.DataMember ?? "");
+                list = resolved as IList;
+                if (list == null && resolved is IEnumerable en && !(resolved is string))
+                {
+                    var copy = new ArrayList();
+                    foreach (object o in en) copy.Add(o);
+                    list = copy;
+                }
+                else if (list == null && resolved != null) list = new object[] { resolved };
+                props = ItemProperties(list);
+                listNotify = list as IBindingList;
+                if (listNotify != null) listNotify.ListChanged += OnListChanged;
+                if (columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
+            }
+            OnDataChanged();
+        }
+
+        /// <summary>The fields of a list's items: a typed list's own, else those of its item type (or first item).</summary>
+        internal static PropertyDescriptorCollection ItemProperties(IList list)
+        {
+            if (list is ITypedList typed) return typed.GetItemProperties(null);
+            Type type = ListBindingHelper.GetListItemType(list);
+            if ((type == null || type == typeof(object)) && list.Count > 0 && list[0] != null) return TypeDescriptor.GetProperties(list[0]);
+            return type == null ? new PropertyDescriptorCollection(null) : TypeDescriptor.GetProperties(type);
+        }
+
+        void OnListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted
+                || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
+                props = ItemProperties(list);
+            OnDataChanged();
+        }
+
+        /// <summary>The rows or fields changed: the rows are sorted again and the view redraws with the new count.</summary>
+        protected virtual void OnDataChanged()
+        {
+            order = null;
+            var sorted = new List<GridColumn>();
+            foreach (GridColumn c in columns) if (c.SortOrder != DevExpress.Data.ColumnSortOrder.None) sorted.Add(c);
+            if (list == null || sorted.Count == 0) return;
+            sorted.Sort((a, b) => a.SortIndex.CompareTo(b.SortIndex));
+            var rows = new List<int>();
+            for (int i = 0; i < list.Count; i++) rows.Add(i);
+            var keys = new object[sorted.Count][];
+            for (int k = 0; k < sorted.Count; k++)
+            {
+                keys[k] = new object[list.Count];
+                PropertyDescriptor pd = GetDescriptor(sorted[k].FieldName);
+                for (int i = 0; i < list.Count; i++) keys[k][i] = pd?.GetValue(list[i]);
+            }
+            // a stable sort: equal keys keep the order of the list
+            rows.Sort((x, y) =>
+            {
+                for (int k = 0; k < sorted.Count; k++)
+                {
+                    int r = CompareValues(keys[k][x], keys[k][y]);
+                    if (r != 0) return sorted[k].SortOrder == DevExpress.Data.ColumnSortOrder.Descending ? -r : r;
+                }
+                return x.CompareTo(y);
+            });
+            order = rows;
+        }
+
+        static int CompareValues(object a, object b)
+        {
+            if (a == null || a is DBNull) return b == null || b is DBNull ? 0 : -1;
+            if (b == null || b is DBNull) return 1;
+            if (a is string sa) return string.Compare(sa, Convert.ToString(b), StringComparison.CurrentCulture);
+            if (a is IComparable ca && a.GetType() == b.GetType()) return ca.CompareTo(b);
+            return string.Compare(Convert.ToString(a), Convert.ToString(b), StringComparison.CurrentCulture);
+        }
+
+        List<int> order;
+        internal IList DataList => list;
+        /// <summary>The list the rows are read from (a DataTable is read through its view).</summary>
+        public object DataSource => (object)list ?? GridControl?.DataSource;
+
+        public override int RowCount => list?.Count ?? 0;
+        public int DataRowCount => RowCount;
+
+        internal PropertyDescriptor GetDescriptor(string fieldName)
+        {
+            if (props == null || string.IsNullOrEmpty(fieldName)) return null;
+            return props.Find(fieldName, true);
+        }
+
+        /// <summary>The type of a column's field, or of its values when it is unbound.</summary>
+        internal Type GetColumnType(GridColumn column)
+        {
+            PropertyDescriptor pd = column == null ? null : GetDescriptor(column.FieldName);
+            return pd != null ? pd.PropertyType : typeof(object);
+        }
+
+        /// <summary>Makes one column per field of the data source, in the source's order.</summary>
+        public virtual void PopulateColumns()
+        {
+            if (props == null) return;
+            BeginUpdate();
+            columns.Clear();
+            int index = 0;
+            foreach (PropertyDescriptor pd in props)
+            {
+                if (!pd.IsBrowsable) continue;
+                var column = new GridColumn { FieldName = pd.Name, Caption = pd.DisplayName, Name = "col" + pd.Name };
+                columns.Add(column);
+                column.VisibleIndex = index++;
+            }
+            EndUpdate();
+        }
+
+        public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
+        public bool IsDataRow(int rowHandle) { return IsValidRowHandle(rowHandle); }
+        public int GetRowHandle(int dataSourceIndex)
+        {
+            if (!IsValidRowHandle(dataSourceIndex)) return GridControl.InvalidRowHandle;
+            return order == null ? dataSourceIndex : order.IndexOf(dataSourceIndex);
+        }
+        public int GetDataSourceRowIndex(int rowHandle)
+        {
+            if (!IsValidRowHandle(rowHandle)) return -1;
+            return order == null ? rowHandle : order[rowHandle];
+        }
+        public int GetVisibleIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
+        public int GetVisibleRowHandle(int visibleIndex) { return GetRowHandle(visibleIndex); }
+        public int ViewRowHandleToDataSourceIndex(int rowHandle) { return GetDataSourceRowIndex(rowHandle); }
+
+        public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? list[GetDataSourceRowIndex(rowHandle)] : null; }
+        public DataRow GetDataRow(int rowHandle) { return (GetRow(rowHandle) as DataRowView)?.Row; }
+        public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
+        public DataRow GetFocusedDataRow() { return GetDataRow(FocusedRowHandle); }
+
+        public object GetRowCellValue(int rowHandle, GridColumn column)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null || column == null) return null;
+            if (column.UnboundValues.TryGetValue(row, out object v)) return v;
+            PropertyDescriptor pd = GetDescriptor(column.FieldName);
+            return pd?.GetValue(row);
+        }
+        public object GetRowCellValue(int rowHandle, string fieldName) { return GetRowCellValue(rowHandle, ColumnOf(fieldName)); }
+        public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(FocusedRowHandle, column); }
+        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
+
+        /// <summary>Text shown for a cell: the column's display format, or the value's own text.</summary>
+        public string GetRowCellDisplayText(int rowHandle, GridColumn column)
+        {
+            object value = GetRowCellValue(rowHandle, column);
+            string text = column == null ? Convert.ToString(value)
+                : column.ColumnEdit != null && !(column.ColumnEdit is RepositoryItemCheckEdit) ? column.ColumnEdit.GetDisplayText(value)
+                : column.DisplayFormat.GetDisplayText(value);
+            if (CustomColumnDisplayText != null && column != null)
+            {
+                var e = new CustomColumnDisplayTextEventArgs(rowHandle, column, value, text);
+                CustomColumnDisplayText(this, e);
+                text = e.DisplayText;
+            }
+            return text;
+        }
+        public string GetRowCellDisplayText(int rowHandle, string fieldName) { return GetRowCellDisplayText(rowHandle, ColumnOf(fieldName)); }
+
+        /// <summary>Writes a cell through the field's descriptor (converted to its type) and raises CellValueChanged.</summary>
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            object row = GetRow(rowHandle);
+            if (row == null || column == null) return;
+            PropertyDescriptor pd = GetDescriptor(column.FieldName);
+            if (pd == null)
+                column.UnboundValues[row] = value;
+            else
+            {
+                if (pd.IsReadOnly) return;
+                pd.SetValue(row, ConvertTo(value, pd.PropertyType));
+                if (row is DataRowView drv && drv.IsEdit) drv.EndEdit();
+            }
+            RaiseCellValueChanged(new CellValueChangedEventArgs(rowHandle, column, GetRowCellValue(rowHandle, column)));
+            OnRowChanged(rowHandle);
+        }
+        public void SetRowCellValue(int rowHandle, string fieldName, object value) { SetRowCellValue(rowHandle, ColumnOf(fieldName), value); }
+        public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column, value); }
+        public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(FocusedRowHandle, fieldName, value); }
+
+        internal static object ConvertTo(object value, Type type)
+        {
+            if (value == null || value is DBNull) return type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : value;
+            Type target = Nullable.GetUnderlyingType(type) ?? type;
+            if (target.IsInstanceOfType(value)) return value;
+            if (target == typeof(object)) return value;
+            if (target.IsEnum) return value is string s ? Enum.Parse(target, s) : Enum.ToObject(target, value);
+            TypeConverter converter = TypeDescriptor.GetConverter(target);
+            if (value is string text && converter.CanConvertFrom(typeof(string))) return converter.ConvertFromString(text);
+            return Convert.ChangeType(value, target);
+        }
+
+        GridColumn ColumnOf(string fieldName)
+        {
+            GridColumn column = columns.ColumnByFieldName(fieldName);
+            if (column == null && GetDescriptor(fieldName) != null) column = new GridColumn { FieldName = fieldName, View = this };
+            return column;
+        }
+
+        internal virtual void BestFitColumn(GridColumn column) { }
+
+        /// <summary>A row's values changed: the view redraws it.</summary>
+        protected virtual void OnRowChanged(int rowHandle) { Invalidate(); }
+
+        public void RefreshRow(int rowHandle) { OnRowChanged(rowHandle); }
+        public void RefreshRowCell(int rowHandle, GridColumn column) { OnRowChanged(rowHandle); }
+
+        public void DeleteRow(int rowHandle)
+        {
+            if (IsValidRowHandle(rowHandle) && !list.IsReadOnly && !list.IsFixedSize) list.RemoveAt(GetDataSourceRowIndex(rowHandle));
+            if (listNotify == null) OnDataChanged();
+        }
+        public void DeleteSelectedRows()
+        {
+            int[] rows = GetSelectedRows();
+            Array.Sort(rows);
+            for (int i = rows.Length - 1; i >= 0; i--) DeleteRow(rows[i]);
+        }
+
+        // ---- focus, selection, editing: the derived view keeps them ----
+        public abstract int FocusedRowHandle { get; set; }
+        public abstract GridColumn FocusedColumn { get; set; }
+        public abstract int[] GetSelectedRows();
+        public abstract void SelectRow(int rowHandle);
+        public abstract void UnselectRow(int rowHandle);
+        public abstract void ClearSelection();
+        public abstract void SelectAll();
+        public abstract bool IsRowSelected(int rowHandle);
+        public int SelectedRowsCount => GetSelectedRows().Length;
+        public void SelectRows(int startRowHandle, int endRowHandle)
+        {
+            for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++) SelectRow(i);
+        }
+
+        public virtual void ShowEditor() { }
+        public virtual void HideEditor() { }
+        public virtual void CloseEditor() { PostEditor(); HideEditor(); }
+        public virtual bool PostEditor() { return true; }
+        public bool UpdateCurrentRow() { return PostEditor(); }
+        public virtual DevExpress.XtraEditors.BaseEdit ActiveEditor => null;
+        public bool IsEditing => ActiveEditor != null;
+        public object EditingValue
+        {
+            get { return ActiveEditor?.EditValue; }
+            set { if (ActiveEditor != null) ActiveEditor.EditValue = value; }
+        }
+
+        public void MoveFirst() { FocusedRowHandle = 0; }
+        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
+        public void MoveNext() { if (FocusedRowHandle + 1 < RowCount) FocusedRowHandle++; }
+        public void MovePrev() { if (FocusedRowHandle > 0) FocusedRowHandle--; }
+    }
+
+    public class ViewAppearances
+    {
+        public event EventHandler Changed;
+        protected AppearanceObject Make()
+        {
+            var a = new AppearanceObject();
+            a.Changed += (s, e) => Changed?.Invoke(this, EventArgs.Empty);
+            return a;
+        }
+        public ViewAppearances()
+        {
+            Row = Make(); FocusedRow = Make(); FocusedCell = Make(); SelectedRow = Make(); HideSelectionRow = Make();
+            HeaderPanel = Make(); Empty = Make(); EvenRow = Make(); OddRow = Make(); ViewCaption = Make(); GroupPanel = Make();
+            HorzLine = Make(); VertLine = Make(); ItemNormal = Make(); ItemHovered = Make(); ItemPressed = Make();
+        }
+        public AppearanceObject Row { get; }
+        public AppearanceObject FocusedRow { get; }
+        public AppearanceObject FocusedCell { get; }
+        public AppearanceObject SelectedRow { get; }
+        public AppearanceObject HideSelectionRow { get; }
+        public AppearanceObject HeaderPanel { get; }
+        public AppearanceObject Empty { get; }
+        public AppearanceObject EvenRow { get; }
+        public AppearanceObject OddRow { get; }
+        public AppearanceObject ViewCaption { get; }
+        public AppearanceObject GroupPanel { get; }
+        public AppearanceObject HorzLine { get; }
+        public AppearanceObject VertLine { get; }
+        public AppearanceObject ItemNormal { get; }
+        public AppearanceObject ItemHovered { get; }
+        public AppearanceObject ItemPressed { get; }
+    }
+
+    /// <summary>Options whose change makes the view lay itself out again.</summary>
+    public abstract class ViewOptionsBase
+    {
+        internal Action Changed;
+        protected void Set<T>(ref T field, T value)
+        {
+            if (Equals(field, value)) return;
+            field = value;
+            Changed?.Invoke();
+        }
+    }
+
+    public class ColumnViewOptionsBehavior : ViewOptionsBase
+    {
+        bool editable = true, readOnly;
+        public bool Editable { get { return editable; } set { Set(ref editable, value); } }
+        public bool ReadOnly { get { return readOnly; } set { Set(ref readOnly, value); } }
+        public bool AutoPopulateColumns { get; set; } = true;
+        public bool AutoSelectAllInEditor { get; set; } = true;
+        public bool AllowIncrementalSearch { get; set; }
+        public bool KeepGroupExpandedOnSorting { get; set; } = true;
+        public bool CopyToClipboardWithColumnHeaders { get; set; } = true;
+        public bool AllowCopyToClipboard { get; set; } = true;
+        public bool AutoFocusNewRow { get; set; }
+        public EditorShowMode EditorShowMode { get; set; }
+    }
+
+    public class ColumnViewOptionsSelection : ViewOptionsBase
+    {
+        bool multiSelect;
+        public bool MultiSelect { get { return multiSelect; } set { Set(ref multiSelect, value); } }
+        public bool EnableAppearanceFocusedCell { get; set; } = true;
+        public bool EnableAppearanceFocusedRow { get; set; } = true;
+        public bool EnableAppearanceHideSelection { get; set; } = true;
+        public bool InvertSelection { get; set; }
+        public bool UseIndicatorForSelection { get; set; } = true;
+    }
+
+    public class ColumnViewOptionsFilter
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowAutoFilter { get; set; } = true;
+    }
+
+    public class ColumnViewOptionsLayout
+    {
+        public bool AddNewColumns { get; set; } = true;
+    }
+
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+        public int PrevFocusedRowHandle { get; }
+        public int FocusedRowHandle { get; }
+    }
+    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
+
+    public class FocusedColumnChangedEventArgs : EventArgs
+    {
+        public FocusedColumnChangedEventArgs(GridColumn prevFocusedColumn, GridColumn focusedColumn)
+        {
+            PrevFocusedColumn = prevFocusedColumn;
+            FocusedColumn = focusedColumn;
+        }
+        public GridColumn PrevFocusedColumn { get; }
+        public GridColumn FocusedColumn { get; }
+    }
+    public delegate void FocusedColumnChangedEventHandler(object sender, FocusedColumnChangedEventArgs e);
+
+    public class CellValueChangedEventArgs : EventArgs
+    {
+        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
+        {
+            RowHandle = rowHandle;
+            Column = column;
+            Value = value;
+        }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+    }
+    public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
+
+    public class CustomColumnDisplayTextEventArgs : EventArgs
+    {
+        public CustomColumnDisplayTextEventArgs(int rowHandle, GridColumn column, object value, string displayText)
+        {
+            ListSourceRowIndex = rowHandle; Column = column; Value = value; DisplayText = displayText;
+        }
+        public int ListSourceRowIndex { get; }
+        public GridColumn Column { get; }
+        public object Value { get; }
+        public string DisplayText { get; set; }
+    }
+    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
+
+    /// <summary>Args of a cell's custom draw: draw on Graphics/Cache within Bounds and set Handled, or change Appearance.</summary>
+    public class RowCellCustomDrawEventArgs : EventArgs
+    {
+        public RowCellCustomDrawEventArgs(DevExpress.Utils.Drawing.GraphicsCache cache, Rectangle bounds, AppearanceObject appearance,
+            int rowHandle, GridColumn column, object cellValue, string displayText)
+        {
+            Cache = cache; Bounds = bounds; Appearance = appearance; RowHandle = rowHandle; Column = column;
+            CellValue = cellValue; DisplayText = displayText;
+        }
+        public DevExpress.Utils.Drawing.GraphicsCache Cache { get; }
+        public Graphics Graphics => Cache.Graphics;
+        public Rectangle Bounds { get; }
+        public AppearanceObject Appearance { get; }
+        public int RowHandle { get; }
+        public GridColumn Column { get; }
+        public object CellValue { get; }
+        public string DisplayText { get; set; }
+        public bool Handled { get; set; }
+    }
+    public delegate void RowCellCustomDrawEventHandler(object sender, RowCellCustomDrawEventArgs e);
+}
