@@ -228,16 +228,17 @@ namespace DevExpress.XtraVerticalGrid
             foreach (BaseRow c in row.ChildRows) ApplyExpanded(c);
         }
 
-        /// <summary>The selected object as the PropertyGrid sees it: its properties through the rows.</summary>
-        class RowsView : ICustomTypeDescriptor
+        /// <summary>The selected object as the PropertyGrid sees it: its properties through the rows. It stays the owner
+        /// of its properties (Mono's PropertyGrid would show the owner instead); the rows' descriptors reach the object.</summary>
+        internal class RowsView : ICustomTypeDescriptor
         {
             readonly PropertyGridControl owner;
-            readonly object target;
+            internal readonly object target;
             public RowsView(PropertyGridControl owner, object target) { this.owner = owner; this.target = target; }
 
             public PropertyDescriptorCollection GetProperties(Attribute[] attributes) { return owner.Rows.Descriptors(); }
             public PropertyDescriptorCollection GetProperties() { return GetProperties(null); }
-            public object GetPropertyOwner(PropertyDescriptor pd) { return target; }
+            public object GetPropertyOwner(PropertyDescriptor pd) { return this; }
             public AttributeCollection GetAttributes() { return TypeDescriptor.GetAttributes(target); }
             public string GetClassName() { return TypeDescriptor.GetClassName(target); }
             public string GetComponentName() { return TypeDescriptor.GetComponentName(target); }
@@ -490,10 +491,11 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public override Type PropertyType => inner.PropertyType;
         public override TypeConverter Converter => new RowConverter(row, inner.Converter);
         public override object GetEditor(Type editorBaseType) { return row.Properties.RowEdit is RepositoryItemComboBox ? null : inner.GetEditor(editorBaseType); }
-        public override bool CanResetValue(object component) { return !IsReadOnly && inner.CanResetValue(component); }
-        public override object GetValue(object component) { return inner.GetValue(component); }
-        public override void ResetValue(object component) { inner.ResetValue(component); }
-        public override bool ShouldSerializeValue(object component) { return inner.ShouldSerializeValue(component); }
+        static object Target(object component) { return component is PropertyGridControl.RowsView view ? view.target : component; }
+        public override bool CanResetValue(object component) { return !IsReadOnly && inner.CanResetValue(Target(component)); }
+        public override object GetValue(object component) { return inner.GetValue(Target(component)); }
+        public override void ResetValue(object component) { inner.ResetValue(Target(component)); }
+        public override bool ShouldSerializeValue(object component) { return inner.ShouldSerializeValue(Target(component)); }
 
         /// <summary>Writes the value; a spin editor with limits keeps it within them.</summary>
         public override void SetValue(object component, object value)
@@ -508,7 +510,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
                 }
                 catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException) { }
             }
-            inner.SetValue(component, value);
+            inner.SetValue(Target(component), value);
         }
     }
 
