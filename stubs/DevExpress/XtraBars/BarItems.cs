@@ -256,7 +256,10 @@ namespace DevExpress.XtraBars
             yield return t;
         }
 
-        internal virtual void UpdateToolStripItem(ToolStripItem t, BarItemLink link)
+        internal virtual void UpdateToolStripItem(ToolStripItem t, BarItemLink link) { UpdateCommon(t, link); }
+
+        /// <summary>Caption, glyph, hint, state and shortcut shown on a ToolStripItem.</summary>
+        internal void UpdateCommon(ToolStripItem t, BarItemLink link)
         {
             bool inMenu = t.Owner is ToolStripDropDown || t.Owner is MenuStrip || t is ToolStripMenuItem;
             BarItemPaintStyle style = link.UserDefine.HasFlag(BarLinkUserDefines.PaintStyle) ? link.PaintStyle : PaintStyle;
@@ -385,29 +388,44 @@ namespace DevExpress.XtraBars
 
     public enum CheckBoxVisibility { None, BeforeText, AfterText }
 
-    /// <summary>A sub-menu: a drop-down item whose links are rebuilt when they change; Popup fires as it opens.</summary>
-    public class BarSubItem : BarItem, IBarLinkContainer
+    /// <summary>Shows its links in place of itself inside the container that holds it.</summary>
+    public class BarLinkContainerItem : BarItem, IBarLinkContainer
     {
-        public BarSubItem()
+        public BarLinkContainerItem()
         {
             ItemLinks = new BarItemLinkCollection(this);
             LinksPersistInfo = new LinkPersistInfoCollection(this);
         }
-        public BarSubItem(BarManager manager, string caption) : this() { Manager = manager; Caption = caption; }
-
         public BarItemLinkCollection ItemLinks { get; }
         public LinkPersistInfoCollection LinksPersistInfo { get; }
-        public bool AllowOpenEmpty { get; set; }
-        public event EventHandler Popup;
-        public event EventHandler CloseUp;
-
         public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
         public void AddItems(BarItem[] items) { foreach (var i in items) ItemLinks.Add(i); }
         public BarItemLink InsertItem(BarItemLink before, BarItem item) { return ItemLinks.Insert(before == null ? ItemLinks.Count : ItemLinks.IndexOf(before), item); }
         public void RemoveLink(BarItemLink link) { ItemLinks.Remove(link); }
         public void ClearLinks() { ItemLinks.Clear(); }
+        void IBarLinkContainer.LinksChanged() { OnLinksChanged(); }
+        protected virtual void OnLinksChanged() { foreach (var link in Links) (link.LinkedObject as IBarLinkContainer)?.LinksChanged(); }
 
-        void IBarLinkContainer.LinksChanged()
+        internal override IEnumerable<ToolStripItem> CreateToolStripItems(BarItemLink link, bool inMenu)
+        {
+            var items = new List<ToolStripItem>();
+            BarLinks.AddLinks(this, items, inMenu);
+            return items;
+        }
+        internal override void UpdateToolStripItem(ToolStripItem t, BarItemLink link) { }
+    }
+
+    /// <summary>A sub-menu: a drop-down item whose links are rebuilt when they change; Popup fires as it opens.</summary>
+    public class BarSubItem : BarLinkContainerItem
+    {
+        public BarSubItem() { }
+        public BarSubItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
+
+        public bool AllowOpenEmpty { get; set; }
+        public event EventHandler Popup;
+        public event EventHandler CloseUp;
+
+        protected override void OnLinksChanged()
         {
             foreach (var link in Links)
                 foreach (var t in link.Shown)
@@ -420,31 +438,10 @@ namespace DevExpress.XtraBars
             BarLinks.Fill(this, d.DropDownItems, true);
             d.DropDownOpening += (s, e) => { Popup?.Invoke(this, EventArgs.Empty); BarLinks.Fill(this, d.DropDownItems, true); };
             d.DropDownClosed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
-            yield return d;
+            return new ToolStripItem[] { d };
         }
-    }
 
-    /// <summary>Shows its links in place of itself inside the container that holds it.</summary>
-    public class BarLinkContainerItem : BarItem, IBarLinkContainer
-    {
-        public BarLinkContainerItem()
-        {
-            ItemLinks = new BarItemLinkCollection(this);
-            LinksPersistInfo = new LinkPersistInfoCollection(this);
-        }
-        public BarItemLinkCollection ItemLinks { get; }
-        public LinkPersistInfoCollection LinksPersistInfo { get; }
-        public BarItemLink AddItem(BarItem item) { return ItemLinks.Add(item); }
-        public void ClearLinks() { ItemLinks.Clear(); }
-        void IBarLinkContainer.LinksChanged() { foreach (var link in Links) (link.LinkedObject as IBarLinkContainer)?.LinksChanged(); }
-
-        internal override IEnumerable<ToolStripItem> CreateToolStripItems(BarItemLink link, bool inMenu)
-        {
-            var items = new List<ToolStripItem>();
-            BarLinks.AddLinks(this, items, inMenu);
-            return items;
-        }
-        internal override void UpdateToolStripItem(ToolStripItem t, BarItemLink link) { }
+        internal override void UpdateToolStripItem(ToolStripItem t, BarItemLink link) { UpdateCommon(t, link); }
     }
 
     public class BarStaticItem : BarItem
@@ -535,7 +532,7 @@ namespace DevExpress.XtraBars
     public class BarListItem : BarItem
     {
         public BarListItem() { Strings.ListChanged = () => BarLinks.RefreshContainers(this); }
-        public BarListItemStrings Strings { get; } = new BarListItemStrings();
+        public Strings Strings { get; } = new Strings();
         public bool ShowNumbers { get; set; }
         public bool ShowChecks { get; set; }
         public int ItemIndex { get; set; } = -1;
@@ -560,7 +557,8 @@ namespace DevExpress.XtraBars
         public string DataIndex(int i) { return Strings[i]; }
     }
 
-    public class BarListItemStrings : CollectionBase
+    /// <summary>The strings of a list item (the recent files, for example); changes rebuild the menus showing them.</summary>
+    public class Strings : CollectionBase
     {
         internal Action ListChanged;
         public string this[int index] { get { return (string)List[index]; } set { List[index] = value; } }
@@ -663,7 +661,7 @@ namespace DevExpress.XtraBars
                 if (link.BeginGroup && items.Count > 0) items.Add(new ToolStripSeparator());
                 foreach (ToolStripItem t in link.Item.CreateToolStripItems(link, inMenu))
                 {
-                    if (t.Tag == null && !(link.Item is BarLinkContainerItem))
+                    if (t.Tag == null && (!(link.Item is BarLinkContainerItem) || link.Item is BarSubItem))
                     {
                         t.Tag = link;
                         link.Shown.Add(t);

@@ -146,7 +146,7 @@ namespace DevExpress.XtraEditors
                 return true;
             }
             var args = new ChangingEventArgs(editValue, value);
-            properties.RaiseEditValueChanging(this, args);
+            OnEditValueChanging(args);
             if (args.Cancel)
             {
                 UpdateInner();
@@ -191,6 +191,8 @@ namespace DevExpress.XtraEditors
             pendingChanged = false;
             OnEditValueChanged();
         }
+
+        protected virtual void OnEditValueChanging(ChangingEventArgs e) { properties.RaiseEditValueChanging(this, e); }
 
         protected virtual void OnEditValueChanged()
         {

@@ -263,6 +263,8 @@ namespace DevExpress.XtraEditors
 
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public bool ShowCaption { get { return showCaption; } set { showCaption = value; UpdateCaptionPadding(); Invalidate(); } }
+        Image captionImage;
+        public Image CaptionImage { get { return captionImage; } set { captionImage = value; Invalidate(); } }
         public Locations CaptionLocation { get; set; }
 
         int CaptionHeight => showCaption ? AppearanceCaption.GetFont().Height + 6 : 0;
@@ -282,6 +284,12 @@ namespace DevExpress.XtraEditors
             using (var b = new SolidBrush(AppearanceCaption.Options.UseBackColor ? AppearanceCaption.BackColor : SystemColors.ControlLight)) e.Graphics.FillRectangle(b, band);
             e.Graphics.DrawLine(SystemPens.ControlDark, 0, CaptionHeight + 1, Width, CaptionHeight + 1);
             var textRect = new Rectangle(band.X + 4, band.Y, band.Width - 8, band.Height);
+            if (captionImage != null)
+            {
+                int size = Math.Min(captionImage.Height, band.Height - 2);
+                e.Graphics.DrawImage(captionImage, new Rectangle(band.X + 3, band.Y + (band.Height - size) / 2, size, size));
+                textRect = new Rectangle(textRect.X + size + 4, textRect.Y, textRect.Width - size - 4, textRect.Height);
+            }
             var h = AppearanceCaption.Options.UseTextOptions ? AppearanceCaption.TextOptions.HAlignment : HorzAlignment.Near;
             var flags = TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis
                 | (h == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : h == HorzAlignment.Far ? TextFormatFlags.Right : TextFormatFlags.Left);

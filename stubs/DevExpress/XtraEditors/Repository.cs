@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool AutoHeight { get; set; } = true;
         public bool AllowFocused { get; set; } = true;
         public string NullText { get; set; } = "";
-        public bool AllowNullInput { get; set; } = true;
+        public DefaultBoolean AllowNullInput { get; set; } = DefaultBoolean.Default;
         public bool ReadOnly { get { return readOnly; } set { readOnly = value; OnPropertiesChanged(); } }
         public BorderStyles BorderStyle { get { return borderStyle; } set { borderStyle = value; OnPropertiesChanged(); } }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -129,6 +129,8 @@ namespace DevExpress.XtraEditors.Repository
         public char PasswordChar { get { return passwordChar; } set { passwordChar = value; OnPropertiesChanged(); } }
         public CharacterCasing CharacterCasing { get { return casing; } set { casing = value; OnPropertiesChanged(); } }
         public string EditMask { get { return Mask.EditMask; } set { Mask.EditMask = value; } }
+        /// <summary>The item itself, for code that reaches the mask through Properties.</summary>
+        public RepositoryItemTextEdit Properties => this;
         public bool HideSelection { get; set; } = true;
 
         public override string GetDisplayText(object editValue)
@@ -215,6 +217,7 @@ namespace DevExpress.XtraEditors.Repository
         public int DropDownRows { get { return dropDownRows; } set { dropDownRows = value; OnPropertiesChanged(); } }
         public bool CycleOnDblClick { get; set; } = true;
         public bool UseCtrlScroll { get; set; }
+        public bool AutoComplete { get; set; } = true;
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
         internal void RaiseSelectedIndexChanged(object sender) { SelectedIndexChanged?.Invoke(sender, EventArgs.Empty); SelectedValueChanged?.Invoke(sender, EventArgs.Empty); }
@@ -458,6 +461,7 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemCollection : CollectionBase
     {
         public RepositoryItem this[int index] => (RepositoryItem)List[index];
+        public RepositoryItem this[string name] { get { foreach (RepositoryItem item in List) if (item.Name == name) return item; return null; } }
         public int Add(RepositoryItem item) { return List.Contains(item) ? List.IndexOf(item) : List.Add(item); }
         public void AddRange(RepositoryItem[] items) { foreach (var item in items) Add(item); }
         public void Remove(RepositoryItem item) { List.Remove(item); }

@@ -119,7 +119,7 @@ namespace DevExpress.XtraEditors
 
         protected override object ConvertEditValue(object value)
         {
-            if (value == null || value is DBNull) return Properties.AllowNullInput ? value : 0m;
+            if (value == null || value is DBNull) return Properties.AllowNullInput != DefaultBoolean.False ? value : 0m;
             decimal d;
             if (value is string s) { if (!decimal.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out d)) return EditValue; }
             else d = Convert.ToDecimal(value, CultureInfo.InvariantCulture);

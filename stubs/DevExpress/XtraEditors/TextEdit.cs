@@ -150,6 +150,7 @@ namespace DevExpress.XtraEditors
             base.ApplyProperties();
         }
 
+        public void ScrollToCaret() { MaskBox.ScrollToCaret(); }
         public string[] Lines { get { return MaskBox.Lines; } set { MaskBox.Lines = value; SetEditValue(MaskBox.Text, true); } }
     }
 

@@ -67,6 +67,8 @@ namespace DevExpress.XtraNavBar
     /// <summary>The panel that holds a ControlContainer group's controls.</summary>
     public class NavBarGroupControlContainer : Panel
     {
+        public NavBarGroupControlContainer() { Appearance.Changed += (s, e) => Appearance.ApplyTo(this); }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public NavBarGroup OwnerGroup { get; internal set; }
     }
 
@@ -86,6 +88,7 @@ namespace DevExpress.XtraNavBar
         public object Tag { get; set; }
         public Image SmallImage { get; set; }
         public Image LargeImage { get; set; }
+        public Size SmallImageSize { get; set; } = new Size(16, 16);
         public NavBarGroupStyle GroupStyle { get; set; }
         public bool Visible { get; set; } = true;
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -251,7 +254,7 @@ namespace DevExpress.XtraNavBar
                     e.Graphics.FillRectangle(b, r);
                 e.Graphics.DrawRectangle(SystemPens.ControlDark, r);
                 int x = r.Left + 4;
-                if (c.Key.SmallImage != null) { e.Graphics.DrawImage(c.Key.SmallImage, new Rectangle(x, r.Top + (r.Height - 16) / 2, 16, 16)); x += 20; }
+                if (c.Key.SmallImage != null) { Size s = c.Key.SmallImageSize; e.Graphics.DrawImage(c.Key.SmallImage, new Rectangle(x, r.Top + (r.Height - s.Height) / 2, s.Width, s.Height)); x += s.Width + 4; }
                 TextRenderer.DrawText(e.Graphics, c.Key.Caption, new Font(Font, FontStyle.Bold), new Rectangle(x, r.Top, r.Right - x - 20, r.Height), SystemColors.ControlText,
                     TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
                 TextRenderer.DrawText(e.Graphics, c.Key.Expanded ? "\u25B2" : "\u25BC", Font, new Rectangle(r.Right - 20, r.Top, 18, r.Height), SystemColors.ControlText,

@@ -84,7 +84,7 @@ namespace DevExpress.XtraTab
         }
 
         public Control OwnerControl => this;
-        public AppearanceObject Appearance { get; } = new AppearanceObject();
+        public new AppearanceObject Appearance { get; } = new AppearanceObject();
         public TabOrientation HeaderOrientation { get; set; }
         public TabButtons HeaderButtons { get; set; }
         public TabButtonShowMode HeaderButtonsShowMode { get; set; }
@@ -110,6 +110,21 @@ namespace DevExpress.XtraTab
                 tabPageWidth = value;
                 SizeMode = value > 0 ? TabSizeMode.Fixed : TabSizeMode.Normal;
                 if (value > 0) ItemSize = new Size(value, ItemSize.Height > 0 ? ItemSize.Height : 20);
+            }
+        }
+
+        DefaultBoolean showTabHeader = DefaultBoolean.Default;
+        /// <summary>False hides the headers (flat zero-height items), leaving only the pages.</summary>
+        public DefaultBoolean ShowTabHeader
+        {
+            get { return showTabHeader; }
+            set
+            {
+                showTabHeader = value;
+                bool hide = value == DefaultBoolean.False;
+                base.Appearance = hide ? TabAppearance.FlatButtons : TabAppearance.Normal;
+                SizeMode = hide ? TabSizeMode.Fixed : tabPageWidth > 0 ? TabSizeMode.Fixed : TabSizeMode.Normal;
+                ItemSize = hide ? new Size(0, 1) : new Size(tabPageWidth, 20);
             }
         }
 

@@ -113,9 +113,11 @@ namespace DevExpress.XtraBars.Docking
             caption.DoubleClick += (s, e) => { if (Options.FloatOnDblClick && Options.AllowFloating) DockTo(dock == DockingStyle.Float ? SavedDock : DockingStyle.Float); };
             caption.MouseUp += (s, e) => { if (e.Button == MouseButtons.Right) ShowCaptionMenu(e.Location); };
             Size = new Size(200, 200);
+            Appearance.Changed += (s, e) => Appearance.ApplyTo(this);
         }
 
         public DockManager DockManager { get; internal set; }
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
         public ControlContainer ControlContainer => Controls.OfType<ControlContainer>().FirstOrDefault();
         public DockPanelOptions Options { get; } = new DockPanelOptions();
         public Guid ID { get; set; } = Guid.NewGuid();
