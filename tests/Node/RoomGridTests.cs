@@ -38,5 +38,32 @@ namespace Tests.Node
                 Assert.Equal("1-0", control.Grid.Focus.Cell.Text);
             }
         }
+
+        [Fact]
+        public void ClickingTheBorderBetweenTwoCellsCyclesTheWallBetweenThem()
+        {
+            using (ControlRoomGrid control = new ControlRoomGrid())
+            {
+                control.Size = new Size(300, 200);
+                control.CreateTestGrid(); // borders are added and removed by clicking
+                using (Bitmap bmp = new Bitmap(300, 200))
+                    control.DrawToBitmap(bmp, new Rectangle(0, 0, 300, 200));
+                int changed = 0;
+                control.CellsBorderChanged += (s, e) => changed++;
+                CRoomGrid grid = control.Grid;
+                Rectangle left = control.GridView.GetCellRectangle(1, 0);
+                MouseEventArgs onBorder = new MouseEventArgs(MouseButtons.None, 0, left.Right, left.Y + left.Height / 2, 0);
+
+                Assert.False(grid.Cells(1, 0).RightWall.IsThickWall);
+                grid.OnMouseMove(control, onBorder);
+                grid.OnMouseDown(control, new MouseEventArgs(MouseButtons.Left, 1, onBorder.X, onBorder.Y, 0));
+                grid.OnMouseUp(control, new MouseEventArgs(MouseButtons.Left, 1, onBorder.X, onBorder.Y, 0));
+
+                Assert.Equal(1, changed);
+                Assert.True(grid.Cells(1, 0).RightWall.IsThickWall);
+                Assert.True(grid.Cells(1, 1).LeftWall.IsThickWall);
+                Assert.False(grid.Cells(2, 0).RightWall.IsThickWall);
+            }
+        }
     }
 }
