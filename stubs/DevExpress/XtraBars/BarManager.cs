@@ -176,7 +176,7 @@ namespace DevExpress.XtraBars
             SuspendLayout();
             foreach (Control c in Controls.Cast<Control>().ToArray())
             {
-                if (c is FlowLayoutPanel row)
+                if (c is Panel row)
                 {
                     foreach (Control s in row.Controls.Cast<Control>().ToArray()) row.Controls.Remove(s);
                     row.Dispose();
@@ -200,21 +200,19 @@ namespace DevExpress.XtraBars
                 }
                 else
                 {
-                    var row = new FlowLayoutPanel
-                    {
-                        Dock = Vertical ? System.Windows.Forms.DockStyle.Left : System.Windows.Forms.DockStyle.Top,
-                        FlowDirection = Vertical ? FlowDirection.TopDown : FlowDirection.LeftToRight,
-                        WrapContents = false, Margin = Padding.Empty, Padding = Padding.Empty
-                    };
+                    var row = new Panel { Dock = Vertical ? System.Windows.Forms.DockStyle.Left : System.Windows.Forms.DockStyle.Top, Margin = Padding.Empty };
+                    int pos = 0;
                     foreach (Bar bar in ordered)
                     {
                         ToolStrip strip = bar.GetStrip();
                         strip.Dock = System.Windows.Forms.DockStyle.None;
-                        strip.AutoSize = true;
                         if (Vertical) strip.LayoutStyle = ToolStripLayoutStyle.VerticalStackWithOverflow;
-                        strip.Margin = Padding.Empty;
+                        strip.AutoSize = false;
+                        strip.Size = strip.GetPreferredSize(Size.Empty);
+                        strip.Location = Vertical ? new Point(0, pos) : new Point(pos, 0);
+                        pos += Vertical ? strip.Height : strip.Width;
                         row.Controls.Add(strip);
-                        rowExtent = Math.Max(rowExtent, Vertical ? strip.PreferredSize.Width : strip.PreferredSize.Height);
+                        rowExtent = Math.Max(rowExtent, Vertical ? strip.Width : strip.Height);
                     }
                     if (Vertical) row.Width = rowExtent; else row.Height = rowExtent;
                     Controls.Add(row);

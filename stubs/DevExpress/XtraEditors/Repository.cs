@@ -291,7 +291,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         decimal minValue, maxValue, increment = 1;
         bool isFloatValue = true;
-        public RepositoryItemSpinEdit() { Appearance.TextOptions.HAlignment = HorzAlignment.Far; }
         protected override Type EditorType => typeof(SpinEdit);
         public decimal MinValue { get { return minValue; } set { minValue = value; OnPropertiesChanged(); } }
         public decimal MaxValue { get { return maxValue; } set { maxValue = value; OnPropertiesChanged(); } }

@@ -96,7 +96,7 @@ namespace DevExpress.XtraEditors
                     Box.Increment = Properties.Increment;
                     Box.DecimalPlaces = Properties.IsFloatValue ? DecimalPlaces(Properties) : 0;
                     Box.TextAlign = Properties.Appearance.HAlignment == HorzAlignment.Center ? HorizontalAlignment.Center
-                        : Properties.Appearance.HAlignment == HorzAlignment.Near ? HorizontalAlignment.Left : HorizontalAlignment.Right;
+                        : Properties.Appearance.HAlignment == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
                     Box.InterceptArrowKeys = true;
                 }
                 finally { updatingInner = was; }
