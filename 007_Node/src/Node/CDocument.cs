@@ -97,10 +97,12 @@ namespace Node {
       RaiseChanged(CDocument.RemovedObject, 0, obj, i, this, obj.Bounds, 0, this, CObject.NullRect);
     }
     /// <summary>Moves obj to just after dest in z-order; with no dest, in front of all.</summary>
-    public void MoveAfter(CObject dest, CObject obj) {
+    public void MoveAfter(CObject dest, CObject obj) { MoveAfter(dest, obj, false); }
+    /// <summary>With no dest, toBack puts obj behind all the others.</summary>
+    public void MoveAfter(CObject dest, CObject obj, bool toBack) {
       if (!myObjects.Remove(obj)) return;
       int i = dest != null ? myObjects.IndexOf(dest) : -1;
-      myObjects.Insert(i < 0 ? myObjects.Count : i + 1, obj);
+      myObjects.Insert(i >= 0 ? i + 1 : toBack ? 0 : myObjects.Count, obj);
       RaiseChanged(CDocument.ChangedZOrder, 0, obj, 0, null, CObject.NullRect, 0, null, CObject.NullRect);
     }
     internal int IndexOf(CObject obj) { return myObjects.IndexOf(obj); }

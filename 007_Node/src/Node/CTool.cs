@@ -131,7 +131,7 @@ namespace Node {
     public override void DoCancelMouse() { DoResizing(CInputState.Cancel); TransactionResult = null; StopTool(); }
     public virtual void DoResizing(CInputState evttype) {
       if (CurrentObject == null) return;
-      PointF p = evttype == CInputState.Cancel ? FirstInput.DocPoint : View.SnapPoint(LastInput.DocPoint, CurrentObject);
+      PointF p = evttype == CInputState.Cancel ? FirstInput.DocPoint : View.SnapResizePoint(LastInput.DocPoint, CurrentObject);
       CurrentObject.DoResize(View, myOriginalBounds, p, myHandleID, evttype, MinimumSize, MaximumSize);
     }
     public override void Stop() {

@@ -10,9 +10,48 @@ namespace Node {
   /// <summary>A sheet of paper drawn behind the document.</summary>
   [Serializable]
   public class CSheet : CRectangle {}
-  /// <summary>A grid drawn behind the document.</summary>
+  /// <summary>Where in a grid cell dragged and resized objects snap to.</summary>
+  public enum CSnapCellSpot { TopLeft, Center }
+
+  /// <summary>The grid drawn behind the document, which points can snap to.</summary>
   [Serializable]
-  public class CGrid : CRectangle {}
+  public class CGrid : CRectangle {
+    public SizeF CellSize = new SizeF(10, 10);
+    public Color LineColor = Color.FromArgb(230, 230, 230), MajorLineColor = Color.LightGray;
+    public DashStyle LineDashStyle = DashStyle.Solid;
+    public float LineWidth = 1;
+    public Size MajorLineFrequency = new Size(5, 5);
+    public CViewGridStyle Style = CViewGridStyle.None;
+    public CViewSnapStyle SnapDrag = CViewSnapStyle.None, SnapResize = CViewSnapStyle.None;
+    public bool SnapOpaque;
+    public CSnapCellSpot SnapCellSpot = CSnapCellSpot.TopLeft;
+    public int UnboundedSpots;
+
+    /// <summary>The grid point (cell corner, or cell centre) nearest p.</summary>
+    public PointF FindNearestGridPoint(PointF p) {
+      float ox = SnapCellSpot == CSnapCellSpot.Center ? CellSize.Width / 2 : 0, oy = SnapCellSpot == CSnapCellSpot.Center ? CellSize.Height / 2 : 0;
+      if (CellSize.Width <= 0 || CellSize.Height <= 0) return p;
+      return new PointF((float)Math.Round((p.X - ox) / CellSize.Width) * CellSize.Width + ox, (float)Math.Round((p.Y - oy) / CellSize.Height) * CellSize.Height + oy);
+    }
+
+    /// <summary>Lines (or dots) over the clip, every MajorLineFrequency-th one in the major colour.</summary>
+    public void PaintGrid(Graphics g, RectangleF clip, float scale) {
+      if (!Visible || Style == CViewGridStyle.None || CellSize.Width * scale < 3 || CellSize.Height * scale < 3) return;
+      int x0 = (int)Math.Floor(clip.Left / CellSize.Width), x1 = (int)Math.Ceiling(clip.Right / CellSize.Width);
+      int y0 = (int)Math.Floor(clip.Top / CellSize.Height), y1 = (int)Math.Ceiling(clip.Bottom / CellSize.Height);
+      using (Pen minor = new Pen(LineColor, LineWidth / scale), major = new Pen(MajorLineColor, LineWidth / scale)) {
+        if (LineDashStyle != DashStyle.Custom) minor.DashStyle = LineDashStyle; else minor.DashStyle = DashStyle.Dot;
+        for (int i = x0; i <= x1; i++)
+          for (int j = y0; j <= y1 && Style == CViewGridStyle.Pixel; j++)
+            g.FillRectangle(minor.Brush, i * CellSize.Width, j * CellSize.Height, 1 / scale, 1 / scale);
+        if (Style != CViewGridStyle.Lines) return;
+        for (int i = x0; i <= x1; i++)
+          g.DrawLine(MajorLineFrequency.Width > 0 && i % MajorLineFrequency.Width == 0 ? major : minor, i * CellSize.Width, clip.Top, i * CellSize.Width, clip.Bottom);
+        for (int j = y0; j <= y1; j++)
+          g.DrawLine(MajorLineFrequency.Height > 0 && j % MajorLineFrequency.Height == 0 ? major : minor, clip.Left, j * CellSize.Height, clip.Right, j * CellSize.Height);
+      }
+    }
+  }
   /// <summary>A control hosted over a document object while it is edited.</summary>
   [Serializable]
   public class CControl : CObject {}
@@ -77,6 +116,7 @@ namespace Node {
       myDefaultTool = new CToolManager(this);
       RightBar = new VScrollBar();
       BottomBar = new HScrollBar();
+      TopLeftCorner = new Control(); TopRightCorner = new Control(); BottomLeftCorner = new Control(); BottomRightCorner = new Control();
       Document = doc ?? new CDocument();
     }
 
@@ -350,6 +390,8 @@ namespace Node {
       RectangleF clip = ConvertViewToDoc(e.ClipRectangle);
       PaintObjects(g, clip);
       g.Restore(st);
+      if (myBorderStyle == BorderStyle.FixedSingle) ControlPaint.DrawBorder(g, ClientRectangle, Color.Gray, ButtonBorderStyle.Solid);
+      else if (myBorderStyle == BorderStyle.Fixed3D) ControlPaint.DrawBorder3D(g, ClientRectangle, Border3DStyle.Sunken);
       if (myDrawsXorMode && myPrevXorRectValid)
         using (Pen p = new Pen(Color.Black) { DashStyle = DashStyle.Dot }) g.DrawRectangle(p, myPrevXorRect);
       base.OnPaint(e);
@@ -359,6 +401,7 @@ namespace Node {
     /// <summary>Paints the visible objects of the document layers, then those of the view's layers.</summary>
     protected virtual void PaintObjects(Graphics g, RectangleF clip) {
       if (mySheet != null && mySheetStyle != CViewSheetStyle.None) mySheet.Paint(g, this);
+      if (!myIsPrinting) Grid.PaintGrid(g, clip, myDocScale);
       PaintLayers(g, clip, myDocument.Layers);
       PaintLayers(g, clip, myLayers);
     }
@@ -475,8 +518,10 @@ namespace Node {
       foreach (CObject o in myDocument.GetEnumerator()) if (o.CanSelect()) Selection.Add(o);
       RaiseSelectionFinished();
     }
-    /// <summary>Where an object being dragged or resized should go; a grid view snaps it.</summary>
-    public virtual PointF SnapPoint(PointF p, CObject obj) { return p; }
+    /// <summary>Where an object being dragged should go: the nearest grid point when GridSnapDrag is on.</summary>
+    public virtual PointF SnapPoint(PointF p, CObject obj) { return GridSnapDrag == CViewSnapStyle.Grid ? Grid.FindNearestGridPoint(p) : p; }
+    /// <summary>Where a resize handle being dragged should go, by GridSnapResize.</summary>
+    public virtual PointF SnapResizePoint(PointF p, CObject obj) { return GridSnapResize == CViewSnapStyle.Grid ? Grid.FindNearestGridPoint(p) : p; }
     #endregion
 
     #region Editing: move, copy, delete, links, undo
@@ -613,7 +658,7 @@ namespace Node {
           case "crosshair": Cursor = Cursors.Cross; break;
           case "wait": Cursor = Cursors.WaitCursor; break;
           case "not-allowed": Cursor = Cursors.No; break;
-          default: Cursor = Cursors.Default; break;
+          default: Cursor = DefaultCursor; break;
         }
       }
     }
@@ -784,5 +829,116 @@ namespace Node {
     /// <summary>The smallest and largest DocScale the user may zoom to.</summary>
     public float ZoomMinRatio { get { return myZoomMinRatio; } set { myZoomMinRatio = value; } }
     public float ZoomMaxRatio { get { return myZoomMaxRatio; } set { myZoomMaxRatio = value; } }
+  }
+}
+
+namespace Node {
+  /// <summary>The grid, border, cursor, ordering, extent and printing commands of a view.</summary>
+  public partial class CView {
+    #region Grid
+    public CGrid Grid { get { if (myBackgroundGrid == null) myBackgroundGrid = new CGrid(); return myBackgroundGrid; } }
+    private void GridChanged(string name) { RaisePropertyChangedEvent(name); Invalidate(); }
+    public SizeF GridCellSize { get { return Grid.CellSize; } set { Grid.CellSize = value; GridChanged("GridCellSize"); } }
+    public float GridCellSizeWidth { get { return Grid.CellSize.Width; } set { GridCellSize = new SizeF(value, Grid.CellSize.Height); } }
+    public float GridCellSizeHeight { get { return Grid.CellSize.Height; } set { GridCellSize = new SizeF(Grid.CellSize.Width, value); } }
+    public Color GridLineColor { get { return Grid.LineColor; } set { Grid.LineColor = value; GridChanged("GridLineColor"); } }
+    public DashStyle GridLineDashStyle { get { return Grid.LineDashStyle; } set { Grid.LineDashStyle = value; GridChanged("GridLineDashStyle"); } }
+    public float GridLineWidth { get { return Grid.LineWidth; } set { Grid.LineWidth = value; GridChanged("GridLineWidth"); } }
+    public Color GridMajorLineColor { get { return Grid.MajorLineColor; } set { Grid.MajorLineColor = value; GridChanged("GridMajorLineColor"); } }
+    public Size GridMajorLineFrequency { get { return Grid.MajorLineFrequency; } set { Grid.MajorLineFrequency = value; GridChanged("GridMajorLineFrequency"); } }
+    public CViewGridStyle GridStyle { get { return Grid.Style; } set { Grid.Style = value; GridChanged("GridStyle"); } }
+    public CViewSnapStyle GridSnapDrag { get { return Grid.SnapDrag; } set { Grid.SnapDrag = value; GridChanged("GridSnapDrag"); } }
+    public CViewSnapStyle GridSnapResize { get { return Grid.SnapResize; } set { Grid.SnapResize = value; GridChanged("GridSnapResize"); } }
+    public bool GridSnapOpaque { get { return Grid.SnapOpaque; } set { Grid.SnapOpaque = value; } }
+    public CSnapCellSpot GridSnapCellSpot { get { return Grid.SnapCellSpot; } set { Grid.SnapCellSpot = value; } }
+    public int GridUnboundedSpots { get { return Grid.UnboundedSpots; } set { Grid.UnboundedSpots = value; } }
+    #endregion
+
+    #region Look and behaviour
+    public float ShadowWidth { get { return ShadowOffset.Width; } set { ShadowOffset = new SizeF(value, ShadowOffset.Height); } }
+    public float ShadowHeight { get { return ShadowOffset.Height; } set { ShadowOffset = new SizeF(ShadowOffset.Width, value); } }
+    private BorderStyle myBorderStyle = BorderStyle.None;
+    public BorderStyle BorderStyle { get { return myBorderStyle; } set { SetProp(ref myBorderStyle, value, "BorderStyle"); } }
+    /// <summary>The cursor over the view when no tool shows another one.</summary>
+    public new Cursor DefaultCursor {
+      get { return myDefaultCursor ?? Cursors.Default; }
+      set { myDefaultCursor = value; if (myTool == null || myTool == myDefaultTool) Cursor = DefaultCursor; }
+    }
+    /// <summary>Whether a right click selects only the object under the pointer.</summary>
+    public bool ContextClickSingleSelection {
+      get { CToolContext t = FindMouseTool(typeof(CToolContext), true) as CToolContext; return t != null && t.SingleSelection; }
+      set { CToolContext t = FindMouseTool(typeof(CToolContext), true) as CToolContext; if (t != null) t.SingleSelection = value; }
+    }
+    #endregion
+
+    #region Z-order
+    private void Order(bool front, bool oneStep) {
+      if (Selection.IsEmpty) return;
+      StartTransaction();
+      List<CObject> objs = new List<CObject>();
+      foreach (CObject o in Selection) if (o.IsTopLevel && o.Layer != null) objs.Add(o.TopLevelObject);
+      if (!front) objs.Reverse();
+      foreach (CObject o in objs) {
+        List<CObject> all = new List<CObject>(o.Layer);
+        int i = all.IndexOf(o);
+        CObject dest = front ? (oneStep ? (i + 1 < all.Count ? all[i + 1] : null) : null)
+                             : (oneStep ? (i >= 2 ? all[i - 2] : null) : null);
+        if (front) o.Layer.MoveAfter(dest, o);
+        else if (dest != null) o.Layer.MoveAfter(dest, o);
+        else o.Layer.MoveAfter(null, o, true);
+      }
+      FinishTransaction("Order");
+    }
+    public void OrderBringToFront() { Order(true, false); }
+    public void OrderSendToBack() { Order(false, false); }
+    public void OrderBringForward() { Order(true, true); }
+    public void OrderSendBackward() { Order(false, true); }
+    #endregion
+
+    #region Extent
+    /// <summary>Fits the document size to its objects again and lays the scroll bars out.</summary>
+    public void UpdateExtent() {
+      List<CObject> all = new List<CObject>(myDocument.GetEnumerator());
+      RectangleF r = CDocument.ComputeBounds(all, this);
+      myDocument.TopLeft = new PointF(Math.Min(0, r.X), Math.Min(0, r.Y));
+      myDocument.Size = new SizeF(Math.Max(r.Right, 0) - myDocument.TopLeft.X, Math.Max(r.Bottom, 0) - myDocument.TopLeft.Y);
+      LayoutScrollBars(true);
+    }
+    public void UpdateView() { Invalidate(); Update(); }
+    #endregion
+
+    #region Printing
+    /// <summary>Prints the document on one page, scaled to fit.</summary>
+    public void Print() {
+      using (System.Drawing.Printing.PrintDocument pd = MakePrintDocument())
+      using (PrintDialog dlg = new PrintDialog()) {
+        dlg.Document = pd;
+        if (dlg.ShowDialog(this) == DialogResult.OK) pd.Print();
+      }
+    }
+    public void PrintPreview() {
+      using (System.Drawing.Printing.PrintDocument pd = MakePrintDocument())
+      using (PrintPreviewDialog dlg = new PrintPreviewDialog()) { dlg.Document = pd; dlg.ShowDialog(this); }
+    }
+    private System.Drawing.Printing.PrintDocument MakePrintDocument() {
+      System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
+      pd.DocumentName = Text;
+      pd.PrintPage += delegate(object s, System.Drawing.Printing.PrintPageEventArgs e) {
+        List<CObject> all = new List<CObject>(myDocument.GetEnumerator());
+        RectangleF r = CDocument.ComputeBounds(all, this);
+        Rectangle m = e.MarginBounds;
+        if (r.Width <= 0 || r.Height <= 0) return;
+        float scale = Math.Min(1, Math.Min(m.Width / r.Width, m.Height / r.Height));
+        GraphicsState st = e.Graphics.Save();
+        e.Graphics.TranslateTransform(m.X, m.Y);
+        e.Graphics.ScaleTransform(scale, scale);
+        e.Graphics.TranslateTransform(-r.X, -r.Y);
+        myIsPrinting = true;
+        try { foreach (CObject o in all) if (o.CanPrint()) o.Paint(e.Graphics, this); } finally { myIsPrinting = false; }
+        e.Graphics.Restore(st);
+      };
+      return pd;
+    }
+    #endregion
   }
 }
