@@ -157,7 +157,7 @@ namespace Node {
 
     public override CObject CopyObject(CCopyDictionary env) {
       CShape s = (CShape)base.CopyObject(env);
-      if (s != null) { s.myBrush = myBrush.Clone(); s.myPath = null; s.myMadeBrush = null; }
+      if (s != null) { s.myBrush = myBrush.Clone(); s.myPath = null; s.myMadeBrush = null; if (myPen != null) s.myPen = (Pen)myPen.Clone(); }
       return s;
     }
 
