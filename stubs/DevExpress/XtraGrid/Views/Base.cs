@@ -21,7 +21,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public enum GridAnimationType { Default, NeverAnimate, AnimateAllContent, AnimateFocusedItem }
 
     /// <summary>A view of a GridControl: the grid hosts the control the view draws with.</summary>
-    public abstract class BaseView : Component
+    public abstract class BaseView : Component, ISupportInitialize
     {
         GridControl grid;
         int updateCount;
