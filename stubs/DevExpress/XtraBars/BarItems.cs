@@ -76,6 +76,10 @@ namespace DevExpress.XtraBars
     {
         public LinkPersistInfo(BarItem item) : this(item, false) { }
         public LinkPersistInfo(BarItem item, bool beginGroup) { Item = item; BeginGroup = beginGroup; }
+        public LinkPersistInfo(BarLinkUserDefines userDefines, bool mostRecentlyUsed, BarItem item, bool beginGroup) : this(item, beginGroup)
+        {
+            UserDefine = userDefines;
+        }
         public LinkPersistInfo(BarLinkUserDefines userDefines, BarItem item, BarItemPaintStyle paintStyle) : this(item)
         {
             UserDefine = userDefines; PaintStyle = paintStyle;
