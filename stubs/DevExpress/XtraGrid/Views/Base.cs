@@ -121,6 +121,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public event EventHandler ShownEditor, HiddenEditor;
         public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
         public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
+        public event EventHandler DataSourceChanged;
 
         protected void RaiseFocusedRowChanged(int prev, int focused)
         {
@@ -171,6 +172,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
             }
             OnDataChanged();
+            DataSourceChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>The fields of a list's items: a typed list's own, else those of its item type (or first item).</summary>

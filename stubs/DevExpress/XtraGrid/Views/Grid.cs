@@ -77,7 +77,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event CustomRowCellEditEventHandler CustomRowCellEdit, CustomRowCellEditForEditing;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
         public event RowClickEventHandler RowClick;
-        public event EventHandler TopRowChanged, LeftCoordChanged, RowCountChanged, DataSourceChanged;
+        public event EventHandler TopRowChanged, LeftCoordChanged, RowCountChanged;
 
         // ---- layout ----
         /// <summary>Builds the table's columns from the visible GridColumns and its row count from the data.</summary>
@@ -85,6 +85,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             base.OnDataChanged();
             if (IsLoading) return;
+            int prevRow = focusedRow;
             syncing = true;
             try
             {
@@ -113,7 +114,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     dc.Width = Math.Max(c.Width, dc.MinimumWidth);
                 }
                 FitColumns();
-                int count = RowCount;
+                int count = shown.Count == 0 ? 0 : RowCount; // a table without columns holds no rows
                 bool countChanged = dgv.RowCount != count;
                 if (countChanged) dgv.RowCount = count;
                 ApplyOptions();
@@ -125,7 +126,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (countChanged) RowCountChanged?.Invoke(this, EventArgs.Empty);
             }
             finally { syncing = false; }
-            DataSourceChanged?.Invoke(this, EventArgs.Empty);
+            if (prevRow != focusedRow) RaiseFocusedRowChanged(prevRow, focusedRow);
         }
 
         void ApplyOptions()
