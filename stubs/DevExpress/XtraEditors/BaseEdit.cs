@@ -167,8 +167,8 @@ namespace DevExpress.XtraEditors
             if (!fromCode && properties.EditValueChangedFiringMode == EditValueChangedFiringMode.Buffered)
             {
                 pendingChanged = true;
-                int delay = properties.EditValueChangedDelay;
-                if (delay > 0 && delay < int.MaxValue)
+                int delay = properties.EditValueChangedDelay > 0 ? properties.EditValueChangedDelay : RepositoryItem.EditValueChangedFiringDelay;
+                if (delay < int.MaxValue)
                 {
                     if (bufferTimer == null)
                     {

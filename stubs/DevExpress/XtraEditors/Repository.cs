@@ -40,7 +40,9 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
+        /// <summary>Milliseconds a buffered editor waits after the last change; 0 takes EditValueChangedFiringDelay.</summary>
         public int EditValueChangedDelay { get; set; } = 0;
+        public static int EditValueChangedFiringDelay { get; set; } = 500;
         public bool ValidateOnEnterKey { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
 
@@ -283,6 +285,7 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemBaseSpinEdit : RepositoryItemButtonEdit
     {
+        public RepositoryItemBaseSpinEdit() { EditValueChangedFiringMode = EditValueChangedFiringMode.Buffered; }
         public event SpinEventHandler Spin;
         internal void RaiseSpin(object sender, SpinEventArgs e) { Spin?.Invoke(sender, e); }
     }

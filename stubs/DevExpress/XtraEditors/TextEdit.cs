@@ -68,14 +68,17 @@ namespace DevExpress.XtraEditors
                 return;
             }
             lastValidText = text;
+            object before = EditValue;
             OnTextTyped(text);
-            OnTextChanged(EventArgs.Empty);
+            // A changed value raises TextChanged with EditValueChanged.
+            if (Equals(before, EditValue)) OnTextChanged(EventArgs.Empty);
         }
 
         /// <summary>Takes typed text as the value; editors with a typed value parse it when validated.</summary>
         protected virtual void OnTextTyped(string text)
         {
             if (Properties.Mask.MaskType == MaskType.None) SetEditValue(text, false);
+            else if (Properties.Mask.IsMatch(text)) SetEditValue(ParseText(text), false);
         }
 
         protected override void CommitInner()
