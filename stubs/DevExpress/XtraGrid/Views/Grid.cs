@@ -35,7 +35,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         Control editor;
         int editRow;
         GridColumn editColumn;
-        object editValue;
         int lastTopRow, lastLeftCoord;
 
         public GridView()
@@ -451,6 +450,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 e.Graphics.SetClip(bounds);
                 try
                 {
+                    // the background first, then the custom draw, then the editor's content over what it drew
+                    Color back = appearance.GetBackColor();
+                    if (back.IsEmpty) back = dgv.DefaultCellStyle.BackColor;
+                    using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, bounds);
                     if (CustomDrawCell != null)
                     {
                         var args = new RowCellCustomDrawEventArgs(cache, bounds, appearance, row, column, value, text);
@@ -458,13 +461,17 @@ namespace DevExpress.XtraGrid.Views.Grid
                         text = args.DisplayText;
                         if (args.Handled)
                         {
+                            e.Paint(bounds, DataGridViewPaintParts.Border);
                             e.Handled = true;
                             return;
                         }
+                        Color changed = appearance.GetBackColor();
+                        if (!changed.IsEmpty && changed != back)
+                        {
+                            back = changed;
+                            using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, bounds);
+                        }
                     }
-                    Color back = appearance.GetBackColor();
-                    if (back.IsEmpty) back = dgv.DefaultCellStyle.BackColor;
-                    using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, bounds);
                     RepositoryItem item = GetCellEdit(row, column, false);
                     Rectangle content = Rectangle.Inflate(bounds, -2, 0);
                     if (item is RepositoryItemCheckEdit check)
@@ -589,17 +596,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             RepositoryItem item = GetCellEdit(row, column, true);
             if (item != null && item.ReadOnly) return;
             object value = GetRowCellValue(row, column);
-            if (item is RepositoryItemCheckEdit check)
-            {
-                bool on = !IsChecked(check, value);
-                object newValue = value is bool || value == null || check.ValueChecked == null ? (object)on : on ? check.ValueChecked : check.ValueUnchecked;
-                RaiseCellValueChanging(new CellValueChangedEventArgs(row, column, newValue));
-                if (!Equals(GetRowCellValue(row, column), newValue)) SetRowCellValue(row, column, newValue);
-                return;
-            }
             editRow = row;
             editColumn = column;
-            editValue = value;
             Control c;
             if (item != null)
             {
@@ -653,12 +651,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (editor == null) return true;
             object value = EditorValue;
-            if (Equals(Convert.ToString(value), Convert.ToString(editValue)) && editor is TextBox) return true;
-            if (Equals(value, editValue)) return true;
+            object current = GetRowCellValue(editRow, editColumn);
+            if (editor is TextBox && Equals(Convert.ToString(value), GetRowCellDisplayText(editRow, editColumn))) return true;
+            if (Equals(value, current)) return true;
             try
             {
                 SetRowCellValue(editRow, editColumn, value);
-                editValue = value;
                 return true;
             }
             catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
@@ -687,22 +685,44 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // ---- mouse ----
+        /// <summary>A press on a cell focuses it; on a check cell it opens the check editor and hands it the press,
+        /// which toggles it unless a handler of the editor's MouseDown marks the press handled.</summary>
         internal void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
         {
             if (e.RowIndex < 0) return;
-            if (e.Button == MouseButtons.Left && e.ColumnIndex >= 0)
-            {
-                GridColumn column = ColumnAt(e.ColumnIndex);
-                if (column != null && !column.OptionsColumn.AllowFocus) return;
-            }
-            var hi = CalcHitInfo(dgv.PointToClient(Control.MousePosition));
-            var args = new RowClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, hi.HitPoint.X, hi.HitPoint.Y, 0), e.RowIndex);
+            Rectangle cell = dgv.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+            var args = new RowClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, cell.X + e.X, cell.Y + e.Y, 0), e.RowIndex);
             RowClick?.Invoke(this, args);
+            if (e.ColumnIndex < 0 || e.Button != MouseButtons.Left || args.Handled) return;
+            GridColumn column = ColumnAt(e.ColumnIndex);
+            if (column == null || !column.OptionsColumn.AllowFocus) return;
+            SetFocus(e.RowIndex, column);
+            if (!(GetCellEdit(e.RowIndex, column, true) is RepositoryItemCheckEdit)) return;
+            ShowEditor();
+            if (editor is CheckEdit check)
+            {
+                var press = new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, 0);
+                check.Properties.RaiseMouseDown(check, press);
+                if (!press.Handled) check.Toggle();
+            }
+        }
+        internal void OnCellMouseUp(DataGridViewCellMouseEventArgs e)
+        {
+            if (editor is CheckEdit check && e.RowIndex == editRow && ColumnAt(e.ColumnIndex) == editColumn)
+                check.Properties.RaiseMouseUp(check, new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, 0));
         }
         internal void OnCellClick(DataGridViewCellEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex != focusedRow || ColumnAt(e.ColumnIndex) != focusedColumn) return;
-            if (editor == null) ShowEditor();
+            if (editor == null && !(GetCellEdit(e.RowIndex, focusedColumn, true) is RepositoryItemCheckEdit)) ShowEditor();
+        }
+        /// <summary>Space on a check cell toggles it through its editor.</summary>
+        internal bool ToggleFocusedCheck()
+        {
+            if (!IsValidRowHandle(focusedRow) || focusedColumn == null || !(GetCellEdit(focusedRow, focusedColumn, true) is RepositoryItemCheckEdit)) return false;
+            ShowEditor();
+            (editor as CheckEdit)?.Toggle();
+            return true;
         }
         internal void OnMouseUp(MouseEventArgs e)
         {
@@ -747,6 +767,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnSelectionChanged(EventArgs e) { base.OnSelectionChanged(e); view.OnSelectionChanged(); Invalidate(); }
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e) { base.OnCellPainting(e); if (!e.Handled) view.PaintCell(e); }
         protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e) { base.OnCellMouseDown(e); view.OnCellMouseDown(e); }
+        protected override void OnCellMouseUp(DataGridViewCellMouseEventArgs e) { base.OnCellMouseUp(e); view.OnCellMouseUp(e); }
         protected override void OnCellClick(DataGridViewCellEventArgs e) { base.OnCellClick(e); view.OnCellClick(e); }
         protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); view.OnMouseUp(e); }
         protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); view.OnScroll(); }
@@ -766,12 +787,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);
-            if (!e.Handled && !char.IsControl(e.KeyChar) && !view.IsEditing)
+            if (!e.Handled && !char.IsControl(e.KeyChar) && e.KeyChar != ' ' && !view.IsEditing)
             {
                 view.ShowEditor();
                 if (view.IsEditing && Controls.Count > 0 && Controls[Controls.Count - 1] is TextBox tb) { tb.Text = e.KeyChar.ToString(); tb.SelectionStart = 1; e.Handled = true; }
             }
-            else if (e.KeyChar == ' ' && !view.IsEditing) view.ShowEditor();
+            else if (e.KeyChar == ' ' && !view.IsEditing) e.Handled = view.ToggleFocusedCheck();
         }
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
