@@ -186,5 +186,28 @@ namespace Tests.Node
                 Assert.Equal(0, pasted.LeftPorts[1].LinksCount);
             }
         }
+    
+        [Fact]
+        public void PortsPickedTogetherAreLinkedAtOnce()
+        {
+            CDocument doc = new CDocument();
+            UnitNode a = new UnitNode(), b = new UnitNode();
+            a.Initialize("A", 0, 3, 0, 0);
+            b.Initialize("B", 3, 0, 0, 0);
+            b.Position = new PointF(220, 0);
+            doc.Add(a);
+            doc.Add(b);
+            using (MouseView view = new MouseView(doc))
+            {
+                RectangleF strip = RectangleF.Union(a.RightPorts[0].Bounds, a.RightPorts[2].Bounds);
+                strip.Inflate(3, 3);
+                view.Drag(new PointF(strip.Right, strip.Bottom), strip.Location);   // a band around the ports only
+                Assert.Equal(3, view.PortSelection.Count);
+                Assert.True(view.Selection.IsEmpty);
+                view.Drag(a.RightPorts[0].Center, b.LeftPorts[0].Center);
+                for (int i = 0; i < 3; i++)
+                    Assert.Same(b.LeftPorts[i], a.RightPorts[i].Links.Single().ToPort);
+            }
+        }
     }
 }

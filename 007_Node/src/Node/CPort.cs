@@ -73,7 +73,7 @@ namespace Node {
     [NonSerialized] private List<CLink> myLinks = new List<CLink>();
     private int myFromSpot = Spot.NoSpot, myToSpot = Spot.NoSpot, myWhichSide;
     private float myEndSegmentLength = 10;
-    private bool myValidFrom = true, myValidTo = true, myValidSingleLink, myAutoRescales = true, myTempSelected, myInsideCollapsed;
+    private bool myValidFrom = true, myValidTo = true, myValidSingleLink, myAutoRescales = true, myInsideCollapsed;
     private CPortStyle myStyle = CPortStyle.Object;
     private CObject myPortObject;
 
@@ -137,7 +137,8 @@ namespace Node {
     public int WhichSideReversed { get { return myWhichSide ^ 1; } }
     /// <summary>Position along the side: Y for left and right ports, X for top and bottom ones.</summary>
     public double SortedKey { get { PointF c = Center; return myWhichSide <= 1 ? c.Y : c.X; } }
-    public bool TempSelected { get { return myTempSelected; } set { myTempSelected = value; } }
+    /// <summary>Whether the port is among the ports picked in its document's view.</summary>
+    public bool TempSelected { get { CDocument d = Document; return d != null && d.View != null && d.View.PortSelection.Contains(this); } }
     public int FromSpot { get { return myFromSpot; } set { myFromSpot = value; } }
     public int ToSpot { get { return myToSpot; } set { myToSpot = value; } }
     public float EndSegmentLength { get { return myEndSegmentLength; } set { myEndSegmentLength = value; } }

@@ -403,6 +403,8 @@ namespace Node {
       if (mySheet != null && mySheetStyle != CViewSheetStyle.None) mySheet.Paint(g, this);
       if (!myIsPrinting) Grid.PaintGrid(g, clip, myDocScale);
       PaintLayers(g, clip, myDocument.Layers);
+      if (!myIsPrinting && myPortSelection.Count > 0)
+        using (Pen p = new Pen(myPrimarySelectionColor, 1 / myDocScale)) foreach (CObject port in myPortSelection) { RectangleF r = port.Bounds; g.DrawRectangle(p, r.X - 1, r.Y - 1, r.Width + 2, r.Height + 2); }
       PaintLayers(g, clip, myLayers);
     }
     private void PaintLayers(Graphics g, RectangleF clip, CLayerCollection layers) {
@@ -508,9 +510,9 @@ namespace Node {
       RaiseSelectionStarting();
       if (!add) Selection.Clear();
       foreach (CObject o in PickObjectsInRectangle(rect, mySelectInRectangleStyle)) Selection.Add(o);
-      foreach (CPort p in myPortSelection) p.TempSelected = false;
+      // ports caught without their node are picked together, to draw links from all of them at once
       myPortSelection.Clear();
-      foreach (CPort p in PickPortsInRectangle(ConvertDocToView(rect))) { p.TempSelected = true; myPortSelection.Add(p); }
+      foreach (CPort p in PickPortsInRectangle(ConvertDocToView(rect))) if (!Selection.Contains(p.TopLevelObject)) myPortSelection.Add(p);
       RaiseSelectionFinished();
     }
     public void SelectAll() {
@@ -663,7 +665,7 @@ namespace Node {
       }
     }
 
-    public void DoCancelMouse() { if (myTool != null && myTool != myDefaultTool) myTool.DoCancelMouse(); myTool = null; Tool = myDefaultTool; }
+    public void DoCancelMouse() { if (myTool != null && myTool != myDefaultTool) myTool.DoCancelMouse(); Tool = null; }
     public void DoEndEdit() { if (myEditControl != null) { myEditControl.Remove(); myEditControl = null; } }
 
     private CInputEventArgs MakeInput(MouseEventArgs e, CInputState state) {
