@@ -209,5 +209,29 @@ namespace Tests.Node
                     Assert.Same(b.LeftPorts[i], a.RightPorts[i].Links.Single().ToPort);
             }
         }
+    
+        [Fact]
+        public void TheViewScrollsAndZoomsOverTheDocument()
+        {
+            CDocument doc = new CDocument();
+            UnitNode a, b;
+            TwoLinkedNodes(doc, out a, out b);
+            b.Position = new PointF(900, 700);
+            using (CView view = new CView(doc))
+            {
+                view.Size = new Size(400, 300);
+                Assert.True(view.HorizontalScrollBar.Visible && view.VerticalScrollBar.Visible);
+                view.ScrollRectangleToVisible(b.Bounds);
+                Rectangle shown = view.ConvertDocToView(b.Bounds);
+                Assert.True(view.DisplayRectangle.Contains(shown));
+                PointF center = view.DocExtentCenter;
+                view.DocScale = 2;
+                Assert.Equal(center.X, view.DocExtentCenter.X, 1);
+                Assert.Equal(2 * b.Width, view.ConvertDocToView(b.Bounds).Width, 1);
+                view.RescaleToFit();
+                Assert.True(view.DisplayRectangle.Contains(view.ConvertDocToView(a.Bounds)));
+                Assert.True(view.DisplayRectangle.Contains(view.ConvertDocToView(b.Bounds)));
+            }
+        }
     }
 }
