@@ -19,8 +19,6 @@ namespace DevExpress.LookAndFeel
         public bool UseDefaultLookAndFeel { get; set; } = true;
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public UserLookAndFeel ActiveLookAndFeel => UseDefaultLookAndFeel && this != Default ? Default : this;
-        public string ActiveSkinName => ActiveLookAndFeel.SkinName;
-        public void SetSkinStyle(string name) { SkinName = name; }
         public event EventHandler StyleChanged;
     }
 }
@@ -38,7 +36,6 @@ namespace DevExpress.Skins
         public int Top { get; set; }
         public int Right { get; set; }
         public int Bottom { get; set; }
-        public Padding ToPadding() { return new Padding(Left, Top, Right, Bottom); }
     }
 
     public class SkinElement

@@ -16,18 +16,16 @@ namespace DevExpress.Utils
     public enum Trimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
     public enum FormatType { None, Numeric, DateTime, Custom }
     public enum EditorShowMode { Default, MouseDown, MouseUp, Click, MouseDownFocused }
-    public enum ToolTipLocation { Default, BottomRight, BottomCenter, TopRight, TopCenter }
 
     public class AppearanceOptions
     {
         internal Action Changed;
-        bool useFont, useBackColor, useForeColor, useTextOptions, useBorderColor, useImage;
+        bool useFont, useBackColor, useForeColor, useTextOptions, useBorderColor;
         public bool UseFont { get { return useFont; } set { useFont = value; Changed?.Invoke(); } }
         public bool UseBackColor { get { return useBackColor; } set { useBackColor = value; Changed?.Invoke(); } }
         public bool UseForeColor { get { return useForeColor; } set { useForeColor = value; Changed?.Invoke(); } }
         public bool UseTextOptions { get { return useTextOptions; } set { useTextOptions = value; Changed?.Invoke(); } }
         public bool UseBorderColor { get { return useBorderColor; } set { useBorderColor = value; Changed?.Invoke(); } }
-        public bool UseImage { get { return useImage; } set { useImage = value; Changed?.Invoke(); } }
     }
 
     public class TextOptions
@@ -71,7 +69,7 @@ namespace DevExpress.Utils
     public class AppearanceObject : IDisposable
     {
         public static Font DefaultFont { get; set; } = Control.DefaultFont;
-        Color backColor = Color.Empty, backColor2 = Color.Empty, foreColor = Color.Empty, borderColor = Color.Empty;
+        Color backColor = Color.Empty, foreColor = Color.Empty, borderColor = Color.Empty;
         Font font;
         public event EventHandler Changed;
         public AppearanceOptions Options { get; } = new AppearanceOptions();
@@ -86,7 +84,6 @@ namespace DevExpress.Utils
         public AppearanceObject(AppearanceObject source) : this() { Assign(source); }
 
         public Color BackColor { get { return backColor; } set { backColor = value; Options.UseBackColor = !value.IsEmpty; } }
-        public Color BackColor2 { get { return backColor2; } set { backColor2 = value; RaiseChanged(); } }
         public Color ForeColor { get { return foreColor; } set { foreColor = value; Options.UseForeColor = !value.IsEmpty; } }
         public Color BorderColor { get { return borderColor; } set { borderColor = value; Options.UseBorderColor = !value.IsEmpty; } }
         public Font Font { get { return font ?? DefaultFont; } set { font = value; Options.UseFont = value != null; } }
@@ -99,7 +96,7 @@ namespace DevExpress.Utils
 
         public void Reset()
         {
-            backColor = backColor2 = foreColor = borderColor = Color.Empty;
+            backColor = foreColor = borderColor = Color.Empty;
             font = null;
             Options.UseFont = Options.UseBackColor = Options.UseForeColor = Options.UseBorderColor = Options.UseTextOptions = false;
         }
@@ -107,7 +104,7 @@ namespace DevExpress.Utils
         public virtual void Assign(AppearanceObject source)
         {
             if (source == null) return;
-            backColor = source.backColor; backColor2 = source.backColor2; foreColor = source.foreColor; borderColor = source.borderColor;
+            backColor = source.backColor; foreColor = source.foreColor; borderColor = source.borderColor;
             font = source.font; GradientMode = source.GradientMode; Image = source.Image;
             TextOptions.HAlignment = source.TextOptions.HAlignment;
             TextOptions.VAlignment = source.TextOptions.VAlignment;
@@ -190,14 +187,12 @@ namespace DevExpress.Utils
         public static ToolTipController DefaultController { get; } = new ToolTipController();
 
         public void SetToolTip(Control c, string text) { tip.SetToolTip(c, text); }
-        public void SetTitle(Control c, string title) { tip.ToolTipTitle = title ?? ""; }
         public void ShowHint(string text, Point screenPoint) { ShowHint(text, screenPoint, null); }
         public void ShowHint(string text, Point screenPoint, Control owner)
         {
             owner = owner ?? Form.ActiveForm;
             if (owner != null) tip.Show(text, owner, owner.PointToClient(screenPoint), AutoPopDelay > 0 ? AutoPopDelay : 5000);
         }
-        public void HideHint() { foreach (Form f in Application.OpenForms) tip.Hide(f); }
         protected override void Dispose(bool disposing) { if (disposing) tip.Dispose(); base.Dispose(disposing); }
     }
 
@@ -233,23 +228,20 @@ namespace DevExpress.Utils
 
 namespace DevExpress.Utils.Drawing
 {
-    /// <summary>Holds a Graphics for the paint code and the brushes and pens it hands out.</summary>
+    /// <summary>Holds a Graphics for the paint code and the brushes it hands out.</summary>
     public class GraphicsCache : IDisposable
     {
         readonly System.Collections.Generic.Dictionary<Color, SolidBrush> brushes = new System.Collections.Generic.Dictionary<Color, SolidBrush>();
-        readonly System.Collections.Generic.Dictionary<Color, Pen> pens = new System.Collections.Generic.Dictionary<Color, Pen>();
         public GraphicsCache(Graphics g) { Graphics = g; }
         public GraphicsCache(PaintEventArgs e) { Graphics = e.Graphics; }
         public Graphics Graphics { get; }
         public Brush GetSolidBrush(Color c) { if (!brushes.TryGetValue(c, out var b)) brushes[c] = b = new SolidBrush(c); return b; }
-        public Pen GetPen(Color c) { if (!pens.TryGetValue(c, out var p)) pens[c] = p = new Pen(c); return p; }
         public void FillRectangle(Brush b, Rectangle r) { Graphics.FillRectangle(b, r); }
         public void DrawString(string s, Font f, Brush b, Rectangle r, StringFormat sf) { Graphics.DrawString(s, f, b, r, sf); }
         public void Dispose()
         {
             foreach (var b in brushes.Values) b.Dispose();
-            foreach (var p in pens.Values) p.Dispose();
-            brushes.Clear(); pens.Clear();
+            brushes.Clear();
         }
     }
 }

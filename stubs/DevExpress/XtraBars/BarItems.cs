@@ -208,7 +208,6 @@ namespace DevExpress.XtraBars
         public int Width { get; set; }
         public ImageList Images => manager?.Images as ImageList;
         public int ImageIndex { get; set; } = -1;
-        public bool AllowRightClickInMenu { get; set; } = true;
 
         public string Caption { get { return caption; } set { caption = value ?? ""; Update(); } }
         public string Hint { get { return hint; } set { hint = value ?? ""; Update(); } }
@@ -298,9 +297,7 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get; set; }
         public IDXDropDownControl DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
-        public bool DropDownEnabled { get; set; } = true;
         public int GroupIndex { get; set; }
-        public bool AllowAllUp { get; set; }
         public bool Down { get { return down; } set { if (down == value) return; down = value; Update(); DownChanged?.Invoke(this, new ItemClickEventArgs(this, null)); } }
         public event ItemClickEventHandler DownChanged;
 
@@ -425,7 +422,6 @@ namespace DevExpress.XtraBars
         public BarSubItem() { }
         public BarSubItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
 
-        public bool AllowOpenEmpty { get; set; }
         public event EventHandler Popup;
         public event EventHandler CloseUp;
 
@@ -453,7 +449,6 @@ namespace DevExpress.XtraBars
         public StringAlignment TextAlignment { get; set; } = StringAlignment.Near;
         public bool AutoSize { get; set; } = true;
         public BarItemBorderStyle Border { get; set; }
-        public bool AllowHtmlText { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         internal override IEnumerable<ToolStripItem> CreateToolStripItems(BarItemLink link, bool inMenu)
@@ -485,7 +480,6 @@ namespace DevExpress.XtraBars
         RepositoryItem edit;
         public RepositoryItem Edit { get { return edit; } set { edit = value; foreach (var l in Links) (l.LinkedObject as IBarLinkContainer)?.LinksChanged(); } }
         public int EditWidth { get; set; } = 100;
-        public int EditHeight { get; set; }
 
         public object EditValue
         {
@@ -558,7 +552,6 @@ namespace DevExpress.XtraBars
             }
         }
         internal override void UpdateToolStripItem(ToolStripItem t, BarItemLink link) { t.Enabled = Enabled; t.Visible = link.Visible && IsShown; }
-        public string DataIndex(int i) { return Strings[i]; }
     }
 
     /// <summary>The strings of a list item (the recent files, for example); changes rebuild the menus showing them.</summary>
@@ -581,8 +574,6 @@ namespace DevExpress.XtraBars
     /// <summary>One checked menu item per bar of the manager; a click shows or hides that bar.</summary>
     public class BarToolbarsListItem : BarItem
     {
-        public bool ShowCustomizationItem { get; set; } = true;
-        public bool ShowDockPanels { get; set; }
 
         internal override IEnumerable<ToolStripItem> CreateToolStripItems(BarItemLink link, bool inMenu)
         {

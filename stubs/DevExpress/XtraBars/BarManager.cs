@@ -26,9 +26,6 @@ namespace DevExpress.XtraBars
         public bool DrawDragBorder { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
         public bool DrawSizeGrip { get; set; }
-        public bool AllowRename { get; set; }
-        public bool DisableClose { get; set; }
-        public bool DisableCustomization { get; set; }
     }
 
     public class Bar : IBarLinkContainer
@@ -80,7 +77,6 @@ namespace DevExpress.XtraBars
         public BarItemLink InsertItem(BarItemLink before, BarItem item) { return ItemLinks.Insert(before == null ? ItemLinks.Count : ItemLinks.IndexOf(before), item); }
         public void RemoveLink(BarItemLink link) { ItemLinks.Remove(link); }
         public void ClearLinks() { ItemLinks.Clear(); }
-        public void ApplyDockRowCol() { Manager?.PlaceBars(); }
 
         void IBarLinkContainer.LinksChanged() { if (Strip != null) BarLinks.Fill(this, Strip.Items, Strip is MenuStrip); }
 
@@ -227,7 +223,6 @@ namespace DevExpress.XtraBars
     public class StandaloneBarDockControl : BarDockControl
     {
         public bool AutoSizeInLayoutControl { get; set; }
-        public bool IsVertical { get; set; }
 
         internal override void Arrange(IEnumerable<Bar> bars)
         {
@@ -284,11 +279,9 @@ namespace DevExpress.XtraBars
         public bool ShowFullMenus { get; set; }
         public bool AllowCustomization { get; set; } = true;
         public bool AllowQuickCustomization { get; set; } = true;
-        public bool AllowShowToolbarsPopup { get; set; } = true;
         public BarAndDockingController Controller { get; set; }
         public Docking.DockManager DockManager { get; set; }
         public object Images { get; set; }
-        public object LargeImages { get; set; }
         public string RegistryPath { get; set; } = "";
         public Font ItemsFont { get { return itemsFont ?? form?.Font ?? Control.DefaultFont; } set { itemsFont = value; } }
 
@@ -359,7 +352,6 @@ namespace DevExpress.XtraBars
 
         void IDXMenuManager.ShowPopupMenu(DXPopupMenu menu, Control control, Point pos) { menu.ShowPopup(control, pos); }
 
-        public BarItem GetItemById(int id) { return Items.FindById(id); }
 
         // Layout: bars (visibility, side, row, column), item visibility and the dock panels of DockManager.
         XElement SaveLayout()
@@ -435,7 +427,6 @@ namespace DevExpress.XtraBars
 
         public BarManager Manager { get; set; }
         public string Name { get; set; } = "";
-        public string MenuCaption { get; set; } = "";
         public bool ShowCaption { get; set; }
         public BarItemLinkCollection ItemLinks { get; }
         public LinkPersistInfoCollection LinksPersistInfo { get; }
@@ -497,7 +488,6 @@ namespace DevExpress.XtraBars
         public bool CloseOnLostFocus { get; set; } = true;
         public bool CloseOnOuterMouseClick { get; set; } = true;
         public bool ShowCloseButton { get; set; }
-        public bool ShowSizeGrip { get; set; }
         public Size FormMinimumSize { get; set; }
         public new BorderStyles BorderStyle
         {

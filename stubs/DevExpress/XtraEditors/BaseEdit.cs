@@ -48,7 +48,6 @@ namespace DevExpress.XtraEditors
         protected virtual Control CreateInnerControl() { return null; }
 
         /// <summary>The control that shows and edits the value.</summary>
-        public Control InnerControl => inner;
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public RepositoryItem Properties => properties;
@@ -233,12 +232,9 @@ namespace DevExpress.XtraEditors
         }
 
         public bool IsModified { get; set; }
-        public bool EnterMoveNextControl { get; set; }
-        public bool IsEditorActive => ContainsFocus;
         public virtual bool ReadOnly { get { return properties.ReadOnly; } set { properties.ReadOnly = value; } }
         public BorderStyles BorderStyle { get { return properties.BorderStyle; } set { properties.BorderStyle = value; } }
         public IDXMenuManager MenuManager { get; set; }
-        public bool CausesValidationOnLeave { get; set; } = true;
 
         public string ToolTip { get { return toolTip; } set { toolTip = value ?? ""; SetToolTipText(); } }
         public string ToolTipTitle { get; set; } = "";

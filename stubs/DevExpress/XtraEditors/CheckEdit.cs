@@ -245,7 +245,6 @@ namespace DevExpress.XtraEditors
 
         public int Position { get { return Convert.ToInt32(EditValue); } set { EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); } }
         public void Increment(int value) { Position += value; }
-        public void PerformStep() { Position += Properties.Step; }
 
         public override string Text
         {

@@ -35,9 +35,7 @@ namespace DevExpress.XtraEditors.Mask
         public bool UseMaskAsDisplayFormat { get { return useMaskAsDisplayFormat; } set { useMaskAsDisplayFormat = value; Changed?.Invoke(); } }
         public bool ShowPlaceHolders { get; set; } = true;
         public bool BeepOnError { get; set; }
-        public bool IgnoreMaskBlank { get; set; } = true;
         public AutoCompleteType AutoComplete { get; set; }
-        public char PlaceHolder { get; set; } = '_';
         public System.Globalization.CultureInfo Culture { get; set; }
 
         /// <summary>True when the text may stand while typing (a prefix of what the mask accepts).</summary>

@@ -199,7 +199,6 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public bool AllowHtmlString { get; set; }
 
         void ApplyAppearance()
         {
@@ -265,7 +264,6 @@ namespace DevExpress.XtraEditors
         public bool ShowCaption { get { return showCaption; } set { showCaption = value; UpdateCaptionPadding(); Invalidate(); } }
         Image captionImage;
         public Image CaptionImage { get { return captionImage; } set { captionImage = value; Invalidate(); } }
-        public Locations CaptionLocation { get; set; }
 
         int CaptionHeight => showCaption ? AppearanceCaption.GetFont().Height + 6 : 0;
 

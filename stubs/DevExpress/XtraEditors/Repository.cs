@@ -35,8 +35,6 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles BorderStyle { get { return borderStyle; } set { borderStyle = value; OnPropertiesChanged(); } }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public AppearanceObject AppearanceDisabled { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceFocused { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
         public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public FormatInfo EditFormat { get; } = new FormatInfo();
         public EditValueChangedFiringMode EditValueChangedFiringMode { get; set; }
@@ -207,7 +205,6 @@ namespace DevExpress.XtraEditors.Repository
 
     public class RepositoryItemPopupBaseAutoSearchEdit : RepositoryItemPopupBase
     {
-        public bool ImmediatePopup { get; set; }
     }
 
     public class RepositoryItemComboBox : RepositoryItemPopupBaseAutoSearchEdit
@@ -218,7 +215,6 @@ namespace DevExpress.XtraEditors.Repository
         public ComboBoxItemCollection Items { get; } = new ComboBoxItemCollection();
         public int DropDownRows { get { return dropDownRows; } set { dropDownRows = value; OnPropertiesChanged(); } }
         public bool CycleOnDblClick { get; set; } = true;
-        public bool UseCtrlScroll { get; set; }
         public bool AutoComplete { get; set; } = true;
         public event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
@@ -262,7 +258,6 @@ namespace DevExpress.XtraEditors.Repository
         public AppearanceObject AppearanceDropDownHeader { get; } = new AppearanceObject();
         public int DropDownRows { get; set; } = 7;
         public bool UseDropDownRowsAsMaxCount { get; set; }
-        public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; } = true;
 
         /// <summary>The display text of the row whose value member equals the value.</summary>
@@ -299,7 +294,6 @@ namespace DevExpress.XtraEditors.Repository
         public decimal MaxValue { get { return maxValue; } set { maxValue = value; OnPropertiesChanged(); } }
         public decimal Increment { get { return increment; } set { increment = value; OnPropertiesChanged(); } }
         public bool IsFloatValue { get { return isFloatValue; } set { isFloatValue = value; OnPropertiesChanged(); } }
-        public bool AllowMouseWheel { get; set; } = true;
 
         /// <summary>The value limited to MinValue..MaxValue (no limit when both are 0) and, unless float, rounded.</summary>
         public decimal CheckValue(decimal value)
@@ -333,7 +327,6 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemColorEdit : RepositoryItemPopupBase
     {
         protected override Type EditorType => typeof(ColorEdit);
-        public bool ShowSystemColors { get; set; } = true;
         public bool StoreColorAsInteger { get; set; }
 
         public override string GetDisplayText(object editValue)
@@ -355,7 +348,6 @@ namespace DevExpress.XtraEditors.Repository
         protected override Type EditorType => typeof(PictureEdit);
         public PictureBoxSizeMode SizeMode { get { return sizeMode; } set { sizeMode = value; OnPropertiesChanged(); } }
         public CameraMenuItemVisibility ShowCameraMenuItem { get; set; }
-        public bool ShowMenu { get; set; } = true;
     }
 
     public class RepositoryItemCheckEdit : RepositoryItem
@@ -371,7 +363,6 @@ namespace DevExpress.XtraEditors.Repository
         public Image PictureChecked { get { return pictureChecked; } set { pictureChecked = value; OnPropertiesChanged(); } }
         public Image PictureUnchecked { get { return pictureUnchecked; } set { pictureUnchecked = value; OnPropertiesChanged(); } }
         public HorzAlignment GlyphAlignment { get { return glyphAlignment; } set { glyphAlignment = value; OnPropertiesChanged(); } }
-        public bool AllowGrayed { get; set; }
         public object ValueChecked { get; set; } = true;
         public object ValueUnchecked { get; set; } = false;
         public bool FullFocusRect { get; set; }

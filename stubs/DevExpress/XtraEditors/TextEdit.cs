@@ -233,7 +233,6 @@ namespace DevExpress.XtraEditors
         public virtual bool IsPopupOpen => false;
         public virtual void ShowPopup() { }
         public virtual void ClosePopup() { }
-        public void CancelPopup() { ClosePopup(); }
 
         public override void PerformClick(EditorButton button)
         {
@@ -433,7 +432,6 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The row of the data source that holds a value, or null.</summary>
         public object GetSelectedDataRow() { return FindRow(Properties, EditValue); }
-        public object GetColumnValue(string fieldName) { object row = GetSelectedDataRow(); return row == null ? null : GetMember(row, fieldName); }
 
         static string ValueMemberOf(RepositoryItemLookUpEdit p) { return p.ValueMember.Length > 0 ? p.ValueMember : p.DisplayMember; }
 

@@ -87,7 +87,6 @@ namespace DevExpress.XtraNavBar
         public string Name { get; set; } = "";
         public object Tag { get; set; }
         public Image SmallImage { get; set; }
-        public Image LargeImage { get; set; }
         public Size SmallImageSize { get; set; } = new Size(16, 16);
         public NavBarGroupStyle GroupStyle { get; set; }
         public bool Visible { get; set; } = true;
@@ -140,14 +139,12 @@ namespace DevExpress.XtraNavBar
         public NavBarGroup Group { get; internal set; }
         public NavBarItemLink Link { get; internal set; }
         public bool InGroupCaption { get; internal set; }
-        public bool InGroup => Group != null;
         public bool InLink => Link != null;
     }
 
     public class OptionsNavPane
     {
         public int ExpandedWidth { get; set; } = 180;
-        public bool ShowExpandButton { get; set; } = true;
     }
 
     public class NavBarViewInfo

@@ -60,7 +60,6 @@ namespace DevExpress.XtraSplashScreen
 
         public Form ParentForm { get; set; }
         public Type SplashFormType { get; set; }
-        public static bool IsSplashFormVisible => current != null && !current.IsDisposed && current.Visible;
         public static SplashScreenManager Default { get; private set; }
 
         /// <summary>Shows a new splash form of the type, closing one that is open.</summary>
@@ -74,8 +73,6 @@ namespace DevExpress.XtraSplashScreen
             current.Refresh();
         }
 
-        public void ShowWaitForm() { if (SplashFormType != null) ShowForm(ParentForm, SplashFormType, true, true); }
-        public void CloseWaitForm() { CloseForm(); }
 
         public static void CloseForm() { CloseForm(false); }
         public static void CloseForm(bool throwExceptionIfAlreadyClosed)

@@ -38,8 +38,6 @@ namespace DevExpress.XtraTab
     public class PageAppearance
     {
         public AppearanceObject Header { get; } = new AppearanceObject();
-        public AppearanceObject HeaderActive { get; } = new AppearanceObject();
-        public AppearanceObject PageClient { get; } = new AppearanceObject();
     }
 
     public class XtraTabPage : TabPage, IXtraTabPage
@@ -49,7 +47,6 @@ namespace DevExpress.XtraTab
         public XtraTabPage(string text) : this() { Text = text; }
         public PageAppearance Appearance { get; } = new PageAppearance();
         public Image Image { get { return image; } set { image = value; (Parent as XtraTabControl)?.UpdateImages(); } }
-        public bool PageVisible { get; set; } = true;
         public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
         public string Tooltip { get { return ToolTipText; } set { ToolTipText = value; } }
         public DefaultBoolean ShowCloseButton { get; set; }
@@ -193,7 +190,6 @@ namespace DevExpress.XtraTab.ViewInfo
     {
         public IXtraTabPage Page { get; set; }
         public Point HitPoint { get; set; }
-        public bool InPageHeader => Page != null;
     }
 }
 

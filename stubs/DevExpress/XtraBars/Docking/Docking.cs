@@ -22,12 +22,9 @@ namespace DevExpress.XtraBars.Docking
     {
         public bool AllowDockAsTabbedDocument { get; set; } = true;
         public bool AllowFloating { get; set; } = true;
-        public bool AllowDockFill { get; set; } = true;
         public bool ShowCloseButton { get; set; } = true;
         public bool ShowAutoHideButton { get; set; } = true;
-        public bool ShowMaximizeButton { get; set; }
         public bool FloatOnDblClick { get; set; } = true;
-        public bool ResizeDirection { get; set; }
     }
 
     public class DockingOptions
@@ -128,7 +125,6 @@ namespace DevExpress.XtraBars.Docking
         public DockingStyle SavedDock { get; set; } = DockingStyle.Left;
         public int SavedIndex { get; set; }
         public DefaultBoolean AllowGlyphSkinning { get; set; }
-        public string TabText { get; set; } = "";
         public string Hint { get; set; } = "";
         public Image Image { get { return image; } set { image = value; caption.Image = value; caption.ImageAlign = ContentAlignment.MiddleLeft; } }
 
@@ -201,7 +197,6 @@ namespace DevExpress.XtraBars.Docking
             Dock = style;
         }
 
-        public void MakeFloat() { DockTo(DockingStyle.Float); }
 
         void ShowCaptionMenu(Point p)
         {
@@ -407,17 +402,6 @@ namespace DevExpress.XtraBars.Docking
 
         public void BeginInit() { initCount++; }
         public void EndInit() { if (--initCount <= 0) { initCount = 0; PlaceAll(); } }
-
-        /// <summary>A new panel docked to a side of the form.</summary>
-        public DockPanel AddPanel(DockingStyle dock)
-        {
-            var p = new DockPanel { Name = "dockPanel" + (Panels.Length + 1) };
-            p.Controls.Add(new ControlContainer());
-            RootPanels.Add(p);
-            p.DockManager = this;
-            p.Dock = dock;
-            return p;
-        }
 
         void PlaceAll()
         {

@@ -12,7 +12,6 @@ namespace DevExpress.XtraBars.Docking2010.Views
         public DefaultBoolean AllowClose { get; set; }
         public DefaultBoolean AllowFloat { get; set; }
         public DefaultBoolean AllowFloatOnDoubleClick { get; set; }
-        public DefaultBoolean AllowActivate { get; set; }
     }
 
     public class BaseDocument : Component
