@@ -91,8 +91,11 @@ namespace Node {
     public int DestinationLinksCount { get { return DestinationLinks.Count; } }
     /// <summary>Removes every link of this port from the diagram.</summary>
     public void ClearLinks() { foreach (CLink l in myLinks.ToArray()) l.Remove(); myLinks.Clear(); }
-    /// <summary>Re-routes every link of this port.</summary>
-    public void UpdateLinks() { foreach (CLink l in myLinks.ToArray()) l.CalculateStroke(); }
+    /// <summary>Re-routes every link of this port, or queues them while the document suspends routing.</summary>
+    public void UpdateLinks() {
+      CDocument d = Document;
+      foreach (CLink l in myLinks.ToArray()) if (d != null && d.SuspendsRouting) d.DelayedRoutings.Add(l); else l.CalculateStroke();
+    }
 
     /// <summary>Tells the links of this port about a change of the port (same arguments as Changed).</summary>
     public void LinksOnPortChanged(int subhint, int oldI, object oldVal, RectangleF oldRect, int newI, object newVal, RectangleF newRect) {
