@@ -825,7 +825,7 @@ namespace RENRITIA.JALLAZO
             {
                 // The size option is computed from the old port counts before they are overwritten
                 // below.
-                Node.lbeAdjustSizeOption option = this.Node.CalcAdjustSizeOption(n, t, m, b);
+                global::Node.lbeAdjustSizeOption option = this.Node.CalcAdjustSizeOption(n, t, m, b);
                 this.Node.LeftPortsCount = n;
                 this.Node.RightPortsCount = m;
                 this.Node.TopPortsCount = t;

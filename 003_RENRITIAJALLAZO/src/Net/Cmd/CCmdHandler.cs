@@ -986,7 +986,7 @@ namespace RENRITIA.JALLAZO.Net.Cmd
 
             string msg = "ATTR_UPDATE:  AttrType=" + Util.BytesToHex(cmd, 18, 2) + " ID=" + instanceID
                 + " Name=" + module.ModuleProto.FullName;
-            RENRITIA.JALLAZO.Log.Info(msg);
+            Log.Info(msg);
 
             module.CreateProperties();
             if (module.ControlDlg != null)
