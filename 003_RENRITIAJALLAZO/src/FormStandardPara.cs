@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
-using RENRITIA.JALLAZO.Extends;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 
@@ -19,9 +18,9 @@ namespace IXRATOR
         private DevExpress.XtraEditors.SimpleButton btnOK;
         private Label label1;
         private Label label2;
-        private RENRITIA.JALLAZO.ControlSpinEdit spinInCount;
-        private RENRITIA.JALLAZO.ControlComboBoxEdit comboCount;
-        private RENRITIA.JALLAZO.ControlSpinEdit spinOutCount;
+        private ControlSpinEdit spinInCount;
+        private ControlComboBoxEdit comboCount;
+        private ControlSpinEdit spinOutCount;
         private GroupControl groupControl1;
 
         private string[] items = new string[] { "4x2", "4x4", "4x6", "4x8",
@@ -170,9 +169,9 @@ namespace IXRATOR
         private void InitializeComponent()
         {
             this.label1 = new System.Windows.Forms.Label();
-            this.spinOutCount = new RENRITIA.JALLAZO.ControlSpinEdit();
-            this.comboCount = new RENRITIA.JALLAZO.ControlComboBoxEdit();
-            this.spinInCount = new RENRITIA.JALLAZO.ControlSpinEdit();
+            this.spinOutCount = new ControlSpinEdit();
+            this.comboCount = new ControlComboBoxEdit();
+            this.spinInCount = new ControlSpinEdit();
             this.label2 = new System.Windows.Forms.Label();
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.btnOK = new DevExpress.XtraEditors.SimpleButton();
