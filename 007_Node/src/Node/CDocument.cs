@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 
 namespace Node {
   /// <summary>Something that holds layers: a document, or a view for its own view-only objects.</summary>
@@ -96,10 +97,12 @@ namespace Node {
       RaiseChanged(CDocument.RemovedObject, 0, obj, i, this, obj.Bounds, 0, this, CObject.NullRect);
     }
     /// <summary>Moves obj to just after dest in z-order; with no dest, in front of all.</summary>
-    public void MoveAfter(CObject dest, CObject obj) {
+    public void MoveAfter(CObject dest, CObject obj) { MoveAfter(dest, obj, false); }
+    /// <summary>With no dest, toBack puts obj behind all the others.</summary>
+    public void MoveAfter(CObject dest, CObject obj, bool toBack) {
       if (!myObjects.Remove(obj)) return;
       int i = dest != null ? myObjects.IndexOf(dest) : -1;
-      myObjects.Insert(i < 0 ? myObjects.Count : i + 1, obj);
+      myObjects.Insert(i >= 0 ? i + 1 : toBack ? 0 : myObjects.Count, obj);
       RaiseChanged(CDocument.ChangedZOrder, 0, obj, 0, null, CObject.NullRect, 0, null, CObject.NullRect);
     }
     internal int IndexOf(CObject obj) { return myObjects.IndexOf(obj); }
@@ -349,9 +352,8 @@ namespace Node {
       CCopyDictionary env = new CCopyDictionary(view);
       List<CObject> tops = new List<CObject>();
       foreach (CObject o in coll) if (o != null && o.CanCopy() && !tops.Contains(o.TopLevelObject)) tops.Add(o.TopLevelObject);
-      tops.Sort((a, b) => (a is CLink ? 1 : 0).CompareTo(b is CLink ? 1 : 0));
       List<CObject> copies = new List<CObject>();
-      foreach (CObject o in tops) { CObject c = env.Copy(o); if (c != null) copies.Add(c); }
+      foreach (CObject o in tops.FindAll(o => !(o is CLink)).Concat(tops.FindAll(o => o is CLink))) { CObject c = env.Copy(o); if (c != null) copies.Add(c); }
       env.FinishDelayedCopies();
       foreach (CObject c in copies) {
         if (!(c is CLink) || ((CLink)c).FromPort == null && ((CLink)c).ToPort == null) { PointF p = c.Position; c.Position = new PointF(p.X + offset.Width, p.Y + offset.Height); }

@@ -96,7 +96,7 @@ namespace DevExpress.XtraEditors
                     Box.Increment = Properties.Increment;
                     Box.DecimalPlaces = Properties.IsFloatValue ? DecimalPlaces(Properties) : 0;
                     Box.TextAlign = Properties.Appearance.HAlignment == HorzAlignment.Center ? HorizontalAlignment.Center
-                        : Properties.Appearance.HAlignment == HorzAlignment.Near ? HorizontalAlignment.Left : HorizontalAlignment.Right;
+                        : Properties.Appearance.HAlignment == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
                     Box.InterceptArrowKeys = true;
                 }
                 finally { updatingInner = was; }
@@ -119,7 +119,7 @@ namespace DevExpress.XtraEditors
 
         protected override object ConvertEditValue(object value)
         {
-            if (value == null || value is DBNull) return Properties.AllowNullInput ? value : 0m;
+            if (value == null || value is DBNull) return Properties.AllowNullInput != DefaultBoolean.False ? value : 0m;
             decimal d;
             if (value is string s) { if (!decimal.TryParse(s, NumberStyles.Any, CultureInfo.CurrentCulture, out d)) return EditValue; }
             else d = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
