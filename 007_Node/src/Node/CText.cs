@@ -30,7 +30,7 @@ namespace Node {
     private bool myIsDeviceNodeText;
     [NonSerialized] private Font myFont;
 
-    public CText() { Resizable = false; Editable = false; }
+    public CText() { Resizable = false; }
 
     private void Set<T>(ref T field, T value, int hint) {
       T old = field;
@@ -145,11 +145,16 @@ namespace Node {
         g.DrawString(myText, Font, tb, r, f);
     }
 
-    public override bool CanEdit() { return Editable && (Layer == null || Layer.AllowEdit); }
+    /// <summary>A double click edits an editable text.</summary>
+    public override bool OnDoubleClick(CInputEventArgs evt, CView view) {
+      if (!CanEdit() || view == null || !view.CanEditObjects()) return false;
+      DoBeginEdit(view);
+      return true;
+    }
 
     /// <summary>Opens a text box over the text; the text is taken when it loses focus or Enter is pressed.</summary>
     public override void DoBeginEdit(CView view) {
-      if (view == null || !CanEdit()) return;
+      if (view == null) return;
       view.StartTransaction();
       Rectangle vr = view.ConvertDocToView(Bounds);
       TextBox box = new TextBox();
