@@ -9,17 +9,13 @@ using DevExpress.Skins;
 
 namespace DevExpress.LookAndFeel
 {
-    public enum LookAndFeelStyle { Flat, UltraFlat, Style3D, Office2003, Skin }
-
     public class UserLookAndFeel : ISkinProvider
     {
         string skinName = "DevExpress Style";
         public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
-        public string SkinName { get { return UseDefaultLookAndFeel && this != Default ? Default.SkinName : skinName; } set { skinName = value; StyleChanged?.Invoke(this, EventArgs.Empty); } }
+        public string SkinName { get { return UseDefaultLookAndFeel && this != Default ? Default.SkinName : skinName; } set { skinName = value; } }
         public bool UseDefaultLookAndFeel { get; set; } = true;
-        public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
         public UserLookAndFeel ActiveLookAndFeel => UseDefaultLookAndFeel && this != Default ? Default : this;
-        public event EventHandler StyleChanged;
     }
 }
 

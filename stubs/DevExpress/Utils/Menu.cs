@@ -40,26 +40,6 @@ namespace DevExpress.Utils.Menu
         }
     }
 
-    public class DXMenuCheckItem : DXMenuItem
-    {
-        public DXMenuCheckItem() { }
-        public DXMenuCheckItem(string caption, bool check) : base(caption) { Checked = check; }
-        public DXMenuCheckItem(string caption, bool check, Image image, EventHandler checkedChanged) : this(caption, check)
-        {
-            Image = image;
-            if (checkedChanged != null) CheckedChanged += checkedChanged;
-        }
-        public bool Checked { get; set; }
-        public event EventHandler CheckedChanged;
-
-        internal override ToolStripItem CreateToolStripItem()
-        {
-            var t = new ToolStripMenuItem(Caption, Image) { Enabled = Enabled, Checked = Checked, Tag = this };
-            t.Click += (s, e) => { Checked = !Checked; CheckedChanged?.Invoke(this, EventArgs.Empty); GenerateClickEvent(); };
-            return t;
-        }
-    }
-
     public class DXMenuItemCollection : CollectionBase
     {
         public DXMenuItem this[int index] => (DXMenuItem)List[index];

@@ -224,17 +224,15 @@ namespace DevExpress.XtraBars
         internal void RemoveLink(BarItemLink link) { links.Remove(link); }
 
         public event ItemClickEventHandler ItemClick;
-        public event ItemClickEventHandler ItemPress;
         public event ItemClickEventHandler ItemDoubleClick;
 
         public void PerformClick() { PerformClick(links.Count > 0 ? links[0] : null); }
 
-        /// <summary>Raises ItemPress and ItemClick of the item, then the manager's ItemClick.</summary>
+        /// <summary>Raises ItemClick of the item, then the manager's ItemClick.</summary>
         protected internal virtual void PerformClick(BarItemLink link)
         {
             if (!enabled) return;
             var e = new ItemClickEventArgs(this, link);
-            ItemPress?.Invoke(this, e);
             ItemClick?.Invoke(this, e);
             manager?.RaiseItemClick(e);
         }
@@ -298,8 +296,7 @@ namespace DevExpress.XtraBars
         public IDXDropDownControl DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
         public int GroupIndex { get; set; }
-        public bool Down { get { return down; } set { if (down == value) return; down = value; Update(); DownChanged?.Invoke(this, new ItemClickEventArgs(this, null)); } }
-        public event ItemClickEventHandler DownChanged;
+        public bool Down { get { return down; } set { if (down == value) return; down = value; Update(); } }
 
         protected internal override void PerformClick(BarItemLink link)
         {
@@ -345,15 +342,12 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarLargeButtonItem : BarButtonItem { }
-
     public class BarCheckItem : BarItem
     {
         bool isChecked;
         public BarCheckItem() { }
         public BarCheckItem(BarManager manager, bool check) { Manager = manager; isChecked = check; }
         public int GroupIndex { get; set; }
-        public CheckBoxVisibility CheckBoxVisibility { get; set; }
 
         public bool Checked
         {
@@ -386,8 +380,6 @@ namespace DevExpress.XtraBars
             else if (t is ToolStripMenuItem m) m.Checked = isChecked;
         }
     }
-
-    public enum CheckBoxVisibility { None, BeforeText, AfterText }
 
     /// <summary>Shows its links in place of itself inside the container that holds it.</summary>
     public class BarLinkContainerItem : BarItem, IBarLinkContainer

@@ -252,8 +252,6 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged { add { properties.EditValueChanged += value; } remove { properties.EditValueChanged -= value; } }
         public event ChangingEventHandler EditValueChanging { add { properties.EditValueChanging += value; } remove { properties.EditValueChanging -= value; } }
-        public event EventHandler Modified;
-        protected void RaiseModified() { Modified?.Invoke(this, EventArgs.Empty); }
 
         public virtual void BeginInit() { properties.BeginInit(); }
         public virtual void EndInit() { properties.EndInit(); }

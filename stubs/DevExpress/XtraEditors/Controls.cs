@@ -283,5 +283,4 @@ namespace DevExpress.XtraEditors.Controls
         public System.Windows.Forms.CheckState NewValue { get; set; }
         public System.Windows.Forms.CheckState OldValue { get; }
     }
-    public delegate void ItemCheckingEventHandler(object sender, ItemCheckingEventArgs e);
 }

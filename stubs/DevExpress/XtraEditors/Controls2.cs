@@ -296,8 +296,6 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public enum Locations { Default, Top, Bottom, Left, Right }
-
     /// <summary>Two panels beside (Horizontal) or above each other, with a movable splitter.</summary>
     public class SplitContainerControl : SplitContainer
     {
@@ -362,7 +360,7 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
-    /// <summary>A CheckedListBox whose ItemCheck fires after the change, with a cancellable ItemChecking before it.</summary>
+    /// <summary>A CheckedListBox whose ItemCheck fires after the change.</summary>
     public class CheckedListBoxControl : CheckedListBox
     {
         Controls.ItemCheckEventArgs pending;
@@ -373,9 +371,6 @@ namespace DevExpress.XtraEditors
             CheckOnClick = true;
             base.ItemCheck += (s, e) =>
             {
-                var checking = new ItemCheckingEventArgs(e.Index, e.NewValue, e.CurrentValue);
-                ItemChecking?.Invoke(this, checking);
-                e.NewValue = checking.Cancel ? e.CurrentValue : checking.NewValue;
                 if (e.NewValue == e.CurrentValue) return;
                 pending = new Controls.ItemCheckEventArgs(e.Index, e.NewValue);
                 if (!inCode && IsHandleCreated) BeginInvoke(new Action(FlushItemCheck));
@@ -392,7 +387,6 @@ namespace DevExpress.XtraEditors
         public int ItemCount => Items.Count;
         public int CheckedItemsCount => CheckedIndices.Count;
         public new event Controls.ItemCheckEventHandler ItemCheck;
-        public event ItemCheckingEventHandler ItemChecking;
 
         /// <summary>Checks or unchecks an item from code; ItemCheck fires at once.</summary>
         public new void SetItemChecked(int index, bool value)

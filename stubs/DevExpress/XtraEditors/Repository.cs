@@ -170,8 +170,7 @@ namespace DevExpress.XtraEditors.Repository
         public BorderStyles ButtonsStyle { get; set; }
         public TextEditStyles TextEditStyle { get { return textEditStyle; } set { textEditStyle = value; OnPropertiesChanged(); } }
         public event ButtonPressedEventHandler ButtonClick;
-        public event ButtonPressedEventHandler ButtonPressed;
-        internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e) { ButtonPressed?.Invoke(sender, e); ButtonClick?.Invoke(sender, e); }
+        internal void RaiseButtonClick(object sender, ButtonPressedEventArgs e) { ButtonClick?.Invoke(sender, e); }
 
         public override void Assign(RepositoryItem item)
         {
@@ -180,7 +179,7 @@ namespace DevExpress.XtraEditors.Repository
                 textEditStyle = b.textEditStyle; ButtonsStyle = b.ButtonsStyle;
                 Buttons.Clear();
                 foreach (EditorButton eb in b.Buttons) Buttons.Add(eb);
-                ButtonClick = b.ButtonClick; ButtonPressed = b.ButtonPressed;
+                ButtonClick = b.ButtonClick;
             }
             base.Assign(item);
         }

@@ -222,7 +222,6 @@ namespace DevExpress.XtraEditors
         }
 
         public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
-        public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
     }
 
     public class PopupBaseEdit : ButtonEdit

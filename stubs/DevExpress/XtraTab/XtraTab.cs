@@ -20,7 +20,6 @@ namespace DevExpress.XtraTab
     public enum TabOrientation { Default, Horizontal, Vertical }
     [Flags] public enum TabButtons { None = 0, Prev = 1, Next = 2, Close = 4, Default = 8 }
     public enum TabButtonShowMode { Default, Always, WhenNeeded, Never }
-    public enum ClosePageButtonShowMode { Default, InActiveTabPageHeader, InAllTabPageHeaders, InTabControlHeader }
 
     /// <summary>A control that shows tab headers.</summary>
     public interface IXtraTab
@@ -48,6 +47,31 @@ namespace DevExpress.XtraTab
         public PageAppearance Appearance { get; } = new PageAppearance();
         public Image Image { get { return image; } set { image = value; (Parent as XtraTabControl)?.UpdateImages(); } }
         public bool PageEnabled { get { return Enabled; } set { Enabled = value; } }
+
+        XtraTabControl hiddenFrom;
+        int hiddenIndex;
+        /// <summary>False takes the page out of its tab control; true puts it back where it stood.</summary>
+        public bool PageVisible
+        {
+            get { return hiddenFrom == null; }
+            set
+            {
+                if (value == PageVisible) return;
+                if (!value)
+                {
+                    if (!(Parent is XtraTabControl owner)) return;
+                    hiddenFrom = owner;
+                    hiddenIndex = owner.TabPages.IndexOf(this);
+                    owner.TabPages.Remove(this);
+                }
+                else
+                {
+                    XtraTabControl owner = hiddenFrom;
+                    hiddenFrom = null;
+                    owner.TabPages.Insert(Math.Min(hiddenIndex, owner.TabPages.Count), this);
+                }
+            }
+        }
         public string Tooltip { get { return ToolTipText; } set { ToolTipText = value; } }
         public DefaultBoolean ShowCloseButton { get; set; }
         public IXtraTab TabControl => Parent as XtraTabControl;
@@ -60,13 +84,6 @@ namespace DevExpress.XtraTab
         public XtraTabPage Page { get; }
     }
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
-
-    public class TabPageCancelEventArgs : CancelEventArgs
-    {
-        public TabPageCancelEventArgs(XtraTabPage page) { Page = page; }
-        public XtraTabPage Page { get; }
-    }
-    public delegate void TabPageCancelEventHandler(object sender, TabPageCancelEventArgs e);
 
     public class XtraTabControl : TabControl, IXtraTab, ISupportInitialize
     {
@@ -85,7 +102,6 @@ namespace DevExpress.XtraTab
         public TabOrientation HeaderOrientation { get; set; }
         public TabButtons HeaderButtons { get; set; }
         public TabButtonShowMode HeaderButtonsShowMode { get; set; }
-        public ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
         public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
 
         public TabHeaderLocation HeaderLocation
@@ -128,17 +144,7 @@ namespace DevExpress.XtraTab
         public XtraTabPage SelectedTabPage { get { return SelectedTab as XtraTabPage; } set { SelectedTab = value; } }
 
         public event TabPageChangedEventHandler SelectedPageChanged;
-        public event TabPageCancelEventHandler SelectedPageChanging;
-        public event EventHandler CloseButtonClick;
 
-        protected override void OnSelecting(TabControlCancelEventArgs e)
-        {
-            base.OnSelecting(e);
-            if (e.Cancel || !(e.TabPage is XtraTabPage page)) return;
-            var args = new TabPageCancelEventArgs(page);
-            SelectedPageChanging?.Invoke(this, args);
-            e.Cancel = args.Cancel;
-        }
 
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
@@ -180,7 +186,6 @@ namespace DevExpress.XtraTab
 
         public void BeginInit() { }
         public void EndInit() { }
-        protected void RaiseCloseButtonClick() { CloseButtonClick?.Invoke(this, EventArgs.Empty); }
     }
 }
 
@@ -224,13 +229,6 @@ namespace DevExpress.XtraTabbedMdi
         public XtraMdiTabPage Page { get; }
     }
     public delegate void MdiTabPageEventHandler(object sender, MdiTabPageEventArgs e);
-
-    public class MdiTabPageCancelEventArgs : CancelEventArgs
-    {
-        public MdiTabPageCancelEventArgs(XtraMdiTabPage page) { Page = page; }
-        public XtraMdiTabPage Page { get; }
-    }
-    public delegate void MdiTabPageCancelEventHandler(object sender, MdiTabPageCancelEventArgs e);
 
     public class XtraMdiTabPageCollection : IEnumerable<XtraMdiTabPage>
     {
@@ -276,7 +274,6 @@ namespace DevExpress.XtraTabbedMdi
         public DevExpress.XtraBars.BarAndDockingController Controller { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
         public TabHeaderLocation HeaderLocation { get; set; }
-        public ClosePageButtonShowMode ClosePageButtonShowMode { get; set; }
         public TabButtons HeaderButtons { get; set; }
         public TabButtonShowMode HeaderButtonsShowMode { get; set; }
         public DefaultBoolean ShowToolTips { get; set; }

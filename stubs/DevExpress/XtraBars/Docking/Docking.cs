@@ -31,9 +31,6 @@ namespace DevExpress.XtraBars.Docking
     {
         public bool HideImmediatelyOnAutoHide { get; set; }
         public bool ShowCaptionImage { get; set; }
-        public bool ShowCloseButton { get; set; } = true;
-        public bool ShowAutoHideButton { get; set; } = true;
-        public bool FloatOnDblClick { get; set; } = true;
     }
 
     public class SizingEventArgs : CancelEventArgs
@@ -52,28 +49,6 @@ namespace DevExpress.XtraBars.Docking
         public DockingStyle Dock { get; }
     }
     public delegate void DockingEventHandler(object sender, DockingEventArgs e);
-
-    public class DockPanelEventArgs : EventArgs
-    {
-        public DockPanelEventArgs(DockPanel panel) { Panel = panel; }
-        public DockPanel Panel { get; }
-    }
-    public delegate void DockPanelEventHandler(object sender, DockPanelEventArgs e);
-
-    public class DockPanelCancelEventArgs : CancelEventArgs
-    {
-        public DockPanelCancelEventArgs(DockPanel panel) { Panel = panel; }
-        public DockPanel Panel { get; }
-    }
-    public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
-
-    public class VisibilityChangedEventArgs : DockPanelEventArgs
-    {
-        public VisibilityChangedEventArgs(DockPanel panel, DockVisibility visibility, DockVisibility oldVisibility) : base(panel) { Visibility = visibility; OldVisibility = oldVisibility; }
-        public DockVisibility Visibility { get; }
-        public DockVisibility OldVisibility { get; }
-    }
-    public delegate void VisibilityChangedEventHandler(object sender, VisibilityChangedEventArgs e);
 
     /// <summary>The client area of a dock panel; the panel's controls go here.</summary>
     public class ControlContainer : Panel
@@ -148,10 +123,8 @@ namespace DevExpress.XtraBars.Docking
             set
             {
                 if (visibility == value) return;
-                DockVisibility old = visibility;
                 visibility = value;
                 Place();
-                DockManager?.RaiseVisibilityChanged(new VisibilityChangedEventArgs(this, value, old));
             }
         }
 
@@ -178,12 +151,8 @@ namespace DevExpress.XtraBars.Docking
 
         public void Close()
         {
-            var e = new DockPanelCancelEventArgs(this);
-            DockManager?.RaiseClosingPanel(e);
-            if (e.Cancel) return;
             if (visibility == DockVisibility.AutoHide) DockManager?.SlideIn(this);
             Visibility = DockVisibility.Hidden;
-            DockManager?.RaiseClosedPanel(new DockPanelEventArgs(this));
         }
 
         /// <summary>Docks the panel to a side (or floats it), as the user's choice would; Docking may refuse it.</summary>
@@ -390,15 +359,9 @@ namespace DevExpress.XtraBars.Docking
 
         public event SizingEventHandler Sizing;
         public event DockingEventHandler Docking;
-        public event DockPanelCancelEventHandler ClosingPanel;
-        public event DockPanelEventHandler ClosedPanel;
-        public event VisibilityChangedEventHandler VisibilityChanged;
 
         internal void RaiseSizing(SizingEventArgs e) { Sizing?.Invoke(this, e); }
         internal void RaiseDocking(DockingEventArgs e) { Docking?.Invoke(this, e); }
-        internal void RaiseClosingPanel(DockPanelCancelEventArgs e) { ClosingPanel?.Invoke(this, e); }
-        internal void RaiseClosedPanel(DockPanelEventArgs e) { ClosedPanel?.Invoke(this, e); }
-        internal void RaiseVisibilityChanged(VisibilityChangedEventArgs e) { VisibilityChanged?.Invoke(this, e); }
 
         public void BeginInit() { initCount++; }
         public void EndInit() { if (--initCount <= 0) { initCount = 0; PlaceAll(); } }
