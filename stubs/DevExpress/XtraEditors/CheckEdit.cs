@@ -1,6 +1,6 @@
 // Stand-in for DevExpress (DevExpress.XtraEditors): CheckEdit (a CheckBox), RadioGroup (RadioButtons on a
-// panel), TrackBarControl (a TrackBar), ProgressBarControl and MarqueeProgressBarControl (a ProgressBar) and
-// PictureEdit (a PictureBox).
+// panel), TrackBarControl (a TrackBar with a value tool tip while dragging), ProgressBarControl and
+// MarqueeProgressBarControl (a ProgressBar) and PictureEdit (a PictureBox).
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -160,7 +160,10 @@ namespace DevExpress.XtraEditors
         {
             var bar = new TrackBar { AutoSize = false };
             bar.ValueChanged += (s, e) => { if (!updatingInner) SetEditValue(bar.Value, false); };
-            bar.Scroll += (s, e) => Properties.RaiseScroll(this);
+            bar.Scroll += (s, e) => { Properties.RaiseScroll(this); ShowValueToolTip(); };
+            bar.MouseUp += (s, e) => valueTip.Hide(bar);
+            // What the editor paints on its background (labels beside the track) is drawn over the bar.
+            bar.Paint += (s, e) => OnPaintBackground(e);
             return bar;
         }
         protected TrackBar Bar => (TrackBar)inner;
@@ -209,9 +212,32 @@ namespace DevExpress.XtraEditors
         public int Value { get { return Convert.ToInt32(EditValue); } set { EditValue = value; } }
         public bool ShowToolTips { get; set; }
 
+        readonly ToolTip valueTip = new ToolTip();
+
+        /// <summary>While the thumb is dragged, shows the value (or what BeforeShowValueToolTip makes of it).</summary>
+        void ShowValueToolTip()
+        {
+            if (!Properties.ShowValueToolTip) return;
+            var e = new TrackBarValueToolTipEventArgs(new ToolTipControllerShowEventArgs { ToolTip = Value.ToString() });
+            BeforeShowValueToolTip?.Invoke(this, e);
+            Point p = Bar.PointToClient(Control.MousePosition);
+            valueTip.Show(e.ShowArgs.ToolTip, Bar, p.X + 12, p.Y, 1500);
+        }
+
+        public event TrackBarValueToolTipEventHandler BeforeShowValueToolTip;
+
+        protected override void Dispose(bool disposing) { if (disposing) valueTip.Dispose(); base.Dispose(disposing); }
+
         public event EventHandler ValueChanged { add { Properties.ValueChanged += value; } remove { Properties.ValueChanged -= value; } }
         public event EventHandler Scroll { add { Properties.Scroll += value; } remove { Properties.Scroll -= value; } }
     }
+
+    public class TrackBarValueToolTipEventArgs : EventArgs
+    {
+        public TrackBarValueToolTipEventArgs(ToolTipControllerShowEventArgs showArgs) { ShowArgs = showArgs; }
+        public ToolTipControllerShowEventArgs ShowArgs { get; }
+    }
+    public delegate void TrackBarValueToolTipEventHandler(object sender, TrackBarValueToolTipEventArgs e);
 
     public class BaseProgressBarControl : BaseEdit
     {
