@@ -28,13 +28,10 @@ namespace DevExpress.XtraGrid.Columns
         /// <summary>The view that holds the column.</summary>
         public ColumnView View { get; internal set; }
         public string Name { get; set; } = "";
-        public object Tag { get; set; }
         public string FieldName { get { return fieldName; } set { fieldName = value ?? ""; Changed(); } }
         public string Caption { get { return caption; } set { caption = value; Changed(); } }
-        public string ToolTip { get; set; }
         /// <summary>Caption shown in the header: the caption, else the field name.</summary>
-        public string GetCaption() { return string.IsNullOrEmpty(caption) ? fieldName : caption; }
-        public string CustomizationCaption { get; set; }
+        internal string GetCaption() { return string.IsNullOrEmpty(caption) ? fieldName : caption; }
 
         /// <summary>Place among the shown columns; -1 hides the column.</summary>
         public int VisibleIndex
@@ -60,24 +57,15 @@ namespace DevExpress.XtraGrid.Columns
         }
         public int Width { get { return width; } set { width = Math.Max(value, MinWidth); Changed(); } }
         public int MinWidth { get; set; } = 20;
-        public int MaxWidth { get; set; }
-        public int VisibleWidth => Visible ? Width : 0;
         public int AbsoluteIndex => View == null ? -1 : View.Columns.IndexOf(this);
         public RepositoryItem ColumnEdit { get { return columnEdit; } set { columnEdit = value; Changed(); } }
-        public RepositoryItem RealColumnEdit => columnEdit;
         DevExpress.Data.ColumnSortOrder sortOrder;
-        int sortIndex = -1;
-        /// <summary>Sorts the view's rows by this column (after the columns with a lower SortIndex).</summary>
+        /// <summary>Sorts the view's rows by this column (after the columns before it that sort too).</summary>
         public DevExpress.Data.ColumnSortOrder SortOrder { get { return sortOrder; } set { sortOrder = value; Changed(); } }
-        public int SortIndex { get { return sortIndex; } set { sortIndex = value; Changed(); } }
-        public int GroupIndex { get; set; } = -1;
-        public bool Fixed { get; set; }
-        public FormatInfo DisplayFormat { get; } = new FormatInfo();
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
         public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
-        public Type ColumnType => View == null ? typeof(object) : View.GetColumnType(this);
 
         /// <summary>Values of an unbound column (a field the data source doesn't have), per row object.</summary>
         internal readonly Dictionary<object, object> UnboundValues = new Dictionary<object, object>();
@@ -91,9 +79,8 @@ namespace DevExpress.XtraGrid.Columns
 
     public class OptionsColumn : ViewOptionsBase
     {
-        bool allowEdit = true, readOnly, allowFocus = true, allowSize = true;
+        bool allowEdit = true, allowFocus = true, allowSize = true;
         public bool AllowEdit { get { return allowEdit; } set { Set(ref allowEdit, value); } }
-        public bool ReadOnly { get { return readOnly; } set { Set(ref readOnly, value); } }
         public bool AllowFocus { get { return allowFocus; } set { Set(ref allowFocus, value); } }
         public bool AllowSize { get { return allowSize; } set { Set(ref allowSize, value); } }
         public bool AllowMove { get; set; } = true;
@@ -103,8 +90,6 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowShowHide { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; } = true;
         public bool FixedWidth { get; set; }
-        public bool ShowCaption { get; set; } = true;
-        public bool TabStop { get; set; } = true;
     }
 
     public class OptionsColumnFilter
@@ -122,25 +107,10 @@ namespace DevExpress.XtraGrid.Columns
         public GridColumn this[int index] => (GridColumn)List[index];
         public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
 
-        public GridColumn Add() { var c = new GridColumn(); Add(c); return c; }
         public void Add(GridColumn column)
         {
             column.View = view;
             List.Add(column);
-        }
-        public GridColumn AddField(string fieldName)
-        {
-            var c = new GridColumn { FieldName = fieldName, Caption = fieldName };
-            Add(c);
-            return c;
-        }
-        /// <summary>Makes a visible column bound to a field, as a designer adds one.</summary>
-        public GridColumn AddVisible(string fieldName, string caption = null)
-        {
-            var c = new GridColumn { FieldName = fieldName, Caption = caption ?? fieldName };
-            Add(c);
-            c.VisibleIndex = VisibleCount;
-            return c;
         }
         public void AddRange(GridColumn[] columns)
         {
@@ -148,22 +118,15 @@ namespace DevExpress.XtraGrid.Columns
             foreach (GridColumn c in columns) if (!List.Contains(c)) Add(c);
             view?.EndUpdate();
         }
-        public void Remove(GridColumn column) { List.Remove(column); }
-        public bool Contains(GridColumn column) { return List.Contains(column); }
-        public int IndexOf(GridColumn column) { return List.IndexOf(column); }
+        internal int IndexOf(GridColumn column) { return List.IndexOf(column); }
 
-        public GridColumn ColumnByFieldName(string fieldName)
+        internal GridColumn ColumnByFieldName(string fieldName)
         {
             foreach (GridColumn c in List) if (c.FieldName == fieldName) return c;
             return null;
         }
-        public GridColumn ColumnByName(string name)
-        {
-            foreach (GridColumn c in List) if (c.Name == name) return c;
-            return null;
-        }
 
-        public int VisibleCount
+        internal int VisibleCount
         {
             get { int n = 0; foreach (GridColumn c in List) if (c.Visible) n++; return n; }
         }

@@ -17,31 +17,24 @@ namespace DevExpress.XtraGrid
     public class GridControl : Control, ISupportInitialize
     {
         public const int InvalidRowHandle = -2147483648;
-        public const int NewItemRowHandle = -2147483647;
-        public const int AutoFilterRowHandle = -2147483646;
 
         BaseView mainView;
         object dataSource;
-        string dataMember = "";
         Control hosted;
         int updateCount;
 
         public GridControl()
         {
             ViewCollection = new ViewRepositoryCollection(this);
-            LevelTree = new GridLevelTree(this);
-            SetStyle(ControlStyles.Selectable, false);
+            LevelTree = new GridLevelNode();
             Size = new Size(400, 200);
         }
 
         public ViewRepositoryCollection ViewCollection { get; }
-        public GridLevelTree LevelTree { get; }
+        /// <summary>The master-detail levels the designers declare; the stand-in shows the main level.</summary>
+        public GridLevelNode LevelTree { get; }
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
-        public PersistentRepository ExternalRepository { get; set; }
         public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
-        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
-        public bool UseEmbeddedNavigator { get; set; }
-        public bool ShowOnlyPredefinedDetails { get; set; }
 
         /// <summary>The view shown; made on first use (a GridView) when none was given.</summary>
         public BaseView MainView
@@ -60,7 +53,6 @@ namespace DevExpress.XtraGrid
             }
         }
         public BaseView DefaultView => MainView;
-        public BaseView FocusedView => mainView;
 
         public object DataSource
         {
@@ -71,12 +63,6 @@ namespace DevExpress.XtraGrid
                 DataSourceChanged();
             }
         }
-        public string DataMember
-        {
-            get { return dataMember; }
-            set { dataMember = value ?? ""; DataSourceChanged(); }
-        }
-
         void DataSourceChanged()
         {
             if (updateCount == 0 && mainView != null) mainView.OnDataSourceChanged();
@@ -162,6 +148,7 @@ namespace DevExpress.XtraGrid
         }
 
         public override bool Focused => base.Focused || (hosted != null && hosted.ContainsFocus);
+        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); hosted?.Focus(); }
 
         bool loaded;
         /// <summary>Called once, when the grid is first shown with its views and data in place.</summary>
@@ -192,33 +179,16 @@ namespace DevExpress.XtraGrid
         public void Remove(BaseView view) { List.Remove(view); }
     }
 
-    /// <summary>One level of the grid's master-detail tree: a relation name and the view that shows it.</summary>
+    /// <summary>One level of the grid's master-detail tree, named by the relation that leads to it.</summary>
     public class GridLevelNode
     {
         public string RelationName { get; set; } = "";
-        public BaseView LevelTemplate { get; set; }
         public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection();
-        public bool IsRootLevel => false;
     }
 
     public class GridLevelNodeCollection : CollectionBase
     {
         public GridLevelNode this[int index] => (GridLevelNode)List[index];
-        public GridLevelNode Add(string relationName, BaseView template)
-        {
-            var n = new GridLevelNode { RelationName = relationName, LevelTemplate = template };
-            List.Add(n);
-            return n;
-        }
-        public void Add(GridLevelNode node) { List.Add(node); }
         public void AddRange(GridLevelNode[] nodes) { foreach (GridLevelNode n in nodes) List.Add(n); }
-    }
-
-    /// <summary>The root of the level tree: its template is the grid's main view.</summary>
-    public class GridLevelTree : GridLevelNode
-    {
-        readonly GridControl grid;
-        internal GridLevelTree(GridControl grid) { this.grid = grid; }
-        public new bool IsRootLevel => true;
     }
 }

@@ -15,7 +15,7 @@ using DevExpress.XtraTreeList.Nodes;
 namespace DevExpress.XtraTreeList
 {
     public enum ShowFilterPanelMode { Default, ShowAlways, Never }
-    public enum LineStyle { None, Percent50, Dark, Light, Wide, Large, Solid, Dot }
+    public enum LineStyle { None, Percent50, Dot }
 
     public class TreeList : Control, ISupportInitialize
     {
@@ -59,12 +59,10 @@ namespace DevExpress.XtraTreeList
         public TreeListOptionsMenu OptionsMenu { get; } = new TreeListOptionsMenu();
         public bool ActiveFilterEnabled { get; set; } = true;
         public int FixedLineWidth { get; set; } = 2;
-        public LineStyle TreeLineStyle { get; set; } = LineStyle.Percent50;
-        public string KeyFieldName { get; set; } = "ID";
-        public string ParentFieldName { get; set; } = "ParentID";
+        public LineStyle TreeLineStyle { get { return lineStyle; } set { lineStyle = value; ApplyOptions(); } }
+        LineStyle lineStyle = LineStyle.Percent50;
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
-        public event NodeEventHandler AfterExpand, AfterCollapse;
 
         void ApplyOptions()
         {
@@ -111,8 +109,6 @@ namespace DevExpress.XtraTreeList
             tree.EndUpdate();
             if (unboundLoad == 0) SyncTree();
         }
-        public void BeginUpdate() { BeginUnboundLoad(); }
-        public void EndUpdate() { EndUnboundLoad(); }
         public void BeginInit() { }
         public void EndInit() { SyncTree(); }
 
@@ -132,14 +128,12 @@ namespace DevExpress.XtraTreeList
             return node;
         }
 
-        public void ClearNodes()
+        void ClearNodes()
         {
             allNodes.Clear();
             Nodes.ClearNodes();
             SyncTree();
         }
-
-        public TreeListNode FindNodeByID(int id) { return id >= 0 && id < allNodes.Count ? allNodes[id] : null; }
 
         /// <summary>Builds the TreeView's nodes from the TreeListNodes, keeping the expanded state and focus.</summary>
         internal void SyncTree()
@@ -183,7 +177,6 @@ namespace DevExpress.XtraTreeList
                 ChangeFocus(value);
             }
         }
-        public TreeListNode Selection => focused;
 
         void ChangeFocus(TreeListNode node)
         {
@@ -193,7 +186,6 @@ namespace DevExpress.XtraTreeList
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, node));
         }
 
-        public void MoveFirst() { if (Nodes.Count > 0) FocusedNode = Nodes[0]; }
         /// <summary>Focuses the last shown node.</summary>
         public void MoveLast()
         {
@@ -203,12 +195,6 @@ namespace DevExpress.XtraTreeList
         }
 
         public void ExpandAll() { foreach (TreeListNode n in allNodes) n.Expanded = true; tree.ExpandAll(); }
-        public void CollapseAll() { foreach (TreeListNode n in allNodes) n.Expanded = false; tree.CollapseAll(); }
-
-        internal void RaiseExpanded(TreeListNode n, bool expanded)
-        {
-            (expanded ? AfterExpand : AfterCollapse)?.Invoke(this, new NodeEventArgs(n));
-        }
 
         // ---- drawing ----
         /// <summary>Draws a node's values at their columns' places (the first column starts at the node's indent).</summary>
@@ -290,17 +276,11 @@ namespace DevExpress.XtraTreeList
         public bool ShowAutoFilterRowItem { get; set; } = true;
     }
 
-    public class NodeEventArgs : EventArgs
+    public class FocusedNodeChangedEventArgs : EventArgs
     {
-        public NodeEventArgs(TreeListNode node) { Node = node; }
-        public TreeListNode Node { get; }
-    }
-    public delegate void NodeEventHandler(object sender, NodeEventArgs e);
-
-    public class FocusedNodeChangedEventArgs : NodeEventArgs
-    {
-        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) : base(node) { OldNode = oldNode; }
+        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node) { OldNode = oldNode; Node = node; }
         public TreeListNode OldNode { get; }
+        public TreeListNode Node { get; }
     }
     public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
 }
@@ -324,9 +304,6 @@ namespace DevExpress.XtraTreeList.Columns
         public int MinWidth { get; set; } = 20;
         public int Width { get { return width; } set { width = Math.Max(value, MinWidth); TreeList?.ColumnsChanged(); } }
         public DevExpress.XtraTreeList.Data.UnboundColumnType UnboundType { get; set; }
-        public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
-        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
-        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public TreeListOptionsColumn OptionsColumn { get; } = new TreeListOptionsColumn();
         public int VisibleIndex
         {
@@ -345,7 +322,6 @@ namespace DevExpress.XtraTreeList.Columns
     public class TreeListOptionsColumn
     {
         public bool FixedWidth { get; set; }
-        public bool AllowEdit { get; set; } = true;
     }
 
     public class TreeListColumnCollection : CollectionBase
@@ -357,12 +333,9 @@ namespace DevExpress.XtraTreeList.Columns
         {
             get { foreach (TreeListColumn c in List) if (c.FieldName == fieldName) return c; return null; }
         }
-        public TreeListColumn Add() { var c = new TreeListColumn(); Add(c); return c; }
         public void Add(TreeListColumn column) { column.TreeList = tree; List.Add(column); tree.ColumnsChanged(); }
-        public TreeListColumn AddField(string fieldName) { var c = new TreeListColumn { FieldName = fieldName }; Add(c); return c; }
         public void AddRange(TreeListColumn[] columns) { foreach (TreeListColumn c in columns) Add(c); }
-        public int IndexOf(TreeListColumn column) { return List.IndexOf(column); }
-        public TreeListColumn ColumnByFieldName(string fieldName) { return this[fieldName]; }
+        internal int IndexOf(TreeListColumn column) { return List.IndexOf(column); }
         internal List<TreeListColumn> VisibleColumns
         {
             get
@@ -389,13 +362,7 @@ namespace DevExpress.XtraTreeList.Nodes
         }
         public TreeList TreeList { get; }
         public int Id { get; }
-        public TreeListNode ParentNode { get; internal set; }
         public TreeListNodes Nodes { get; }
-        public bool HasChildren => Nodes.Count > 0;
-        public int Level => ParentNode == null ? 0 : ParentNode.Level + 1;
-        public object Tag { get; set; }
-        public bool Selected => TreeList.FocusedNode == this;
-        public bool Focused => TreeList.FocusedNode == this;
         internal TreeNode TreeNode;
         internal readonly List<object> Values = new List<object>();
         internal object DataItem;
@@ -409,10 +376,8 @@ namespace DevExpress.XtraTreeList.Nodes
                 if (expanded == value) return;
                 expanded = value;
                 if (TreeNode != null) { if (value) TreeNode.Expand(); else TreeNode.Collapse(); }
-                TreeList.RaiseExpanded(this, value);
             }
         }
-        public void ExpandAll() { Expanded = true; foreach (TreeListNode n in Nodes) n.ExpandAll(); }
 
         /// <summary>The node's value in a column: its bound item's field, else the value appended for the column.</summary>
         public object GetValue(TreeListColumn column)
@@ -427,8 +392,6 @@ namespace DevExpress.XtraTreeList.Nodes
             return i >= 0 && i < Values.Count ? Values[i] : null;
         }
         public object GetValue(int columnIndex) { return columnIndex >= 0 && columnIndex < TreeList.Columns.Count ? GetValue(TreeList.Columns[columnIndex]) : null; }
-        public object GetValue(string fieldName) { return GetValue(TreeList.Columns[fieldName]); }
-        public object this[object column] => column is TreeListColumn c ? GetValue(c) : column is int i ? GetValue(i) : GetValue(Convert.ToString(column));
 
         public void SetValue(TreeListColumn column, object value)
         {
@@ -443,12 +406,9 @@ namespace DevExpress.XtraTreeList.Nodes
             }
             TreeList.NodeChanged(this);
         }
-        public void SetValue(int columnIndex, object value) { if (columnIndex >= 0 && columnIndex < TreeList.Columns.Count) SetValue(TreeList.Columns[columnIndex], value); }
-        public void SetValue(string fieldName, object value) { SetValue(TreeList.Columns[fieldName], value); }
 
         public string GetDisplayText(TreeListColumn column) { return Convert.ToString(GetValue(column)); }
         public string GetDisplayText(int columnIndex) { return Convert.ToString(GetValue(columnIndex)); }
-        public string GetDisplayText(string fieldName) { return Convert.ToString(GetValue(fieldName)); }
     }
 
     public class TreeListNodes : IEnumerable<TreeListNode>
@@ -459,17 +419,9 @@ namespace DevExpress.XtraTreeList.Nodes
         internal TreeListNodes(TreeList tree, TreeListNode parent) { this.tree = tree; this.parent = parent; }
         public TreeListNode this[int index] => nodes[index];
         public int Count => nodes.Count;
-        public TreeListNode FirstNode => nodes.Count > 0 ? nodes[0] : null;
-        public TreeListNode LastNode => nodes.Count > 0 ? nodes[nodes.Count - 1] : null;
-        public TreeListNode ParentNode => parent;
-        public TreeList TreeList => tree;
-        public TreeListNode Add(object nodeData) { return tree.AppendNode(nodeData, parent); }
-        public void Remove(TreeListNode node) { if (nodes.Remove(node)) tree.SyncTree(); }
-        public void Clear() { nodes.Clear(); tree.SyncTree(); }
-        public int IndexOf(TreeListNode node) { return nodes.IndexOf(node); }
+        internal TreeListNode LastNode => nodes.Count > 0 ? nodes[nodes.Count - 1] : null;
         internal void AddNode(TreeListNode node)
         {
-            node.ParentNode = parent;
             nodes.Add(node);
             tree.SyncTree();
         }

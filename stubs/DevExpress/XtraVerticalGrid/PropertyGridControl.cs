@@ -17,9 +17,9 @@ using DevExpress.XtraVerticalGrid.Rows;
 
 namespace DevExpress.XtraVerticalGrid
 {
-    public enum PropertySort { NoSort, Alphabetical, Categorized }
-    public enum TreeButtonStyle { Default, ExplorerBar, TreeView, OfficeAnimation, Office2 }
-    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForFocusedRow, ShowForFocusedCell, ShowForAll, ShowOnlyInEditor }
+    public enum PropertySort { NoSort, Categorized }
+    public enum TreeButtonStyle { Default, OfficeAnimation, Office2 }
+    public enum ShowButtonModeEnum { Default, ShowAlways, ShowForAll }
 
     public class PropertyGridControl : Control, ISupportInitialize
     {
@@ -74,7 +74,7 @@ namespace DevExpress.XtraVerticalGrid
         }
 
         /// <summary>Makes the rows from the selected object's properties (when there are none yet) and shows it.</summary>
-        public void RetrieveFields()
+        void RetrieveFields()
         {
             if (selected != null && Rows.Count == 0)
                 foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(selected))
@@ -138,7 +138,6 @@ namespace DevExpress.XtraVerticalGrid
         }
 
         public BaseRow GetRowByFieldName(string fieldName) { return Rows.FindByFieldName(fieldName); }
-        public BaseRow GetRowByName(string name) { return Rows[name]; }
 
         /// <summary>The rows shown now: the top rows and the children of expanded rows.</summary>
         public VGridRows VisibleRows
@@ -158,28 +157,6 @@ namespace DevExpress.XtraVerticalGrid
                 shown.Add(r);
                 if (r.Expanded) AddVisible(r.ChildRows, shown);
             }
-        }
-
-        public BaseRow FocusedRow
-        {
-            get
-            {
-                GridItem item = grid.SelectedGridItem;
-                if (item?.PropertyDescriptor == null) return null;
-                return FindRow(Rows, item);
-            }
-        }
-
-        BaseRow FindRow(VGridRows rows, GridItem item)
-        {
-            string path = PathOf(item);
-            foreach (BaseRow r in rows)
-            {
-                if (r.Properties.FieldName == path) return r;
-                BaseRow c = FindRow(r.ChildRows, item);
-                if (c != null) return c;
-            }
-            return null;
         }
 
         static string PathOf(GridItem item)
@@ -256,13 +233,11 @@ namespace DevExpress.XtraVerticalGrid
     {
         public PropertySort PropertySort { get; set; } = PropertySort.Categorized;
         public bool ResizeRowHeaders { get; set; } = true;
-        public bool Editable { get; set; } = true;
     }
 
     public class PGridOptionsView
     {
         public bool ShowRootCategories { get; set; } = true;
-        public bool ShowButtons { get; set; } = true;
     }
 
     /// <summary>Shows the caption and description of the focused row of its PropertyGrid.</summary>
@@ -314,11 +289,9 @@ namespace DevExpress.XtraVerticalGrid.Rows
             ChildRows = new VGridRows(null, this);
         }
         public string Name { get; set; }
-        public object Tag { get; set; }
         public RowProperties Properties { get; }
         public VGridRows ChildRows { get; }
-        public BaseRow ParentRow { get; internal set; }
-        public bool HasChildren => ChildRows.Count > 0;
+        internal BaseRow ParentRow;
         internal PropertyDescriptor Descriptor;
         internal PropertyGridControl Grid => ParentRow != null ? ParentRow.Grid : owner;
         internal PropertyGridControl owner;
@@ -340,7 +313,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
             }
         }
         public bool Visible { get { return visible; } set { visible = value; Changed(); } }
-        public int Height { get; set; } = -1;
         internal void Changed() { Grid?.RowsChanged(); }
 
         /// <summary>The descriptor the PropertyGrid shows for this row: its caption, read-only state and editor apply.</summary>
@@ -352,14 +324,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
 
     public class EditorRow : BaseRow
     {
-        public EditorRow() : base("") { }
         public EditorRow(string name) : base(name) { }
-    }
-
-    public class CategoryRow : BaseRow
-    {
-        public CategoryRow() : base("") { }
-        public CategoryRow(string name) : base(name) { }
     }
 
     public class RowProperties
@@ -369,41 +334,10 @@ namespace DevExpress.XtraVerticalGrid.Rows
         bool readOnly;
         RepositoryItem rowEdit;
         internal RowProperties(BaseRow row) { this.row = row; }
-        public BaseRow Row => row;
         public string FieldName { get; set; } = "";
         public string Caption { get { return caption; } set { caption = value; row.Changed(); } }
         public bool ReadOnly { get { return readOnly; } set { if (readOnly == value) return; readOnly = value; row.Changed(); } }
         public RepositoryItem RowEdit { get { return rowEdit; } set { rowEdit = value; row.Changed(); } }
-        public string ToolTip { get; set; }
-
-        /// <summary>The value of the row's property in the shown object.</summary>
-        public object Value
-        {
-            get
-            {
-                object target = Target(out PropertyDescriptor pd);
-                return target == null ? null : pd.GetValue(target);
-            }
-            set
-            {
-                object target = Target(out PropertyDescriptor pd);
-                if (target != null) pd.SetValue(target, value);
-                row.Grid?.Refresh();
-            }
-        }
-
-        object Target(out PropertyDescriptor pd)
-        {
-            pd = row.Descriptor;
-            object target = row.Grid?.SelectedObject;
-            if (pd == null || target == null) return null;
-            if (row.ParentRow != null)
-            {
-                target = row.ParentRow.Properties.Value;
-                if (target == null) return null;
-            }
-            return target;
-        }
     }
 
     public class VGridRows : IEnumerable<BaseRow>
@@ -431,7 +365,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
                 return null;
             }
         }
-        public BaseRow FirstVisible { get { foreach (BaseRow r in rows) if (r.Visible) return r; return null; } }
 
         public int Add(BaseRow row)
         {
@@ -443,8 +376,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
             rows.Add(row);
             return rows.Count - 1;
         }
-        public void AddRange(BaseRow[] add) { foreach (BaseRow r in add) Add(r); }
-        public void Remove(BaseRow row) { rows.Remove(row); }
         public void Clear()
         {
             rows.Clear();
@@ -576,7 +507,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
     /// <summary>The editor a property grid uses for every row of a type.</summary>
     public class DefaultEditor
     {
-        public DefaultEditor() { }
         public DefaultEditor(Type editingType, RepositoryItem editor) { EditingType = editingType; Editor = editor; }
         public Type EditingType { get; set; }
         public RepositoryItem Editor { get; set; }
@@ -584,12 +514,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
 
     public class DefaultEditorCollection : CollectionBase
     {
-        public DefaultEditor this[int index] => (DefaultEditor)List[index];
-        public RepositoryItem this[Type type]
-        {
-            get { foreach (DefaultEditor d in List) if (d.EditingType == type) return d.Editor; return null; }
-        }
-        public void Add(Type type, RepositoryItem editor) { List.Add(new DefaultEditor(type, editor)); }
         public void AddRange(DefaultEditor[] editors) { foreach (DefaultEditor d in editors) List.Add(d); }
     }
 }

@@ -16,9 +16,9 @@ using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
 {
-    public enum ScrollVisibility { Never, Always, Auto }
-    public enum ShowFilterPanelMode { Default, ShowAlways, Never }
-    public enum GridAnimationType { Default, NeverAnimate, AnimateAllContent, AnimateFocusedItem }
+    public enum ScrollVisibility { Never, Auto }
+    public enum ShowFilterPanelMode { Default, Never }
+    public enum GridAnimationType { Default, AnimateAllContent, AnimateFocusedItem }
 
     /// <summary>A view of a GridControl: the grid hosts the control the view draws with.</summary>
     public abstract class BaseView : Component, ISupportInitialize
@@ -41,8 +41,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public bool IsFocusedView => grid != null && grid.FocusedView == this;
-        public bool IsLoading => updateCount > 0;
+        internal bool IsLoading => updateCount > 0;
 
         public event MouseEventHandler MouseDown, MouseUp, MouseMove, MouseWheel;
         public event EventHandler MouseLeave, MouseEnter, Click, DoubleClick, GotFocus, LostFocus;
@@ -93,7 +92,6 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>A view with columns bound to the fields of the grid's data source.</summary>
     public abstract class ColumnView : BaseView
     {
-        public const int InvalidRowHandle = GridControl.InvalidRowHandle;
         readonly GridColumnCollection columns;
         IList list;
         PropertyDescriptorCollection props;
@@ -101,8 +99,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public ViewAppearances Appearance { get; } = new ViewAppearances();
         public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
         public ColumnViewOptionsSelection OptionsSelection { get; } = new ColumnViewOptionsSelection();
-        public ColumnViewOptionsFilter OptionsFilter { get; } = new ColumnViewOptionsFilter();
-        public ColumnViewOptionsLayout OptionsLayout { get; } = new ColumnViewOptionsLayout();
         public bool ActiveFilterEnabled { get; set; } = true;
 
         protected ColumnView()
@@ -120,7 +116,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public event CancelEventHandler ShowingEditor;
         public event EventHandler ShownEditor, HiddenEditor;
         public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged;
-        public event CustomColumnDisplayTextEventHandler CustomColumnDisplayText;
         public event EventHandler DataSourceChanged;
 
         protected void RaiseFocusedRowChanged(int prev, int focused)
@@ -157,7 +152,7 @@ namespace DevExpress.XtraGrid.Views.Base
             list = null; props = null; listNotify = null;
             if (source != null)
             {
-                object resolved = ListBindingHelper.GetList(source, GridControl.DataMember ?? "");
+                object resolved = ListBindingHelper.GetList(source);
                 list = resolved as IList;
                 if (list == null && resolved is IEnumerable en && !(resolved is string))
                 {
@@ -169,7 +164,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 props = ItemProperties(list);
                 listNotify = list as IBindingList;
                 if (listNotify != null) listNotify.ListChanged += OnListChanged;
-                if (columns.Count == 0 && OptionsBehavior.AutoPopulateColumns) PopulateColumns();
+                if (columns.Count == 0) PopulateColumns();
             }
             OnDataChanged();
             DataSourceChanged?.Invoke(this, EventArgs.Empty);
@@ -199,7 +194,6 @@ namespace DevExpress.XtraGrid.Views.Base
             var sorted = new List<GridColumn>();
             foreach (GridColumn c in columns) if (c.SortOrder != DevExpress.Data.ColumnSortOrder.None) sorted.Add(c);
             if (list == null || sorted.Count == 0) return;
-            sorted.Sort((a, b) => a.SortIndex.CompareTo(b.SortIndex));
             var rows = new List<int>();
             for (int i = 0; i < list.Count; i++) rows.Add(i);
             var keys = new object[sorted.Count][];
@@ -270,7 +264,6 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public bool IsValidRowHandle(int rowHandle) { return rowHandle >= 0 && rowHandle < RowCount; }
-        public bool IsDataRow(int rowHandle) { return IsValidRowHandle(rowHandle); }
         public int GetRowHandle(int dataSourceIndex)
         {
             if (!IsValidRowHandle(dataSourceIndex)) return GridControl.InvalidRowHandle;
@@ -281,14 +274,9 @@ namespace DevExpress.XtraGrid.Views.Base
             if (!IsValidRowHandle(rowHandle)) return -1;
             return order == null ? rowHandle : order[rowHandle];
         }
-        public int GetVisibleIndex(int rowHandle) { return IsValidRowHandle(rowHandle) ? rowHandle : -1; }
-        public int GetVisibleRowHandle(int visibleIndex) { return GetRowHandle(visibleIndex); }
         public int ViewRowHandleToDataSourceIndex(int rowHandle) { return GetDataSourceRowIndex(rowHandle); }
 
         public object GetRow(int rowHandle) { return IsValidRowHandle(rowHandle) ? list[GetDataSourceRowIndex(rowHandle)] : null; }
-        public DataRow GetDataRow(int rowHandle) { return (GetRow(rowHandle) as DataRowView)?.Row; }
-        public object GetFocusedRow() { return GetRow(FocusedRowHandle); }
-        public DataRow GetFocusedDataRow() { return GetDataRow(FocusedRowHandle); }
 
         public object GetRowCellValue(int rowHandle, GridColumn column)
         {
@@ -299,25 +287,15 @@ namespace DevExpress.XtraGrid.Views.Base
             return pd?.GetValue(row);
         }
         public object GetRowCellValue(int rowHandle, string fieldName) { return GetRowCellValue(rowHandle, ColumnOf(fieldName)); }
-        public object GetFocusedRowCellValue(GridColumn column) { return GetRowCellValue(FocusedRowHandle, column); }
-        public object GetFocusedRowCellValue(string fieldName) { return GetRowCellValue(FocusedRowHandle, fieldName); }
 
         /// <summary>Text shown for a cell: the column's display format, or the value's own text.</summary>
         public string GetRowCellDisplayText(int rowHandle, GridColumn column)
         {
             object value = GetRowCellValue(rowHandle, column);
-            string text = column == null ? Convert.ToString(value)
-                : column.ColumnEdit != null && !(column.ColumnEdit is RepositoryItemCheckEdit) ? column.ColumnEdit.GetDisplayText(value)
-                : column.DisplayFormat.GetDisplayText(value);
-            if (CustomColumnDisplayText != null && column != null)
-            {
-                var e = new CustomColumnDisplayTextEventArgs(rowHandle, column, value, text);
-                CustomColumnDisplayText(this, e);
-                text = e.DisplayText;
-            }
+            string text = column?.ColumnEdit != null && !(column.ColumnEdit is RepositoryItemCheckEdit) ? column.ColumnEdit.GetDisplayText(value)
+                : value == null || value is DBNull ? "" : Convert.ToString(value);
             return text;
         }
-        public string GetRowCellDisplayText(int rowHandle, string fieldName) { return GetRowCellDisplayText(rowHandle, ColumnOf(fieldName)); }
 
         /// <summary>Writes a cell through the field's descriptor (converted to its type) and raises CellValueChanged.</summary>
         public void SetRowCellValue(int rowHandle, GridColumn column, object value)
@@ -337,8 +315,6 @@ namespace DevExpress.XtraGrid.Views.Base
             OnRowChanged(rowHandle);
         }
         public void SetRowCellValue(int rowHandle, string fieldName, object value) { SetRowCellValue(rowHandle, ColumnOf(fieldName), value); }
-        public void SetFocusedRowCellValue(GridColumn column, object value) { SetRowCellValue(FocusedRowHandle, column, value); }
-        public void SetFocusedRowCellValue(string fieldName, object value) { SetRowCellValue(FocusedRowHandle, fieldName, value); }
 
         internal static object ConvertTo(object value, Type type)
         {
@@ -367,18 +343,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public void RefreshRow(int rowHandle) { OnRowChanged(rowHandle); }
         public void RefreshRowCell(int rowHandle, GridColumn column) { OnRowChanged(rowHandle); }
 
-        public void DeleteRow(int rowHandle)
-        {
-            if (IsValidRowHandle(rowHandle) && !list.IsReadOnly && !list.IsFixedSize) list.RemoveAt(GetDataSourceRowIndex(rowHandle));
-            if (listNotify == null) OnDataChanged();
-        }
-        public void DeleteSelectedRows()
-        {
-            int[] rows = GetSelectedRows();
-            Array.Sort(rows);
-            for (int i = rows.Length - 1; i >= 0; i--) DeleteRow(rows[i]);
-        }
-
         // ---- focus, selection, editing: the derived view keeps them ----
         public abstract int FocusedRowHandle { get; set; }
         public abstract GridColumn FocusedColumn { get; set; }
@@ -389,28 +353,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public abstract void SelectAll();
         public abstract bool IsRowSelected(int rowHandle);
         public int SelectedRowsCount => GetSelectedRows().Length;
-        public void SelectRows(int startRowHandle, int endRowHandle)
-        {
-            for (int i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++) SelectRow(i);
-        }
 
         public virtual void ShowEditor() { }
         public virtual void HideEditor() { }
         public virtual void CloseEditor() { PostEditor(); HideEditor(); }
         public virtual bool PostEditor() { return true; }
-        public bool UpdateCurrentRow() { return PostEditor(); }
         public virtual DevExpress.XtraEditors.BaseEdit ActiveEditor => null;
-        public bool IsEditing => ActiveEditor != null;
-        public object EditingValue
-        {
-            get { return ActiveEditor?.EditValue; }
-            set { if (ActiveEditor != null) ActiveEditor.EditValue = value; }
-        }
-
-        public void MoveFirst() { FocusedRowHandle = 0; }
-        public void MoveLast() { FocusedRowHandle = RowCount - 1; }
-        public void MoveNext() { if (FocusedRowHandle + 1 < RowCount) FocusedRowHandle++; }
-        public void MovePrev() { if (FocusedRowHandle > 0) FocusedRowHandle--; }
+        internal bool IsEditing => ActiveEditor != null;
     }
 
     public class ViewAppearances
@@ -422,28 +371,10 @@ namespace DevExpress.XtraGrid.Views.Base
             a.Changed += (s, e) => Changed?.Invoke(this, EventArgs.Empty);
             return a;
         }
-        public ViewAppearances()
-        {
-            Row = Make(); FocusedRow = Make(); FocusedCell = Make(); SelectedRow = Make(); HideSelectionRow = Make();
-            HeaderPanel = Make(); Empty = Make(); EvenRow = Make(); OddRow = Make(); ViewCaption = Make(); GroupPanel = Make();
-            HorzLine = Make(); VertLine = Make(); ItemNormal = Make(); ItemHovered = Make(); ItemPressed = Make();
-        }
+        public ViewAppearances() { Row = Make(); HeaderPanel = Make(); }
+        /// <summary>The cells of every row.</summary>
         public AppearanceObject Row { get; }
-        public AppearanceObject FocusedRow { get; }
-        public AppearanceObject FocusedCell { get; }
-        public AppearanceObject SelectedRow { get; }
-        public AppearanceObject HideSelectionRow { get; }
         public AppearanceObject HeaderPanel { get; }
-        public AppearanceObject Empty { get; }
-        public AppearanceObject EvenRow { get; }
-        public AppearanceObject OddRow { get; }
-        public AppearanceObject ViewCaption { get; }
-        public AppearanceObject GroupPanel { get; }
-        public AppearanceObject HorzLine { get; }
-        public AppearanceObject VertLine { get; }
-        public AppearanceObject ItemNormal { get; }
-        public AppearanceObject ItemHovered { get; }
-        public AppearanceObject ItemPressed { get; }
     }
 
     /// <summary>Options whose change makes the view lay itself out again.</summary>
@@ -463,13 +394,9 @@ namespace DevExpress.XtraGrid.Views.Base
         bool editable = true, readOnly;
         public bool Editable { get { return editable; } set { Set(ref editable, value); } }
         public bool ReadOnly { get { return readOnly; } set { Set(ref readOnly, value); } }
-        public bool AutoPopulateColumns { get; set; } = true;
         public bool AutoSelectAllInEditor { get; set; } = true;
-        public bool AllowIncrementalSearch { get; set; }
         public bool KeepGroupExpandedOnSorting { get; set; } = true;
         public bool CopyToClipboardWithColumnHeaders { get; set; } = true;
-        public bool AllowCopyToClipboard { get; set; } = true;
-        public bool AutoFocusNewRow { get; set; }
         public EditorShowMode EditorShowMode { get; set; }
     }
 
@@ -482,17 +409,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public bool EnableAppearanceHideSelection { get; set; } = true;
         public bool InvertSelection { get; set; }
         public bool UseIndicatorForSelection { get; set; } = true;
-    }
-
-    public class ColumnViewOptionsFilter
-    {
-        public bool AllowFilter { get; set; } = true;
-        public bool AllowAutoFilter { get; set; } = true;
-    }
-
-    public class ColumnViewOptionsLayout
-    {
-        public bool AddNewColumns { get; set; } = true;
     }
 
     public class FocusedRowChangedEventArgs : EventArgs
@@ -532,19 +448,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public object Value { get; }
     }
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
-
-    public class CustomColumnDisplayTextEventArgs : EventArgs
-    {
-        public CustomColumnDisplayTextEventArgs(int rowHandle, GridColumn column, object value, string displayText)
-        {
-            ListSourceRowIndex = rowHandle; Column = column; Value = value; DisplayText = displayText;
-        }
-        public int ListSourceRowIndex { get; }
-        public GridColumn Column { get; }
-        public object Value { get; }
-        public string DisplayText { get; set; }
-    }
-    public delegate void CustomColumnDisplayTextEventHandler(object sender, CustomColumnDisplayTextEventArgs e);
 
     /// <summary>Args of a cell's custom draw: draw on Graphics/Cache within Bounds and set Handled, or change Appearance.</summary>
     public class RowCellCustomDrawEventArgs : EventArgs

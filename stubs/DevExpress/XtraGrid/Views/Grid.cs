@@ -23,7 +23,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
     public enum GridMenuType { User, Summary, Column, Group, Row }
     public enum GridMultiSelectMode { RowSelect, CellSelect }
-    public enum NewItemRowPosition { None, Top, Bottom }
 
     public class GridView : ColumnView
     {
@@ -107,9 +106,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     GridColumn c = shown[i];
                     dc.HeaderText = c.GetCaption();
                     dc.Name = c.Name;
-                    dc.ToolTipText = c.ToolTip ?? "";
                     dc.Resizable = c.OptionsColumn.AllowSize && OptionsCustomization.AllowColumnResizing ? DataGridViewTriState.True : DataGridViewTriState.False;
-                    dc.Frozen = c.Fixed;
                     dc.Width = Math.Max(c.Width, dc.MinimumWidth);
                 }
                 FitColumns();
@@ -135,13 +132,25 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
             dgv.AllowUserToResizeRows = OptionsCustomization.AllowRowSizing;
             dgv.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
-            dgv.RowTemplate.Height = rowHeight > 0 ? rowHeight : dgv.Font.Height + 7;
+            int height = rowHeight > 0 ? rowHeight : dgv.Font.Height + 7;
+            if (dgv.RowTemplate.Height != height)
+            {
+                dgv.RowTemplate.Height = height;
+                if (dgv.RowCount > 0)
+                {
+                    // the rows are made again from the template
+                    bool was = syncing;
+                    syncing = true;
+                    int n = dgv.RowCount;
+                    dgv.RowCount = 0;
+                    dgv.RowCount = n;
+                    MoveCurrentCell();
+                    syncing = was;
+                }
+            }
             dgv.MultiSelect = OptionsSelection.MultiSelect;
             dgv.SelectionMode = OptionsSelection.MultiSelect && OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect
                 ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
-            dgv.CellBorderStyle = OptionsView.ShowHorizontalLines == DefaultBoolean.False
-                ? (OptionsView.ShowVerticalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.None : DataGridViewCellBorderStyle.SingleVertical)
-                : (OptionsView.ShowVerticalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.SingleHorizontal : DataGridViewCellBorderStyle.Single);
             ScrollBars bars = ScrollBars.None;
             if (horz != ScrollVisibility.Never && !OptionsView.ColumnAutoWidth) bars |= ScrollBars.Horizontal;
             if (vert != ScrollVisibility.Never) bars |= ScrollBars.Vertical;
@@ -207,7 +216,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int GetFocusedDataSourceRowIndex() { return GetDataSourceRowIndex(focusedRow); }
         public object GetFocusedValue() { return GetRowCellValue(focusedRow, focusedColumn); }
         public void SetFocusedValue(object value) { SetRowCellValue(focusedRow, focusedColumn, value); }
-        public string GetFocusedDisplayText() { return GetRowCellDisplayText(focusedRow, focusedColumn); }
 
         void SetFocus(int row, GridColumn column)
         {
@@ -266,13 +274,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!OptionsSelection.MultiSelect) return rowHandle == focusedRow;
             return dgv.Rows[rowHandle].Selected || dgv.Rows.SharedRow(rowHandle).Selected;
         }
-        public GridColumn[] GetSelectedCells(int rowHandle)
-        {
-            var cells = new List<GridColumn>();
-            if (IsValidRowHandle(rowHandle))
-                for (int i = 0; i < dgv.Columns.Count; i++) if (dgv[i, rowHandle].Selected) cells.Add(ColumnAt(i));
-            return cells.ToArray();
-        }
         internal void OnSelectionChanged() { if (!syncing) RaiseSelectionChanged(); }
 
         // ---- scrolling ----
@@ -286,8 +287,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return dgv.HorizontalScrollingOffset; }
             set { dgv.ScrollTo(value); }
         }
-        public void MakeRowVisible(int rowHandle) { if (IsValidRowHandle(rowHandle) && !IsRowVisible(rowHandle)) TopRowIndex = rowHandle; }
-        public bool IsRowVisible(int rowHandle) { return IsValidRowHandle(rowHandle) && dgv.Rows[rowHandle].Displayed; }
 
         internal void OnScroll()
         {
@@ -327,7 +326,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 default:
                     hi.HitTest = dgv.ClientRectangle.Contains(pt) ? GridHitTest.EmptyRow : GridHitTest.None; break;
             }
-            hi.View = this;
             return hi;
         }
         public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
@@ -365,10 +363,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             get { foreach (Control c in dgv.Controls) if (c is System.Windows.Forms.VScrollBar && c.Visible) return true; return false; }
         }
-        internal bool HorizontalScrollBarShown
-        {
-            get { foreach (Control c in dgv.Controls) if (c is System.Windows.Forms.HScrollBar && c.Visible) return true; return false; }
-        }
 
         protected override void OnRowChanged(int rowHandle)
         {
@@ -376,31 +370,29 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // ---- drawing ----
-        /// <summary>The appearance a cell is drawn with: row, even/odd, column, focus and selection, then the style events.</summary>
+        /// <summary>The appearance a cell is drawn with: row, column, selection and focus (highlighted), then the style events.</summary>
         internal AppearanceObject CellAppearance(int row, GridColumn column, out bool focusedCell)
         {
             var app = new AppearanceObject();
             app.Assign(Appearance.Row);
-            if (OptionsView.EnableAppearanceEvenRow && row % 2 == 0) Merge(app, Appearance.EvenRow);
-            if (OptionsView.EnableAppearanceOddRow && row % 2 == 1) Merge(app, Appearance.OddRow);
             Merge(app, column.AppearanceCell);
-            bool isFocusedRow = row == focusedRow && dgv.ContainsFocus || row == focusedRow && !OptionsSelection.EnableAppearanceHideSelection;
+            bool isFocusedRow = row == focusedRow && (dgv.ContainsFocus || !OptionsSelection.EnableAppearanceHideSelection);
             focusedCell = row == focusedRow && column == focusedColumn && FocusRectStyle == DrawFocusRectStyle.CellFocus;
             bool selected = OptionsSelection.MultiSelect && IsRowSelected(row) && row != focusedRow;
-            if (selected) Merge(app, Appearance.SelectedRow, SystemColors.Highlight, SystemColors.HighlightText);
-            if (isFocusedRow && OptionsSelection.EnableAppearanceFocusedRow) Merge(app, Appearance.FocusedRow, SystemColors.Highlight, SystemColors.HighlightText);
-            if (focusedCell && dgv.ContainsFocus && OptionsSelection.EnableAppearanceFocusedCell) Merge(app, Appearance.FocusedCell);
+            if (selected || isFocusedRow && OptionsSelection.EnableAppearanceFocusedRow)
+            {
+                app.BackColor = SystemColors.Highlight;
+                app.ForeColor = SystemColors.HighlightText;
+            }
             if (RowStyle != null) RowStyle(this, new RowStyleEventArgs(row, app));
             if (RowCellStyle != null) RowCellStyle(this, new RowCellStyleEventArgs(row, column, app, GetRowCellValue(row, column)));
             return app;
         }
 
-        static void Merge(AppearanceObject target, AppearanceObject source, Color defaultBack = default(Color), Color defaultFore = default(Color))
+        static void Merge(AppearanceObject target, AppearanceObject source)
         {
             if (source.Options.UseBackColor && !source.BackColor.IsEmpty) target.BackColor = source.BackColor;
-            else if (!defaultBack.IsEmpty) target.BackColor = defaultBack;
             if (source.Options.UseForeColor && !source.ForeColor.IsEmpty) target.ForeColor = source.ForeColor;
-            else if (!defaultFore.IsEmpty) target.ForeColor = defaultFore;
             if (source.Options.UseFont) target.Font = source.Font;
             if (source.Options.UseTextOptions)
             {
@@ -581,7 +573,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         bool CanEdit(GridColumn column)
         {
             return OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && column != null
-                && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly && IsValidRowHandle(focusedRow);
+                && column.OptionsColumn.AllowEdit && IsValidRowHandle(focusedRow);
         }
 
         public override DevExpress.XtraEditors.BaseEdit ActiveEditor => editor as BaseEdit;
@@ -820,25 +812,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsView : ViewOptionsBase
     {
         bool showIndicator = true, showColumnHeaders = true, columnAutoWidth = true, rowAutoHeight;
-        DefaultBoolean showHorz = DefaultBoolean.Default, showVert = DefaultBoolean.Default;
         public bool ShowIndicator { get { return showIndicator; } set { Set(ref showIndicator, value); } }
         public bool ShowColumnHeaders { get { return showColumnHeaders; } set { Set(ref showColumnHeaders, value); } }
         public bool ColumnAutoWidth { get { return columnAutoWidth; } set { Set(ref columnAutoWidth, value); } }
         public bool RowAutoHeight { get { return rowAutoHeight; } set { Set(ref rowAutoHeight, value); } }
-        public DefaultBoolean ShowHorizontalLines { get { return showHorz; } set { Set(ref showHorz, value); } }
-        public DefaultBoolean ShowVerticalLines { get { return showVert; } set { Set(ref showVert, value); } }
-        public bool ShowHorzLines { get { return showHorz != DefaultBoolean.False; } set { ShowHorizontalLines = value ? DefaultBoolean.True : DefaultBoolean.False; } }
-        public bool ShowVertLines { get { return showVert != DefaultBoolean.False; } set { ShowVerticalLines = value ? DefaultBoolean.True : DefaultBoolean.False; } }
         public bool ShowGroupPanel { get; set; } = true;
-        public bool ShowFooter { get; set; }
-        public bool ShowAutoFilterRow { get; set; }
-        public bool ShowDetailButtons { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
         public GroupFooterShowMode GroupFooterShowMode { get; set; } = GroupFooterShowMode.VisibleIfExpanded;
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-        public NewItemRowPosition NewItemRowPosition { get; set; }
-        public GridAnimationType AnimationType { get; set; }
     }
 
     public class GridOptionsCustomization : ViewOptionsBase
@@ -870,7 +850,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool UseTabKey { get; set; } = true;
         public bool AutoMoveRowFocus { get; set; } = true;
         public bool UseOfficePageNavigation { get; set; } = true;
-        public bool EnterMoveNextColumn { get; set; }
     }
 
     public class GridOptionsSelection : ColumnViewOptionsSelection

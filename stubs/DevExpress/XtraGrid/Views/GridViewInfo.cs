@@ -23,17 +23,12 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
     public class GridHitInfo
     {
-        public GridView View { get; internal set; }
         public Point HitPoint { get; internal set; }
         public GridHitTest HitTest { get; internal set; }
         public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
         public GridColumn Column { get; internal set; }
         public bool InRow => HitTest == GridHitTest.RowCell || HitTest == GridHitTest.RowIndicator;
         public bool InRowCell => HitTest == GridHitTest.RowCell;
-        public bool InColumn => HitTest == GridHitTest.Column;
-        public bool InColumnPanel => HitTest == GridHitTest.Column || HitTest == GridHitTest.ColumnButton;
-        public bool InGroupRow => false;
-        public bool IsValid => HitTest != GridHitTest.None;
     }
 
     /// <summary>The drawn layout of a GridView: a cell's rectangle and whether the scroll bars show.</summary>
@@ -46,12 +41,10 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridCellInfo GetGridCellInfo(int rowHandle, GridColumn column)
         {
             Rectangle r = view.GetCellBounds(rowHandle, column);
-            return r.IsEmpty ? null : new GridCellInfo(rowHandle, column, r);
+            return r.IsEmpty ? null : new GridCellInfo(r);
         }
-        public GridCellInfo GetGridCellInfo(GridHitInfo hitInfo) { return GetGridCellInfo(hitInfo.RowHandle, hitInfo.Column); }
         public List<GridRowInfo> RowsInfo => view.DisplayedRows;
         public ScrollBarPresence VScrollBarPresence => view.VerticalScrollBarShown ? ScrollBarPresence.Visible : ScrollBarPresence.Hidden;
-        public ScrollBarPresence HScrollBarPresence => view.HorizontalScrollBarShown ? ScrollBarPresence.Visible : ScrollBarPresence.Hidden;
         public Rectangle Bounds => view.GridControl == null ? Rectangle.Empty : view.GridControl.ClientRectangle;
     }
 
@@ -64,12 +57,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
     public class GridCellInfo
     {
-        public GridCellInfo(int rowHandle, GridColumn column, Rectangle bounds)
-        {
-            RowHandle = rowHandle; Column = column; Bounds = bounds;
-        }
-        public int RowHandle { get; }
-        public GridColumn Column { get; }
+        public GridCellInfo(Rectangle bounds) { Bounds = bounds; }
         public Rectangle Bounds { get; }
         public Rectangle CellValueRect => Rectangle.Inflate(Bounds, -2, -1);
     }

@@ -13,7 +13,7 @@ using DevExpress.XtraGrid.Views.WinExplorer.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.WinExplorer
 {
-    public enum WinExplorerViewStyle { Default, ExtraLarge, Large, Medium, Small, Tiles, List, Content }
+    public enum WinExplorerViewStyle { Default, ExtraLarge, Large, Medium, Small }
 
     public class WinExplorerView : ColumnView
     {
@@ -41,7 +41,7 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
                 {
                     case WinExplorerViewStyle.ExtraLarge: return OptionsViewStyles.ExtraLarge;
                     case WinExplorerViewStyle.Large: return OptionsViewStyles.Large;
-                    case WinExplorerViewStyle.Small: case WinExplorerViewStyle.List: return OptionsViewStyles.Small;
+                    case WinExplorerViewStyle.Small: return OptionsViewStyles.Small;
                     default: return OptionsViewStyles.Medium;
                 }
             }
@@ -55,7 +55,7 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
                 {
                     case WinExplorerViewStyle.ExtraLarge: return ColumnSet.ExtraLargeImageColumn ?? ColumnSet.LargeImageColumn;
                     case WinExplorerViewStyle.Large: return ColumnSet.LargeImageColumn ?? ColumnSet.ExtraLargeImageColumn;
-                    case WinExplorerViewStyle.Small: case WinExplorerViewStyle.List: return ColumnSet.SmallImageColumn ?? ColumnSet.MediumImageColumn;
+                    case WinExplorerViewStyle.Small: return ColumnSet.SmallImageColumn ?? ColumnSet.MediumImageColumn;
                     default: return ColumnSet.MediumImageColumn ?? ColumnSet.LargeImageColumn;
                 }
             }
@@ -95,8 +95,8 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         public WinExplorerViewHitInfo CalcHitInfo(Point pt)
         {
             int row = panel.RowAt(pt);
-            var hi = new WinExplorerViewHitInfo { HitPoint = pt, View = this, RowHandle = row };
-            if (row >= 0) hi.ItemInfo = new WinExplorerItemViewInfo(new WinExplorerRow(row, GetRow(row)), panel.TileBounds(row));
+            var hi = new WinExplorerViewHitInfo { HitPoint = pt };
+            if (row >= 0) hi.ItemInfo = new WinExplorerItemViewInfo(new WinExplorerRow(GetRow(row)));
             return hi;
         }
 
@@ -163,15 +163,14 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
                     Rectangle r = TileBounds(i);
                     if (!r.IntersectsWith(e.ClipRectangle)) continue;
                     bool selected = view.IsRowSelected(i) || i == view.FocusedRowHandle;
-                    AppearanceObject a = selected ? view.Appearance.ItemPressed : view.Appearance.ItemNormal;
-                    Color back = a.Options.UseBackColor && !a.BackColor.IsEmpty ? a.BackColor : selected ? Color.FromArgb(204, 232, 255) : BackColor;
+                    Color back = selected ? Color.FromArgb(204, 232, 255) : BackColor;
                     using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, r);
                     Rectangle content = new Rectangle(r.X + o.ContentMargins.Left, r.Y + o.ContentMargins.Top, r.Width - o.ContentMargins.Horizontal, r.Height - o.ContentMargins.Vertical);
                     var imageBox = new Rectangle(content.X + (content.Width - o.ImageSize.Width) / 2, content.Y + o.ImageMargins.Top, o.ImageSize.Width, o.ImageSize.Height);
                     Image img = view.ImageOf(i);
                     if (img != null) e.Graphics.DrawImage(img, imageBox);
                     var text = new Rectangle(content.X, imageBox.Bottom + o.ImageMargins.Bottom + o.ImageToTextIndent, content.Width, content.Bottom - imageBox.Bottom - o.ImageMargins.Bottom);
-                    TextRenderer.DrawText(e.Graphics, view.TextOf(i), Font, text, a.Options.UseForeColor ? a.ForeColor : ForeColor,
+                    TextRenderer.DrawText(e.Graphics, view.TextOf(i), Font, text, ForeColor,
                         TextFormatFlags.HorizontalCenter | TextFormatFlags.Top | TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
                 }
             }
@@ -210,8 +209,6 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         public GridColumn MediumImageColumn { get; set; }
         public GridColumn LargeImageColumn { get; set; }
         public GridColumn ExtraLargeImageColumn { get; set; }
-        public GridColumn CheckBoxColumn { get; set; }
-        public GridColumn GroupColumn { get; set; }
     }
 
     public class WinExplorerViewOptionsView : ViewOptionsBase
@@ -221,7 +218,6 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
         public WinExplorerViewStyle Style { get { return style; } set { Set(ref style, value); } }
         public ScrollVisibility ScrollVisibility { get { return scroll; } set { Set(ref scroll, value); } }
         public GridAnimationType AnimationType { get; set; }
-        public bool ShowViewCaption { get; set; }
     }
 
     public class WinExplorerViewOptionsViewStyles
@@ -248,25 +244,21 @@ namespace DevExpress.XtraGrid.Views.WinExplorer.ViewInfo
 {
     public class WinExplorerViewHitInfo
     {
-        public WinExplorerView View { get; internal set; }
         public Point HitPoint { get; internal set; }
-        public int RowHandle { get; internal set; } = GridControl.InvalidRowHandle;
         public WinExplorerItemViewInfo ItemInfo { get; internal set; }
         public bool InItem => ItemInfo != null;
     }
 
-    /// <summary>A drawn tile: its row and bounds.</summary>
+    /// <summary>A drawn tile: its row.</summary>
     public class WinExplorerItemViewInfo
     {
-        public WinExplorerItemViewInfo(WinExplorerRow row, Rectangle bounds) { Row = row; Bounds = bounds; }
+        public WinExplorerItemViewInfo(WinExplorerRow row) { Row = row; }
         public WinExplorerRow Row { get; }
-        public Rectangle Bounds { get; }
     }
 
     public class WinExplorerRow
     {
-        public WinExplorerRow(int rowHandle, object rowKey) { RowHandle = rowHandle; RowKey = rowKey; }
-        public int RowHandle { get; }
+        public WinExplorerRow(object rowKey) { RowKey = rowKey; }
         /// <summary>The row's object in the data source.</summary>
         public object RowKey { get; }
     }
