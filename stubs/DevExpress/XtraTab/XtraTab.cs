@@ -291,7 +291,7 @@ namespace DevExpress.XtraTabbedMdi
             set
             {
                 if (mdiParent == value) return;
-                if (mdiParent != null) { mdiParent.MdiChildActivate -= OnMdiChildActivate; mdiParent.Controls.Remove(strip); }
+                if (mdiParent != null) { mdiParent.MdiChildActivate -= OnMdiChildActivate; mdiParent.Layout -= OnParentLayout; mdiParent.Controls.Remove(strip); }
                 if (client != null) client.ControlAdded -= OnClientControlAdded;
                 mdiParent = value;
                 client = null;
@@ -299,6 +299,7 @@ namespace DevExpress.XtraTabbedMdi
                 value.IsMdiContainer = true;
                 client = value.Controls.OfType<MdiClient>().FirstOrDefault();
                 value.MdiChildActivate += OnMdiChildActivate;
+                value.Layout += OnParentLayout;
                 if (client != null) client.ControlAdded += OnClientControlAdded;
                 value.Controls.Add(strip);
                 value.Controls.SetChildIndex(strip, 0);
@@ -316,6 +317,23 @@ namespace DevExpress.XtraTabbedMdi
                 if (mdiParent?.ActiveMdiChild != value.MdiChild) value.MdiChild.Activate();
                 Select(value);
             }
+        }
+
+        bool ordering;
+
+        /// <summary>Keeps the tab strip docked right above the MDI client, inside panels docked later.</summary>
+        void OnParentLayout(object sender, LayoutEventArgs e)
+        {
+            if (ordering || client == null || mdiParent == null) return;
+            var controls = mdiParent.Controls;
+            if (controls.GetChildIndex(strip) == controls.GetChildIndex(client) + 1) return;
+            ordering = true;
+            try
+            {
+                controls.SetChildIndex(strip, 0);
+                controls.SetChildIndex(client, 0);
+            }
+            finally { ordering = false; }
         }
 
         void Select(XtraMdiTabPage page)
