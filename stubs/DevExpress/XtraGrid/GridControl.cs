@@ -102,7 +102,7 @@ namespace DevExpress.XtraGrid
 
         void Hook(Control c)
         {
-            c.MouseDown += ChildMouseDown; c.MouseUp += ChildMouseUp; c.MouseMove += ChildMouseMove;
+            if (!(c is Views.Grid.GridViewGrid)) { c.MouseDown += ChildMouseDown; c.MouseUp += ChildMouseUp; c.MouseMove += ChildMouseMove; }
             c.MouseWheel += ChildMouseWheel; c.MouseLeave += ChildMouseLeave; c.MouseEnter += ChildMouseEnter;
             c.Click += ChildClick; c.DoubleClick += ChildDoubleClick; c.MouseClick += ChildMouseClick; c.MouseDoubleClick += ChildMouseDoubleClick;
             c.KeyDown += ChildKeyDown; c.KeyUp += ChildKeyUp; c.KeyPress += ChildKeyPress;
@@ -119,11 +119,15 @@ namespace DevExpress.XtraGrid
             c.DragEnter -= ChildDragEnter; c.DragOver -= ChildDragOver; c.DragDrop -= ChildDragDrop; c.DragLeave -= ChildDragLeave;
         }
 
-        // The hosted control fills the grid, so its coordinates are the grid's.
-        static DevExpress.Utils.DXMouseEventArgs Dx(MouseEventArgs e) { return new DevExpress.Utils.DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta); }
-        void ChildMouseDown(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseDown(a); if (!a.Handled) OnMouseDown(a); }
-        void ChildMouseUp(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseUp(a); if (!a.Handled) OnMouseUp(a); }
-        void ChildMouseMove(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseMove(a); if (!a.Handled) OnMouseMove(a); }
+        // The hosted control fills the grid, so its coordinates are the grid's. A handler that marks the
+        // DXMouseEventArgs handled keeps the view's own handling of the press or move from running.
+        static DevExpress.Utils.DXMouseEventArgs Dx(MouseEventArgs e) { return e as DevExpress.Utils.DXMouseEventArgs ?? new DevExpress.Utils.DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta); }
+        internal bool RaiseMouseDown(MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseDown(a); if (!a.Handled) OnMouseDown(a); return a.Handled; }
+        internal bool RaiseMouseUp(MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseUp(a); if (!a.Handled) OnMouseUp(a); return a.Handled; }
+        internal bool RaiseMouseMove(MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseMove(a); if (!a.Handled) OnMouseMove(a); return a.Handled; }
+        void ChildMouseDown(object s, MouseEventArgs e) { RaiseMouseDown(e); }
+        void ChildMouseUp(object s, MouseEventArgs e) { RaiseMouseUp(e); }
+        void ChildMouseMove(object s, MouseEventArgs e) { RaiseMouseMove(e); }
         void ChildMouseWheel(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseWheel(a); if (!a.Handled) OnMouseWheel(a); }
         void ChildMouseLeave(object s, EventArgs e) { mainView?.RaiseMouseLeave(e); OnMouseLeave(e); }
         void ChildMouseEnter(object s, EventArgs e) { mainView?.RaiseMouseEnter(e); OnMouseEnter(e); }

@@ -736,7 +736,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
     }
 
-    /// <summary>The DataGridView a GridView draws with; it hands its events to the view.</summary>
+    /// <summary>The DataGridView a GridView draws with; it hands its events to the view. The mouse handlers of the
+    /// view and grid run before its own handling of a press, move or release, and may stop it.</summary>
     class GridViewGrid : DataGridView
     {
         readonly GridView view;
@@ -761,7 +762,24 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e) { base.OnCellMouseDown(e); view.OnCellMouseDown(e); }
         protected override void OnCellMouseUp(DataGridViewCellMouseEventArgs e) { base.OnCellMouseUp(e); view.OnCellMouseUp(e); }
         protected override void OnCellClick(DataGridViewCellEventArgs e) { base.OnCellClick(e); view.OnCellClick(e); }
-        protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); view.OnMouseUp(e); }
+        static DXMouseEventArgs Dx(MouseEventArgs e) { return new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta); }
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            var a = Dx(e);
+            if (view.GridControl == null || !view.GridControl.RaiseMouseDown(a)) base.OnMouseDown(a);
+        }
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            var a = Dx(e);
+            if (view.GridControl == null || !view.GridControl.RaiseMouseMove(a)) base.OnMouseMove(a);
+        }
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            var a = Dx(e);
+            if (view.GridControl != null && view.GridControl.RaiseMouseUp(a)) return;
+            base.OnMouseUp(a);
+            view.OnMouseUp(a);
+        }
         protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); view.OnScroll(); }
         protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
         {
