@@ -36,12 +36,10 @@ namespace IXRATOR
                 // Older builds skip loading, which leaves CompatibleList empty.
                 if (!AppSettings.SupportCompatibility)
                     return true;
-                var path = Application.StartupPath + "\\compatible8000.xml";
+                var path = System.IO.Path.Combine(Application.StartupPath, "compatible8000.xml");
                 if (!System.IO.File.Exists(path))
                 {
-                    // The message names compatible.xml, but the file actually opened is
-                    // compatible8000.xml.
-                    CMsgBox.MsgBoxErr("Load compatible data fail:\r\nCan't find compatible.xml.");
+                    CMsgBox.MsgBoxErr("Load compatible data fail:\r\nCan't find compatible8000.xml.");
                     return false;
                 }
                 var foundMatched = false;

@@ -230,10 +230,10 @@ namespace IXRATOR
             Array.Copy(cmd, 34, deviceIdBytes, 0, 20);
             Array.Copy(cmd, 54, deviceNameBytes, 0, 120);
             string firmwareVersion = Util.BytesIsAllZero(cmd, 174, 4)
-                ? "" : Util.VersionBytesToStr(cmd, 184);
+                ? "" : Util.VersionBytesToStr(cmd, 174);
 
             EnumProtectionStatus protectionStatus 
-                = cmd[178] == 1 ? EnumProtectionStatus.Enabled : EnumProtectionStatus.Disabled;
+                = cmd[178] == 1 ? EnumProtectionStatus.ProtectionOn : EnumProtectionStatus.ProtectionOff;
 
             Array.Copy(cmd, 182, ipBytes, 0, 4);
 
@@ -303,10 +303,10 @@ namespace IXRATOR
             Array.Copy(cmd, 34, deviceIdBytes, 0, 20);
             Array.Copy(cmd, 54, deviceNameBytes, 0, 120);
             string firmwareVersion = Util.BytesIsAllZero(cmd, 174, 4)
-                ? "" : Util.VersionBytesToStr(cmd, 184);
+                ? "" : Util.VersionBytesToStr(cmd, 174);
 
             EnumProtectionStatus protectionStatus
-                = cmd[178] == 1 ? EnumProtectionStatus.Enabled : EnumProtectionStatus.Disabled;
+                = cmd[178] == 1 ? EnumProtectionStatus.ProtectionOn : EnumProtectionStatus.ProtectionOff;
 
             Array.Copy(cmd, 182, ipBytes, 0, 4);
 
@@ -409,6 +409,7 @@ namespace IXRATOR
         /// </summary>
         private void PreventConnectResetError(UdpClient client)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return; // Windows-only ioctl, it throws elsewhere (Mono)
             client.Client.IOControl(
             -1744830452,
             new byte[4] { 0, 0, 0, 0 }, null);

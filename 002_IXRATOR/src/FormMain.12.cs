@@ -5,23 +5,16 @@ using DevExpress.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
-using ss = RENRITIA.Util.SelectionSet;
-using BDM = RENRITIA.Jallavel.Module;
-using L = RENRITIA.DrawLib.Drawing.Line;
 using System.Security.Cryptography;
 using DevExpress.XtraBars.Docking2010.Views;
-using Device = RENRITIA.Jallavel.Device.Device;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using BUser = RENRITIA.Jallavel.Device.User;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.Painters;
 using NavBarGroup = DevExpress.XtraNavBar.NavBarGroup;
 using NavBarItem = DevExpress.XtraNavBar.NavBarItem;
 using NavBar = DevExpress.XtraNavBar.NavBarControl;
-using DataPort = RENRITIA.Jallavel.Device.DataPort;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraNavBar;
@@ -29,7 +22,6 @@ using RENRITIA.DrawLib;
 using RENRITIA.Interfaces;
 using RENRITIA.Utils;
 using System.Drawing;
-using ModuleDescription = RENRITIA.GUI.Library.LibraryItem;
 
 
 namespace IXRATOR

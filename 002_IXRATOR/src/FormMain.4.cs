@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

@@ -339,7 +339,7 @@ namespace IXRATOR
                     CDesignVersion dVer = CDesignLoad.ParseDesignVersion(client.DesignData, 0);
                     if (dVer != null)
                     {
-                        if (!RENRITIA.Interfaces.Global.CCompatible.CheckDesignCompatible(dVer))
+                        if (!CCompatible.CheckDesignCompatible(dVer))
                         {
                             return null;
                         }
@@ -622,7 +622,6 @@ namespace IXRATOR
             Log.Info("App started.");
         }
 
-        const int WM_SIZE = 5;
         const int WM_SYSCOMMAND = 274;
         protected override void WndProc(ref Message m)
         {
@@ -638,14 +637,14 @@ namespace IXRATOR
             else if (m.Msg == WM_SYSCOMMAND)
             {
                 int sysCommand = (int)m.WParam;
-                if (sysCommand == SC_MAXIMIZE || sysCommand == SC_MINIMIZE || sysCommand == SC_RESTORE)
+                if (sysCommand == WindowMsg.SC_MAXIMIZE || sysCommand == WindowMsg.SC_MINIMIZE || sysCommand == WindowMsg.SC_RESTORE)
                 {
                     if (m_bClosingForm)
                         return;
                 }
                 // Sub-dialogs of the active design are hidden on minimize, so they are not left
                 // floating over other windows.
-                if ((int)m.WParam == SC_MINIMIZE)
+                if ((int)m.WParam == WindowMsg.SC_MINIMIZE)
                 {
                     if (ActiveDesignView != null)
                         ActiveDesignView.HideSubControlDialogs();

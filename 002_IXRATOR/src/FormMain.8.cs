@@ -491,7 +491,7 @@ namespace IXRATOR
             // The network service is stopped before switching, so this designer's service is not
             // left running while the sibling designer takes over.
             StopService();
-            Global.DesignerSwitcher.SwitchToDesigner(DesignerType.DM8500Designer);
+            Global.DesignerSwitcher.SwitchToDesigner(DesignerType.JALLAZO);
         }
 
         #region design resource

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -7,7 +9,6 @@ using DevExpress.XtraBars.Docking;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.StyleFormatCondition;
 using DevExpress.XtraVerticalGrid;
 using RENRITIA.Utils;
 using RENRITIA.DrawLib;
@@ -33,6 +34,15 @@ namespace IXRATOR
         /// </summary>
         public bool Exiting = false;
         bool IsComboNodeChangingByCode;
+        /// <summary>
+        /// Skin images by name, filled by LoadSkinIconsImage.
+        /// </summary>
+        public Dictionary<string, Bitmap> Icons = new Dictionary<string, Bitmap>();
+        bool BypassFormatValueChanged;
+        /// <summary>
+        /// Set by CDesignLoad while a design is being loaded.
+        /// </summary>
+        public static bool IsLoadingDesign;
 
         public void OpenDesigner()
         {

@@ -710,7 +710,7 @@ namespace IXRATOR
             if (SelectedPresetRec != EditingPresetRec)
             {
                 string s = string.Format("Preset \"{0} : {1}\" will enter editing mode, continue?", SelectedPresetRec.PresetID, SelectedPresetRec.PresetName);
-                DialogResult r = CMsgBox.ConfirmBox(s);
+                DialogResult r = CMsgBox.ConfirmBox(s, "Confirm");
                 if (r == DialogResult.No)
                     return false;
 
@@ -1399,7 +1399,7 @@ namespace IXRATOR
                 if (HandleChangedEditingPreset() == EnumAskResult.CANCEL) return;
 
             string s = string.Format("Delete preset {0} {1} ?", preset.PresetID, preset.PresetName);
-            DialogResult r = CMsgBox.ConfirmBox(s);
+            DialogResult r = CMsgBox.ConfirmBox(s, "Confirm");
             if (r == DialogResult.Yes)
             {
                 // A new preset was never sent, so it is removed locally without contacting the
@@ -1658,7 +1658,7 @@ namespace IXRATOR
             if (EditingPresetRec != null && EditingPresetRec.Changed)
             {
                 string s = string.Format("There is unsaved preset \"{0} : {1}\".\r\n\r\nSave it?\r\n\r\n(Yes to Save, No to Discard, Cancel to return.)", EditingPresetRec.PresetID, EditingPresetRec.PresetName);
-                DialogResult r = CMsgBox.ConfirmBoxWithCancel(s);
+                DialogResult r = CMsgBox.ConfirmBoxWithCancel(s, "Confirm");
                 if (r == DialogResult.Yes)
                 {
                     SavePreset(EditingPresetRec);

@@ -68,9 +68,9 @@ namespace IXRATOR
         {
             NPresetIDAck = (short)nPresetID;
             if (status == 1)
-                Result = EnumPresetCmdResult.OK;
+                Result = EnumPresetCmdResult.Success;
             else
-                Result = EnumPresetCmdResult.Failed;
+                Result = EnumPresetCmdResult.Fail;
 
             // The callback may run off the UI thread, so Close is marshalled through Invoke.
             this.Invoke(new MethodInvoker(this.Close));
