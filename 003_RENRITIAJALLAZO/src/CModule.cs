@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraVerticalGrid;
 using RENRITIA.Core.Modules;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using DMModuleLib.DataAccess;
 using RENRITIA.Utils;
-using StringUtil = DMModuleLib.StringLib.StringUtil;
 using RENRITIA.DrawLib;
 
 using RENRITIA.JALLAZO;

@@ -53,7 +53,7 @@ namespace RENRITIA.JALLAZO.Extends
         /// 拷贝文件的重复命令：传输下一个文件
         /// </summary>
         /// <returns></returns>
-        protected bool HandleNextFile()
+        protected virtual bool HandleNextFile()
         {
             TP_CopyFile P_CopyFile = m_App.ProcessDict.FindProcess(MyProcessID.CopyFile) as TP_CopyFile;
             if (P_CopyFile != null)
@@ -92,7 +92,7 @@ namespace RENRITIA.JALLAZO.Extends
             base.DoFormClosing();
 
             TProcessBase oProcess;
-            oProcess = m_App.ProcessDict.FindProcess(MyProcessID.CopyFile);
+            oProcess = m_App.ProcessDict.FindProcess(HandledProcessID);
             if (oProcess != null)
                 oProcess.UserCancel = true;
 
@@ -119,6 +119,17 @@ namespace RENRITIA.JALLAZO.Extends
                 return "Copy: " + m_CopyFileList[index].FileTitle;
             }
             return "Copy files...";
+        }
+
+        /// <summary>
+        /// The process whose replies finish a file: copying here, pushing or pulling in the
+        /// subclasses.
+        /// </summary>
+        protected virtual MyProcessID HandledProcessID { get { return C_PointedProcessID; } }
+
+        protected virtual void RaiseHandledFileEvent(TEventMangerJALLAZO eventMgr, TClientDevice dev, TMpdFile handledFile)
+        {
+            eventMgr.RaiseCopyedFileEvent(dev, handledFile);
         }
 
         protected TMpdFile GetCurrentHandleFile()
@@ -163,7 +174,7 @@ namespace RENRITIA.JALLAZO.Extends
         {
             if (m_CopyFileList == null)
                 return;
-            if (processID != MyProcessID.CopyFile)
+            if (processID != HandledProcessID)
                 return;
 
             // 取当前设备号
@@ -183,7 +194,7 @@ namespace RENRITIA.JALLAZO.Extends
             handledFile.ErrorMsg = msg;
             handledFile.IsHandledOK = OK;
             m_CopyFileList.HandledFileCount++;
-            eventMgr.RaiseCopyedFileEvent(dev, handledFile);
+            RaiseHandledFileEvent(eventMgr, dev, handledFile);
 
             // Check over
             if (this.m_CopyFileList.HandledFileCount >= this.m_CopyFileList.Count)
