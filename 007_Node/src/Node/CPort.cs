@@ -73,7 +73,7 @@ namespace Node {
     [NonSerialized] private List<CLink> myLinks = new List<CLink>();
     private int myFromSpot = Spot.NoSpot, myToSpot = Spot.NoSpot, myWhichSide;
     private float myEndSegmentLength = 10;
-    private bool myValidFrom = true, myValidTo = true, myValidSingleLink, myAutoRescales = true, myTempSelected, myInsideCollapsed;
+    private bool myValidFrom = true, myValidTo = true, myValidSingleLink, myAutoRescales = true, myInsideCollapsed;
     private CPortStyle myStyle = CPortStyle.Object;
     private CObject myPortObject;
 
@@ -91,8 +91,11 @@ namespace Node {
     public int DestinationLinksCount { get { return DestinationLinks.Count; } }
     /// <summary>Removes every link of this port from the diagram.</summary>
     public void ClearLinks() { foreach (CLink l in myLinks.ToArray()) l.Remove(); myLinks.Clear(); }
-    /// <summary>Re-routes every link of this port.</summary>
-    public void UpdateLinks() { foreach (CLink l in myLinks.ToArray()) l.CalculateStroke(); }
+    /// <summary>Re-routes every link of this port, or queues them while the document suspends routing.</summary>
+    public void UpdateLinks() {
+      CDocument d = Document;
+      foreach (CLink l in myLinks.ToArray()) if (d != null && d.SuspendsRouting) d.DelayedRoutings.Add(l); else l.CalculateStroke();
+    }
 
     /// <summary>Tells the links of this port about a change of the port (same arguments as Changed).</summary>
     public void LinksOnPortChanged(int subhint, int oldI, object oldVal, RectangleF oldRect, int newI, object newVal, RectangleF newRect) {
@@ -137,7 +140,8 @@ namespace Node {
     public int WhichSideReversed { get { return myWhichSide ^ 1; } }
     /// <summary>Position along the side: Y for left and right ports, X for top and bottom ones.</summary>
     public double SortedKey { get { PointF c = Center; return myWhichSide <= 1 ? c.Y : c.X; } }
-    public bool TempSelected { get { return myTempSelected; } set { myTempSelected = value; } }
+    /// <summary>Whether the port is among the ports picked in its document's view.</summary>
+    public bool TempSelected { get { CDocument d = Document; return d != null && d.View != null && d.View.PortSelection.Contains(this); } }
     public int FromSpot { get { return myFromSpot; } set { myFromSpot = value; } }
     public int ToSpot { get { return myToSpot; } set { myToSpot = value; } }
     public float EndSegmentLength { get { return myEndSegmentLength; } set { myEndSegmentLength = value; } }

@@ -68,14 +68,17 @@ namespace DevExpress.XtraEditors
                 return;
             }
             lastValidText = text;
+            object before = EditValue;
             OnTextTyped(text);
-            OnTextChanged(EventArgs.Empty);
+            // A changed value raises TextChanged with EditValueChanged.
+            if (Equals(before, EditValue)) OnTextChanged(EventArgs.Empty);
         }
 
         /// <summary>Takes typed text as the value; editors with a typed value parse it when validated.</summary>
         protected virtual void OnTextTyped(string text)
         {
             if (Properties.Mask.MaskType == MaskType.None) SetEditValue(text, false);
+            else if (Properties.Mask.IsMatch(text)) SetEditValue(ParseText(text), false);
         }
 
         protected override void CommitInner()
@@ -219,7 +222,6 @@ namespace DevExpress.XtraEditors
         }
 
         public event ButtonPressedEventHandler ButtonClick { add { Properties.ButtonClick += value; } remove { Properties.ButtonClick -= value; } }
-        public event ButtonPressedEventHandler ButtonPressed { add { Properties.ButtonPressed += value; } remove { Properties.ButtonPressed -= value; } }
     }
 
     public class PopupBaseEdit : ButtonEdit
@@ -230,7 +232,6 @@ namespace DevExpress.XtraEditors
         public virtual bool IsPopupOpen => false;
         public virtual void ShowPopup() { }
         public virtual void ClosePopup() { }
-        public void CancelPopup() { ClosePopup(); }
 
         public override void PerformClick(EditorButton button)
         {
@@ -430,7 +431,6 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The row of the data source that holds a value, or null.</summary>
         public object GetSelectedDataRow() { return FindRow(Properties, EditValue); }
-        public object GetColumnValue(string fieldName) { object row = GetSelectedDataRow(); return row == null ? null : GetMember(row, fieldName); }
 
         static string ValueMemberOf(RepositoryItemLookUpEdit p) { return p.ValueMember.Length > 0 ? p.ValueMember : p.DisplayMember; }
 

@@ -23,7 +23,6 @@ namespace DevExpress.XtraGrid.Views.Grid
     public enum DrawFocusRectStyle { None, CellFocus, RowFocus, RowFullFocus }
     public enum GridMenuType { User, Summary, Column, Group, Row }
     public enum GridMultiSelectMode { RowSelect, CellSelect }
-    public enum NewItemRowPosition { None, Top, Bottom }
 
     public class GridView : ColumnView
     {
@@ -35,7 +34,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         Control editor;
         int editRow;
         GridColumn editColumn;
-        object editValue;
         int lastTopRow, lastLeftCoord;
 
         public GridView()
@@ -108,9 +106,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     GridColumn c = shown[i];
                     dc.HeaderText = c.GetCaption();
                     dc.Name = c.Name;
-                    dc.ToolTipText = c.ToolTip ?? "";
                     dc.Resizable = c.OptionsColumn.AllowSize && OptionsCustomization.AllowColumnResizing ? DataGridViewTriState.True : DataGridViewTriState.False;
-                    dc.Frozen = c.Fixed;
                     dc.Width = Math.Max(c.Width, dc.MinimumWidth);
                 }
                 FitColumns();
@@ -136,13 +132,25 @@ namespace DevExpress.XtraGrid.Views.Grid
             dgv.AllowUserToResizeColumns = OptionsCustomization.AllowColumnResizing;
             dgv.AllowUserToResizeRows = OptionsCustomization.AllowRowSizing;
             dgv.AutoSizeRowsMode = OptionsView.RowAutoHeight ? DataGridViewAutoSizeRowsMode.AllCells : DataGridViewAutoSizeRowsMode.None;
-            dgv.RowTemplate.Height = rowHeight > 0 ? rowHeight : dgv.Font.Height + 7;
+            int height = rowHeight > 0 ? rowHeight : dgv.Font.Height + 7;
+            if (dgv.RowTemplate.Height != height)
+            {
+                dgv.RowTemplate.Height = height;
+                if (dgv.RowCount > 0)
+                {
+                    // the rows are made again from the template
+                    bool was = syncing;
+                    syncing = true;
+                    int n = dgv.RowCount;
+                    dgv.RowCount = 0;
+                    dgv.RowCount = n;
+                    MoveCurrentCell();
+                    syncing = was;
+                }
+            }
             dgv.MultiSelect = OptionsSelection.MultiSelect;
             dgv.SelectionMode = OptionsSelection.MultiSelect && OptionsSelection.MultiSelectMode == GridMultiSelectMode.CellSelect
                 ? DataGridViewSelectionMode.CellSelect : DataGridViewSelectionMode.FullRowSelect;
-            dgv.CellBorderStyle = OptionsView.ShowHorizontalLines == DefaultBoolean.False
-                ? (OptionsView.ShowVerticalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.None : DataGridViewCellBorderStyle.SingleVertical)
-                : (OptionsView.ShowVerticalLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.SingleHorizontal : DataGridViewCellBorderStyle.Single);
             ScrollBars bars = ScrollBars.None;
             if (horz != ScrollVisibility.Never && !OptionsView.ColumnAutoWidth) bars |= ScrollBars.Horizontal;
             if (vert != ScrollVisibility.Never) bars |= ScrollBars.Vertical;
@@ -208,7 +216,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int GetFocusedDataSourceRowIndex() { return GetDataSourceRowIndex(focusedRow); }
         public object GetFocusedValue() { return GetRowCellValue(focusedRow, focusedColumn); }
         public void SetFocusedValue(object value) { SetRowCellValue(focusedRow, focusedColumn, value); }
-        public string GetFocusedDisplayText() { return GetRowCellDisplayText(focusedRow, focusedColumn); }
 
         void SetFocus(int row, GridColumn column)
         {
@@ -267,13 +274,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!OptionsSelection.MultiSelect) return rowHandle == focusedRow;
             return dgv.Rows[rowHandle].Selected || dgv.Rows.SharedRow(rowHandle).Selected;
         }
-        public GridColumn[] GetSelectedCells(int rowHandle)
-        {
-            var cells = new List<GridColumn>();
-            if (IsValidRowHandle(rowHandle))
-                for (int i = 0; i < dgv.Columns.Count; i++) if (dgv[i, rowHandle].Selected) cells.Add(ColumnAt(i));
-            return cells.ToArray();
-        }
         internal void OnSelectionChanged() { if (!syncing) RaiseSelectionChanged(); }
 
         // ---- scrolling ----
@@ -287,8 +287,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return dgv.HorizontalScrollingOffset; }
             set { dgv.ScrollTo(value); }
         }
-        public void MakeRowVisible(int rowHandle) { if (IsValidRowHandle(rowHandle) && !IsRowVisible(rowHandle)) TopRowIndex = rowHandle; }
-        public bool IsRowVisible(int rowHandle) { return IsValidRowHandle(rowHandle) && dgv.Rows[rowHandle].Displayed; }
 
         internal void OnScroll()
         {
@@ -328,7 +326,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 default:
                     hi.HitTest = dgv.ClientRectangle.Contains(pt) ? GridHitTest.EmptyRow : GridHitTest.None; break;
             }
-            hi.View = this;
             return hi;
         }
         public GridHitInfo CalcHitInfo(int x, int y) { return CalcHitInfo(new Point(x, y)); }
@@ -366,10 +363,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             get { foreach (Control c in dgv.Controls) if (c is System.Windows.Forms.VScrollBar && c.Visible) return true; return false; }
         }
-        internal bool HorizontalScrollBarShown
-        {
-            get { foreach (Control c in dgv.Controls) if (c is System.Windows.Forms.HScrollBar && c.Visible) return true; return false; }
-        }
 
         protected override void OnRowChanged(int rowHandle)
         {
@@ -377,31 +370,29 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // ---- drawing ----
-        /// <summary>The appearance a cell is drawn with: row, even/odd, column, focus and selection, then the style events.</summary>
+        /// <summary>The appearance a cell is drawn with: row, column, selection and focus (highlighted), then the style events.</summary>
         internal AppearanceObject CellAppearance(int row, GridColumn column, out bool focusedCell)
         {
             var app = new AppearanceObject();
             app.Assign(Appearance.Row);
-            if (OptionsView.EnableAppearanceEvenRow && row % 2 == 0) Merge(app, Appearance.EvenRow);
-            if (OptionsView.EnableAppearanceOddRow && row % 2 == 1) Merge(app, Appearance.OddRow);
             Merge(app, column.AppearanceCell);
-            bool isFocusedRow = row == focusedRow && dgv.ContainsFocus || row == focusedRow && !OptionsSelection.EnableAppearanceHideSelection;
+            bool isFocusedRow = row == focusedRow && (dgv.ContainsFocus || !OptionsSelection.EnableAppearanceHideSelection);
             focusedCell = row == focusedRow && column == focusedColumn && FocusRectStyle == DrawFocusRectStyle.CellFocus;
             bool selected = OptionsSelection.MultiSelect && IsRowSelected(row) && row != focusedRow;
-            if (selected) Merge(app, Appearance.SelectedRow, SystemColors.Highlight, SystemColors.HighlightText);
-            if (isFocusedRow && OptionsSelection.EnableAppearanceFocusedRow) Merge(app, Appearance.FocusedRow, SystemColors.Highlight, SystemColors.HighlightText);
-            if (focusedCell && dgv.ContainsFocus && OptionsSelection.EnableAppearanceFocusedCell) Merge(app, Appearance.FocusedCell);
+            if (selected || isFocusedRow && OptionsSelection.EnableAppearanceFocusedRow)
+            {
+                app.BackColor = SystemColors.Highlight;
+                app.ForeColor = SystemColors.HighlightText;
+            }
             if (RowStyle != null) RowStyle(this, new RowStyleEventArgs(row, app));
             if (RowCellStyle != null) RowCellStyle(this, new RowCellStyleEventArgs(row, column, app, GetRowCellValue(row, column)));
             return app;
         }
 
-        static void Merge(AppearanceObject target, AppearanceObject source, Color defaultBack = default(Color), Color defaultFore = default(Color))
+        static void Merge(AppearanceObject target, AppearanceObject source)
         {
             if (source.Options.UseBackColor && !source.BackColor.IsEmpty) target.BackColor = source.BackColor;
-            else if (!defaultBack.IsEmpty) target.BackColor = defaultBack;
             if (source.Options.UseForeColor && !source.ForeColor.IsEmpty) target.ForeColor = source.ForeColor;
-            else if (!defaultFore.IsEmpty) target.ForeColor = defaultFore;
             if (source.Options.UseFont) target.Font = source.Font;
             if (source.Options.UseTextOptions)
             {
@@ -451,6 +442,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                 e.Graphics.SetClip(bounds);
                 try
                 {
+                    // the background first, then the custom draw, then the editor's content over what it drew
+                    Color back = appearance.GetBackColor();
+                    if (back.IsEmpty) back = dgv.DefaultCellStyle.BackColor;
+                    using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, bounds);
                     if (CustomDrawCell != null)
                     {
                         var args = new RowCellCustomDrawEventArgs(cache, bounds, appearance, row, column, value, text);
@@ -458,13 +453,17 @@ namespace DevExpress.XtraGrid.Views.Grid
                         text = args.DisplayText;
                         if (args.Handled)
                         {
+                            e.Paint(bounds, DataGridViewPaintParts.Border);
                             e.Handled = true;
                             return;
                         }
+                        Color changed = appearance.GetBackColor();
+                        if (!changed.IsEmpty && changed != back)
+                        {
+                            back = changed;
+                            using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, bounds);
+                        }
                     }
-                    Color back = appearance.GetBackColor();
-                    if (back.IsEmpty) back = dgv.DefaultCellStyle.BackColor;
-                    using (var b = new SolidBrush(back)) e.Graphics.FillRectangle(b, bounds);
                     RepositoryItem item = GetCellEdit(row, column, false);
                     Rectangle content = Rectangle.Inflate(bounds, -2, 0);
                     if (item is RepositoryItemCheckEdit check)
@@ -574,7 +573,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         bool CanEdit(GridColumn column)
         {
             return OptionsBehavior.Editable && !OptionsBehavior.ReadOnly && column != null
-                && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly && IsValidRowHandle(focusedRow);
+                && column.OptionsColumn.AllowEdit && IsValidRowHandle(focusedRow);
         }
 
         public override DevExpress.XtraEditors.BaseEdit ActiveEditor => editor as BaseEdit;
@@ -589,17 +588,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             RepositoryItem item = GetCellEdit(row, column, true);
             if (item != null && item.ReadOnly) return;
             object value = GetRowCellValue(row, column);
-            if (item is RepositoryItemCheckEdit check)
-            {
-                bool on = !IsChecked(check, value);
-                object newValue = value is bool || value == null || check.ValueChecked == null ? (object)on : on ? check.ValueChecked : check.ValueUnchecked;
-                RaiseCellValueChanging(new CellValueChangedEventArgs(row, column, newValue));
-                if (!Equals(GetRowCellValue(row, column), newValue)) SetRowCellValue(row, column, newValue);
-                return;
-            }
             editRow = row;
             editColumn = column;
-            editValue = value;
             Control c;
             if (item != null)
             {
@@ -653,12 +643,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             if (editor == null) return true;
             object value = EditorValue;
-            if (Equals(Convert.ToString(value), Convert.ToString(editValue)) && editor is TextBox) return true;
-            if (Equals(value, editValue)) return true;
+            object current = GetRowCellValue(editRow, editColumn);
+            if (editor is TextBox && Equals(Convert.ToString(value), GetRowCellDisplayText(editRow, editColumn))) return true;
+            if (Equals(value, current)) return true;
             try
             {
                 SetRowCellValue(editRow, editColumn, value);
-                editValue = value;
                 return true;
             }
             catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
@@ -687,22 +677,44 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         // ---- mouse ----
+        /// <summary>A press on a cell focuses it; on a check cell it opens the check editor and hands it the press,
+        /// which toggles it unless a handler of the editor's MouseDown marks the press handled.</summary>
         internal void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
         {
             if (e.RowIndex < 0) return;
-            if (e.Button == MouseButtons.Left && e.ColumnIndex >= 0)
-            {
-                GridColumn column = ColumnAt(e.ColumnIndex);
-                if (column != null && !column.OptionsColumn.AllowFocus) return;
-            }
-            var hi = CalcHitInfo(dgv.PointToClient(Control.MousePosition));
-            var args = new RowClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, hi.HitPoint.X, hi.HitPoint.Y, 0), e.RowIndex);
+            Rectangle cell = dgv.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
+            var args = new RowClickEventArgs(new DXMouseEventArgs(e.Button, e.Clicks, cell.X + e.X, cell.Y + e.Y, 0), e.RowIndex);
             RowClick?.Invoke(this, args);
+            if (e.ColumnIndex < 0 || e.Button != MouseButtons.Left || args.Handled) return;
+            GridColumn column = ColumnAt(e.ColumnIndex);
+            if (column == null || !column.OptionsColumn.AllowFocus) return;
+            SetFocus(e.RowIndex, column);
+            if (!(GetCellEdit(e.RowIndex, column, true) is RepositoryItemCheckEdit)) return;
+            ShowEditor();
+            if (editor is CheckEdit check)
+            {
+                var press = new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, 0);
+                check.Properties.RaiseMouseDown(check, press);
+                if (!press.Handled) check.Toggle();
+            }
+        }
+        internal void OnCellMouseUp(DataGridViewCellMouseEventArgs e)
+        {
+            if (editor is CheckEdit check && e.RowIndex == editRow && ColumnAt(e.ColumnIndex) == editColumn)
+                check.Properties.RaiseMouseUp(check, new DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, 0));
         }
         internal void OnCellClick(DataGridViewCellEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.RowIndex != focusedRow || ColumnAt(e.ColumnIndex) != focusedColumn) return;
-            if (editor == null) ShowEditor();
+            if (editor == null && !(GetCellEdit(e.RowIndex, focusedColumn, true) is RepositoryItemCheckEdit)) ShowEditor();
+        }
+        /// <summary>Space on a check cell toggles it through its editor.</summary>
+        internal bool ToggleFocusedCheck()
+        {
+            if (!IsValidRowHandle(focusedRow) || focusedColumn == null || !(GetCellEdit(focusedRow, focusedColumn, true) is RepositoryItemCheckEdit)) return false;
+            ShowEditor();
+            (editor as CheckEdit)?.Toggle();
+            return true;
         }
         internal void OnMouseUp(MouseEventArgs e)
         {
@@ -747,6 +759,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnSelectionChanged(EventArgs e) { base.OnSelectionChanged(e); view.OnSelectionChanged(); Invalidate(); }
         protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e) { base.OnCellPainting(e); if (!e.Handled) view.PaintCell(e); }
         protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e) { base.OnCellMouseDown(e); view.OnCellMouseDown(e); }
+        protected override void OnCellMouseUp(DataGridViewCellMouseEventArgs e) { base.OnCellMouseUp(e); view.OnCellMouseUp(e); }
         protected override void OnCellClick(DataGridViewCellEventArgs e) { base.OnCellClick(e); view.OnCellClick(e); }
         protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); view.OnMouseUp(e); }
         protected override void OnScroll(ScrollEventArgs e) { base.OnScroll(e); view.OnScroll(); }
@@ -766,12 +779,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             base.OnKeyPress(e);
-            if (!e.Handled && !char.IsControl(e.KeyChar) && !view.IsEditing)
+            if (!e.Handled && !char.IsControl(e.KeyChar) && e.KeyChar != ' ' && !view.IsEditing)
             {
                 view.ShowEditor();
                 if (view.IsEditing && Controls.Count > 0 && Controls[Controls.Count - 1] is TextBox tb) { tb.Text = e.KeyChar.ToString(); tb.SelectionStart = 1; e.Handled = true; }
             }
-            else if (e.KeyChar == ' ' && !view.IsEditing) view.ShowEditor();
+            else if (e.KeyChar == ' ' && !view.IsEditing) e.Handled = view.ToggleFocusedCheck();
         }
         protected override void OnCellValueNeeded(DataGridViewCellValueEventArgs e)
         {
@@ -799,25 +812,13 @@ namespace DevExpress.XtraGrid.Views.Grid
     public class GridOptionsView : ViewOptionsBase
     {
         bool showIndicator = true, showColumnHeaders = true, columnAutoWidth = true, rowAutoHeight;
-        DefaultBoolean showHorz = DefaultBoolean.Default, showVert = DefaultBoolean.Default;
         public bool ShowIndicator { get { return showIndicator; } set { Set(ref showIndicator, value); } }
         public bool ShowColumnHeaders { get { return showColumnHeaders; } set { Set(ref showColumnHeaders, value); } }
         public bool ColumnAutoWidth { get { return columnAutoWidth; } set { Set(ref columnAutoWidth, value); } }
         public bool RowAutoHeight { get { return rowAutoHeight; } set { Set(ref rowAutoHeight, value); } }
-        public DefaultBoolean ShowHorizontalLines { get { return showHorz; } set { Set(ref showHorz, value); } }
-        public DefaultBoolean ShowVerticalLines { get { return showVert; } set { Set(ref showVert, value); } }
-        public bool ShowHorzLines { get { return showHorz != DefaultBoolean.False; } set { ShowHorizontalLines = value ? DefaultBoolean.True : DefaultBoolean.False; } }
-        public bool ShowVertLines { get { return showVert != DefaultBoolean.False; } set { ShowVerticalLines = value ? DefaultBoolean.True : DefaultBoolean.False; } }
         public bool ShowGroupPanel { get; set; } = true;
-        public bool ShowFooter { get; set; }
-        public bool ShowAutoFilterRow { get; set; }
-        public bool ShowDetailButtons { get; set; } = true;
-        public bool EnableAppearanceEvenRow { get; set; }
-        public bool EnableAppearanceOddRow { get; set; }
         public GroupFooterShowMode GroupFooterShowMode { get; set; } = GroupFooterShowMode.VisibleIfExpanded;
         public ShowFilterPanelMode ShowFilterPanelMode { get; set; }
-        public NewItemRowPosition NewItemRowPosition { get; set; }
-        public GridAnimationType AnimationType { get; set; }
     }
 
     public class GridOptionsCustomization : ViewOptionsBase
@@ -849,7 +850,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool UseTabKey { get; set; } = true;
         public bool AutoMoveRowFocus { get; set; } = true;
         public bool UseOfficePageNavigation { get; set; } = true;
-        public bool EnterMoveNextColumn { get; set; }
     }
 
     public class GridOptionsSelection : ColumnViewOptionsSelection
