@@ -108,7 +108,7 @@ namespace DevExpress.XtraEditors
                     int index = i;
                     RadioGroupItem item = Properties.Items[i];
                     var rb = new RadioButton { Text = item.Description, Enabled = item.Enabled, AutoCheck = false, Tag = item };
-                    rb.Click += (s, e) => { if (!Properties.ReadOnly) SetEditValue(Properties.Items[index].Value, false); UpdateInner(); };
+                    rb.Click += (s, e) => { if (!Properties.ReadOnly) SelectIndex(index, false); };
                     HookChild(rb);
                     inner.Controls.Add(rb);
                 }
@@ -133,20 +133,41 @@ namespace DevExpress.XtraEditors
 
         protected override void ShowValue(object value)
         {
-            int sel = Properties.Items.GetItemIndexByValue(value);
-            for (int i = 0; i < inner.Controls.Count; i++) ((RadioButton)inner.Controls[i]).Checked = i == sel;
+            for (int i = 0; i < inner.Controls.Count; i++) ((RadioButton)inner.Controls[i]).Checked = i == selectedIndex;
+        }
+
+        int selectedIndex = -1;
+        bool selecting;
+
+        /// <summary>Selects an item; items may share a value (null), so the index is kept apart from EditValue.</summary>
+        void SelectIndex(int index, bool fromCode)
+        {
+            if (index < 0 || index >= Properties.Items.Count) index = -1;
+            int old = selectedIndex;
+            object value = index >= 0 ? Properties.Items[index].Value : null;
+            bool changed = !Equals(EditValue, value);
+            selecting = true;
+            try
+            {
+                selectedIndex = index;
+                if (changed && !SetEditValue(value, fromCode)) selectedIndex = old;
+            }
+            finally { selecting = false; }
+            UpdateInner();
+            if (!changed && selectedIndex != old) Properties.RaiseSelectedIndexChanged(this);
         }
 
         protected override void OnEditValueChanged()
         {
+            if (!selecting) selectedIndex = Properties.Items.GetItemIndexByValue(EditValue);
             base.OnEditValueChanged();
             Properties.RaiseSelectedIndexChanged(this);
         }
 
         public int SelectedIndex
         {
-            get { return Properties.Items.GetItemIndexByValue(EditValue); }
-            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+            get { return selectedIndex; }
+            set { if (value != selectedIndex) SelectIndex(value, true); }
         }
 
         public event EventHandler SelectedIndexChanged { add { Properties.SelectedIndexChanged += value; } remove { Properties.SelectedIndexChanged -= value; } }

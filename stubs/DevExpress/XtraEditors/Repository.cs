@@ -259,12 +259,12 @@ namespace DevExpress.XtraEditors.Repository
         public bool UseDropDownRowsAsMaxCount { get; set; }
         public bool ShowFooter { get; set; } = true;
 
-        /// <summary>The display text of the row whose value member equals the value.</summary>
+        /// <summary>The display text of the row whose value member equals the value; empty when no row holds it.</summary>
         public override string GetDisplayText(object editValue)
         {
             object row = LookUpEdit.FindRow(this, editValue);
             if (row != null) return Convert.ToString(LookUpEdit.GetMember(row, DisplayMember.Length > 0 ? DisplayMember : ValueMember));
-            return base.GetDisplayText(editValue);
+            return editValue == null || editValue is DBNull ? NullText : "";
         }
     }
 
