@@ -246,8 +246,10 @@ namespace RENRITIA.Upgrade.JALLAZO
             {
                 if (Udp != null)
                 {
-                    Udp.Close();
+                    // Cleared before closing, so a pending UdpReadCallback does not re-arm on the closed socket.
+                    var udp = Udp;
                     Udp = null;
+                    udp.Close();
 
                     Utils.Log.Info("UDP Server stopped.");
                 }
