@@ -316,7 +316,7 @@ namespace DevExpress.XtraBars
         internal void PlaceBars()
         {
             if (initCount > 0 || form == null) return;
-            if (DockControls.Count == 0)
+            if (DockControls.Count == 0 && Bars.Count > 0)
             {
                 foreach (var dock in new[] { DockStyle.Top, DockStyle.Bottom, DockStyle.Left, DockStyle.Right })
                 {
