@@ -184,7 +184,11 @@ namespace DevExpress.XtraGrid.Views.Base
             if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted
                 || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
                 props = ItemProperties(list);
-            OnDataChanged();
+            // one row's values changed: without sorting only that row is drawn again
+            if (e.ListChangedType == ListChangedType.ItemChanged && order == null && e.NewIndex >= 0)
+                OnRowChanged(e.NewIndex);
+            else
+                OnDataChanged();
         }
 
         /// <summary>The rows or fields changed: the rows are sorted again and the view redraws with the new count.</summary>

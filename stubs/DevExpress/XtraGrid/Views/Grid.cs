@@ -87,10 +87,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             syncing = true;
             try
             {
-                CancelEditor();
                 List<GridColumn> shown = Columns.VisibleColumns;
                 bool same = dgv.Columns.Count == shown.Count;
                 for (int i = 0; same && i < shown.Count; i++) same = dgv.Columns[i].Tag == shown[i];
+                if (!same || editor != null && (editRow >= RowCount || !shown.Contains(editColumn))) CancelEditor();
                 if (!same)
                 {
                     dgv.Columns.Clear();
@@ -118,6 +118,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (focusedColumn != null && !focusedColumn.Visible) focusedColumn = null;
                 if (focusedColumn == null && shown.Count > 0) focusedColumn = shown[0];
                 MoveCurrentCell();
+                PlaceEditor();
                 dgv.Invalidate();
                 if (countChanged) RowCountChanged?.Invoke(this, EventArgs.Empty);
             }
