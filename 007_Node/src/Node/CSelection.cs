@@ -19,6 +19,14 @@ namespace Node {
     public CObject HandledObject { get { return myHandled; } }
     public CObject SelectedObject { get { return mySelected; } }
     CObject IHandle.CObject { get { return this; } }
+    /// <summary>Drawn in the view's selection colour, or its no-focus colour while it has no focus.</summary>
+    public override void Paint(Graphics g, CView view) {
+      Color c = view == null ? Color.Blue : view.ContainsFocus ? view.PrimarySelectionColor : view.NoFocusSelectionColor;
+      GraphicsPath path = GetPath();
+      if (HandleID == 0) { using (Pen p = new Pen(c, PenWidth)) g.DrawPath(p, path); return; }
+      using (Brush b = new SolidBrush(Filled ? c : Color.White)) g.FillPath(b, path);
+      if (Pen != null) g.DrawPath(Pen, path);
+    }
     public override GraphicsPath MakePath() {
       if (!Diamond) return base.MakePath();
       RectangleF r = Bounds;

@@ -300,6 +300,8 @@ namespace Node {
       DocPosition = new PointF(myOrigin.X, DocumentTopLeft.Y + e.NewValue / myDocScale);
     }
     protected override void OnResize(EventArgs e) { base.OnResize(e); LayoutScrollBars(true); }
+    protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Invalidate(); }
+    protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
 
     /// <summary>Scrolls while the pointer is near an edge during a drag.</summary>
     public void DoAutoScroll(Point viewPoint) {
