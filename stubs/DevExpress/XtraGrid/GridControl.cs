@@ -17,31 +17,24 @@ namespace DevExpress.XtraGrid
     public class GridControl : Control, ISupportInitialize
     {
         public const int InvalidRowHandle = -2147483648;
-        public const int NewItemRowHandle = -2147483647;
-        public const int AutoFilterRowHandle = -2147483646;
 
         BaseView mainView;
         object dataSource;
-        string dataMember = "";
         Control hosted;
         int updateCount;
 
         public GridControl()
         {
             ViewCollection = new ViewRepositoryCollection(this);
-            LevelTree = new GridLevelTree(this);
-            SetStyle(ControlStyles.Selectable, false);
+            LevelTree = new GridLevelNode();
             Size = new Size(400, 200);
         }
 
         public ViewRepositoryCollection ViewCollection { get; }
-        public GridLevelTree LevelTree { get; }
+        /// <summary>The master-detail levels the designers declare; the stand-in shows the main level.</summary>
+        public GridLevelNode LevelTree { get; }
         public RepositoryItemCollection RepositoryItems { get; } = new RepositoryItemCollection();
-        public PersistentRepository ExternalRepository { get; set; }
         public DevExpress.Utils.Menu.IDXMenuManager MenuManager { get; set; }
-        public DevExpress.Utils.ToolTipController ToolTipController { get; set; }
-        public bool UseEmbeddedNavigator { get; set; }
-        public bool ShowOnlyPredefinedDetails { get; set; }
 
         /// <summary>The view shown; made on first use (a GridView) when none was given.</summary>
         public BaseView MainView
@@ -60,7 +53,6 @@ namespace DevExpress.XtraGrid
             }
         }
         public BaseView DefaultView => MainView;
-        public BaseView FocusedView => mainView;
 
         public object DataSource
         {
@@ -71,12 +63,6 @@ namespace DevExpress.XtraGrid
                 DataSourceChanged();
             }
         }
-        public string DataMember
-        {
-            get { return dataMember; }
-            set { dataMember = value ?? ""; DataSourceChanged(); }
-        }
-
         void DataSourceChanged()
         {
             if (updateCount == 0 && mainView != null) mainView.OnDataSourceChanged();
@@ -116,7 +102,7 @@ namespace DevExpress.XtraGrid
 
         void Hook(Control c)
         {
-            c.MouseDown += ChildMouseDown; c.MouseUp += ChildMouseUp; c.MouseMove += ChildMouseMove;
+            if (!(c is Views.Grid.GridViewGrid)) { c.MouseDown += ChildMouseDown; c.MouseUp += ChildMouseUp; c.MouseMove += ChildMouseMove; }
             c.MouseWheel += ChildMouseWheel; c.MouseLeave += ChildMouseLeave; c.MouseEnter += ChildMouseEnter;
             c.Click += ChildClick; c.DoubleClick += ChildDoubleClick; c.MouseClick += ChildMouseClick; c.MouseDoubleClick += ChildMouseDoubleClick;
             c.KeyDown += ChildKeyDown; c.KeyUp += ChildKeyUp; c.KeyPress += ChildKeyPress;
@@ -133,11 +119,15 @@ namespace DevExpress.XtraGrid
             c.DragEnter -= ChildDragEnter; c.DragOver -= ChildDragOver; c.DragDrop -= ChildDragDrop; c.DragLeave -= ChildDragLeave;
         }
 
-        // The hosted control fills the grid, so its coordinates are the grid's.
-        static DevExpress.Utils.DXMouseEventArgs Dx(MouseEventArgs e) { return new DevExpress.Utils.DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta); }
-        void ChildMouseDown(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseDown(a); if (!a.Handled) OnMouseDown(a); }
-        void ChildMouseUp(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseUp(a); if (!a.Handled) OnMouseUp(a); }
-        void ChildMouseMove(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseMove(a); if (!a.Handled) OnMouseMove(a); }
+        // The hosted control fills the grid, so its coordinates are the grid's. A handler that marks the
+        // DXMouseEventArgs handled keeps the view's own handling of the press or move from running.
+        static DevExpress.Utils.DXMouseEventArgs Dx(MouseEventArgs e) { return e as DevExpress.Utils.DXMouseEventArgs ?? new DevExpress.Utils.DXMouseEventArgs(e.Button, e.Clicks, e.X, e.Y, e.Delta); }
+        internal bool RaiseMouseDown(MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseDown(a); if (!a.Handled) OnMouseDown(a); return a.Handled; }
+        internal bool RaiseMouseUp(MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseUp(a); if (!a.Handled) OnMouseUp(a); return a.Handled; }
+        internal bool RaiseMouseMove(MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseMove(a); if (!a.Handled) OnMouseMove(a); return a.Handled; }
+        void ChildMouseDown(object s, MouseEventArgs e) { RaiseMouseDown(e); }
+        void ChildMouseUp(object s, MouseEventArgs e) { RaiseMouseUp(e); }
+        void ChildMouseMove(object s, MouseEventArgs e) { RaiseMouseMove(e); }
         void ChildMouseWheel(object s, MouseEventArgs e) { var a = Dx(e); mainView?.RaiseMouseWheel(a); if (!a.Handled) OnMouseWheel(a); }
         void ChildMouseLeave(object s, EventArgs e) { mainView?.RaiseMouseLeave(e); OnMouseLeave(e); }
         void ChildMouseEnter(object s, EventArgs e) { mainView?.RaiseMouseEnter(e); OnMouseEnter(e); }
@@ -162,6 +152,7 @@ namespace DevExpress.XtraGrid
         }
 
         public override bool Focused => base.Focused || (hosted != null && hosted.ContainsFocus);
+        protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); hosted?.Focus(); }
 
         bool loaded;
         /// <summary>Called once, when the grid is first shown with its views and data in place.</summary>
@@ -192,33 +183,16 @@ namespace DevExpress.XtraGrid
         public void Remove(BaseView view) { List.Remove(view); }
     }
 
-    /// <summary>One level of the grid's master-detail tree: a relation name and the view that shows it.</summary>
+    /// <summary>One level of the grid's master-detail tree, named by the relation that leads to it.</summary>
     public class GridLevelNode
     {
         public string RelationName { get; set; } = "";
-        public BaseView LevelTemplate { get; set; }
         public GridLevelNodeCollection Nodes { get; } = new GridLevelNodeCollection();
-        public bool IsRootLevel => false;
     }
 
     public class GridLevelNodeCollection : CollectionBase
     {
         public GridLevelNode this[int index] => (GridLevelNode)List[index];
-        public GridLevelNode Add(string relationName, BaseView template)
-        {
-            var n = new GridLevelNode { RelationName = relationName, LevelTemplate = template };
-            List.Add(n);
-            return n;
-        }
-        public void Add(GridLevelNode node) { List.Add(node); }
         public void AddRange(GridLevelNode[] nodes) { foreach (GridLevelNode n in nodes) List.Add(n); }
-    }
-
-    /// <summary>The root of the level tree: its template is the grid's main view.</summary>
-    public class GridLevelTree : GridLevelNode
-    {
-        readonly GridControl grid;
-        internal GridLevelTree(GridControl grid) { this.grid = grid; }
-        public new bool IsRootLevel => true;
     }
 }
