@@ -4,11 +4,7 @@ using System.IO;
 using System.Xml.Serialization;
 using Node;
 
-#if JALLAZO
 namespace RENRITIA.JALLAZO
-#else
-namespace IXRATOR
-#endif
 {
     /// <summary>
     /// 数字数据类型

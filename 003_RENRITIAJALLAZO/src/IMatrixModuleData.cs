@@ -21,9 +21,12 @@ namespace IXRATOR
 
         void SetInput_I_Level_dB(int nIndex, decimal value);
 
+#if JALLAZO
+        // Pan exists only on the JALLAZO (DM8500) stereo mixers.
         decimal GetInput_I_Pan(int nIndex);
 
         void SetInput_I_Pan(int nIndex, decimal value);
+#endif
 
         bool GetOutput_I(int nIndex);
 

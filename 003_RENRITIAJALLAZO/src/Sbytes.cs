@@ -5,11 +5,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using Node;
 
-#if JALLAZO
 namespace RENRITIA.JALLAZO
-#else
-namespace IXRATOR
-#endif
 {
     /// <summary>
     /// 有符号字节数据类型
