@@ -208,7 +208,6 @@ namespace DevExpress.XtraBars
         public int Width { get; set; }
         public ImageList Images => manager?.Images as ImageList;
         public int ImageIndex { get; set; } = -1;
-        public bool AllowRightClickInMenu { get; set; } = true;
 
         public string Caption { get { return caption; } set { caption = value ?? ""; Update(); } }
         public string Hint { get { return hint; } set { hint = value ?? ""; Update(); } }
@@ -225,17 +224,15 @@ namespace DevExpress.XtraBars
         internal void RemoveLink(BarItemLink link) { links.Remove(link); }
 
         public event ItemClickEventHandler ItemClick;
-        public event ItemClickEventHandler ItemPress;
         public event ItemClickEventHandler ItemDoubleClick;
 
         public void PerformClick() { PerformClick(links.Count > 0 ? links[0] : null); }
 
-        /// <summary>Raises ItemPress and ItemClick of the item, then the manager's ItemClick.</summary>
+        /// <summary>Raises ItemClick of the item, then the manager's ItemClick.</summary>
         protected internal virtual void PerformClick(BarItemLink link)
         {
             if (!enabled) return;
             var e = new ItemClickEventArgs(this, link);
-            ItemPress?.Invoke(this, e);
             ItemClick?.Invoke(this, e);
             manager?.RaiseItemClick(e);
         }
@@ -298,11 +295,8 @@ namespace DevExpress.XtraBars
         public BarButtonStyle ButtonStyle { get; set; }
         public IDXDropDownControl DropDownControl { get; set; }
         public bool ActAsDropDown { get; set; }
-        public bool DropDownEnabled { get; set; } = true;
         public int GroupIndex { get; set; }
-        public bool AllowAllUp { get; set; }
-        public bool Down { get { return down; } set { if (down == value) return; down = value; Update(); DownChanged?.Invoke(this, new ItemClickEventArgs(this, null)); } }
-        public event ItemClickEventHandler DownChanged;
+        public bool Down { get { return down; } set { if (down == value) return; down = value; Update(); } }
 
         protected internal override void PerformClick(BarItemLink link)
         {
@@ -348,15 +342,12 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public class BarLargeButtonItem : BarButtonItem { }
-
     public class BarCheckItem : BarItem
     {
         bool isChecked;
         public BarCheckItem() { }
         public BarCheckItem(BarManager manager, bool check) { Manager = manager; isChecked = check; }
         public int GroupIndex { get; set; }
-        public CheckBoxVisibility CheckBoxVisibility { get; set; }
 
         public bool Checked
         {
@@ -389,8 +380,6 @@ namespace DevExpress.XtraBars
             else if (t is ToolStripMenuItem m) m.Checked = isChecked;
         }
     }
-
-    public enum CheckBoxVisibility { None, BeforeText, AfterText }
 
     /// <summary>Shows its links in place of itself inside the container that holds it.</summary>
     public class BarLinkContainerItem : BarItem, IBarLinkContainer
@@ -425,7 +414,6 @@ namespace DevExpress.XtraBars
         public BarSubItem() { }
         public BarSubItem(BarManager manager, string caption) { Manager = manager; Caption = caption; }
 
-        public bool AllowOpenEmpty { get; set; }
         public event EventHandler Popup;
         public event EventHandler CloseUp;
 
@@ -453,7 +441,6 @@ namespace DevExpress.XtraBars
         public StringAlignment TextAlignment { get; set; } = StringAlignment.Near;
         public bool AutoSize { get; set; } = true;
         public BarItemBorderStyle Border { get; set; }
-        public bool AllowHtmlText { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         internal override IEnumerable<ToolStripItem> CreateToolStripItems(BarItemLink link, bool inMenu)
@@ -485,7 +472,6 @@ namespace DevExpress.XtraBars
         RepositoryItem edit;
         public RepositoryItem Edit { get { return edit; } set { edit = value; foreach (var l in Links) (l.LinkedObject as IBarLinkContainer)?.LinksChanged(); } }
         public int EditWidth { get; set; } = 100;
-        public int EditHeight { get; set; }
 
         public object EditValue
         {
@@ -558,7 +544,6 @@ namespace DevExpress.XtraBars
             }
         }
         internal override void UpdateToolStripItem(ToolStripItem t, BarItemLink link) { t.Enabled = Enabled; t.Visible = link.Visible && IsShown; }
-        public string DataIndex(int i) { return Strings[i]; }
     }
 
     /// <summary>The strings of a list item (the recent files, for example); changes rebuild the menus showing them.</summary>
@@ -581,8 +566,6 @@ namespace DevExpress.XtraBars
     /// <summary>One checked menu item per bar of the manager; a click shows or hides that bar.</summary>
     public class BarToolbarsListItem : BarItem
     {
-        public bool ShowCustomizationItem { get; set; } = true;
-        public bool ShowDockPanels { get; set; }
 
         internal override IEnumerable<ToolStripItem> CreateToolStripItems(BarItemLink link, bool inMenu)
         {

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress (DevExpress.XtraEditors): CheckEdit (a CheckBox), RadioGroup (RadioButtons on a
-// panel), TrackBarControl (a TrackBar), ProgressBarControl and MarqueeProgressBarControl (a ProgressBar) and
-// PictureEdit (a PictureBox).
+// panel), TrackBarControl (a TrackBar with a value tool tip while dragging), ProgressBarControl and
+// MarqueeProgressBarControl (a ProgressBar) and PictureEdit (a PictureBox).
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -108,7 +108,7 @@ namespace DevExpress.XtraEditors
                     int index = i;
                     RadioGroupItem item = Properties.Items[i];
                     var rb = new RadioButton { Text = item.Description, Enabled = item.Enabled, AutoCheck = false, Tag = item };
-                    rb.Click += (s, e) => { if (!Properties.ReadOnly) SetEditValue(Properties.Items[index].Value, false); UpdateInner(); };
+                    rb.Click += (s, e) => { if (!Properties.ReadOnly) SelectIndex(index, false); };
                     HookChild(rb);
                     inner.Controls.Add(rb);
                 }
@@ -133,20 +133,41 @@ namespace DevExpress.XtraEditors
 
         protected override void ShowValue(object value)
         {
-            int sel = Properties.Items.GetItemIndexByValue(value);
-            for (int i = 0; i < inner.Controls.Count; i++) ((RadioButton)inner.Controls[i]).Checked = i == sel;
+            for (int i = 0; i < inner.Controls.Count; i++) ((RadioButton)inner.Controls[i]).Checked = i == selectedIndex;
+        }
+
+        int selectedIndex = -1;
+        bool selecting;
+
+        /// <summary>Selects an item; items may share a value (null), so the index is kept apart from EditValue.</summary>
+        void SelectIndex(int index, bool fromCode)
+        {
+            if (index < 0 || index >= Properties.Items.Count) index = -1;
+            int old = selectedIndex;
+            object value = index >= 0 ? Properties.Items[index].Value : null;
+            bool changed = !Equals(EditValue, value);
+            selecting = true;
+            try
+            {
+                selectedIndex = index;
+                if (changed && !SetEditValue(value, fromCode)) selectedIndex = old;
+            }
+            finally { selecting = false; }
+            UpdateInner();
+            if (!changed && selectedIndex != old) Properties.RaiseSelectedIndexChanged(this);
         }
 
         protected override void OnEditValueChanged()
         {
+            if (!selecting) selectedIndex = Properties.Items.GetItemIndexByValue(EditValue);
             base.OnEditValueChanged();
             Properties.RaiseSelectedIndexChanged(this);
         }
 
         public int SelectedIndex
         {
-            get { return Properties.Items.GetItemIndexByValue(EditValue); }
-            set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value].Value : null; }
+            get { return selectedIndex; }
+            set { if (value != selectedIndex) SelectIndex(value, true); }
         }
 
         public event EventHandler SelectedIndexChanged { add { Properties.SelectedIndexChanged += value; } remove { Properties.SelectedIndexChanged -= value; } }
@@ -160,7 +181,10 @@ namespace DevExpress.XtraEditors
         {
             var bar = new TrackBar { AutoSize = false };
             bar.ValueChanged += (s, e) => { if (!updatingInner) SetEditValue(bar.Value, false); };
-            bar.Scroll += (s, e) => Properties.RaiseScroll(this);
+            bar.Scroll += (s, e) => { Properties.RaiseScroll(this); ShowValueToolTip(); };
+            bar.MouseUp += (s, e) => valueTip.Hide(bar);
+            // What the editor paints on its background (labels beside the track) is drawn over the bar.
+            bar.Paint += (s, e) => OnPaintBackground(e);
             return bar;
         }
         protected TrackBar Bar => (TrackBar)inner;
@@ -209,9 +233,32 @@ namespace DevExpress.XtraEditors
         public int Value { get { return Convert.ToInt32(EditValue); } set { EditValue = value; } }
         public bool ShowToolTips { get; set; }
 
+        readonly ToolTip valueTip = new ToolTip();
+
+        /// <summary>While the thumb is dragged, shows the value (or what BeforeShowValueToolTip makes of it).</summary>
+        void ShowValueToolTip()
+        {
+            if (!Properties.ShowValueToolTip) return;
+            var e = new TrackBarValueToolTipEventArgs(new ToolTipControllerShowEventArgs { ToolTip = Value.ToString() });
+            BeforeShowValueToolTip?.Invoke(this, e);
+            Point p = Bar.PointToClient(Control.MousePosition);
+            valueTip.Show(e.ShowArgs.ToolTip, Bar, p.X + 12, p.Y, 1500);
+        }
+
+        public event TrackBarValueToolTipEventHandler BeforeShowValueToolTip;
+
+        protected override void Dispose(bool disposing) { if (disposing) valueTip.Dispose(); base.Dispose(disposing); }
+
         public event EventHandler ValueChanged { add { Properties.ValueChanged += value; } remove { Properties.ValueChanged -= value; } }
         public event EventHandler Scroll { add { Properties.Scroll += value; } remove { Properties.Scroll -= value; } }
     }
+
+    public class TrackBarValueToolTipEventArgs : EventArgs
+    {
+        public TrackBarValueToolTipEventArgs(ToolTipControllerShowEventArgs showArgs) { ShowArgs = showArgs; }
+        public ToolTipControllerShowEventArgs ShowArgs { get; }
+    }
+    public delegate void TrackBarValueToolTipEventHandler(object sender, TrackBarValueToolTipEventArgs e);
 
     public class BaseProgressBarControl : BaseEdit
     {
@@ -245,7 +292,6 @@ namespace DevExpress.XtraEditors
 
         public int Position { get { return Convert.ToInt32(EditValue); } set { EditValue = Math.Max(Properties.Minimum, Math.Min(Properties.Maximum, value)); } }
         public void Increment(int value) { Position += value; }
-        public void PerformStep() { Position += Properties.Step; }
 
         public override string Text
         {

@@ -22,21 +22,15 @@ namespace DevExpress.XtraBars.Docking
     {
         public bool AllowDockAsTabbedDocument { get; set; } = true;
         public bool AllowFloating { get; set; } = true;
-        public bool AllowDockFill { get; set; } = true;
         public bool ShowCloseButton { get; set; } = true;
         public bool ShowAutoHideButton { get; set; } = true;
-        public bool ShowMaximizeButton { get; set; }
         public bool FloatOnDblClick { get; set; } = true;
-        public bool ResizeDirection { get; set; }
     }
 
     public class DockingOptions
     {
         public bool HideImmediatelyOnAutoHide { get; set; }
         public bool ShowCaptionImage { get; set; }
-        public bool ShowCloseButton { get; set; } = true;
-        public bool ShowAutoHideButton { get; set; } = true;
-        public bool FloatOnDblClick { get; set; } = true;
     }
 
     public class SizingEventArgs : CancelEventArgs
@@ -55,28 +49,6 @@ namespace DevExpress.XtraBars.Docking
         public DockingStyle Dock { get; }
     }
     public delegate void DockingEventHandler(object sender, DockingEventArgs e);
-
-    public class DockPanelEventArgs : EventArgs
-    {
-        public DockPanelEventArgs(DockPanel panel) { Panel = panel; }
-        public DockPanel Panel { get; }
-    }
-    public delegate void DockPanelEventHandler(object sender, DockPanelEventArgs e);
-
-    public class DockPanelCancelEventArgs : CancelEventArgs
-    {
-        public DockPanelCancelEventArgs(DockPanel panel) { Panel = panel; }
-        public DockPanel Panel { get; }
-    }
-    public delegate void DockPanelCancelEventHandler(object sender, DockPanelCancelEventArgs e);
-
-    public class VisibilityChangedEventArgs : DockPanelEventArgs
-    {
-        public VisibilityChangedEventArgs(DockPanel panel, DockVisibility visibility, DockVisibility oldVisibility) : base(panel) { Visibility = visibility; OldVisibility = oldVisibility; }
-        public DockVisibility Visibility { get; }
-        public DockVisibility OldVisibility { get; }
-    }
-    public delegate void VisibilityChangedEventHandler(object sender, VisibilityChangedEventArgs e);
 
     /// <summary>The client area of a dock panel; the panel's controls go here.</summary>
     public class ControlContainer : Panel
@@ -128,7 +100,6 @@ namespace DevExpress.XtraBars.Docking
         public DockingStyle SavedDock { get; set; } = DockingStyle.Left;
         public int SavedIndex { get; set; }
         public DefaultBoolean AllowGlyphSkinning { get; set; }
-        public string TabText { get; set; } = "";
         public string Hint { get; set; } = "";
         public Image Image { get { return image; } set { image = value; caption.Image = value; caption.ImageAlign = ContentAlignment.MiddleLeft; } }
 
@@ -152,10 +123,8 @@ namespace DevExpress.XtraBars.Docking
             set
             {
                 if (visibility == value) return;
-                DockVisibility old = visibility;
                 visibility = value;
                 Place();
-                DockManager?.RaiseVisibilityChanged(new VisibilityChangedEventArgs(this, value, old));
             }
         }
 
@@ -182,12 +151,8 @@ namespace DevExpress.XtraBars.Docking
 
         public void Close()
         {
-            var e = new DockPanelCancelEventArgs(this);
-            DockManager?.RaiseClosingPanel(e);
-            if (e.Cancel) return;
             if (visibility == DockVisibility.AutoHide) DockManager?.SlideIn(this);
             Visibility = DockVisibility.Hidden;
-            DockManager?.RaiseClosedPanel(new DockPanelEventArgs(this));
         }
 
         /// <summary>Docks the panel to a side (or floats it), as the user's choice would; Docking may refuse it.</summary>
@@ -201,7 +166,6 @@ namespace DevExpress.XtraBars.Docking
             Dock = style;
         }
 
-        public void MakeFloat() { DockTo(DockingStyle.Float); }
 
         void ShowCaptionMenu(Point p)
         {
@@ -395,29 +359,12 @@ namespace DevExpress.XtraBars.Docking
 
         public event SizingEventHandler Sizing;
         public event DockingEventHandler Docking;
-        public event DockPanelCancelEventHandler ClosingPanel;
-        public event DockPanelEventHandler ClosedPanel;
-        public event VisibilityChangedEventHandler VisibilityChanged;
 
         internal void RaiseSizing(SizingEventArgs e) { Sizing?.Invoke(this, e); }
         internal void RaiseDocking(DockingEventArgs e) { Docking?.Invoke(this, e); }
-        internal void RaiseClosingPanel(DockPanelCancelEventArgs e) { ClosingPanel?.Invoke(this, e); }
-        internal void RaiseClosedPanel(DockPanelEventArgs e) { ClosedPanel?.Invoke(this, e); }
-        internal void RaiseVisibilityChanged(VisibilityChangedEventArgs e) { VisibilityChanged?.Invoke(this, e); }
 
         public void BeginInit() { initCount++; }
         public void EndInit() { if (--initCount <= 0) { initCount = 0; PlaceAll(); } }
-
-        /// <summary>A new panel docked to a side of the form.</summary>
-        public DockPanel AddPanel(DockingStyle dock)
-        {
-            var p = new DockPanel { Name = "dockPanel" + (Panels.Length + 1) };
-            p.Controls.Add(new ControlContainer());
-            RootPanels.Add(p);
-            p.DockManager = this;
-            p.Dock = dock;
-            return p;
-        }
 
         void PlaceAll()
         {
