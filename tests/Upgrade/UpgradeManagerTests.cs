@@ -24,17 +24,50 @@ namespace Tests.Upgrade
         readonly LoopbackDevice device;
         readonly FormUpgradeManager form;
         readonly List<string> messages = new List<string>();
+        // Answers every message box (Yes or OK) and keeps its text, so no box of the code blocks a test.
+        readonly System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 50 };
 
         public UpgradeManagerTests()
         {
+            WaitForFreePorts();
             Settings.Default.BroadcastAddress = "127.0.0.1";
             device = new LoopbackDevice((int)EnumDeviceType.JALLAZO, SN, "Loopback JALLAZO", 10000);
+            answerer.Tick += (s, e) => AnswerMessageBox();
+            answerer.Start();
             form = new FormUpgradeManager();
             form.Show();
         }
 
+        /// <summary>
+        /// The tool's ports are fixed; another test run on this machine may hold them for a while.
+        /// </summary>
+        static void WaitForFreePorts()
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (true)
+            {
+                try
+                {
+                    new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Any, 10000)).Close();
+                    foreach (int port in new[] { 10000, 10001 })
+                    {
+                        System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, port);
+                        listener.Start();
+                        listener.Stop();
+                    }
+                    return;
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                    Assert.True(watch.ElapsedMilliseconds < 120000, "ports 10000/10001 stay in use");
+                    Thread.Sleep(500);
+                }
+            }
+        }
+
         public void Dispose()
         {
+            answerer.Dispose();
             form.Close();
             form.Dispose();
             device.Dispose();
@@ -79,47 +112,34 @@ namespace Tests.Upgrade
         }
 
         /// <summary>
-        /// Runs open, which shows a modal dialog, while one timer plays the steps in order inside
-        /// the dialog's loop (a step returns false until it can run) and another answers message
-        /// boxes Yes or OK, keeping their text. A step may itself open nested modal loops, in which
-        /// the answering timer goes on.
+        /// Runs open, which shows a modal dialog, while a timer plays the steps in order inside the
+        /// dialog's loop (a step returns false until it can run; it may open nested modal loops).
         /// </summary>
         void RunModal(Action open, params Func<bool>[] steps)
         {
             Queue<Func<bool>> queue = new Queue<Func<bool>>(steps);
             Stopwatch watch = Stopwatch.StartNew();
             Exception error = null;
-            bool busy = false;
             using (System.Windows.Forms.Timer stepper = new System.Windows.Forms.Timer { Interval = 50 })
-            using (System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 50 })
             {
-                Action<Exception> fail = ex =>
+                EventHandler fail = null;
+                Action<Exception> stop = ex =>
                 {
                     error = error ?? ex;
                     stepper.Stop();
-                    answerer.Stop();
+                    answerer.Tick -= fail;
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).Reverse().ToList()) f.Dispose();
                 };
+                fail = (s, e) => { if (watch.ElapsedMilliseconds > 20000) stop(new TimeoutException(queue.Count + " steps left")); };
                 stepper.Tick += (s, e) =>
                 {
-                    if (busy) return;
-                    busy = true;
                     try { if (queue.Count > 0 && queue.Peek()()) queue.Dequeue(); }
-                    catch (Exception ex) { fail(ex); }
-                    finally { busy = false; }
+                    catch (Exception ex) { stop(ex); }
                 };
-                answerer.Tick += (s, e) =>
-                {
-                    try
-                    {
-                        AnswerMessageBox();
-                        if (watch.ElapsedMilliseconds > 20000) throw new TimeoutException(queue.Count + " steps left");
-                    }
-                    catch (Exception ex) { fail(ex); }
-                };
+                answerer.Tick += fail;
                 stepper.Start();
-                answerer.Start();
                 open();
+                answerer.Tick -= fail;
             }
             if (error != null) throw error;
             Assert.Empty(queue);
