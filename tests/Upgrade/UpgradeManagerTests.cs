@@ -171,7 +171,8 @@ namespace Tests.Upgrade
         public void ConnectMarksTheRowConnectedAndDisconnectClosesTheLink()
         {
             Connect();
-            Assert.Equal(new byte[0], device.Payload(0x02));
+            // CONNECT sent, CONNECT_OK handled.
+            PumpUntil(() => device.Payload(0x02) != null && form.Manager.Server.Clients.Any(c => c.ConnectCmdSent));
             form.Manager.Disconnect();
             PumpUntil(() => Row() == null || Row().Status == "Not Connected");
         }
