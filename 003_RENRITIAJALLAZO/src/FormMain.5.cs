@@ -27,6 +27,7 @@ namespace RENRITIA.JALLAZO
     using RENRITIA.Upgrade.GALRELOR;
     using System.Collections.Generic;
     using Node;
+    using CGridView = Node.CView;
 
     public partial class FormMain : DevExpress.XtraEditors.XtraForm, IDesigner
     {

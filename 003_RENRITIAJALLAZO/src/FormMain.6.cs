@@ -24,7 +24,6 @@ using Node;
 using RENRITIA.Interfaces;
 using RENRITIA.Upgrade.JALLAZO;
 using DevExpress.XtraEditors.Repository;
-using General = Node.General;
 using Log = RENRITIA.Utils.Log;
 
 namespace RENRITIA.JALLAZO
