@@ -77,7 +77,7 @@ namespace DevExpress.XtraVerticalGrid
         void RetrieveFields()
         {
             if (selected != null && Rows.Count == 0)
-                foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(selected))
+                foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(selected) ?? PropertyDescriptorCollection.Empty)
                     if (pd.IsBrowsable) Rows.Add(MakeRow(pd, null));
             ShowObject();
         }
@@ -93,7 +93,7 @@ namespace DevExpress.XtraVerticalGrid
             {
                 try { value = pd.GetValue(selected); } catch (Exception) { value = null; }
                 if (value != null)
-                    foreach (PropertyDescriptor child in pd.Converter.GetProperties(value))
+                    foreach (PropertyDescriptor child in pd.Converter.GetProperties(value) ?? PropertyDescriptorCollection.Empty)
                         if (child.IsBrowsable) row.ChildRows.Add(MakeRow(child, row));
             }
             return row;
@@ -103,6 +103,7 @@ namespace DevExpress.XtraVerticalGrid
         {
             if (updateCount > 0) { refreshPending = true; return; }
             refreshPending = false;
+            foreach (BaseRow r in Rows) KeepExpanded(r);
             grid.SelectedObject = selected == null ? null : new RowsView(this, selected);
             ApplyExpanded();
         }
@@ -126,15 +127,42 @@ namespace DevExpress.XtraVerticalGrid
         /// <summary>Reads the shown values again.</summary>
         public override void Refresh()
         {
+            foreach (BaseRow r in Rows) KeepExpanded(r);
             grid.Refresh();
+            ApplyExpanded();
             base.Refresh();
         }
 
-        /// <summary>Commits the value being typed in the focused row by validating the grid's active editor.</summary>
+        /// <summary>Writes the text being typed in the focused row's in-place box to its property.</summary>
         public bool PostEditor()
         {
-            if (grid.ContainsFocus) return grid.Focus();
+            GridItem item = grid.SelectedGridItem;
+            TextBox box = ActiveTextBox(grid);
+            PropertyDescriptor pd = item?.PropertyDescriptor;
+            if (box == null || pd == null || pd.IsReadOnly) return true;
+            object owner = item.Parent != null && item.Parent.GridItemType == GridItemType.Property ? item.Parent.Value : grid.SelectedObject;
+            try
+            {
+                object value = pd.Converter.ConvertFromString(box.Text);
+                if (!Equals(value, pd.GetValue(owner))) pd.SetValue(owner, value);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is NotSupportedException || ex is ArgumentException || ex.InnerException is FormatException)
+            {
+                return false;
+            }
+            Refresh();
             return true;
+        }
+
+        static TextBox ActiveTextBox(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is TextBox box && box.Visible && box.Focused) return box;
+                TextBox inner = ActiveTextBox(c);
+                if (inner != null) return inner;
+            }
+            return null;
         }
 
         public BaseRow GetRowByFieldName(string fieldName) { return Rows.FindByFieldName(fieldName); }
@@ -191,6 +219,14 @@ namespace DevExpress.XtraVerticalGrid
                 if (path.StartsWith(PathOf(item) + ".", StringComparison.Ordinal)) { GridItem f = FindItem(item, path); if (f != null) return f; }
             }
             return null;
+        }
+
+        void KeepExpanded(BaseRow row)
+        {
+            if (row.ChildRows.Count == 0) return;
+            GridItem item = FindItem(row);
+            if (item != null && item.Expandable) row.StoredExpanded = item.Expanded;
+            foreach (BaseRow c in row.ChildRows) KeepExpanded(c);
         }
 
         void ApplyExpanded()
@@ -281,7 +317,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
     /// <summary>One row of a vertical grid: a property of the shown object, with its children.</summary>
     public abstract class BaseRow
     {
-        bool expanded, visible = true;
+        bool visible = true;
         protected BaseRow(string name)
         {
             Name = name;
@@ -295,7 +331,8 @@ namespace DevExpress.XtraVerticalGrid.Rows
         internal PropertyDescriptor Descriptor;
         internal PropertyGridControl Grid => ParentRow != null ? ParentRow.Grid : owner;
         internal PropertyGridControl owner;
-        internal bool StoredExpanded => expanded;
+        /// <summary>The expanded state kept while the grid makes its items again.</summary>
+        internal bool StoredExpanded;
 
         /// <summary>Whether the row shows its children; read from the grid when the row is shown.</summary>
         public bool Expanded
@@ -303,11 +340,11 @@ namespace DevExpress.XtraVerticalGrid.Rows
             get
             {
                 GridItem item = Grid?.FindItem(this);
-                return item != null && item.Expandable ? item.Expanded : expanded;
+                return item != null && item.Expandable ? item.Expanded : StoredExpanded;
             }
             set
             {
-                expanded = value;
+                StoredExpanded = value;
                 GridItem item = Grid?.FindItem(this);
                 if (item != null && item.Expandable) item.Expanded = value;
             }
