@@ -191,11 +191,17 @@ namespace DevExpress.XtraEditors
             OnEditValueChanged();
         }
 
-        protected virtual void OnEditValueChanging(ChangingEventArgs e) { properties.RaiseEditValueChanging(this, e); }
+        /// <summary>Raises EditValueChanging of the repository item, then the editor's own handlers.</summary>
+        protected virtual void OnEditValueChanging(ChangingEventArgs e)
+        {
+            properties.RaiseEditValueChanging(this, e);
+            if (!e.Cancel) editValueChanging?.Invoke(this, e);
+        }
 
         protected virtual void OnEditValueChanged()
         {
             properties.RaiseEditValueChanged(this);
+            editValueChanged?.Invoke(this, EventArgs.Empty);
             OnTextChanged(EventArgs.Empty);
         }
 
@@ -250,8 +256,12 @@ namespace DevExpress.XtraEditors
         public virtual void SelectAll() { }
         public virtual void Reset() { EditValue = null; }
 
-        public event EventHandler EditValueChanged { add { properties.EditValueChanged += value; } remove { properties.EditValueChanged -= value; } }
-        public event ChangingEventHandler EditValueChanging { add { properties.EditValueChanging += value; } remove { properties.EditValueChanging -= value; } }
+        // The editor's own handlers: an in-place editor shares its repository item with others, so
+        // handlers added to one editor must not stay on the item.
+        EventHandler editValueChanged;
+        ChangingEventHandler editValueChanging;
+        public event EventHandler EditValueChanged { add { editValueChanged += value; } remove { editValueChanged -= value; } }
+        public event ChangingEventHandler EditValueChanging { add { editValueChanging += value; } remove { editValueChanging -= value; } }
 
         public virtual void BeginInit() { properties.BeginInit(); }
         public virtual void EndInit() { properties.EndInit(); }
