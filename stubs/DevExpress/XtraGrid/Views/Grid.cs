@@ -31,7 +31,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         GridColumn focusedColumn;
         bool syncing;
         int rowHeight = -1;
-        Control editor;
+        BaseEdit editor;
         int editRow;
         GridColumn editColumn;
         int lastTopRow, lastLeftCoord;
@@ -552,8 +552,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>The repository item of a cell: CustomRowCellEditForEditing (when editing), CustomRowCellEdit, else the column's.</summary>
         internal RepositoryItem GetCellEdit(int row, GridColumn column, bool forEditing)
         {
-            RepositoryItem item = column.ColumnEdit;
-            if (item == null && GetColumnType(column) == typeof(bool)) item = DefaultCheck;
+            // a column without an editor edits as a check box (bool fields) or a text box
+            RepositoryItem item = column.ColumnEdit ?? (GetColumnType(column) == typeof(bool) ? (RepositoryItem)DefaultCheck : DefaultText);
             if (CustomRowCellEdit != null)
             {
                 var e = new CustomRowCellEditEventArgs(row, column, item);
@@ -569,7 +569,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             return item;
         }
         RepositoryItemCheckEdit defaultCheck;
-        RepositoryItemCheckEdit DefaultCheck => defaultCheck ?? (defaultCheck = new RepositoryItemCheckEdit());
+        RepositoryItemTextEdit defaultText;
+        RepositoryItemCheckEdit DefaultCheck => defaultCheck ?? (defaultCheck = new RepositoryItemCheckEdit { Caption = "" });
+        RepositoryItemTextEdit DefaultText => defaultText ?? (defaultText = new RepositoryItemTextEdit());
 
         bool CanEdit(GridColumn column)
         {
@@ -587,35 +589,23 @@ namespace DevExpress.XtraGrid.Views.Grid
             int row = focusedRow;
             GridColumn column = focusedColumn;
             RepositoryItem item = GetCellEdit(row, column, true);
-            if (item != null && item.ReadOnly) return;
-            object value = GetRowCellValue(row, column);
+            if (item.ReadOnly) return;
             editRow = row;
             editColumn = column;
-            Control c;
-            if (item != null)
-            {
-                BaseEdit be = item.CreateEditor();
-                be.EditValue = value;
-                be.EditValueChanged += EditorValueChanged;
-                c = be;
-            }
-            else
-            {
-                var tb = new TextBox { BorderStyle = System.Windows.Forms.BorderStyle.None, Text = GetRowCellDisplayText(row, column) };
-                tb.TextChanged += EditorValueChanged;
-                c = tb;
-            }
+            BaseEdit c = item.CreateEditor();
+            c.EditValue = GetRowCellValue(row, column);
+            c.EditValueChanged += EditorValueChanged;
             editor = c;
             c.KeyDown += EditorKeyDown;
             c.Leave += EditorLeave;
             dgv.Controls.Add(c);
             PlaceEditor();
             c.Focus();
-            if (c is TextBox t && OptionsBehavior.AutoSelectAllInEditor) t.SelectAll();
+            if (c is TextEdit t && t.MaskBox != null && OptionsBehavior.AutoSelectAllInEditor) t.MaskBox.SelectAll();
             RaiseShownEditor();
         }
 
-        object EditorValue => editor is BaseEdit be ? be.EditValue : editor?.Text;
+        object EditorValue => editor?.EditValue;
 
         void EditorValueChanged(object sender, EventArgs e)
         {
@@ -635,7 +625,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             Rectangle r = GetCellBounds(editRow, editColumn);
             if (r.IsEmpty) { editor.Visible = false; return; }
             editor.Visible = true;
-            if (editor is TextBox) r = new Rectangle(r.X + 2, r.Y + (r.Height - editor.Height) / 2, r.Width - 4, editor.Height);
             editor.Bounds = r;
         }
 
@@ -645,8 +634,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (editor == null) return true;
             object value = EditorValue;
             object current = GetRowCellValue(editRow, editColumn);
-            if (editor is TextBox && Equals(Convert.ToString(value), GetRowCellDisplayText(editRow, editColumn))) return true;
             if (Equals(value, current)) return true;
+            // a text editor holds the cell's text: unchanged text is no new value
+            if (value is string text && !(current is string) && text == GetRowCellDisplayText(editRow, editColumn)) return true;
             try
             {
                 SetRowCellValue(editRow, editColumn, value);
@@ -801,7 +791,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!e.Handled && !char.IsControl(e.KeyChar) && e.KeyChar != ' ' && !view.IsEditing)
             {
                 view.ShowEditor();
-                if (view.IsEditing && Controls.Count > 0 && Controls[Controls.Count - 1] is TextBox tb) { tb.Text = e.KeyChar.ToString(); tb.SelectionStart = 1; e.Handled = true; }
+                if (view.ActiveEditor is TextEdit te && te.MaskBox != null) { te.MaskBox.Text = e.KeyChar.ToString(); te.MaskBox.SelectionStart = 1; e.Handled = true; }
             }
             else if (e.KeyChar == ' ' && !view.IsEditing) e.Handled = view.ToggleFocusedCheck();
         }
