@@ -1,0 +1,719 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Node;
+
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
+{
+    /// <summary>
+    /// The design canvas of one design tab: its modules (CModuleNode) and links, presets, groups,
+    /// compile result and, in run mode, the device it is bound to. Inserting: the caller sets
+    /// InsertingMode with a module type (or "GALRELOR" for the device's fixed blocks) and the next
+    /// click on the sheet places it; a palette item dropped on the sheet is placed the same way.
+    /// </summary>
+    public class ControlDesignView : ControlDrawView
+    {
+        /// <summary>Module IDs of pass-through modules start here (a design keeps 1..255 for the rest).</summary>
+        public const int PassThroughIDStarts = 9984;
+        private const int GpioCount = 6;
+
+        public List<CPresetRec> ListPreset = new List<CPresetRec>();
+        public List<ModuleGroup> Groups = new List<ModuleGroup>();
+        public CClient ConnetedClient;
+        public FormPresetManager PresetManagerForm;
+        public CCompileResult CompileResult = new CCompileResult();
+        public int NetLinkBitsCompiled;
+        public string FilePath;
+        public string Caption = "";
+        public XMdiTabPageDocument Doc;
+        public bool IsUltraNet;
+        public bool IsDante;
+
+        public uint DesignFormatVersion;
+        public uint DesignVersion;
+        public uint SupportFirmwareMinVersion;
+        public uint SupportFirmwareMaxVersion;
+
+        public bool InsertingMode;
+        public object InsertingModuleType;
+        public object InsertingModulePara;
+
+        public DesignSettings Settings = new DesignSettings();
+
+        public event CFileDragDroppedHandler FileDragDropped;
+
+        private readonly Dictionary<int, CModule> m_ModulesById = new Dictionary<int, CModule>();
+        private readonly List<Form> m_HiddenDialogs = new List<Form>();
+        private readonly List<CLink> m_SignalLinks = new List<CLink>();
+        private static readonly Pen s_SignalPen = new Pen(Color.OrangeRed, 3);
+        private static byte[] s_DSPClipboard;
+        private static string s_DSPClipboardKey;
+
+        public ControlDesignView()
+        {
+            this.AllowDrop = true;
+        }
+
+        #region Modules and IDs
+        public IEnumerable<CModule> Modules
+        {
+            get
+            {
+                CLayerCollectionObjectEnumerator it = Document.GetEnumerator();
+                while (it.MoveNext())
+                {
+                    CModuleNode node = it.Current as CModuleNode;
+                    if (node != null && node.Module != null)
+                        yield return node.Module;
+                }
+            }
+        }
+
+        public void RebuildIDs()
+        {
+            m_ModulesById.Clear();
+            foreach (CModule module in Modules)
+                m_ModulesById[module.ID] = module;
+        }
+
+        public CModule FindModuleById(int id)
+        {
+            CModule module;
+            if (m_ModulesById.TryGetValue(id, out module) && module.View == this && module.Node.Document == Document)
+                return module;
+            RebuildIDs();
+            return m_ModulesById.TryGetValue(id, out module) ? module : null;
+        }
+
+        public CModuleNode GetNodeById(int id)
+        {
+            CModule module = FindModuleById(id);
+            return module != null ? module.Node : null;
+        }
+
+        public CModule[] FindModule(EnumModuleType moduleType)
+        {
+            List<CModule> list = new List<CModule>();
+            foreach (CModule module in Modules)
+                if (module.ModuleProto.ModuleType == moduleType)
+                    list.Add(module);
+            return list.ToArray();
+        }
+
+        private static bool IsPassThrough(EnumModuleType t)
+        {
+            return t == EnumModuleType.PassThrough_Audio_In || t == EnumModuleType.PassThrough_Audio_Out
+                || t == EnumModuleType.PassThrough_Logic_In || t == EnumModuleType.PassThrough_Logic_Out;
+        }
+
+        /// <summary>The lowest free module ID (1..255); pass-through modules take theirs from GetNextPassThroughID.</summary>
+        public int GetNextModuleID()
+        {
+            RebuildIDs();
+            for (int id = 1; id < 256; id++)
+                if (!m_ModulesById.ContainsKey(id))
+                    return id;
+            return -1;
+        }
+
+        public int GetNextPassThroughID()
+        {
+            RebuildIDs();
+            int id = PassThroughIDStarts + 1;
+            while (m_ModulesById.ContainsKey(id))
+                id++;
+            return id;
+        }
+
+        /// <summary>Puts a new module on the sheet at a point, with the next free ID.</summary>
+        public bool AddModule(CModule module, PointF location)
+        {
+            int id = IsPassThrough(module.ModuleProto.ModuleType) ? GetNextPassThroughID() : GetNextModuleID();
+            if (id < 0)
+            {
+                CMsgBox.MsgBoxErr("Too many modules in one design.");
+                return false;
+            }
+            module.ID = id;
+            module.View = this;
+            module.Node.Location = location;
+            UtilUI.SetAecPortColor(module);
+            Document.Add(module.Node);
+            m_ModulesById[id] = module;
+            foreach (CModule m in Modules)
+            {
+                ILevelModule level = m.CoreData as ILevelModule;
+                if (level != null && m != module) level.OnLevelModuleAdded(module);
+            }
+            ModifyAecRefPortLinkability();
+            UpdateCostStatusbar();
+            OnDocumentChanged();
+            return true;
+        }
+
+        /// <summary>Creates what an Insert item or a palette item names and places it at the point.</summary>
+        public bool InsertModule(object moduleType, object para, PointF location)
+        {
+            if (RunMode) return false;
+            if (moduleType is string)
+            {
+                string name = (string)moduleType;
+                if (name == "GALRELOR")
+                {
+                    if (FindModule(EnumModuleType.DM_Input_10_Channel).Length > 0)
+                    {
+                        CMsgBox.MsgBoxWarn("The design already holds the GALRELOR device.", "Warning");
+                        return false;
+                    }
+                    float x = location.X;
+                    foreach (EnumModuleType t in new EnumModuleType[] { EnumModuleType.DM_Input_10_Channel, EnumModuleType.DM_AEC_Ref_8_Channel, EnumModuleType.DM_Output_6_Channel })
+                    {
+                        CModule m = new CModule(t);
+                        AddModule(m, new PointF(x, location.Y));
+                        x += m.Node.Width + 200;
+                    }
+                    return true;
+                }
+                if (name == "AEC N")
+                    moduleType = EnumModuleType.DM_AEC;
+                else
+                    return false;
+            }
+            CModuleProto proto = moduleType as CModuleProto;
+            if (proto == null)
+            {
+                proto = CModuleProtoLib.Clone((EnumModuleType)moduleType);
+                if (para is int)
+                {
+                    proto.nPara = (int)para;
+                    proto.FormatName();
+                }
+            }
+            else
+                proto = proto.Clone();
+
+            CModule module = new CModule(proto);
+            if (proto.ModuleType == EnumModuleType.DM_AEC)
+            {
+                int ch = 8 - CalcAECChannelsCount();
+                if (ch <= 0)
+                {
+                    CMsgBox.MsgBoxWarn("All AEC channels are in use.", "Warning");
+                    return false;
+                }
+                if (!ModuleParameters.ShowParameterDialog(module, true, ch))
+                    return false;
+            }
+            else if (Array.IndexOf(CModuleNode.ModuleTypesHasParameter, proto.ModuleType) >= 0 && moduleType is EnumModuleType && para == null)
+            {
+                if (!ModuleParameters.ShowParameterDialog(module, true))
+                    return false;
+            }
+            return AddModule(module, location);
+        }
+
+        public int CalcAECChannelsCount()
+        {
+            int n = 0;
+            foreach (CModule m in FindModule(EnumModuleType.DM_AEC))
+                n += m.ModuleProto.nIn;
+            return n;
+        }
+
+        /// <summary>
+        /// An AEC Ref input can be linked only while some AEC module uses that channel.
+        /// </summary>
+        public void ModifyAecRefPortLinkability()
+        {
+            int channels = CalcAECChannelsCount();
+            foreach (CModule m in FindModule(EnumModuleType.DM_AEC_Ref_8_Channel))
+            {
+                for (int i = 0; i < m.Node.LeftPorts.Count; i++)
+                {
+                    m.Node.LeftPorts[i].IsValidTo = i < channels;
+                    m.Node.LeftPorts[i].IsValidFrom = false;
+                }
+            }
+        }
+
+        /// <summary>Modules whose data refer to others by ID get their references after a load.</summary>
+        public void ResolveModuleNeededData()
+        {
+            RebuildIDs();
+            foreach (CModule m in Modules)
+                if (m.CoreData != null)
+                    m.CoreData.PostUnpack();
+        }
+
+        public List<CLink> GetAllLinks()
+        {
+            List<CLink> links = new List<CLink>();
+            CLayerCollectionObjectEnumerator it = Document.GetEnumerator();
+            while (it.MoveNext())
+            {
+                CLink link = it.Current as CLink;
+                if (link != null) links.Add(link);
+            }
+            return links;
+        }
+        #endregion
+
+        #region Level modules, peripherals and GPIO
+        /// <summary>Modules whose levels a CP8000 or GPIO volume can drive; "None" first when asked.</summary>
+        public CRecModuleIDText[] GetLevelModules(bool withNone)
+        {
+            List<CRecModuleIDText> list = new List<CRecModuleIDText>();
+            if (withNone) list.Add(new CRecModuleIDText(null));
+            foreach (CModule m in Modules)
+            {
+                object[] levels = m.GetModuleLevels();
+                if (levels != null && levels.Length > 1 && levels[1] is short[] && ((short[])levels[1]).Length > 0)
+                    list.Add(new CRecModuleIDText(m));
+            }
+            return list.ToArray();
+        }
+
+        public void NotifyLevelModuleChanged(CModule module)
+        {
+            foreach (CModule m in Modules)
+            {
+                ILevelModule level = m.CoreData as ILevelModule;
+                if (level != null && m != module) level.OnLevelModuleChanged(module);
+            }
+        }
+
+        public void NotifyLevelModuleDeleted(CModule module)
+        {
+            foreach (CModule m in Modules)
+            {
+                ILevelModule level = m.CoreData as ILevelModule;
+                if (level != null && m != module) level.OnLevelModuleDeleted(module);
+            }
+        }
+
+        /// <summary>
+        /// The CP8000 or GPIO volume (other than the excluded one) that drives the level channel,
+        /// as { name, ID }, or null when none does.
+        /// </summary>
+        public object[] GetPeripheralModuleWhichUsingChannel(int levelModuleID, int levelAttrType, int excludedModuleID)
+        {
+            foreach (CModule m in Modules)
+            {
+                if (m.ID == excludedModuleID) continue;
+                DataCP8000 cp = m.CoreData as DataCP8000;
+                if (cp != null)
+                {
+                    for (int i = 0; i < cp.VolumeModules.Length; i++)
+                        if (cp.VolumeModules[i] != null && cp.VolumeModules[i].ID == levelModuleID && cp.ChannelAttrTypes[i] == levelAttrType)
+                            return new object[] { m.Node.Text, m.ID };
+                }
+                DataGpioVolume gv = m.CoreData as DataGpioVolume;
+                if (gv != null && gv.VolumeModule != null && gv.VolumeModule.ID == levelModuleID && gv.ChannelAttrType == levelAttrType)
+                    return new object[] { m.Node.Text, m.ID };
+            }
+            return null;
+        }
+
+        /// <summary>GPIO numbers (1..6) that no module other than the given one uses.</summary>
+        public int[] GetAvailableGpioListExclude(CModule exclude)
+        {
+            bool[] used = new bool[GpioCount + 1];
+            foreach (CModule m in Modules)
+            {
+                if (m == exclude) continue;
+                List<int> ids = new List<int>();
+                if (m.CoreData is DataGpioVolume) ids.Add(((DataGpioVolume)m.CoreData).GpioID);
+                else if (m.CoreData is DataGpioSelect) ids.Add(((DataGpioSelect)m.CoreData).GpioID);
+                else if (m.CoreData is DataGpioLogicOutput) ids.AddRange(((DataGpioLogicOutput)m.CoreData).GpioIDs);
+                foreach (int id in ids)
+                    if (id > 0 && id <= GpioCount) used[id] = true;
+            }
+            List<int> free = new List<int>();
+            for (int i = 1; i <= GpioCount; i++)
+                if (!used[i]) free.Add(i);
+            return free.ToArray();
+        }
+        #endregion
+
+        #region Presets
+        public short NextPresetID
+        {
+            get
+            {
+                short id = 1;
+                foreach (CPresetRec p in ListPreset)
+                    if (p.NPresetID >= id) id = (short)(p.NPresetID + 1);
+                return id;
+            }
+        }
+
+        /// <summary>Adds the preset in ID order and returns its index.</summary>
+        public int AddPreset(CPresetRec preset)
+        {
+            int index = 0;
+            while (index < ListPreset.Count && ListPreset[index].NPresetID < preset.NPresetID)
+                index++;
+            ListPreset.Insert(index, preset);
+            foreach (CPresetModuleRec rec in preset.ListModule)
+                rec.Module.AttachPreset(preset);
+            OnDocumentChanged();
+            return index;
+        }
+
+        /// <summary>Gives the new preset the stored values, mask and exclusions of the source, then adds it.</summary>
+        public int AddPresetByCopy(CPresetRec newPreset, CPresetRec source)
+        {
+            foreach (CPresetModuleRec src in source.ListModule)
+            {
+                CPresetModuleRec rec = new CPresetModuleRec(src.Module);
+                rec.PresetCoreData = src.PresetCoreData.ClonePresetFromMe();
+                rec.PresetCoreData.CopyMaskFrom(src.PresetCoreData);
+                newPreset.ListModule.Add(rec);
+            }
+            foreach (CPresetExcludeModuleRec ex in source.ListExcludeModule)
+                newPreset.ListExcludeModule.Add(new CPresetExcludeModuleRec(ex.Module));
+            return AddPreset(newPreset);
+        }
+        #endregion
+
+        #region Run mode
+        public void ToRunMode()
+        {
+            InsertingMode = false;
+            InsertingModuleType = null;
+            Selection.Clear();
+            RunMode = true;
+            BackColor = AppCfg.Current.Design_runmode_backcolor;
+            if (Doc != null) FormMain.Instance.SetDocmentToRunMode(Doc);
+            Invalidate();
+        }
+
+        public void ToEditMode()
+        {
+            if (ConnetedClient != null)
+            {
+                ConnetedClient.RunningMode = false;
+                if (ConnetedClient.DesignView == this) ConnetedClient.DesignView = null;
+                ConnetedClient = null;
+            }
+            RunMode = false;
+            BackColor = AppCfg.Current.Design_editmode_backcolor;
+            if (Doc != null) FormMain.Instance.SetDocmentToEditMode(Doc);
+            Invalidate();
+        }
+        #endregion
+
+        #region Document
+        public void OnDocumentChanged()
+        {
+            if (CViewGlobalVars.gIsLoadingDesign) return;
+            IsDocumentChanged = true;
+            // Sub-hint 1501 tells FormMain that the power usage changed.
+            Document.RaiseChanged(CDocument.ChangedObject, 1501, null, 0, null, RectangleF.Empty, 0, null, RectangleF.Empty);
+        }
+
+        public void UpdateCostStatusbar()
+        {
+            if (FormMain.Instance == null || FormMain.Instance.ActiveDesignView != this) return;
+            double mips = 0;
+            foreach (CCost cost in CDesignCompile.CalcModulesCost(this))
+                mips += cost.Mips;
+            FormMain.Instance.iCost.Caption = "Power Used: " + Math.Round(mips) + "%";
+        }
+
+        public void UpdateViewFromOption(COptions options)
+        {
+            foreach (CLink link in GetAllLinks())
+                link.ToArrow = options.EnableLineHeader;
+            Invalidate();
+        }
+
+        public void SettingsEnable()
+        {
+            bool edit = !RunMode;
+            int n = Selection.Count;
+            CModuleNode primary = Selection.Primary as CModuleNode;
+            DesignSettings s = Settings;
+            s.Undo_Enabled = edit && CanUndo();
+            s.Redo_Enabled = edit && CanRedo();
+            s.Copy_Enabled = n > 0;
+            s.Cut_Enabled = edit && n > 0;
+            s.CopyDSP_Enabled = primary != null && primary.Module.CoreData.CopyDSPable;
+            s.PasteDSP_Enabled = primary != null && s_DSPClipboard != null && s_DSPClipboardKey == primary.DSPCheckingKey;
+            s.Duplicate_Enabled = edit && n > 0;
+            s.Delete_Enabled = edit && n > 0;
+            s.EditText_Enabled = edit && primary != null;
+            s.Parameters_Enabled = edit && primary != null && primary.IsEnabledParametersMenu();
+            s.ControlDialog_Enabled = primary != null;
+            s.SignalPath_Enabled = Selection.Primary is CLink;
+            s.PersistentSignalPath_Enabled = true;
+            bool many = edit && n > 1;
+            s.PackLeft_Enabled = s.PackRight_Enabled = s.PackTop_Enabled = s.PackBottom_Enabled = many;
+            s.AlignLeft_Enabled = s.AlignRight_Enabled = s.AlignTop_Enabled = s.AlignBottom_Enabled = many;
+            s.HorzCenter_Enabled = s.VertMiddle_Enabled = many;
+            s.SpaceAcross_Enabled = s.SpaceDown_Enabled = s.SpaceHorizontal_Enabled = s.SpaceVertical_Enabled = edit && n > 2;
+            s.SameBoth_Enabled = s.SameWidth_Enabled = s.SameHeight_Enabled = many;
+            bool one = edit && n > 0;
+            s.CenterBoth_Enabled = s.CenterVertical_Enabled = s.CenterHorizontal_Enabled = one;
+            s.BringFront_Enabled = s.SendBack_Enabled = s.BringForward_Enabled = s.SendBackward_Enabled = one;
+            s.Font_Enabled = s.FontSize_Enabled = s.Bold_Enabled = s.Italic_Enabled = s.Underline_Enabled = one;
+            s.Left_Enabled = s.Center_Enabled = s.Right_Enabled = one;
+            s.BackgroundColor_Enabled = s.ForeColor_Enabled = s.TextColor_Enabled = s.BorderColor_Enabled = one;
+        }
+
+        public void OnActivated()
+        {
+            ShowSubControlDialogs();
+        }
+
+        public void OnDeactivate()
+        {
+            HideSubControlDialogs();
+        }
+
+        /// <summary>The tab closes: the module editors of this design go with it.</summary>
+        public void OnClosing()
+        {
+            foreach (CModule m in Modules)
+                if (m.ControlDlg != null && !m.ControlDlg.IsDisposed)
+                    m.ControlDlg.Close();
+            if (PresetManagerForm != null && !PresetManagerForm.IsDisposed)
+                PresetManagerForm.Close();
+            m_HiddenDialogs.Clear();
+        }
+
+        public void HideSubControlDialogs()
+        {
+            foreach (CModule m in Modules)
+            {
+                Form dlg = m.ControlDlg;
+                if (dlg != null && !dlg.IsDisposed && dlg.Visible && !(dlg is IEmbedForm && m.HasEmbedForm))
+                {
+                    dlg.Hide();
+                    m_HiddenDialogs.Add(dlg);
+                }
+            }
+        }
+
+        public void ShowSubControlDialogs()
+        {
+            foreach (Form dlg in m_HiddenDialogs)
+                if (!dlg.IsDisposed) dlg.Show();
+            m_HiddenDialogs.Clear();
+        }
+
+        public void CloseAllFlipFlopControlDlg()
+        {
+            foreach (CModule m in Modules)
+                if (m.ModuleProto.ModuleType == EnumModuleType.Control_Flip_Flop && m.ControlDlg != null && !m.ControlDlg.IsDisposed)
+                    m.ControlDlg.Close();
+        }
+
+        public Dictionary<int, FormAecAdv> GetFormAecAdvArray()
+        {
+            Dictionary<int, FormAecAdv> dict = new Dictionary<int, FormAecAdv>();
+            foreach (Form f in Application.OpenForms)
+            {
+                FormAecAdv adv = f as FormAecAdv;
+                if (adv != null && adv.DataAec.Module.View == this)
+                    dict[adv.I] = adv;
+            }
+            return dict;
+        }
+        #endregion
+
+        #region Signal path
+        /// <summary>Marks the links that carry the signal of the selected link, downstream and upstream.</summary>
+        public void CurrentLinkChanged()
+        {
+            RemoveLinkSignals(this);
+            if (PersistentSignalPathIdentMode == PersistentSignalPathIdentMode.Invisible) return;
+            CLink start = Selection.Primary as CLink;
+            if (start == null) return;
+            Queue<CLink> queue = new Queue<CLink>();
+            queue.Enqueue(start);
+            while (queue.Count > 0)
+            {
+                CLink link = queue.Dequeue();
+                if (m_SignalLinks.Contains(link)) continue;
+                m_SignalLinks.Add(link);
+                link.HighlightPen = s_SignalPen;
+                foreach (CLink next in LinksOf(link.ToNode as UnitNode, true))
+                    queue.Enqueue(next);
+                foreach (CLink prev in LinksOf(link.FromNode as UnitNode, false))
+                    if (link == start) MarkUpstream(prev);
+            }
+            Invalidate();
+        }
+
+        private void MarkUpstream(CLink link)
+        {
+            if (m_SignalLinks.Contains(link)) return;
+            m_SignalLinks.Add(link);
+            link.HighlightPen = s_SignalPen;
+            foreach (CLink prev in LinksOf(link.FromNode as UnitNode, false))
+                MarkUpstream(prev);
+        }
+
+        private IEnumerable<CLink> LinksOf(UnitNode node, bool outgoing)
+        {
+            if (node == null) yield break;
+            foreach (CLink link in GetAllLinks())
+                if ((outgoing ? link.FromNode : link.ToNode) == node)
+                    yield return link;
+        }
+
+        public void RemoveLinkSignals(ControlDesignView view)
+        {
+            foreach (CLink link in view.m_SignalLinks)
+                link.HighlightPen = null;
+            view.m_SignalLinks.Clear();
+            view.Invalidate();
+        }
+
+        /// <summary>A module's values changed: the marked path follows.</summary>
+        public void UpdateLinkSignal()
+        {
+            if (m_SignalLinks.Count > 0 && PersistentSignalPathIdentMode != PersistentSignalPathIdentMode.Invisible)
+                CurrentLinkChanged();
+        }
+        #endregion
+
+        #region Edit commands
+        public void Copy() { EditCopy(); }
+        public void Cut() { if (!RunMode) EditCut(); }
+        public void Paste() { if (!RunMode) EditPaste(); }
+        public void Delete() { if (!RunMode) EditDelete(); }
+        public void Duplicate() { if (!RunMode) EditDuplicate(); }
+
+        /// <summary>Pastes with the copied objects' top left at the last mouse position.</summary>
+        public void PastePopup()
+        {
+            if (RunMode) return;
+            PointF at = LastInput != null ? LastInput.DocPoint : DocExtentCenter;
+            EditPaste();
+            if (Selection.Count == 0) return;
+            RectangleF bounds = RectangleF.Empty;
+            foreach (CObject obj in Selection)
+                bounds = bounds.IsEmpty ? obj.Bounds : RectangleF.Union(bounds, obj.Bounds);
+            MoveSelection(Selection, new SizeF(at.X - bounds.X, at.Y - bounds.Y), true, true);
+        }
+
+        /// <summary>Copies the values (not the labels) of the selected module.</summary>
+        public void EditCopyDSP()
+        {
+            CModuleNode node = Selection.Primary as CModuleNode;
+            if (node == null || !node.Module.CoreData.CopyDSPable) return;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                BinaryWriter wt = new BinaryWriter(ms);
+                node.WriteDSP(wt, new CWriteArgs(wt, lbeRWType.RWObject, this));
+                wt.Flush();
+                s_DSPClipboard = ms.ToArray();
+            }
+            s_DSPClipboardKey = node.DSPCheckingKey;
+        }
+
+        /// <summary>Pastes the copied values into every selected module of the same kind and size.</summary>
+        public void EditPasteDSP()
+        {
+            if (s_DSPClipboard == null) return;
+            foreach (CObject obj in Selection)
+            {
+                CModuleNode node = obj as CModuleNode;
+                if (node == null || node.DSPCheckingKey != s_DSPClipboardKey) continue;
+                using (MemoryStream ms = new MemoryStream(s_DSPClipboard))
+                {
+                    BinaryReader rd = new BinaryReader(ms);
+                    node.ReadDSP(rd, new CReadArgs(rd, lbeRWType.RWObject, this));
+                }
+                node.Module.RebuildProperties();
+                node.Module.RefreshParameterForm();
+            }
+            OnDocumentChanged();
+        }
+
+        public override bool DeleteSelection(System.Collections.IEnumerable coll)
+        {
+            List<CModule> deleted = new List<CModule>();
+            foreach (object obj in coll)
+            {
+                CModuleNode node = obj as CModuleNode;
+                if (node != null) deleted.Add(node.Module);
+            }
+            bool ok = base.DeleteSelection(coll);
+            if (ok)
+            {
+                foreach (CModule m in deleted)
+                {
+                    if (m.ControlDlg != null && !m.ControlDlg.IsDisposed) m.ControlDlg.Close();
+                    foreach (CPresetRec p in ListPreset)
+                    {
+                        p.ListModule.RemoveAll(r => r.Module == m);
+                        p.ListExcludeModule.RemoveAll(r => r.Module == m);
+                    }
+                    m_ModulesById.Remove(m.ID);
+                    NotifyLevelModuleDeleted(m);
+                }
+                ModifyAecRefPortLinkability();
+                UpdateCostStatusbar();
+            }
+            return ok;
+        }
+        #endregion
+
+        #region Mouse and drop
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (InsertingMode && e.Button == MouseButtons.Left && !RunMode)
+            {
+                object type = InsertingModuleType, para = InsertingModulePara;
+                FormMain.Instance.ExitInsertingMode();
+                InsertingMode = false;
+                InsertModule(type, para, ConvertViewToDoc(e.Location));
+                return;
+            }
+            if (InsertingMode && e.Button == MouseButtons.Right)
+            {
+                FormMain.Instance.ExitInsertingMode();
+                return;
+            }
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            if (!RunMode && (e.Data.GetDataPresent(typeof(ListItem)) || e.Data.GetDataPresent(DataFormats.FileDrop)))
+                e.Effect = DragDropEffects.Copy;
+            else
+                base.OnDragOver(e);
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(DataFormats.FileDrop))
+            {
+                string[] files = e.Data.GetData(DataFormats.FileDrop) as string[];
+                if (files != null && FileDragDropped != null)
+                    foreach (string f in files)
+                        FileDragDropped(this, new CFileDragDroppedArgs(f));
+                return;
+            }
+            ListItem item = e.Data.GetData(typeof(ListItem)) as ListItem;
+            if (item != null && !RunMode)
+            {
+                PointF p = ConvertViewToDoc(PointToClient(new Point(e.X, e.Y)));
+                InsertModule(item.Tag != null ? (object)item.Tag : item.Text, null, p);
+                return;
+            }
+            base.OnDragDrop(e);
+        }
+        #endregion
+    }
+}
