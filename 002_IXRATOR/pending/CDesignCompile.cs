@@ -34,7 +34,7 @@ namespace IXRATOR
             log.Append("Compiling " + view.Caption + " ...");
             try
             {
-                List<CModule> modules = new List<CModule>(view.Modules);
+                List<CModule> modules = view.GetModules();
                 result.ModulesCount = modules.Count;
                 result.LinksCount = view.GetAllLinks().Count;
                 view.NetLinkBitsCompiled = CalcNetLinkBits(view);
@@ -78,7 +78,7 @@ namespace IXRATOR
         public static List<CCost> CalcModulesCost(ControlDesignView view)
         {
             List<CCost> costs = new List<CCost>();
-            foreach (CModule module in view.Modules)
+            foreach (CModule module in view.GetModules())
                 costs.Add(new CCost(module));
             return costs;
         }
@@ -173,7 +173,7 @@ namespace IXRATOR
         public static byte[] PackDesign(ControlDesignView view)
         {
             List<CModule> modules = new List<CModule>(), passThroughs = new List<CModule>();
-            foreach (CModule m in view.Modules)
+            foreach (CModule m in view.GetModules())
                 (m.ID >= ControlDesignView.PassThroughIDStarts ? passThroughs : modules).Add(m);
             List<CLink> links = view.GetAllLinks();
 

@@ -12,28 +12,23 @@ namespace IXRATOR
 #endif
 {
     /// <summary>
+    /// The window's part of the design canvas (the module side's part is ControlDesignView.cs).
     /// The design canvas of one design tab: its modules (CModuleNode) and links, presets, groups,
     /// compile result and, in run mode, the device it is bound to. Inserting: the caller sets
     /// InsertingMode with a module type (or "GALRELOR" for the device's fixed blocks) and the next
     /// click on the sheet places it; a palette item dropped on the sheet is placed the same way.
     /// </summary>
-    public class ControlDesignView : ControlDrawView
+    public partial class ControlDesignView : ControlDrawView
     {
         /// <summary>Module IDs of pass-through modules start here (a design keeps 1..255 for the rest).</summary>
         public const int PassThroughIDStarts = 9984;
-        private const int GpioCount = 6;
 
-        public List<CPresetRec> ListPreset = new List<CPresetRec>();
-        public List<ModuleGroup> Groups = new List<ModuleGroup>();
-        public CClient ConnetedClient;
         public FormPresetManager PresetManagerForm;
         public CCompileResult CompileResult = new CCompileResult();
         public int NetLinkBitsCompiled;
         public string FilePath;
         public string Caption = "";
         public XMdiTabPageDocument Doc;
-        public bool IsUltraNet;
-        public bool IsDante;
 
         public uint DesignFormatVersion;
         public uint DesignVersion;
@@ -55,55 +50,12 @@ namespace IXRATOR
         private static byte[] s_DSPClipboard;
         private static string s_DSPClipboardKey;
 
-        public ControlDesignView()
-        {
-            this.AllowDrop = true;
-        }
-
         #region Modules and IDs
-        public IEnumerable<CModule> Modules
-        {
-            get
-            {
-                CLayerCollectionObjectEnumerator it = Document.GetEnumerator();
-                while (it.MoveNext())
-                {
-                    CModuleNode node = it.Current as CModuleNode;
-                    if (node != null && node.Module != null)
-                        yield return node.Module;
-                }
-            }
-        }
-
         public void RebuildIDs()
         {
             m_ModulesById.Clear();
-            foreach (CModule module in Modules)
+            foreach (CModule module in GetModules())
                 m_ModulesById[module.ID] = module;
-        }
-
-        public CModule FindModuleById(int id)
-        {
-            CModule module;
-            if (m_ModulesById.TryGetValue(id, out module) && module.View == this && module.Node.Document == Document)
-                return module;
-            RebuildIDs();
-            return m_ModulesById.TryGetValue(id, out module) ? module : null;
-        }
-
-        public CModuleNode GetNodeById(int id)
-        {
-            CModule module = FindModuleById(id);
-            return module != null ? module.Node : null;
-        }
-
-        public CModule[] FindModule(EnumModuleType moduleType)
-        {
-            List<CModule> list = new List<CModule>();
-            foreach (CModule module in Modules)
-                if (module.ModuleProto.ModuleType == moduleType)
-                    list.Add(module);
-            return list.ToArray();
         }
 
         private static bool IsPassThrough(EnumModuleType t)
@@ -112,7 +64,7 @@ namespace IXRATOR
                 || t == EnumModuleType.PassThrough_Logic_In || t == EnumModuleType.PassThrough_Logic_Out;
         }
 
-        /// <summary>The lowest free module ID (1..255); pass-through modules take theirs from GetNextPassThroughID.</summary>
+        /// <summary>The lowest free module ID (1..255); pass-through modules take theirs above PassThroughIDStarts.</summary>
         public int GetNextModuleID()
         {
             RebuildIDs();
@@ -122,7 +74,7 @@ namespace IXRATOR
             return -1;
         }
 
-        public int GetNextPassThroughID()
+        public int GetNextPassThroughModuleID()
         {
             RebuildIDs();
             int id = PassThroughIDStarts + 1;
@@ -134,7 +86,7 @@ namespace IXRATOR
         /// <summary>Puts a new module on the sheet at a point, with the next free ID.</summary>
         public bool AddModule(CModule module, PointF location)
         {
-            int id = IsPassThrough(module.ModuleProto.ModuleType) ? GetNextPassThroughID() : GetNextModuleID();
+            int id = IsPassThrough(module.ModuleProto.ModuleType) ? GetNextPassThroughModuleID() : GetNextModuleID();
             if (id < 0)
             {
                 CMsgBox.MsgBoxErr("Too many modules in one design.");
@@ -146,7 +98,7 @@ namespace IXRATOR
             UtilUI.SetAecPortColor(module);
             Document.Add(module.Node);
             m_ModulesById[id] = module;
-            foreach (CModule m in Modules)
+            foreach (CModule m in GetModules())
             {
                 ILevelModule level = m.CoreData as ILevelModule;
                 if (level != null && m != module) level.OnLevelModuleAdded(module);
@@ -218,14 +170,6 @@ namespace IXRATOR
             return AddModule(module, location);
         }
 
-        public int CalcAECChannelsCount()
-        {
-            int n = 0;
-            foreach (CModule m in FindModule(EnumModuleType.DM_AEC))
-                n += m.ModuleProto.nIn;
-            return n;
-        }
-
         /// <summary>
         /// An AEC Ref input can be linked only while some AEC module uses that channel.
         /// </summary>
@@ -246,7 +190,7 @@ namespace IXRATOR
         public void ResolveModuleNeededData()
         {
             RebuildIDs();
-            foreach (CModule m in Modules)
+            foreach (CModule m in GetModules())
                 if (m.CoreData != null)
                     m.CoreData.PostUnpack();
         }
@@ -265,80 +209,15 @@ namespace IXRATOR
         #endregion
 
         #region Level modules, peripherals and GPIO
-        /// <summary>Modules whose levels a CP8000 or GPIO volume can drive; "None" first when asked.</summary>
-        public CRecModuleIDText[] GetLevelModules(bool withNone)
-        {
-            List<CRecModuleIDText> list = new List<CRecModuleIDText>();
-            if (withNone) list.Add(new CRecModuleIDText(null));
-            foreach (CModule m in Modules)
-            {
-                object[] levels = m.GetModuleLevels();
-                if (levels != null && levels.Length > 1 && levels[1] is short[] && ((short[])levels[1]).Length > 0)
-                    list.Add(new CRecModuleIDText(m));
-            }
-            return list.ToArray();
-        }
-
-        public void NotifyLevelModuleChanged(CModule module)
-        {
-            foreach (CModule m in Modules)
-            {
-                ILevelModule level = m.CoreData as ILevelModule;
-                if (level != null && m != module) level.OnLevelModuleChanged(module);
-            }
-        }
-
         public void NotifyLevelModuleDeleted(CModule module)
         {
-            foreach (CModule m in Modules)
+            foreach (CModule m in GetModules())
             {
                 ILevelModule level = m.CoreData as ILevelModule;
                 if (level != null && m != module) level.OnLevelModuleDeleted(module);
             }
         }
 
-        /// <summary>
-        /// The CP8000 or GPIO volume (other than the excluded one) that drives the level channel,
-        /// as { name, ID }, or null when none does.
-        /// </summary>
-        public object[] GetPeripheralModuleWhichUsingChannel(int levelModuleID, int levelAttrType, int excludedModuleID)
-        {
-            foreach (CModule m in Modules)
-            {
-                if (m.ID == excludedModuleID) continue;
-                DataCP8000 cp = m.CoreData as DataCP8000;
-                if (cp != null)
-                {
-                    for (int i = 0; i < cp.VolumeModules.Length; i++)
-                        if (cp.VolumeModules[i] != null && cp.VolumeModules[i].ID == levelModuleID && cp.ChannelAttrTypes[i] == levelAttrType)
-                            return new object[] { m.Node.Text, m.ID };
-                }
-                DataGpioVolume gv = m.CoreData as DataGpioVolume;
-                if (gv != null && gv.VolumeModule != null && gv.VolumeModule.ID == levelModuleID && gv.ChannelAttrType == levelAttrType)
-                    return new object[] { m.Node.Text, m.ID };
-            }
-            return null;
-        }
-
-        /// <summary>GPIO numbers (1..6) that no module other than the given one uses.</summary>
-        public int[] GetAvailableGpioListExclude(CModule exclude)
-        {
-            bool[] used = new bool[GpioCount + 1];
-            foreach (CModule m in Modules)
-            {
-                if (m == exclude) continue;
-                List<int> ids = new List<int>();
-                if (m.CoreData is DataGpioVolume) ids.Add(((DataGpioVolume)m.CoreData).GpioID);
-                else if (m.CoreData is DataGpioSelect) ids.Add(((DataGpioSelect)m.CoreData).GpioID);
-                else if (m.CoreData is DataGpioLogicOutput) ids.AddRange(((DataGpioLogicOutput)m.CoreData).GpioIDs);
-                foreach (int id in ids)
-                    if (id > 0 && id <= GpioCount) used[id] = true;
-            }
-            List<int> free = new List<int>();
-            for (int i = 1; i <= GpioCount; i++)
-                if (!used[i]) free.Add(i);
-            return free.ToArray();
-        }
         #endregion
 
         #region Presets
@@ -410,14 +289,6 @@ namespace IXRATOR
         #endregion
 
         #region Document
-        public void OnDocumentChanged()
-        {
-            if (CViewGlobalVars.gIsLoadingDesign) return;
-            IsDocumentChanged = true;
-            // Sub-hint 1501 tells FormMain that the power usage changed.
-            Document.RaiseChanged(CDocument.ChangedObject, 1501, null, 0, null, RectangleF.Empty, 0, null, RectangleF.Empty);
-        }
-
         public void UpdateCostStatusbar()
         {
             if (FormMain.Instance == null || FormMain.Instance.ActiveDesignView != this) return;
@@ -480,7 +351,7 @@ namespace IXRATOR
         /// <summary>The tab closes: the module editors of this design go with it.</summary>
         public void OnClosing()
         {
-            foreach (CModule m in Modules)
+            foreach (CModule m in GetModules())
                 if (m.ControlDlg != null && !m.ControlDlg.IsDisposed)
                     m.ControlDlg.Close();
             if (PresetManagerForm != null && !PresetManagerForm.IsDisposed)
@@ -490,7 +361,7 @@ namespace IXRATOR
 
         public void HideSubControlDialogs()
         {
-            foreach (CModule m in Modules)
+            foreach (CModule m in GetModules())
             {
                 Form dlg = m.ControlDlg;
                 if (dlg != null && !dlg.IsDisposed && dlg.Visible && !(dlg is IEmbedForm && m.HasEmbedForm))
@@ -506,13 +377,6 @@ namespace IXRATOR
             foreach (Form dlg in m_HiddenDialogs)
                 if (!dlg.IsDisposed) dlg.Show();
             m_HiddenDialogs.Clear();
-        }
-
-        public void CloseAllFlipFlopControlDlg()
-        {
-            foreach (CModule m in Modules)
-                if (m.ModuleProto.ModuleType == EnumModuleType.Control_Flip_Flop && m.ControlDlg != null && !m.ControlDlg.IsDisposed)
-                    m.ControlDlg.Close();
         }
 
         public Dictionary<int, FormAecAdv> GetFormAecAdvArray()
@@ -577,12 +441,6 @@ namespace IXRATOR
             view.Invalidate();
         }
 
-        /// <summary>A module's values changed: the marked path follows.</summary>
-        public void UpdateLinkSignal()
-        {
-            if (m_SignalLinks.Count > 0 && PersistentSignalPathIdentMode != PersistentSignalPathIdentMode.Invisible)
-                CurrentLinkChanged();
-        }
         #endregion
 
         #region Edit commands

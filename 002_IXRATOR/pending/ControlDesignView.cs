@@ -12,22 +12,20 @@ namespace IXRATOR
     /// ask of their view (finding modules, presets, groups, the connected device, document and
     /// link-signal notifications); the window's part of the class adds the rest.
     /// </summary>
-    public partial class ControlDesignView : CView
+    public partial class ControlDesignView
     {
         /// <summary>The device this design is opened on or downloaded to; null offline.</summary>
         public CClient ConnetedClient;
         public List<CPresetRec> ListPreset = new List<CPresetRec>();
         /// <summary>Groups of modules that belong together (pass-through in/out pairs).</summary>
         public List<ModuleGroup> Groups = new List<ModuleGroup>();
-        public bool IsDocumentChanged;
         public bool IsUltraNet;
         public bool IsDante;
-
-        public event System.EventHandler DocumentChanged;
 
         public ControlDesignView()
             : base(new CDocument())
         {
+            AllowDrop = true;
         }
 
         /// <summary>Every module on the sheet, in document order.</summary>
@@ -60,12 +58,15 @@ namespace IXRATOR
             return module == null ? null : module.Node;
         }
 
-        /// <summary>The document is marked changed and listeners told.</summary>
+        /// <summary>
+        /// The document is marked changed and listeners told (through the document, as CView's
+        /// DocumentChanged; sub-hint 1501 also refreshes the power usage).
+        /// </summary>
         public void OnDocumentChanged()
         {
+            if (CViewGlobalVars.gIsLoadingDesign) return;
             IsDocumentChanged = true;
-            if (DocumentChanged != null)
-                DocumentChanged(this, System.EventArgs.Empty);
+            Document.RaiseChanged(CDocument.ChangedObject, 1501, null, 0, null, System.Drawing.RectangleF.Empty, 0, null, System.Drawing.RectangleF.Empty);
         }
 
         /// <summary>Redraws the links so muted or blocked signal paths show anew.</summary>

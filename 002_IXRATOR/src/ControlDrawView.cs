@@ -10,5 +10,13 @@ namespace IXRATOR
     /// </summary>
     public class ControlDrawView : Node.Draw.CDrawView
     {
+        public ControlDrawView()
+        {
+        }
+
+        public ControlDrawView(Node.CDocument doc)
+            : base(doc)
+        {
+        }
     }
 }
