@@ -1,5 +1,3 @@
-using Node.Draw;
-
 #if JALLAZO
 namespace RENRITIA.JALLAZO
 #else
@@ -7,10 +5,18 @@ namespace IXRATOR
 #endif
 {
     /// <summary>
-    /// The designers' drawing view with rulers: the base of the design canvas (ControlDesignView)
-    /// and of the device map (ControlDeviceView).
+    /// The designers' drawing canvas with rulers: the base of the design view and of the
+    /// network map.
     /// </summary>
-    public class ControlDrawView : CDrawView
+    public class ControlDrawView : Node.Draw.CDrawView
     {
+        public ControlDrawView()
+        {
+        }
+
+        public ControlDrawView(Node.CDocument doc)
+            : base(doc)
+        {
+        }
     }
 }
