@@ -313,7 +313,7 @@ namespace RENRITIA.JALLAZO
                 if (modules.Count > 0)
                 {
                     ModuleGroup group = new ModuleGroup(modules.ToArray());
-                    view.ModuleGroups.Add(group);
+                    view.Groups.Add(group);
                 }
 
                 offsetGroupInfo = offsetGroupInfo + groupInfoLen;

@@ -34,7 +34,7 @@ namespace RENRITIA.JALLAZO
 		{
 			List<int[]> danteNumbersArray = new List<int[]>();
 
-			List<CModule> modules = view.GetAllModules();
+			List<CModule> modules = view.GetModules();
 			foreach ( CModule module in modules )
 			{
 				// Skipping the caller's own module keeps its current numbers in the result.

@@ -66,7 +66,7 @@ namespace RENRITIA.JALLAZO
                     if (node.Module.View != null)
                     {
                         DataPassThrough rmDataPassThrough = (DataPassThrough)node.Module.CoreData;
-                        foreach (ModuleGroup group in node.Module.View.ModuleGroups)
+                        foreach (ModuleGroup group in node.Module.View.Groups)
                         {
                             if (group.GetHashCode() == rmDataPassThrough.GroupHashCode)
                             {
@@ -104,7 +104,7 @@ namespace RENRITIA.JALLAZO
                     // The group is built only after every module is collected, then set on each
                     // data object so all of them point at the same instance.
                     ModuleGroup group = new ModuleGroup(passthroughModules);
-                    moduleNodes[0].Module.View.ModuleGroups.Add(group);
+                    moduleNodes[0].Module.View.Groups.Add(group);
                     lstDataPassThroughs.ForEach(pt => pt.Group = group);
                 }
                 else

@@ -216,14 +216,14 @@ namespace RENRITIA.Compile.GALRELOR
             bytesCount += 4 + 2;//数据区总大小4字节+format2字节
             bytesCount += 1;//群组数量1字节
 
-            int groupCount = designView.ModuleGroups.Count;
+            int groupCount = designView.Groups.Count;
             // Group count is stored in one byte, so more than 255 groups wrap.
             Util.ByteCopy((byte)groupCount, ref buf, offsetGroupZone + 4 + 2);
 
             int offset = offsetGroupZone + 4 + 2 + 1;//offset=数据区总大小4字节+format2字节+群组数量1字节
-            for (int i = 0; i < designView.ModuleGroups.Count; i++)
+            for (int i = 0; i < designView.Groups.Count; i++)
             {
-                List<CModule> groups = designView.ModuleGroups[i].Modules;
+                List<CModule> groups = designView.Groups[i].Modules;
 
                 // One length byte plus 2 bytes per module ID, e.g. 3 modules give 7. The length
                 // byte counts itself, and groups over 127 modules overflow it.
