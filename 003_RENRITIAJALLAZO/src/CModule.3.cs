@@ -13,7 +13,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.Data;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.Events;
 using DevExpress.XtraEditors.Repository;
 
 

@@ -7,10 +7,6 @@ using System.Drawing.Drawing2D;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Localization;
-using DevExpress.XtraGrid.Blending;
-using DevExpress.XtraGrid.Registrator;
-using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.Utils;
 using RENRITIA.DrawLib;
 

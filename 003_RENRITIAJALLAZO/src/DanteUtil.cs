@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DevExpress.XtraEditors.Popup;
 
 namespace RENRITIA.JALLAZO
 {

@@ -7,7 +7,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.DXErrorProvider;
 using RENRITIA.DrawLib;
 
 namespace RENRITIA.JALLAZO

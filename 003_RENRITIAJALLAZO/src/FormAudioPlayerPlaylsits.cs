@@ -14,7 +14,6 @@ namespace RENRITIA.JALLAZO
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Base;
     using DevExpress.XtraGrid.Views.Grid;//gv
-    using DevExpress.XtraGrid.Views.Layout;//lv
     using DevExpress.XtraTreeList;//tl
     using DevExpress.XtraTreeList.Nodes;//tl
 

@@ -15,7 +15,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraExport;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

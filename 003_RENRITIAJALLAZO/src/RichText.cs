@@ -1,5 +1,4 @@
 using RENRITIA.Interfaces;
-using DevExpress.XtraRichEdit.Layout;
 
 namespace RENRITIA.JALLAZO
 {
