@@ -37,6 +37,12 @@ namespace IXRATOR
             get { return NPresetID.ToString("D4"); }
         }
 
+        /// <summary>The preset as the preset buttons list it: "0007 Preset 0007".</summary>
+        public string GetCombinePresetName()
+        {
+            return PresetID + " " + PresetName;
+        }
+
         public CPresetModuleRec FindModule(CModule module)
         {
             return ListModule.Find(rec => rec.Module == module);

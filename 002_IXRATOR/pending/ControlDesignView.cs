@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using Node;
 
 #if JALLAZO
@@ -16,7 +17,7 @@ namespace IXRATOR
     {
         /// <summary>The device this design is opened on or downloaded to; null offline.</summary>
         public CClient ConnetedClient;
-        public List<CPresetRec> ListPreset = new List<CPresetRec>();
+        public BindingList<CPresetRec> ListPreset = new BindingList<CPresetRec>();
         /// <summary>Groups of modules that belong together (pass-through in/out pairs).</summary>
         public List<ModuleGroup> Groups = new List<ModuleGroup>();
         public bool IsDocumentChanged;

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using log4net;
 using Node;
+using RENRITIA.Utils;
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO

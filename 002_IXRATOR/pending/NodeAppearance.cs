@@ -58,7 +58,16 @@ namespace IXRATOR
         public Font Font
         {
             get { return m_Node.Label.Font; }
-            set { m_Node.Label.Font = value; }
+            set
+            {
+                CText label = m_Node.Label;
+                label.FamilyName = value.Name;
+                label.FontSize = value.Size;
+                label.Bold = value.Bold;
+                label.Italic = value.Italic;
+                label.Underline = value.Underline;
+                label.StrikeThrough = value.Strikeout;
+            }
         }
 
         public Color BackColor

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using IXRATOR;
 using DevExpress.Skins;
-using DevExpress.Utils.Skins;
 using System.Reflection;
 
 namespace IXRATOR

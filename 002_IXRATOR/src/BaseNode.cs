@@ -6,8 +6,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Registrator;
-using DevExpress.XtraEditors.Mask.Design;
 using DevExpress.XtraEditors.Mask;
 
 using Node;

@@ -1,4 +1,5 @@
 using System;
+using Node;
 using System.ComponentModel;
 using RENRITIA.DrawLib;
 

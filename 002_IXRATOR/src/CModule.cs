@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Designer;
 using Node;
 using Node.Comm;
 using IXRATOR;

@@ -1,4 +1,5 @@
 using System;
+using Node;
 using System.IO;
 using RENRITIA.Utils;
 

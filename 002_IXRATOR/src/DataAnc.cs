@@ -1,4 +1,6 @@
 using System;
+using Node;
+using Node.Comm;
 using System.IO;
 using RENRITIA.Utils;
 

@@ -534,7 +534,7 @@ namespace IXRATOR
         public override void ResizeCoreData()
         {
             int newN = Module.ModuleProto.nTop;
-            Util.ResizeTo(ref _Presets, newN, null);
+            Util.ResizeTo(ref _Presets, newN, (CPresetRec)null);
             Util.ResizeTo(ref Ctrl_In_Identifier, newN, "X");
 
             N = newN;

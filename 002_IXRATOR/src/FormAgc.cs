@@ -234,7 +234,7 @@ namespace IXRATOR
         {
             FireByCode = true;
 
-            Node.ModulePropertyDescriptor desc = (Node.ModulePropertyDescriptor)sender;
+            ModulePropertyDescriptor desc = (ModulePropertyDescriptor)sender;
 
             if (desc.Name == "Target Level(dBu)")
             {

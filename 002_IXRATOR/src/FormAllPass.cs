@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars;
 using DevExpress.Utils.Drawing;
-using DevExpress.XtraEditors.Drawing; 
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO

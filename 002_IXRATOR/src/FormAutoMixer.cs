@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using System.Xml.Serialization;
 using log4net;
-using FormButtonEvents = Node.Defines.FormButtonEvents;
 using IXRATOR.DevGridOp;
 using IXRATOR;
 using RENRITIA.Interfaces;
@@ -190,8 +189,8 @@ namespace IXRATOR
 			this.Text = "Auto Mixer " + N.ToString() + "x" + 1.ToString();
 
 			PerformLayout();
-			m_GridOpManager.GridEditValueChanged += new GridEditValueChangedHandler(m_GridOpManager_GridEditValueChanged);
-			m_GridOpManager.GridPopupMenuEvt += new GridPopupMenuHandler(m_GridOpManager_GridPopupMenuEvt);
+			m_GridOpManager.GridEditValueChanged += new CDevGridOpManager.GridEditValueChangedHandler(m_GridOpManager_GridEditValueChanged);
+			m_GridOpManager.GridPopupMenuEvt += new CDevGridOpManager.GridPopupMenuHandler(m_GridOpManager_GridPopupMenuEvt);
 
 			SetPopSpinTrackProperties();
 			comboDirectOutput.Enabled = auto.EnableDirectOutputs;
@@ -415,7 +414,7 @@ namespace IXRATOR
 						{
 							// The edited value arrives as text and is converted to a decimal
 							// before it is stored.
-							decimal db = Node.Comm.UtilStrings.TxtToNum(e.EditValue);
+							decimal db = (decimal)Node.Comm.UtilStrings.TxtToNum(e.EditValue);
 							data.SetInput_I_Level_dB(riout, db);
 							module.SetPropertyValueImmediately("Input " + (riout + 1).ToString() + " Level(dB)", db);
 						}
@@ -447,7 +446,7 @@ namespace IXRATOR
 					{
 						if (e.RowIndex == 0)
 						{
-							decimal db = Node.Comm.UtilStrings.TxtToNum(e.EditValue);
+							decimal db = (decimal)Node.Comm.UtilStrings.TxtToNum(e.EditValue);
 							auto.Mix_Level = db;
 							Module.SetPropertyValueImmediately("Mix Level(dB)", db);
 						}

@@ -9,13 +9,10 @@ namespace IXRATOR
     using System.Reflection;
     using System.Windows.Forms;
     using DevExpress.XtraVerticalGrid;
-    using DevExpress.XtraVerticalGrid.ViewInfo;
     using DevExpress.XtraVerticalGrid.Rows;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;
-    using DevExpress.XtraGrid.Views.Layout;
-    using DevExpress.XtraGrid.Mask;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraBars.Ribbon;

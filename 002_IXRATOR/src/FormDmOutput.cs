@@ -5,7 +5,6 @@ using DevExpress.XtraEditors;
 using System.Drawing;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraVerticalGrid;
 using DevExpress.XtraVerticalGrid.Rows;
 using DevExpress.XtraTreeList.Nodes;

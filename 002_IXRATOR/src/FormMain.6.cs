@@ -9,7 +9,6 @@ using System.Threading;
 using DevExpress.XtraBars;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraNavBar;
-using DevExpress.XtraNavBar.ViewInfo;
 using DevExpress.XtraBars.Docking;
 
 using Node;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 
 using RENRITIA.Interfaces;
-using DevExpress.XtraBars.Commands;
 using IXRATOR.DevGridOp;
 
 namespace IXRATOR

@@ -69,7 +69,7 @@ namespace IXRATOR
             // attached after the first fill.
             FireByCode = true;
 
-            IXRATOR.Node.CViewFunctions.gPlaceFormToInvisible(this);
+            Node.CViewFunctions.gPlaceFormToInvisible(this);
 
             m_GridOpManager = new CDevGridOpManager(this, this.hScrollBar1, this.vScrollBar1);
             m_GridOpManager.SuspendLayout();
@@ -97,8 +97,8 @@ namespace IXRATOR
             this.Text = "Router " + N.ToString() + "x" + M.ToString();
             PerformLayout();
 
-            m_GridOpManager.GridEditValueChanged += new GridEditValueChangedHandler(m_GridOpManager_GridEditValueChanged);
-            m_GridOpManager.GridPopupMenuEvt += new GridPopupMenuHandler(m_GridOpManager_GridPopupMenuEvt);
+            m_GridOpManager.GridEditValueChanged += new CDevGridOpManager.GridEditValueChangedHandler(m_GridOpManager_GridEditValueChanged);
+            m_GridOpManager.GridPopupMenuEvt += new CDevGridOpManager.GridPopupMenuHandler(m_GridOpManager_GridPopupMenuEvt);
 
             SetPopSpinTrackProperties();
 

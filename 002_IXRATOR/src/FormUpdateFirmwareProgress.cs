@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.DXErrorProvider;
 using IXRATOR;
 using Node.Comm;
 using Node;

@@ -1,5 +1,6 @@
 using IXRATOR;
 using Node;
+using RENRITIA.Utils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,7 +1,11 @@
 using System;
 using Node;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO
+#else
+namespace IXRATOR
+#endif
 {
     #region Util
 

@@ -4,9 +4,6 @@ using IXRATOR.DevGridOp;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout.Drawing;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Drawing;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;

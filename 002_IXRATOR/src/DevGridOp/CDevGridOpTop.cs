@@ -27,7 +27,7 @@ namespace IXRATOR.DevGridOp
             , GridControl oGrid
             , int nColumnsCount, int nRowsCount)
             : base(oGridOpManager, oGrid
-            , DevGridPosition.Top, nColumnsCount, nRowsCount, nFixedLeftRowsCount: 0)//上标题行
+            , DevGridPosition.Top, nColumnsCount, nRowsCount, 0)//上标题行
         {
             //变换行列的控件
             GridView.CustomDrawCell += new RowCellCustomDrawEventHandler(OnGridView_CustomDrawCell);

@@ -3,7 +3,6 @@
 ///////////////////////////////////////////////////////////////////////
 using System;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -26,7 +25,7 @@ namespace IXRATOR.DevGridOp
            , GridControl oGrid
            , int nColumnsCount, int nRowsCount)
             : base(oGridOpManager, oGrid
-            , DevGridPosition.TopAbove, nColumnsCount, nRowsCount, nFixedLeftRowsCount: 0)//标头上面一行
+            , DevGridPosition.TopAbove, nColumnsCount, nRowsCount, 0)//标头上面一行
         {
             ChangeCheckBoxStyle = true;
             GridView.CustomRowCellEdit += new CustomRowCellEditEventHandler(GridView_CustomRowCellEdit);

@@ -4,15 +4,11 @@ using System.Linq;
 using System.ComponentModel;
 
 using DevExpress.Utils;
-using DevExpress.Data.Helpers;
 using System.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.Data.Filtering;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
@@ -130,8 +126,7 @@ namespace IXRATOR.DevGridOp
 
         /// <summary>
         /// The data source is static, so every instance shares one table. The first call builds its
-        /// six columns, and later calls only clear the rows. Costs is read at indices 0 to 3, so
-        /// each CCost must have at least four entries.
+        /// six columns, and later calls only clear the rows. The four costs (MIPS, DM, PM, SDRAM) are summed per column.
         /// </summary>
         public static CDevGridDatasource CreateDataSource(ref CDevGridDatasource oDNS, List<CCost> listModulesCost)
         {
@@ -139,7 +134,7 @@ namespace IXRATOR.DevGridOp
             foreach (CCost oModuleCost in listModulesCost)
             {
                 for (int n = 0; n < 4; n++)
-                    aTotal[n] += oModuleCost.Costs[n];
+                    aTotal[n] += new double[] { oModuleCost.Mips, oModuleCost.DmMemory, oModuleCost.PmMemory, oModuleCost.SDRAM }[n];
             }
 
             //数据源
@@ -176,7 +171,7 @@ namespace IXRATOR.DevGridOp
             dt.Rows.Add(dr);
             foreach (CCost oModuleCost in listModulesCost)
             {
-                item = new CCostDNSItem(oModuleCost.Module.Node.Text, oModuleCost.Module.ID, oModuleCost.Costs[0], oModuleCost.Costs[1], oModuleCost.Costs[2], oModuleCost.Costs[3]);
+                item = new CCostDNSItem(oModuleCost.Module.Node.Text, oModuleCost.Module.ID, oModuleCost.Mips, oModuleCost.DmMemory, oModuleCost.PmMemory, oModuleCost.SDRAM);
 
                 dr = dt.NewRow();
                 dr[0] = item.GetModuleText();

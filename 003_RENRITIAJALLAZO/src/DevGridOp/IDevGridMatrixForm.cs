@@ -6,14 +6,16 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Columns;
 
-using RENRITIA.JALLAZO.Extends;
 
 using log4net;
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// Contract for a grid-based matrix editing form; default sizes are reapplied after the grid
@@ -74,6 +76,8 @@ namespace RENRITIA.JALLAZO.DevGridOp
         /// grid on each one.
         /// </summary>
         void SetCheckOfMainGrid(int r, int c, bool bChecked, bool bStopRefreshPropertyGrid);
+#if JALLAZO
         void SetCheckLabelOfMainGrid(int r, int c, decimal dValue);
+#endif
     }
 }

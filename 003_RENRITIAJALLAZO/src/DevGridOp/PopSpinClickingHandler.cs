@@ -1,5 +1,9 @@
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// 弹出的调节控件被单击时的处理器

@@ -1,5 +1,9 @@
 
+#if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
+#else
+namespace IXRATOR.DevGridOp
+#endif
 {
     /// <summary>
     /// 矩阵房间的状态改变处理器
