@@ -59,6 +59,16 @@ namespace IXRATOR
         public const int TcpServerPort = 10091;
 
         public const int UdpFindDevicePort = 1511;
+#if JALLAZO
+        // The JALLAZO designer listens on its own ports.
+        public const int UdpListenPort = 10092;
+        public const int TcpListenPort = 10093;
+
+        /// <summary>
+        /// Set while CDesignLoad loads a design from a device; false for a file load.
+        /// </summary>
+        public static bool LoadDesignFromDeviceView = false;
+#endif
 
         /// <summary>
         /// Presumably milliseconds.

@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Threading;
 using JALLAZO.Net.Cmd;
 using RENRITIA.JALLAZO.Net.Cmd;
-using RENRITIA.Upgrade.GALRELOR;
+using RENRITIA.Upgrade.JALLAZO;
 using RENRITIA.Utils;
 
 namespace RENRITIA.JALLAZO

@@ -5,7 +5,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Nodes.Operations;
 using RENRITIA.JALLAZO.Properties;
 using RENRITIA.DrawLib;
 using RENRITIA.Interfaces;

@@ -17,7 +17,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.Editors;
 using DevExpress.Data;
 using System.Collections.Generic;
 using System.Xml.Linq;

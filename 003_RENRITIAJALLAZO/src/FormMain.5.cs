@@ -12,7 +12,6 @@ namespace RENRITIA.JALLAZO
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid.Columns;
-    using DevExpress.XtraGrid.Views.Layout;
     using DevExpress.XtraVerticalGrid;
     using DevExpress.XtraVerticalGrid.Rows;
     using DevExpress.XtraTreeList.Nodes;
@@ -24,7 +23,7 @@ namespace RENRITIA.JALLAZO
     using System.IO.Compression;
     using DevExpress.LookAndFeel;
     using RENRITIA.Utils;
-    using RENRITIA.Upgrade.GALRELOR;
+    using RENRITIA.Upgrade.JALLAZO;
     using System.Collections.Generic;
     using Node;
 
@@ -162,7 +161,7 @@ namespace RENRITIA.JALLAZO
                 {
                     strNum = str.Substring(6, str.Length - 6);
                 }
-                pageNum = (int)UtilStrings.TxtToNum(strNum);
+                pageNum = (int)Node.Comm.UtilStrings.TxtToNum(strNum);
                 if (docMaxNum < pageNum)
                     docMaxNum = pageNum;
             }
@@ -712,6 +711,7 @@ namespace RENRITIA.JALLAZO
             if (!(document.Control is ControlDesign))
                 return;
 
+            Overview.Observed = ActiveDesignView;
             UpdateComboNodes();
             UpdateFormMainTitle();
             SelectObjectForPropertyGrid(null);
@@ -727,6 +727,7 @@ namespace RENRITIA.JALLAZO
                 return;
             ControlDesign oDsgn = document.Control as ControlDesign;
 
+            Overview.Observed = null;
             oDsgn.DesignView.OnDeactivate();
         }
 

@@ -16,7 +16,6 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.WinExplorer;
 using DevExpress.XtraGrid.Views.WinExplorer.ViewInfo;
-using DevExpress.XtraNavBar.ViewInfo;
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraTreeList;
@@ -24,7 +23,6 @@ using Node;
 using RENRITIA.Interfaces;
 using RENRITIA.Upgrade.JALLAZO;
 using DevExpress.XtraEditors.Repository;
-using General = Node.General;
 using Log = RENRITIA.Utils.Log;
 
 namespace RENRITIA.JALLAZO

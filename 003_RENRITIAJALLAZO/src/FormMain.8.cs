@@ -9,7 +9,6 @@ using RENRITIA.Interfaces;
 using RENRITIA.Upgrade;
 using RENRITIA.Upgrade.JALLAZO;
 using DevExpress.XtraSplashScreen;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 
 namespace RENRITIA.JALLAZO

@@ -11,14 +11,9 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;
 using DevExpress.XtraEditors;
 using DevExpress.XtraVerticalGrid.Rows;
-using DevExpress.XtraVerticalGrid.Blending;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraVerticalGrid.ViewInfo;
-using DevExpress.XtraVerticalGrid.Handler;
-using DevExpress.XtraVerticalGrid.Painting;
 using DevExpress.XtraGrid.Views.WinExplorer;
-using DevExpress.XtraEditors.DXErrorProvider;
 
 namespace RENRITIA.JALLAZO
 {
@@ -131,6 +126,15 @@ namespace RENRITIA.JALLAZO
         static FormMain _instance = null;
 
         private string BaseTitle = "CyvavexDesigner";
+
+        /// <summary>The menu, panel and palette images by name (LoadSkinIconsImage fills it).</summary>
+        public System.Collections.Generic.Dictionary<string, System.Drawing.Image> Icons = new System.Collections.Generic.Dictionary<string, System.Drawing.Image>();
+
+        /// <summary>Set while a design is read from a file or a device.</summary>
+        public static bool IsLoadingDesign = false;
+
+        /// <summary>Set while the format bar is filled from the selection, so its handlers don't write back.</summary>
+        private bool BypassFormatValueChanged = false;
 
         /// <summary>
         /// Public flag that other code can read to tell that shutdown is in progress. It is not

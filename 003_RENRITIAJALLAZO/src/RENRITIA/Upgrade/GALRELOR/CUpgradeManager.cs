@@ -65,7 +65,7 @@ namespace RENRITIA.Upgrade.GALRELOR
             // throwing.
             if (index >= 0 && index < ListDevice.Count)
             {
-                DeviceItem item = ListDevice[index];
+                CDeviceRec item = ListDevice[index];
                 return item.DeviceID;
             }
 

@@ -35,5 +35,25 @@ namespace RENRITIA.Upgrade.JALLAZO
             m_FormUpgradeManager.Dispose();
             m_FormUpgradeManager = null;
         }
+
+        /// <summary>
+        /// True while the modal window shows (ShowWindow clears the field when it closes).
+        /// </summary>
+        public bool IsWindowOpen
+        {
+            get { return m_FormUpgradeManager != null; }
+        }
+
+        /// <summary>
+        /// The window finds its devices and their versions itself; a device info reply that
+        /// reaches the designer meanwhile only refreshes its device grid.
+        /// </summary>
+        public void UpdateDeviceInfo(string DeviceID,
+            string FirmwareVersion, string AECVersion,
+            string PPVersion, string FPGAVersion, string MCUVersion)
+        {
+            if (m_FormUpgradeManager != null)
+                m_FormUpgradeManager.gridDevice.RefreshDataSource();
+        }
     }
 }
