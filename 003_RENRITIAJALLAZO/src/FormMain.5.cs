@@ -26,6 +26,7 @@ namespace RENRITIA.JALLAZO
     using RENRITIA.Upgrade.JALLAZO;
     using System.Collections.Generic;
     using Node;
+    using CGridView = Node.CView;
 
     public partial class FormMain : DevExpress.XtraEditors.XtraForm, IDesigner
     {
