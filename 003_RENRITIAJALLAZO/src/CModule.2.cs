@@ -133,7 +133,7 @@ namespace RENRITIA.JALLAZO
             // The panel is cleared first so that rebuilding it for the same module never leaves
             // entries from an earlier build.
             ClearProperties();
-            AddProperty("Appearance", Node.Appearance, "Module Attributes");
+            AddProperty("Appearance", Node.Appearance, "Module Attributes", GetPropertyDescription("Appearance"));
             // An extended data object fills the panel itself, so the type-based branches below are
             // skipped for it; the Appearance entry added just before is kept in both cases.
             if (CoreData != null && CoreData.IsExtendDatabase)

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO.Net;
 using RENRITIA.Utils;
+using Node;
 
 namespace RENRITIA.JALLAZO
 {

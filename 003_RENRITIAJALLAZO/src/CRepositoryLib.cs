@@ -10,6 +10,16 @@ namespace RENRITIA.JALLAZO
 {
     public class CRepositoryLib
     {
+        /// <summary>
+        /// The DevExpress value of a field's mask setting, by name; Default when the editor has no
+        /// such value.
+        /// </summary>
+        private static T ToDevExpressEnum<T>(System.Enum value) where T : struct
+        {
+            T result;
+            return System.Enum.TryParse(value.ToString(), out result) ? result : default(T);
+        }
+
         static DevExpress.XtraEditors.Repository.PersistentRepository persistentRepository = null;
         static CRepositoryLib _lib = null;
         /// <summary>
@@ -653,9 +663,9 @@ namespace RENRITIA.JALLAZO
             // earlier field in this slot remains.
             if (oField.EditorTypeOnPropertyGrid == MyEditorType.et5_MaskEdit)
             {
-                a.Mask.AutoComplete = oField.Mask.AutoComplete;
+                a.Mask.AutoComplete = ToDevExpressEnum<DevExpress.XtraEditors.Mask.AutoCompleteType>(oField.Mask.AutoComplete);
                 a.Mask.EditMask = oField.Mask.EditMask;
-                a.Mask.MaskType = oField.Mask.MaskType;
+                a.Mask.MaskType = ToDevExpressEnum<DevExpress.XtraEditors.Mask.MaskType>(oField.Mask.MaskType);
                 a.Mask.ShowPlaceHolders = oField.Mask.ShowPlaceHolders;              
             }   
             a.Tag = oField;

@@ -7,6 +7,16 @@ namespace RENRITIA.JALLAZO
     public class ModuleParameters
     {
         /// <summary>
+        /// The AEC channels this AEC module may have: the count the caller gives, else the device's
+        /// 8 less the channels the other AEC modules use.
+        /// </summary>
+        private static int AecChannelLimit(CModule module, object arg)
+        {
+            if (arg is int) return (int)arg;
+            return 8 - module.View.CalcAECChannelsCount() + module.ModuleProto.nIn;
+        }
+
+        /// <summary>
         /// Convenience overload with no extra argument; for an AEC block the partner module is then
         /// looked up from the block's group.
         /// </summary>
@@ -41,7 +51,7 @@ namespace RENRITIA.JALLAZO
 
                 // arg may still be null here when the module has no group or its group holds a
                 // single module.
-                dlg = new FormAECPara(module, inserting, arg);
+                dlg = new FormAECPara(module, inserting, AecChannelLimit(module, arg));
             }
             else
                 if (type == EnumModuleType.Dante_In)
@@ -52,7 +62,7 @@ namespace RENRITIA.JALLAZO
                     else
                         if (type == EnumModuleType.Dante_In)
                         {
-                            dlg = new FormAECPara(module, inserting, arg);
+                            dlg = new FormAECPara(module, inserting, AecChannelLimit(module, arg));
                         }
                         else
                             if (type == EnumModuleType.PassThrough_Audio_In
