@@ -132,6 +132,22 @@ namespace Node {
     public bool Cancel;
   }
 
+  /// <summary>
+  /// Asks whether a signal passes from the input link (entering a node at port InputLinkIndex) to
+  /// the output link (leaving at OutputLinkIndex); ToRight tells the direction of the search.
+  /// </summary>
+  public class CCheckingSignalArgs : EventArgs {
+    public CCheckingSignalArgs(ILink inputLink, int inputLinkIndex, ILink outputLink, int outputLinkIndex, bool toRight) {
+      InputLink = inputLink; InputLinkIndex = inputLinkIndex; OutputLink = outputLink; OutputLinkIndex = outputLinkIndex; ToRight = toRight;
+    }
+    public ILink InputLink { get; private set; }
+    public int InputLinkIndex { get; private set; }
+    public ILink OutputLink { get; private set; }
+    public int OutputLinkIndex { get; private set; }
+    public bool ToRight { get; private set; }
+    public bool Cancel { get; set; }
+  }
+
   public delegate void CInputEventHandler(object sender, CInputEventArgs e);
   public delegate void CObjectEventHandler(object sender, CObjectEventArgs e);
   public delegate void CObjectEnterLeaveEventHandler(object sender, CObjectEnterLeaveEventArgs e);

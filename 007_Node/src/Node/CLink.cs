@@ -190,7 +190,6 @@ namespace Node {
     private bool myOrthogonal, myAvoidsNodes;
     private CLinkAdjustingStyle myAdjustingStyle = CLinkAdjustingStyle.Calculate;
     private int myOneToMultiLinkIndex = -1;
-    private short myLayerIndex;
 
     public CLink() { Pen = new Pen(Color.Black, 1); Selectable = true; Resizable = true; }
 
@@ -234,7 +233,6 @@ namespace Node {
     public bool AvoidsNodes { get { return myAvoidsNodes; } set { myAvoidsNodes = value; } }
     public CLinkAdjustingStyle AdjustingStyle { get { return myAdjustingStyle; } set { myAdjustingStyle = value; } }
     public int OneToMultiLinkIndex { get { return myOneToMultiLinkIndex; } set { myOneToMultiLinkIndex = value; } }
-    public short LayerIndex { get { return myLayerIndex; } set { myLayerIndex = value; } }
     public void CopyUserInsertedPoints(CLink src) { m_UserInsertedPoints = new List<PointF>(src.m_UserInsertedPoints); }
 
     /// <summary>Adds a bend the user placed while drawing: after the others when drawing forwards.</summary>

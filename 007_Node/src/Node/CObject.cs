@@ -241,6 +241,8 @@ namespace Node {
     public bool IsInDocument { get { return Document != null; } }
     public bool IsInView { get { CLayer l = Layer; return l != null && l.IsInView; } }
     public bool IsTopLevel { get { return myParent == null; } }
+    /// <summary>The z-order place of the top-level object in its layer (0 at the back), or -1.</summary>
+    public int LayerIndex { get { CObject t = TopLevelObject; return t.myLayer != null ? t.myLayer.IndexOf(t) : -1; } }
     public CObject TopLevelObject { get { CObject o = this; while (o.Parent != null) o = o.Parent; return o; } }
 
     public bool IsChildOf(CObject obj) {

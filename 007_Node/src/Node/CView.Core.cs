@@ -802,6 +802,17 @@ namespace Node {
       if (over != null) { if (ObjectSelectionDropped != null) ObjectSelectionDropped(this, new CObjectEventArgs(over, evt)); }
       else if (BackgroundSelectionDropped != null) BackgroundSelectionDropped(this, evt);
     }
+    /// <summary>A file was dropped on the view (AllowDrop must be set).</summary>
+    public event CFileDragDroppedHandler FileDragDropped;
+    protected override void OnDragEnter(DragEventArgs e) {
+      base.OnDragEnter(e);
+      if (e.Data != null && e.Data.GetDataPresent(DataFormats.FileDrop)) e.Effect = DragDropEffects.Copy;
+    }
+    protected override void OnDragDrop(DragEventArgs e) {
+      base.OnDragDrop(e);
+      string[] files = e.Data != null ? e.Data.GetData(DataFormats.FileDrop) as string[] : null;
+      if (files != null && FileDragDropped != null) foreach (string f in files) FileDragDropped(this, new CFileDragDroppedArgs(f));
+    }
     public bool IsInternalDragDrop(DragEventArgs e) { return e == null || e.Data != null && e.Data.GetDataPresent(typeof(CSelection)); }
     #endregion
 
