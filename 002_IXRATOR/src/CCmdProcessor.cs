@@ -1947,7 +1947,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.INPUT_PEAK:
+                case EnumAttrType.GALRELOR_Peak_Status:
                     {
                         if (len != 10 * 4)
                             return;
@@ -1979,7 +1979,7 @@ namespace IXRATOR
 
         private void StatusUpdateDMAec(CModule module, int attrType, byte[] cmd, int offset, int len)
         {
-            if (attrType >= (int)EnumAttrType.AEC_REF_MIC_SPAIRKER && attrType < (int)EnumAttrType.AEC_REF_MIC_SPAIRKER + 8)
+            if (attrType >= (int)EnumAttrType.AEC_Status_1 && attrType < (int)EnumAttrType.AEC_Status_1 + 8)
             {
                 if (len % (1 + 4 * 6) != 0 || (len > 8 * (1 + 4 * 6)))
                     return;
@@ -2023,7 +2023,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.USB_INPUT_STATUS:
+                case EnumAttrType.USB_Input_Status:
                     {
                         if (len != 2 * 4 + 2)
                             return;
@@ -2059,7 +2059,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.USB_STATUS:
+                case EnumAttrType.USB_Output_Status:
                     {
                         if (len != 2)
                             return;
@@ -2081,7 +2081,7 @@ namespace IXRATOR
 
         private void StatusUpdateAutoMixerGainSharing(CModule module, int attrType, byte[] cmd, int offset, int len)
         {
-            if (attrType >= (int)EnumAttrType.GS_AUTOMIXER_STATUS)
+            if (attrType >= (int)EnumAttrType.GSAutoM_Status)
             {
                 if (len % sizeof(float) != 0 || len > 128)
                     return;
@@ -2115,7 +2115,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.ROOMCOMBINE_STATUS:
+                case EnumAttrType.RC_Status:
                     {
                         DataRoomCombiner data = (DataRoomCombiner)module.CoreData;
                         int room_count = data.RoomCount;
@@ -2292,7 +2292,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.EQ_FBS_STATE:
+                case EnumAttrType.Feedback_Status:
                     {
                         if (len % (2 + 4 + 4 + 4) != 0)
                             return;
@@ -2363,7 +2363,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.LEVELER_STATUS:
+                case EnumAttrType.Leveler_Status:
                     {
                         if (len != 4)
                             return;
@@ -2388,7 +2388,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.COMP_LIMITER_STATUS:
+                case EnumAttrType.CompLimiter_Status:
                     {
                         if (len != 4)
                             return;
@@ -2414,7 +2414,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.NOISE_GATE_STATUS:
+                case EnumAttrType.NoiseGate_Status:
                     {
                         if (len != 4)
                             return;
@@ -2441,7 +2441,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.ANC_STATUS:
+                case EnumAttrType.ANC_Status:
                     {
                         if (len != 4 * 3)
                             return;
@@ -2469,7 +2469,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.AGC_STATE:
+                case EnumAttrType.AGC_Status:
                     {
                         if (len != 4 * 6)
                             return;
@@ -2511,7 +2511,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.SOURCE_SELECTION_STATUS:
+                case EnumAttrType.SourceSelection_Status:
                     {
                         if (len != 4)
                             return;
@@ -2546,7 +2546,7 @@ namespace IXRATOR
 
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.LEVEL_INC_DEC:
+                case EnumAttrType.LevelRamp_Status:
                     {
                         DataLevel data = (DataLevel)module.CoreData;
                         if (!data.IsIncDec)//在渐变过程不关闭状态时，关闭会不发送STATUS_CLOSE，但设备不会发送状态过来，这里判断下
@@ -2597,7 +2597,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.MUTE_STATUS_RECALL:
+                case EnumAttrType.Mute_Status:
                     {
                         if (len != 4)
                             return;
@@ -2632,7 +2632,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.SIG_PRESENT_STATUS:
+                case EnumAttrType.SigPresent_Status:
                     {
                         if (len < 4 * module.ModuleProto.nIn)
                             return;
@@ -2655,7 +2655,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.PEAK_METER_STATUS:
+                case EnumAttrType.Peak_Status:
                     {
                         if (module.ControlDlg == null)
                             return;//非对话框状态就不用处理了
@@ -2736,7 +2736,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.RMS_METER_STATUS:
+                case EnumAttrType.RMS_Status:
                     {
                         DataRMS data = (DataRMS)module.CoreData;
                         int nCount = data.N;
@@ -2815,7 +2815,7 @@ namespace IXRATOR
         {
             switch ((EnumAttrType)attrType)
             {
-                case EnumAttrType.LOGIC_METER_STATUS:
+                case EnumAttrType.LogicMeter_Status:
                     {
                         if (len != 2)
                             return;

@@ -1227,9 +1227,9 @@ namespace IXRATOR
             DataDmInput dmInput = (DataDmInput)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Gain && valType < EnumAttrType.Gain + 10)
+                if (valType >= EnumAttrType.Input_Gain_dB && valType < EnumAttrType.Input_Gain_dB + 10)
                 {
-                    int index = valType - EnumAttrType.Gain;
+                    int index = valType - EnumAttrType.Input_Gain_dB;
                     dmInput.Input_Gain_dB[index] = (sbyte)GetAttrByteValue(data, attrInfoOffset);
                     if (dmInput.IsPreset)
                         dmInput.Mask_Input_Gain_dB[index] = true;
@@ -1249,16 +1249,16 @@ namespace IXRATOR
                     if (dmInput.IsPreset)
                         dmInput.Mask_Input[index] = true;
                 }
-                else if (valType >= EnumAttrType.Input_Level_In && valType < EnumAttrType.Input_Level_In + 10)
+                else if (valType >= EnumAttrType.Input_Level_dB && valType < EnumAttrType.Input_Level_dB + 10)
                 {
-                    int index = valType - EnumAttrType.Input_Level_In;
+                    int index = valType - EnumAttrType.Input_Level_dB;
                     dmInput.Input_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dmInput.IsPreset)
                         dmInput.Mask_Input_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Invert_In && valType < EnumAttrType.Invert_In + 10)
+                else if (valType >= EnumAttrType.Inverted && valType < EnumAttrType.Inverted + 10)
                 {
-                    int index = valType - EnumAttrType.Invert_In;
+                    int index = valType - EnumAttrType.Inverted;
                     dmInput.Inverted[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dmInput.IsPreset)
                         dmInput.Mask_Inverted[index] = true;
@@ -1289,23 +1289,23 @@ namespace IXRATOR
                     if (dmInput.IsPreset)
                         dmInput.Mask_Output[index] = true;
                 }
-                else if (valType >= EnumAttrType.Output_Level && valType < EnumAttrType.Output_Level + dmInput.N)
+                else if (valType >= EnumAttrType.Output_Level_dB && valType < EnumAttrType.Output_Level_dB + dmInput.N)
                 {
-                    int index = valType - EnumAttrType.Output_Level;
+                    int index = valType - EnumAttrType.Output_Level_dB;
                     dmInput.Output_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dmInput.IsPreset)
                         dmInput.Mask_Output_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Invert_Out && valType < EnumAttrType.Invert_Out + dmInput.N)
+                else if (valType >= EnumAttrType.Inverted && valType < EnumAttrType.Inverted + dmInput.N)
                 {
-                    int index = valType - EnumAttrType.Invert_Out;
+                    int index = valType - EnumAttrType.Inverted;
                     dmInput.Inverted[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dmInput.IsPreset)
                         dmInput.Mask_Inverted[index] = true;
                 }
-                else if (valType >= EnumAttrType.Full_Scale && valType < EnumAttrType.Full_Scale + dmInput.N)
+                else if (valType >= EnumAttrType.FullScale_dBu && valType < EnumAttrType.FullScale_dBu + dmInput.N)
                 {
-                    int index = valType - EnumAttrType.Full_Scale;
+                    int index = valType - EnumAttrType.FullScale_dBu;
                     dmInput.Full_Scale_dBu[index] = (sbyte)GetAttrByteValue(data, attrInfoOffset);
                     if (dmInput.IsPreset)
                         dmInput.Mask_Full_Scale_dBu[index] = true;
@@ -1329,9 +1329,9 @@ namespace IXRATOR
             DataDmAec dmAec = (DataDmAec)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Aec_Enabled && valType < EnumAttrType.Aec_Enabled + 8)
+                if (valType >= EnumAttrType.AEC_Enabled && valType < EnumAttrType.AEC_Enabled + 8)
                 {
-                    int index = valType - EnumAttrType.Aec_Enabled;
+                    int index = valType - EnumAttrType.AEC_Enabled;
                     sbyte temp_Aec_Enabled = GetAttrSbyteValue(data, attrInfoOffset);
                     dmAec.Aec_Enabled[index] = temp_Aec_Enabled;
                     if (dmAec.IsPreset)
@@ -1344,29 +1344,29 @@ namespace IXRATOR
                     if (dmAec.IsPreset)
                         dmAec.Mask_Noise_Reduction[index] = true;
                 }
-                else if (valType >= EnumAttrType.Non_Linear_Processing && valType < EnumAttrType.Non_Linear_Processing + 8)
+                else if (valType >= EnumAttrType.Non_linear_processing && valType < EnumAttrType.Non_linear_processing + 8)
                 {
-                    int index = valType - EnumAttrType.Non_Linear_Processing;
+                    int index = valType - EnumAttrType.Non_linear_processing;
                     dmAec.Nonlinear_Processing[index] = (sbyte)GetAttrByteValue(data, attrInfoOffset);
                     if (dmAec.IsPreset)
                         dmAec.Mask_Nonlinear_Processing[index] = true;
                 }
-                else if (valType >= EnumAttrType.MinThreshold && valType < EnumAttrType.MinThreshold + 8)
+                else if (valType >= EnumAttrType.Min_Threshold_1 && valType < EnumAttrType.Min_Threshold_1 + 8)
                 {
-                    int index = valType - EnumAttrType.MinThreshold;
+                    int index = valType - EnumAttrType.Min_Threshold_1;
                     dmAec.MinThreshold[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dmAec.IsPreset)
                         dmAec.Mask_MinThreshold[index] = true;
                 }
 
-                else if (valType >= EnumAttrType.AecNumbersInNet && valType < EnumAttrType.AecNumbersInNet + 8)
+                else if (valType >= EnumAttrType.AEC_Number && valType < EnumAttrType.AEC_Number + 8)
                 {
-                    int index = valType - EnumAttrType.AecNumbersInNet;
+                    int index = valType - EnumAttrType.AEC_Number;
                     dmAec.AecNumbers[index] = (sbyte)GetAttrByteValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.AecFromDM8000InputInNet && valType < EnumAttrType.AecFromDM8000InputInNet + 8)
+                else if (valType >= EnumAttrType.AEC_IsDM8000Input && valType < EnumAttrType.AEC_IsDM8000Input + 8)
                 {
-                    int index = valType - EnumAttrType.AecFromDM8000InputInNet;
+                    int index = valType - EnumAttrType.AEC_IsDM8000Input;
                     dmAec.IsFromDM8000Input[index] = GetAttrBoolValue(data, attrInfoOffset);
                 }
             }
@@ -1395,16 +1395,16 @@ namespace IXRATOR
                     if (userInput.IsPreset)
                         userInput.Mask_Input[index] = true;
                 }
-                else if (valType >= EnumAttrType.Input_Level_In && valType < EnumAttrType.Input_Level_In + 10)
+                else if (valType >= EnumAttrType.Input_Level_dB && valType < EnumAttrType.Input_Level_dB + 10)
                 {
-                    int index = valType - EnumAttrType.Input_Level_In;
+                    int index = valType - EnumAttrType.Input_Level_dB;
                     userInput.Input_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (userInput.IsPreset)
                         userInput.Mask_Input_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Invert_In && valType < EnumAttrType.Invert_In + 10)
+                else if (valType >= EnumAttrType.Inverted && valType < EnumAttrType.Inverted + 10)
                 {
-                    int index = valType - EnumAttrType.Invert_In;
+                    int index = valType - EnumAttrType.Inverted;
                     userInput.Inverted[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (userInput.IsPreset)
                         userInput.Mask_Inverted[index] = true;
@@ -1435,16 +1435,16 @@ namespace IXRATOR
                     if (userOutput.IsPreset)
                         userOutput.Mask_Output[index] = true;
                 }
-                else if (valType >= EnumAttrType.Output_Level && valType < EnumAttrType.Output_Level + userOutput.N)
+                else if (valType >= EnumAttrType.Output_Level_dB && valType < EnumAttrType.Output_Level_dB + userOutput.N)
                 {
-                    int index = valType - EnumAttrType.Output_Level;
+                    int index = valType - EnumAttrType.Output_Level_dB;
                     userOutput.Output_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (userOutput.IsPreset)
                         userOutput.Mask_Output_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Invert_Out && valType < EnumAttrType.Invert_Out + userOutput.N)
+                else if (valType >= EnumAttrType.Inverted && valType < EnumAttrType.Inverted + userOutput.N)
                 {
-                    int index = valType - EnumAttrType.Invert_Out;
+                    int index = valType - EnumAttrType.Inverted;
                     userOutput.Inverted[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (userOutput.IsPreset)
                         userOutput.Mask_Inverted[index] = true;
@@ -1492,16 +1492,16 @@ namespace IXRATOR
             DataAuto dataAuto = (DataAuto)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Input_State && valType < EnumAttrType.Input_State + dataAuto.N)
+                if (valType >= EnumAttrType.Input && valType < EnumAttrType.Input + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Input_State;
+                    int index = valType - EnumAttrType.Input;
                     dataAuto.Input[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataAuto.IsPreset)
                         dataAuto.Mask_Input[index] = true;
                 }
-                else if (valType >= EnumAttrType.Input_Level_In && valType < EnumAttrType.Input_Level_In + dataAuto.N)
+                else if (valType >= EnumAttrType.Input_Level_dB && valType < EnumAttrType.Input_Level_dB + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Input_Level_In;
+                    int index = valType - EnumAttrType.Input_Level_dB;
                     dataAuto.Input_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataAuto.IsPreset)
                         dataAuto.Mask_Input_Level_dB[index] = true;
@@ -1534,41 +1534,41 @@ namespace IXRATOR
                 {
                     dataAuto.OML_Max_Open_Mics = GetAttrByteValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Gate && valType < EnumAttrType.Gate + dataAuto.N)
+                else if (valType >= EnumAttrType.Channel_1_Level_State && valType < EnumAttrType.Channel_1_Level_State + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Gate;
+                    int index = valType - EnumAttrType.Channel_1_Level_State;
                     dataAuto.Level_State[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataAuto.IsPreset)
                         dataAuto.Mask_Level_State[index] = true;
                 }
-                else if (valType >= EnumAttrType.Direct_Output && valType < EnumAttrType.Direct_Output + dataAuto.N)
+                else if (valType >= EnumAttrType.Channel_1_Direct_Output && valType < EnumAttrType.Channel_1_Direct_Output + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Direct_Output;
+                    int index = valType - EnumAttrType.Channel_1_Direct_Output;
                     dataAuto.Direct_Output[index] = CRepositoryLib.Instance.EnumItem(DT._enum_Direct_Output, GetAttrByteValue(data, attrInfoOffset));
                 }
-                else if (valType >= EnumAttrType.Manual && valType < EnumAttrType.Manual + dataAuto.N)
+                else if (valType >= EnumAttrType.Channel_1_Manual && valType < EnumAttrType.Channel_1_Manual + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Manual;
+                    int index = valType - EnumAttrType.Channel_1_Manual;
                     dataAuto.Manual[index] = GetAttrBoolValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.NOM_Gain_Enable && valType < EnumAttrType.NOM_Gain_Enable + dataAuto.N)
+                else if (valType >= EnumAttrType.Channel_1_NOM_Gain_Enable && valType < EnumAttrType.Channel_1_NOM_Gain_Enable + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.NOM_Gain_Enable;
+                    int index = valType - EnumAttrType.Channel_1_NOM_Gain_Enable;
                     dataAuto.NOM_Gain_Enable[index] = GetAttrBoolValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Off_Attenuation && valType < EnumAttrType.Off_Attenuation + dataAuto.N)
+                else if (valType >= EnumAttrType.Channel_1_Off_Attenuation_dB && valType < EnumAttrType.Channel_1_Off_Attenuation_dB + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Off_Attenuation;
+                    int index = valType - EnumAttrType.Channel_1_Off_Attenuation_dB;
                     dataAuto.Off_Attenuation_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Gate_Hold_Time && valType < EnumAttrType.Gate_Hold_Time + dataAuto.N)
+                else if (valType >= EnumAttrType.Channel_1_Gate_Hold_Time_ms && valType < EnumAttrType.Channel_1_Gate_Hold_Time_ms + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Gate_Hold_Time;
+                    int index = valType - EnumAttrType.Channel_1_Gate_Hold_Time_ms;
                     dataAuto.Gate_Hold_Time[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Logic_Output_1 && valType < EnumAttrType.Logic_Output_1 + dataAuto.N)
+                else if (valType >= EnumAttrType.Logic_1 && valType < EnumAttrType.Logic_1 + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Logic_Output_1;
+                    int index = valType - EnumAttrType.Logic_1;
                     dataAuto.Logic_Output[index] = CRepositoryLib.Instance.EnumItem(DT._enum_Logic, GetAttrByteValue(data, attrInfoOffset));
                 }
                 else if (valType >= EnumAttrType.Invert_Logic_Out && valType < EnumAttrType.Invert_Logic_Out + dataAuto.N)
@@ -1579,22 +1579,22 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32
+                if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32
                     )
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dataAuto.Input_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Ctrl_Out_Label && valType < EnumAttrType.Ctrl_Out_Label + 32
+                else if (valType >= EnumAttrType.Ctrl_Out_Identifier && valType < EnumAttrType.Ctrl_Out_Identifier + 32
                     )
                 {
-                    int index = valType - EnumAttrType.Ctrl_Out_Label;
+                    int index = valType - EnumAttrType.Ctrl_Out_Identifier;
                     dataAuto.Ctrl_Out_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 32
+                else if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 32
                     )
                 {
-                    int index = valType - EnumAttrType.Output_Label;
+                    int index = valType - EnumAttrType.Output_Identifier;
                     dataAuto.Output_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.Mix_Identifier)
@@ -1612,16 +1612,16 @@ namespace IXRATOR
             DataAutoGainSharing dataAuto = (DataAutoGainSharing)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Input_Muted && valType < EnumAttrType.Input_Muted + dataAuto.N)
+                if (valType >= EnumAttrType.GSAutoM_Input_Muted && valType < EnumAttrType.GSAutoM_Input_Muted + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Input_Muted;
+                    int index = valType - EnumAttrType.GSAutoM_Input_Muted;
                     dataAuto.InputMuted[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataAuto.IsPreset)
                         dataAuto.Mask_InputMuted[index] = true;
                 }
-                else if (valType >= EnumAttrType.Input_Level && valType < EnumAttrType.Input_Level + dataAuto.N)
+                else if (valType >= EnumAttrType.GSAutoM_State && valType < EnumAttrType.GSAutoM_State + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.Input_Level;
+                    int index = valType - EnumAttrType.GSAutoM_State;
                     dataAuto.State[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataAuto.IsPreset)
                         dataAuto.Mask_State[index] = true;
@@ -1646,24 +1646,24 @@ namespace IXRATOR
                 {
                     dataAuto.Mix_LevelMin = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.DirectOutput_Muted && valType < EnumAttrType.DirectOutput_Muted + dataAuto.N)
+                else if (valType >= EnumAttrType.GSAutoM_DirectOutput_Muted && valType < EnumAttrType.GSAutoM_DirectOutput_Muted + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.DirectOutput_Muted;
+                    int index = valType - EnumAttrType.GSAutoM_DirectOutput_Muted;
                     dataAuto.DirectOutput_Muted[index] = GetAttrBoolValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.DirectOutput_Level && valType < EnumAttrType.DirectOutput_Level + dataAuto.N)
+                else if (valType >= EnumAttrType.GSAutoM_DirectOutput_Level && valType < EnumAttrType.GSAutoM_DirectOutput_Level + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.DirectOutput_Level;
+                    int index = valType - EnumAttrType.GSAutoM_DirectOutput_Level;
                     dataAuto.DirectOutput_Level[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.DirectOutput_LevelMax && valType < EnumAttrType.DirectOutput_LevelMax + dataAuto.N)
+                else if (valType >= EnumAttrType.GSAutoM_DirectOutput_LevelMax && valType < EnumAttrType.GSAutoM_DirectOutput_LevelMax + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.DirectOutput_LevelMax;
+                    int index = valType - EnumAttrType.GSAutoM_DirectOutput_LevelMax;
                     dataAuto.DirectOutput_LevelMax[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.DirectOutput_LevelMin && valType < EnumAttrType.DirectOutput_LevelMin + dataAuto.N)
+                else if (valType >= EnumAttrType.GSAutoM_DirectOutput_LevelMin && valType < EnumAttrType.GSAutoM_DirectOutput_LevelMin + dataAuto.N)
                 {
-                    int index = valType - EnumAttrType.DirectOutput_LevelMin;
+                    int index = valType - EnumAttrType.GSAutoM_DirectOutput_LevelMin;
                     dataAuto.DirectOutput_LevelMin[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.GSAutoM_Gain_Resp_Time)
@@ -1677,14 +1677,14 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dataAuto.Input_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 32)
+                else if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Output_Label;
+                    int index = valType - EnumAttrType.Output_Identifier;
                     dataAuto.DirectOutput_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.Mix_Identifier)
@@ -1702,16 +1702,16 @@ namespace IXRATOR
             DataStandard dataStandard = (DataStandard)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Input_State && valType < EnumAttrType.Input_State + dataStandard.N)
+                if (valType >= EnumAttrType.Input && valType < EnumAttrType.Input + dataStandard.N)
                 {
-                    int index = valType - EnumAttrType.Input_State;
+                    int index = valType - EnumAttrType.Input;
                     dataStandard.Input_I[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataStandard.IsPreset)
                         dataStandard.Mask_Input_I[index] = true;
                 }
-                else if (valType >= EnumAttrType.Input_Level_In && valType < EnumAttrType.Input_Level_In + dataStandard.N)
+                else if (valType >= EnumAttrType.Input_Level_dB && valType < EnumAttrType.Input_Level_dB + dataStandard.N)
                 {
-                    int index = valType - EnumAttrType.Input_Level_In;
+                    int index = valType - EnumAttrType.Input_Level_dB;
                     dataStandard.Input_I_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataStandard.IsPreset)
                         dataStandard.Mask_Input_I_Level_dB[index] = true;
@@ -1723,16 +1723,16 @@ namespace IXRATOR
                     if (dataStandard.IsPreset)
                         dataStandard.Mask_Output_I[index] = true;
                 }
-                else if (valType >= EnumAttrType.Output_Level_In && valType < EnumAttrType.Output_Level_In + dataStandard.M)
+                else if (valType >= EnumAttrType.Output_1_Level_dB && valType < EnumAttrType.Output_1_Level_dB + dataStandard.M)
                 {
-                    int index = valType - EnumAttrType.Output_Level_In;
+                    int index = valType - EnumAttrType.Output_1_Level_dB;
                     dataStandard.Output_I_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataStandard.IsPreset)
                         dataStandard.Mask_Output_I_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Trigger_Logic && valType < EnumAttrType.Trigger_Logic + dataStandard.N)
+                else if (valType >= EnumAttrType.Channel_1_Level_State && valType < EnumAttrType.Channel_1_Level_State + dataStandard.N)
                 {
-                    int index = valType - EnumAttrType.Trigger_Logic;
+                    int index = valType - EnumAttrType.Channel_1_Level_State;
                     
                     int flags = GetAttrIntValue(data, attrInfoOffset);
                     for (int i = 0; i < dataStandard.M; i++)
@@ -1743,15 +1743,15 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dataStandard.Input_I_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
 
-                if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 32)
+                if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Output_Label;
+                    int index = valType - EnumAttrType.Output_Identifier;
                     dataStandard.Output_I_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -1765,16 +1765,16 @@ namespace IXRATOR
             DataMatrix dataMatrix = (DataMatrix)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Input_State && valType < EnumAttrType.Input_State + dataMatrix.N)
+                if (valType >= EnumAttrType.Input && valType < EnumAttrType.Input + dataMatrix.N)
                 {
-                    int index = valType - EnumAttrType.Input_State;
+                    int index = valType - EnumAttrType.Input;
                     dataMatrix.Input_I[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Input_I[index] = true;
                 }
-                else if (valType >= EnumAttrType.Input_Level_In && valType < EnumAttrType.Input_Level_In + dataMatrix.N)
+                else if (valType >= EnumAttrType.Input_Level_dB && valType < EnumAttrType.Input_Level_dB + dataMatrix.N)
                 {
-                    int index = valType - EnumAttrType.Input_Level_In;
+                    int index = valType - EnumAttrType.Input_Level_dB;
                     dataMatrix.Input_I_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Input_I_Level_dB[index] = true;
@@ -1786,16 +1786,16 @@ namespace IXRATOR
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Output_I[index] = true;
                 }
-                else if (valType >= EnumAttrType.Output_Level_In && valType < EnumAttrType.Output_Level_In + dataMatrix.M)
+                else if (valType >= EnumAttrType.Output_1_Level_dB && valType < EnumAttrType.Output_1_Level_dB + dataMatrix.M)
                 {
-                    int index = valType - EnumAttrType.Output_Level_In;
+                    int index = valType - EnumAttrType.Output_1_Level_dB;
                     dataMatrix.Output_I_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Output_I_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Trigger_Logic && valType < EnumAttrType.Trigger_Logic + dataMatrix.N)
+                else if (valType >= EnumAttrType.Channel_1_Level_State && valType < EnumAttrType.Channel_1_Level_State + dataMatrix.N)
                 {
-                    int index = valType - EnumAttrType.Trigger_Logic;
+                    int index = valType - EnumAttrType.Channel_1_Level_State;
 
                     int flags = GetAttrIntValue(data, attrInfoOffset);
                     for (int i = 0; i < dataMatrix.M; i++)
@@ -1803,9 +1803,9 @@ namespace IXRATOR
                         dataMatrix.Level_State[index, i] = (((flags >> i) & 0x1) != 0);
                     }
                 }
-                else if (valType >= EnumAttrType.Level00 && valType < EnumAttrType.Trigger_Logic)
+                else if (valType >= EnumAttrType.Channel_1_Level_dB && valType < EnumAttrType.Channel_1_Level_State)
                 {
-                    int index = valType - EnumAttrType.Level00;
+                    int index = valType - EnumAttrType.Channel_1_Level_dB;
                     int iI = (int)(index / 24);
                     int iO = (int)(index % 24);
 
@@ -1816,14 +1816,14 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dataMatrix.Input_I_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 32)
+                if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Output_Label;
+                    int index = valType - EnumAttrType.Output_Identifier;
                     dataMatrix.Output_I_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -1837,16 +1837,16 @@ namespace IXRATOR
             DataMatrix dataMatrix = (DataMatrix)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Input_State && valType < EnumAttrType.Input_State + dataMatrix.N)
+                if (valType >= EnumAttrType.Input && valType < EnumAttrType.Input + dataMatrix.N)
                 {
-                    int index = valType - EnumAttrType.Input_State;
+                    int index = valType - EnumAttrType.Input;
                     dataMatrix.Input_I[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Input_I[index] = true;
                 }
-                else if (valType >= EnumAttrType.Input_Level_In && valType < EnumAttrType.Input_Level_In + dataMatrix.N)
+                else if (valType >= EnumAttrType.Input_Level_dB && valType < EnumAttrType.Input_Level_dB + dataMatrix.N)
                 {
-                    int index = valType - EnumAttrType.Input_Level_In;
+                    int index = valType - EnumAttrType.Input_Level_dB;
                     dataMatrix.Input_I_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Input_I_Level_dB[index] = true;
@@ -1858,16 +1858,16 @@ namespace IXRATOR
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Output_I[index] = true;
                 }
-                else if (valType >= EnumAttrType.Output_Level_In && valType < EnumAttrType.Output_Level_In + dataMatrix.M)
+                else if (valType >= EnumAttrType.Output_1_Level_dB && valType < EnumAttrType.Output_1_Level_dB + dataMatrix.M)
                 {
-                    int index = valType - EnumAttrType.Output_Level_In;
+                    int index = valType - EnumAttrType.Output_1_Level_dB;
                     dataMatrix.Output_I_Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Output_I_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Trigger_Logic && valType < EnumAttrType.Trigger_Logic + dataMatrix.N)
+                else if (valType >= EnumAttrType.Channel_1_Level_State && valType < EnumAttrType.Channel_1_Level_State + dataMatrix.N)
                 {
-                    int index = valType - EnumAttrType.Trigger_Logic;
+                    int index = valType - EnumAttrType.Channel_1_Level_State;
 
                     int flags = GetAttrIntValue(data, attrInfoOffset);
                     for (int i = 0; i < dataMatrix.M; i++)
@@ -1875,9 +1875,9 @@ namespace IXRATOR
                         dataMatrix.Level_State[index, i] = (((flags >> i) & 0x1) != 0);
                     }
                 }
-                else if (valType >= EnumAttrType.Level00 && valType < EnumAttrType.Trigger_Logic)
+                else if (valType >= EnumAttrType.Channel_1_Level_dB && valType < EnumAttrType.Channel_1_Level_State)
                 {
-                    int index = valType - EnumAttrType.Level00;
+                    int index = valType - EnumAttrType.Channel_1_Level_dB;
                     int iI = (int)(index / 24);
                     int iO = (int)(index % 24);
 
@@ -1885,9 +1885,9 @@ namespace IXRATOR
                     if (dataMatrix.IsPreset)
                         dataMatrix.Mask_Level_dB[iI][iO] = true;
                 }
-                else if (valType >= EnumAttrType.DelayOnOff && valType < EnumAttrType.DelayOnOff + dataMatrix.N)
+                else if (valType >= EnumAttrType.Channel_1_Delay_State && valType < EnumAttrType.Channel_1_Delay_State + dataMatrix.N)
                 {
-                    int index = valType - EnumAttrType.DelayOnOff;
+                    int index = valType - EnumAttrType.Channel_1_Delay_State;
 
                     int flags = GetAttrIntValue(data, attrInfoOffset);
                     for (int i = 0; i < dataMatrix.M; i++)
@@ -1895,9 +1895,9 @@ namespace IXRATOR
                         dataMatrix.Delay_State[index, i] = (((flags >> i) & 0x1) != 0);
                     }
                 }
-                else if (valType >= EnumAttrType.Delay && valType < EnumAttrType.DelayOnOff)
+                else if (valType >= EnumAttrType.Channel_1_Delay && valType < EnumAttrType.Channel_1_Delay_State)
                 {
-                    int index = valType - EnumAttrType.Delay;
+                    int index = valType - EnumAttrType.Channel_1_Delay;
                     int iI = (int)(index / 24);
                     int iO = (int)(index % 24);
 
@@ -1908,14 +1908,14 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dataMatrix.Input_I_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 32)
+                if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Output_Label;
+                    int index = valType - EnumAttrType.Output_Identifier;
                     dataMatrix.Output_I_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -1959,18 +1959,18 @@ namespace IXRATOR
                 {
                     dataRC.WallCount = GetAttrSbyteValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.RC_DividerGroup1 && valType < EnumAttrType.RC_DividerGroup1 + 32)
+                else if (valType >= EnumAttrType.RC_RoomGroup && valType < EnumAttrType.RC_RoomGroup + 32)
                 {
-                    index = valType - EnumAttrType.RC_DividerGroup1;
+                    index = valType - EnumAttrType.RC_RoomGroup;
                     dataRC.RoomGroup[index] = GetAttrSbyteValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.RC_GroupUsed)
                 {
                     dataRC.GroupUsed = GetAttrIntValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.RC_DividerRoomIDs0 && valType < EnumAttrType.RC_DividerRoomIDs0 + 64)
+                else if (valType >= EnumAttrType.RC_WallRoomIDs && valType < EnumAttrType.RC_WallRoomIDs + 64)
                 {
-                    index = valType - EnumAttrType.RC_DividerRoomIDs0;
+                    index = valType - EnumAttrType.RC_WallRoomIDs;
                     dataRC.WallRoomIDs[index] = GetAttrShortValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.RC_WallState)
@@ -2070,24 +2070,24 @@ namespace IXRATOR
                         }
                     }
                 }
-                else if (valType >= EnumAttrType.RC_Label && valType < EnumAttrType.RC_Label + 32)
+                else if (valType >= EnumAttrType.RC_RoomName && valType < EnumAttrType.RC_RoomName + 32)
                 {
-                    index = valType - EnumAttrType.RC_Label;
+                    index = valType - EnumAttrType.RC_RoomName;
                     dataRC.RoomName[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                else if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    index = valType - EnumAttrType.Input_Label;
+                    index = valType - EnumAttrType.Input_Identifier;
                     dataRC.Input_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 32)
+                else if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 32)
                 {
-                    index = valType - EnumAttrType.Output_Label;
+                    index = valType - EnumAttrType.Output_Identifier;
                     dataRC.Output_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.RC_SS_Label && valType < EnumAttrType.RC_SS_Label + 4)
+                else if (valType >= EnumAttrType.RC_Source_Identifier && valType < EnumAttrType.RC_Source_Identifier + 4)
                 {
-                    index = valType - EnumAttrType.RC_SS_Label;
+                    index = valType - EnumAttrType.RC_Source_Identifier;
                     dataRC.Source_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -2101,23 +2101,23 @@ namespace IXRATOR
             DataEq dataEq = (DataEq)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Center_Frequence_In && valType < EnumAttrType.Center_Frequence_In + dataEq.N)
+                if (valType >= EnumAttrType.Center_Frequence_HZ && valType < EnumAttrType.Center_Frequence_HZ + dataEq.N)
                 {
-                    int index = valType - EnumAttrType.Center_Frequence_In;
+                    int index = valType - EnumAttrType.Center_Frequence_HZ;
                     dataEq.Center_Frequence_HZ[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataEq.IsPreset)
                         dataEq.Mask_Center_Frequence_HZ[index] = true;
                 }
-                else if (valType >= EnumAttrType.Bandwidth_In && valType < EnumAttrType.Bandwidth_In + dataEq.N)
+                else if (valType >= EnumAttrType.Bandwidth_octaves && valType < EnumAttrType.Bandwidth_octaves + dataEq.N)
                 {
-                    int index = valType - EnumAttrType.Bandwidth_In;
+                    int index = valType - EnumAttrType.Bandwidth_octaves;
                     dataEq.Bandwidth_octaves[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataEq.IsPreset)
                         dataEq.Mask_Bandwidth_octaves[index] = true;
                 }
-                else if (valType >= EnumAttrType.Filter_Gain_In && valType < EnumAttrType.Filter_Gain_In + dataEq.N)
+                else if (valType >= EnumAttrType.Filter_Gain_dB && valType < EnumAttrType.Filter_Gain_dB + dataEq.N)
                 {
-                    int index = valType - EnumAttrType.Filter_Gain_In;
+                    int index = valType - EnumAttrType.Filter_Gain_dB;
                     dataEq.Filter_Gain_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
 
                     if (dataEq.IsPreset)
@@ -2155,14 +2155,14 @@ namespace IXRATOR
             DataOctave dataDb = (DataOctave)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Center_Frequence_Fixed_In && valType < EnumAttrType.Center_Frequence_Fixed_In + dataDb.N)
+                if (valType >= EnumAttrType.Center_Frequence_HZ && valType < EnumAttrType.Center_Frequence_HZ + dataDb.N)
                 {
-                    int index = valType - EnumAttrType.Center_Frequence_Fixed_In;
+                    int index = valType - EnumAttrType.Center_Frequence_HZ;
                     dataDb.Center_Frequence_HZ[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Filter_Gain_In && valType < EnumAttrType.Filter_Gain_In + dataDb.N)
+                else if (valType >= EnumAttrType.Filter_Gain_dB && valType < EnumAttrType.Filter_Gain_dB + dataDb.N)
                 {
-                    int index = valType - EnumAttrType.Filter_Gain_In;
+                    int index = valType - EnumAttrType.Filter_Gain_dB;
                     dataDb.Filter_Gain_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataDb.IsPreset)
                         dataDb.Mask_Filter_Gain_dB[index] = true;
@@ -2196,23 +2196,23 @@ namespace IXRATOR
             DataFeedback dataFb = (DataFeedback)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Center_Frequence_In && valType < EnumAttrType.Center_Frequence_In + dataFb.N)
+                if (valType >= EnumAttrType.Center_Frequence_HZ && valType < EnumAttrType.Center_Frequence_HZ + dataFb.N)
                 {
-                    int index = valType - EnumAttrType.Center_Frequence_In;
+                    int index = valType - EnumAttrType.Center_Frequence_HZ;
                     dataFb.Center_Frequence_HZ[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataFb.IsPreset)
                         dataFb.Mask_Center_Frequence_HZ[index] = true;
                 }
-                else if (valType >= EnumAttrType.Filter_Gain_In && valType < EnumAttrType.Filter_Gain_In + dataFb.N)
+                else if (valType >= EnumAttrType.Filter_Gain_dB && valType < EnumAttrType.Filter_Gain_dB + dataFb.N)
                 {
-                    int index = valType - EnumAttrType.Filter_Gain_In;
+                    int index = valType - EnumAttrType.Filter_Gain_dB;
                     dataFb.Filter_Gain_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataFb.IsPreset)
                         dataFb.Mask_Filter_Gain_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Bandwidth_In && valType < EnumAttrType.Bandwidth_In + dataFb.N)
+                else if (valType >= EnumAttrType.Bandwidth_octaves && valType < EnumAttrType.Bandwidth_octaves + dataFb.N)
                 {
-                    int index = valType - EnumAttrType.Bandwidth_In;
+                    int index = valType - EnumAttrType.Bandwidth_octaves;
                     dataFb.Bandwidth_octaves[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataFb.IsPreset)
                         dataFb.Mask_Bandwidth_octaves[index] = true;
@@ -2340,16 +2340,16 @@ namespace IXRATOR
             DataAllPass dataDb = (DataAllPass)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Center_Frequence_In && valType < EnumAttrType.Center_Frequence_In + dataDb.N)
+                if (valType >= EnumAttrType.Center_Frequence_HZ && valType < EnumAttrType.Center_Frequence_HZ + dataDb.N)
                 {
-                    int index = valType - EnumAttrType.Center_Frequence_In;
+                    int index = valType - EnumAttrType.Center_Frequence_HZ;
                     dataDb.Center_Frequence_HZ[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataDb.IsPreset)
                         dataDb.Mask_Center_Frequence_HZ[index] = true;
                 }
-                else if (valType >= EnumAttrType.Bandwidth_In && valType < EnumAttrType.Bandwidth_In + dataDb.N)
+                else if (valType >= EnumAttrType.Bandwidth_octaves && valType < EnumAttrType.Bandwidth_octaves + dataDb.N)
                 {
-                    int index = valType - EnumAttrType.Bandwidth_In;
+                    int index = valType - EnumAttrType.Bandwidth_octaves;
                     dataDb.Bandwidth_octaves[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataDb.IsPreset)
                         dataDb.Mask_Bandwidth_octaves[index] = true;
@@ -2415,9 +2415,9 @@ namespace IXRATOR
                     if (activateBand)
                         dataXover.CurveIndex = index;
                 }
-                else if (valType >= EnumAttrType.Output_Polarity && valType < EnumAttrType.Output_Polarity + 4)
+                else if (valType >= EnumAttrType.Crossover_Output_Polarity && valType < EnumAttrType.Crossover_Output_Polarity + 4)
                 {
-                    index = valType - EnumAttrType.Output_Polarity;
+                    index = valType - EnumAttrType.Crossover_Output_Polarity;
                     dataXover.Output_Polarity[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataXover.IsPreset)
                         dataXover.Mask_Output_Polarity[index] = true;
@@ -2447,9 +2447,9 @@ namespace IXRATOR
             {
                 if (valType == EnumAttrType.Input_Identifier)
                     dataXover.Input_Identifier = GetAttrStringValue(data, attrInfoOffset);
-                else if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 4)
+                else if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 4)
                 {
-                    index = valType - EnumAttrType.Output_Label;
+                    index = valType - EnumAttrType.Output_Identifier;
                     dataXover.Output_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -2869,9 +2869,9 @@ namespace IXRATOR
             DataRouter dataRt = (DataRouter)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Router_1 && valType < EnumAttrType.Router_1 + 32)
+                if (valType >= EnumAttrType.Router_On && valType < EnumAttrType.Router_On + 32)
                 {
-                    int index = valType - EnumAttrType.Router_1;
+                    int index = valType - EnumAttrType.Router_On;
                     int val = GetAttrIntValue(data, attrInfoOffset);
                     for (int i = 0; i < dataRt.M; i++)
                     {
@@ -2881,14 +2881,14 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dataRt.InputIdentifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                if (valType >= EnumAttrType.Output_Label && valType < EnumAttrType.Output_Label + 32)
+                if (valType >= EnumAttrType.Output_Identifier && valType < EnumAttrType.Output_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Output_Label;
+                    int index = valType - EnumAttrType.Output_Identifier;
                     dataRt.OutputIdentifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -2902,9 +2902,9 @@ namespace IXRATOR
             DataSource dataSs = (DataSource)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Source_1 && valType < EnumAttrType.Source_1 + dataSs.N)
+                if (valType >= EnumAttrType.Level_dB && valType < EnumAttrType.Level_dB + dataSs.N)
                 {
-                    int index = valType - EnumAttrType.Source_1;
+                    int index = valType - EnumAttrType.Level_dB;
                     dataSs.Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataSs.IsPreset)
                         dataSs.Mask_Level_dB[index] = true;
@@ -2918,14 +2918,14 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Source_1_Label && valType < EnumAttrType.Source_1_Label + dataSs.N)
+                if (valType >= EnumAttrType.Label && valType < EnumAttrType.Label + dataSs.N)
                 {
-                    int index = valType - EnumAttrType.Source_1_Label;
+                    int index = valType - EnumAttrType.Label;
                     dataSs.Source_Label[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                else if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dataSs.InputIdentifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.Output_Identifier)
@@ -2978,30 +2978,30 @@ namespace IXRATOR
             DataLevel dataLvl = (DataLevel)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Level_Mute && valType < EnumAttrType.Level_Mute + dataLvl.N)
+                if (valType >= EnumAttrType.Muted && valType < EnumAttrType.Muted + dataLvl.N)
                 {
-                    int index = valType - EnumAttrType.Level_Mute;
+                    int index = valType - EnumAttrType.Muted;
                     dataLvl.Muted[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataLvl.IsPreset)
                         dataLvl.Mask_Muted[index] = true;
                 }
-                else if (valType >= EnumAttrType.Level_1 && valType < EnumAttrType.Level_1 + dataLvl.N)
+                else if (valType >= EnumAttrType.Level_dB && valType < EnumAttrType.Level_dB + dataLvl.N)
                 {
-                    int index = valType - EnumAttrType.Level_1;
+                    int index = valType - EnumAttrType.Level_dB;
                     dataLvl.Level_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataLvl.IsPreset)
                         dataLvl.Mask_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Level_1_Maximum && valType < EnumAttrType.Level_1_Maximum + dataLvl.N)
+                else if (valType >= EnumAttrType.Maximum && valType < EnumAttrType.Maximum + dataLvl.N)
                 {
-                    int index = valType - EnumAttrType.Level_1_Maximum;
+                    int index = valType - EnumAttrType.Maximum;
                     dataLvl.Maximum[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataLvl.IsPreset)
                         dataLvl.Mask_Level_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Level_1_Minimum && valType < EnumAttrType.Level_1_Minimum + dataLvl.N)
+                else if (valType >= EnumAttrType.Minimum && valType < EnumAttrType.Minimum + dataLvl.N)
                 {
-                    int index = valType - EnumAttrType.Level_1_Minimum;
+                    int index = valType - EnumAttrType.Minimum;
                     dataLvl.Minimum[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataLvl.IsPreset)
                         dataLvl.Mask_Level_dB[index] = true;
@@ -3013,9 +3013,9 @@ namespace IXRATOR
                     if (dataLvl.IsPreset)
                         dataLvl.Mask_Level_Inc_Dec_dB[index] = true;
                 }
-                else if (valType >= EnumAttrType.Ramp_Rate && valType < EnumAttrType.Ramp_Rate + dataLvl.N)
+                else if (valType >= EnumAttrType.Ramp_Rate_ms && valType < EnumAttrType.Ramp_Rate_ms + dataLvl.N)
                 {
-                    int index = valType - EnumAttrType.Ramp_Rate;
+                    int index = valType - EnumAttrType.Ramp_Rate_ms;
                     dataLvl.Ramp_Rate[index] = GetAttrShortValue(data, attrInfoOffset);
                     if (dataLvl.IsPreset)
                         dataLvl.Mask_Ramp_Rate[index] = true;
@@ -3023,9 +3023,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Level_1_Label && valType < EnumAttrType.Level_1_Label + dataLvl.N)
+                if (valType >= EnumAttrType.Level_Label && valType < EnumAttrType.Level_Label + dataLvl.N)
                 {
-                    int index = valType - EnumAttrType.Level_1_Label;
+                    int index = valType - EnumAttrType.Level_Label;
                     dataLvl.Level_Label[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType >= EnumAttrType.Label && valType < EnumAttrType.Label + dataLvl.N)
@@ -3044,9 +3044,9 @@ namespace IXRATOR
             DataInvert dataIv = (DataInvert)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Invert_Channel && valType < EnumAttrType.Invert_Channel + dataIv.N)
+                if (valType >= EnumAttrType.Invert && valType < EnumAttrType.Invert + dataIv.N)
                 {
-                    int index = valType - EnumAttrType.Invert_Channel;
+                    int index = valType - EnumAttrType.Invert;
                     dataIv.Invert[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataIv.IsPreset)
                         dataIv.Mask_Invert[index] = true;
@@ -3054,9 +3054,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Invert_Channel_Label && valType < EnumAttrType.Invert_Channel_Label + dataIv.N)
+                if (valType >= EnumAttrType.Invert_Label && valType < EnumAttrType.Invert_Label + dataIv.N)
                 {
-                    int index = valType - EnumAttrType.Invert_Channel_Label;
+                    int index = valType - EnumAttrType.Invert_Label;
                     dataIv.Invert_Label[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType >= EnumAttrType.Label && valType < EnumAttrType.Label + dataIv.N)
@@ -3075,9 +3075,9 @@ namespace IXRATOR
             DataMute dataMt = (DataMute)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Level_Mute && valType < EnumAttrType.Level_Mute + dataMt.N)
+                if (valType >= EnumAttrType.Muted && valType < EnumAttrType.Muted + dataMt.N)
                 {
-                    int index = valType - EnumAttrType.Level_Mute;
+                    int index = valType - EnumAttrType.Muted;
                     dataMt.Muted[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataMt.IsPreset)
                         dataMt.Mask_Muted[index] = true;
@@ -3107,9 +3107,9 @@ namespace IXRATOR
             int index;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Preset && valType < EnumAttrType.Preset + dataPresetBtn.N)
+                if (valType >= EnumAttrType.Preset_Button && valType < EnumAttrType.Preset_Button + dataPresetBtn.N)
                 {
-                    index = valType - EnumAttrType.Preset;
+                    index = valType - EnumAttrType.Preset_Button;
                     if (dataPresetBtn.TempNPresetIDs == null)
                     {
                         dataPresetBtn.TempNPresetIDs = new Int16[dataPresetBtn.N];
@@ -3120,9 +3120,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Ctrl_In_Label && valType < EnumAttrType.Ctrl_In_Label + dataPresetBtn.N)
+                if (valType >= EnumAttrType.Ctrl_In_Identifier && valType < EnumAttrType.Ctrl_In_Identifier + dataPresetBtn.N)
                 {
-                    index = valType - EnumAttrType.Ctrl_In_Label;
+                    index = valType - EnumAttrType.Ctrl_In_Identifier;
                     dataPresetBtn.Ctrl_In_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -3136,9 +3136,9 @@ namespace IXRATOR
             DataLogicGate dataLg = (DataLogicGate)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Channel_State && valType < EnumAttrType.Channel_State + dataLg.N)
+                if (valType >= EnumAttrType.Channel_1_State && valType < EnumAttrType.Channel_1_State + dataLg.N)
                 {
-                    int index = valType - EnumAttrType.Channel_State;
+                    int index = valType - EnumAttrType.Channel_1_State;
                     dataLg.Channel_State[index] = GetAttrBoolValue(data, attrInfoOffset);
                     if (dataLg.IsPreset)
                         dataLg.Mask_Channel_State[index] = true;
@@ -3166,16 +3166,16 @@ namespace IXRATOR
             DataLogicDelay dataLd = (DataLogicDelay)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.On_Delay && valType < EnumAttrType.On_Delay + dataLd.N)
+                if (valType >= EnumAttrType.On_Delay_ms && valType < EnumAttrType.On_Delay_ms + dataLd.N)
                 {
-                    int index = valType - EnumAttrType.On_Delay;
+                    int index = valType - EnumAttrType.On_Delay_ms;
                     dataLd.On_Delay[index] = (decimal)GetAttrIntValue(data, attrInfoOffset);
                     if (dataLd.IsPreset)
                         dataLd.Mask_On_Delay[index] = true;
                 }
-                else if (valType >= EnumAttrType.Off_Delay && valType < EnumAttrType.Off_Delay + dataLd.N)
+                else if (valType >= EnumAttrType.Off_Delay_ms && valType < EnumAttrType.Off_Delay_ms + dataLd.N)
                 {
-                    int index = valType - EnumAttrType.Off_Delay;
+                    int index = valType - EnumAttrType.Off_Delay_ms;
                     dataLd.Off_Delay[index] = (decimal)GetAttrIntValue(data, attrInfoOffset);
                     if (dataLd.IsPreset)
                         dataLd.Mask_Off_Delay[index] = true;
@@ -3213,9 +3213,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Ctrl_Out_Label + 32 && valType < EnumAttrType.Ctrl_Out_Label + 32 + 8)
+                if (valType >= EnumAttrType.Ctrl_Out_Identifier + 32 && valType < EnumAttrType.Ctrl_Out_Identifier + 32 + 8)
                 {
-                    int index = valType - (EnumAttrType.Ctrl_Out_Label + 32);
+                    int index = valType - (EnumAttrType.Ctrl_Out_Identifier + 32);
                     dt.Ctrl_Out_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -3252,17 +3252,17 @@ namespace IXRATOR
             DataGpioLogicOutput dt = (DataGpioLogicOutput)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.GPIO_ID_1 && valType < EnumAttrType.GPIO_ID_1 + dt.N)
+                if (valType >= EnumAttrType.GPIO_ID && valType < EnumAttrType.GPIO_ID + dt.N)
                 {
-                    int index = valType - EnumAttrType.GPIO_ID_1;
+                    int index = valType - EnumAttrType.GPIO_ID;
                     dt.GpioIDs[index] = GetAttrByteValue(data, attrInfoOffset);
                 }
             }
             else
             {
-                if (valType >= EnumAttrType.Ctrl_In_Label && valType < EnumAttrType.Ctrl_In_Label + dt.N)
+                if (valType >= EnumAttrType.Ctrl_In_Identifier && valType < EnumAttrType.Ctrl_In_Identifier + dt.N)
                 {
-                    int index = valType - EnumAttrType.Ctrl_In_Label;
+                    int index = valType - EnumAttrType.Ctrl_In_Identifier;
                     dt.Ctrl_In_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -3280,18 +3280,18 @@ namespace IXRATOR
                 {
                     dt.SelectGpioID = GetAttrByteValue(data, attrInfoOffset);
                 }
-                else if (valType == EnumAttrType.GPIO_ID_1 + 1)
+                else if (valType == EnumAttrType.GPIO_ID + 1)
                 {
                     dt.VolumeGpioID = GetAttrByteValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.InstanceID_1 && valType < EnumAttrType.InstanceID_1 + 6)
+                else if (valType >= EnumAttrType.CP8000_InstanceID && valType < EnumAttrType.CP8000_InstanceID + 6)
                 {
-                    int index = valType - EnumAttrType.InstanceID_1;
+                    int index = valType - EnumAttrType.CP8000_InstanceID;
                     dt.Instance_IDs[index] = GetAttrByteValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.AttrType_1 && valType < EnumAttrType.AttrType_1 + 6)
+                else if (valType >= EnumAttrType.CP8000_AttrType && valType < EnumAttrType.CP8000_AttrType + 6)
                 {
-                    int index = valType - EnumAttrType.AttrType_1;
+                    int index = valType - EnumAttrType.CP8000_AttrType;
                     dt.ChannelAttrTypes[index] = GetAttrShortValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.CP8000_Select)
@@ -3313,24 +3313,24 @@ namespace IXRATOR
             DataCPE8000 dt = (DataCPE8000)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.CPE8000_Item_Name_0 && valType < EnumAttrType.CPE8000_Item_Name_0 + 32)
+                if (valType >= EnumAttrType.CPE8000_ItemName && valType < EnumAttrType.CPE8000_ItemName + 32)
                 {
-                    int index = valType - EnumAttrType.CPE8000_Item_Name_0;
+                    int index = valType - EnumAttrType.CPE8000_ItemName;
                     dt.GetItem(index).ItemName = GetAttrStringValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.CPE8000_InstanceID_0 && valType < EnumAttrType.CPE8000_InstanceID_0 + 32)
+                else if (valType >= EnumAttrType.CPE8000_InstanceID && valType < EnumAttrType.CPE8000_InstanceID + 32)
                 {
-                    int index = valType - EnumAttrType.CPE8000_InstanceID_0;
+                    int index = valType - EnumAttrType.CPE8000_InstanceID;
                     dt.GetItem(index).InstanceID = GetAttrByteValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.CPE8000_AttrType_0 && valType < EnumAttrType.CPE8000_AttrType_0 + 32)
+                else if (valType >= EnumAttrType.CPE8000_AttrType && valType < EnumAttrType.CPE8000_AttrType + 32)
                 {
-                    int index = valType - EnumAttrType.CPE8000_AttrType_0;
+                    int index = valType - EnumAttrType.CPE8000_AttrType;
                     dt.GetItem(index).AttrType = GetAttrShortValue(data, attrInfoOffset);
                 }
-                else if (valType >= EnumAttrType.CPE8000_LogicIndex_0 && valType < EnumAttrType.CPE8000_LogicIndex_0 + 32)
+                else if (valType >= EnumAttrType.CPE8000_LogicIndex && valType < EnumAttrType.CPE8000_LogicIndex + 32)
                 {
-                    int index = valType - EnumAttrType.CPE8000_LogicIndex_0;
+                    int index = valType - EnumAttrType.CPE8000_LogicIndex;
                     dt.GetItem(index).LogicIndex = GetAttrByteValue(data, attrInfoOffset);
                 }
                 else if (valType == EnumAttrType.CPE8000_DeviceName)
@@ -3344,9 +3344,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Ctrl_Out_Label && valType < EnumAttrType.Ctrl_Out_Label + dt.N)
+                if (valType >= EnumAttrType.Ctrl_Out_Identifier && valType < EnumAttrType.Ctrl_Out_Identifier + dt.N)
                 {
-                    int index = valType - EnumAttrType.Ctrl_Out_Label;
+                    int index = valType - EnumAttrType.Ctrl_Out_Identifier;
                     dt.Ctrl_Out_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -3377,9 +3377,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Input_Label && valType < EnumAttrType.Input_Label + 32)
+                if (valType >= EnumAttrType.Input_Identifier && valType < EnumAttrType.Input_Identifier + 32)
                 {
-                    int index = valType - EnumAttrType.Input_Label;
+                    int index = valType - EnumAttrType.Input_Identifier;
                     dt.Input_Identifier[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
             }
@@ -3393,10 +3393,10 @@ namespace IXRATOR
             DataSignal dataSignal = (DataSignal)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Minimum_Level && valType < EnumAttrType.Minimum_Level + dataSignal.N)
+                if (valType >= EnumAttrType.Threshold_dB && valType < EnumAttrType.Threshold_dB + dataSignal.N)
 
                 {
-                    int index = valType - EnumAttrType.Minimum_Level;
+                    int index = valType - EnumAttrType.Threshold_dB;
                     dataSignal.Threshold_dB[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataSignal.IsPreset)
                         dataSignal.Mask_Threshold_dB[index] = true;
@@ -3404,9 +3404,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Source_1_Label && valType < EnumAttrType.Source_1_Label + dataSignal.N)
+                if (valType >= EnumAttrType.Meter_Label && valType < EnumAttrType.Meter_Label + dataSignal.N)
                 {
-                    int index = valType - EnumAttrType.Source_1_Label;
+                    int index = valType - EnumAttrType.Meter_Label;
                     dataSignal.Meter_Label[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType >= EnumAttrType.Label && valType < EnumAttrType.Label + dataSignal.N)
@@ -3425,9 +3425,9 @@ namespace IXRATOR
             DataPeak dataPeak = (DataPeak)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Peak_Hold_Time && valType < EnumAttrType.Peak_Hold_Time + dataPeak.N)
+                if (valType >= EnumAttrType.Hold_Time_ms && valType < EnumAttrType.Hold_Time_ms + dataPeak.N)
                 {
-                    int index = valType - EnumAttrType.Peak_Hold_Time;
+                    int index = valType - EnumAttrType.Hold_Time_ms;
                     dataPeak.Hold_Time_ms[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataPeak.IsPreset)
                         dataPeak.Mask_Hold_Time_ms[index] = true;
@@ -3450,9 +3450,9 @@ namespace IXRATOR
             else
             {
 
-                if (valType >= EnumAttrType.Source_1_Label && valType < EnumAttrType.Source_1_Label + dataPeak.N)
+                if (valType >= EnumAttrType.Meter_Label && valType < EnumAttrType.Meter_Label + dataPeak.N)
                 {
-                    int index = valType - EnumAttrType.Source_1_Label;
+                    int index = valType - EnumAttrType.Meter_Label;
                     dataPeak.Meter_Label[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType >= EnumAttrType.Label && valType < EnumAttrType.Label + dataPeak.N)
@@ -3471,9 +3471,9 @@ namespace IXRATOR
             DataRMS dataRMS = (DataRMS)coreData;
             if (!isPrivate)
             {
-                if (valType >= EnumAttrType.Peak_Hold_Time && valType < EnumAttrType.Peak_Hold_Time + dataRMS.N)
+                if (valType >= EnumAttrType.Hold_Time_ms && valType < EnumAttrType.Hold_Time_ms + dataRMS.N)
                 {
-                    int index = valType - EnumAttrType.Peak_Hold_Time;
+                    int index = valType - EnumAttrType.Hold_Time_ms;
                     dataRMS.Hold_Time_ms[index] = (decimal)GetAttrFloatValue(data, attrInfoOffset);
                     if (dataRMS.IsPreset)
                         dataRMS.Mask_Hold_Time_ms[index] = true;
@@ -3495,9 +3495,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Source_1_Label && valType < EnumAttrType.Source_1_Label + dataRMS.N)
+                if (valType >= EnumAttrType.Meter_Label && valType < EnumAttrType.Meter_Label + dataRMS.N)
                 {
-                    int index = valType - EnumAttrType.Source_1_Label;
+                    int index = valType - EnumAttrType.Meter_Label;
                     dataRMS.Meter_Label[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType >= EnumAttrType.Label && valType < EnumAttrType.Label + dataRMS.N)
@@ -3519,9 +3519,9 @@ namespace IXRATOR
             }
             else
             {
-                if (valType >= EnumAttrType.Source_1_Label && valType < EnumAttrType.Source_1_Label + dataLogicMeter.N)
+                if (valType >= EnumAttrType.Meter_Label && valType < EnumAttrType.Meter_Label + dataLogicMeter.N)
                 {
-                    int index = valType - EnumAttrType.Source_1_Label;
+                    int index = valType - EnumAttrType.Meter_Label;
                     dataLogicMeter.Meter_Label[index] = GetAttrStringValue(data, attrInfoOffset);
                 }
                 else if (valType >= EnumAttrType.Label && valType < EnumAttrType.Label + dataLogicMeter.N)
