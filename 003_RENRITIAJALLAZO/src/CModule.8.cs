@@ -211,7 +211,7 @@ namespace RENRITIA.JALLAZO
             // through this method expects CoreData to be set.
             if (this.CoreData.Module.View != null)
             {
-                CView view = (CView)this.CoreData.Module.View;
+                ControlDesignView view = this.CoreData.Module.View;
                 view.OnDocumentChanged();
             }
         }

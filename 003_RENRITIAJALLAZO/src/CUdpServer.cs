@@ -10,6 +10,7 @@ using JALLAZO.Net.Cmd;
 using RENRITIA.JALLAZO.Net.Cmd;
 using RENRITIA.Upgrade.JALLAZO;
 using RENRITIA.Utils;
+using Log = RENRITIA.Utils.Log;
 
 namespace RENRITIA.JALLAZO
 {
