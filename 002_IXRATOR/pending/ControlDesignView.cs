@@ -128,6 +128,11 @@ namespace IXRATOR
                     continue;
                 if (m.CoreData is DataGpioSelect)
                     free.Remove(((DataGpioSelect)m.CoreData).GpioID);
+                else if (m.CoreData is DataCP8000)
+                {
+                    free.Remove(((DataCP8000)m.CoreData).SelectGpioID);
+                    free.Remove(((DataCP8000)m.CoreData).VolumeGpioID);
+                }
                 else if (m.CoreData is DataGpioVolume)
                     free.Remove(((DataGpioVolume)m.CoreData).GpioID);
                 else if (m.CoreData is DataGpioLogicOutput)

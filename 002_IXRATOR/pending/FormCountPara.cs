@@ -29,7 +29,8 @@ namespace IXRATOR
         private readonly SimpleButton btnCancel = new SimpleButton();
         private int m_Top = 44;
 
-        /// <param name="unit">Item text, e.g. "Channel"; "s" is added for counts above one.</param>
+        /// <param name="unit">Item text, e.g. "Channel" ("s" is added for counts above one), or a
+        /// format such as "GPIO-{0}".</param>
         protected FormCountPara(CModule module, bool inserting, string caption, string unit, int[] counts, int min, int max, int current)
             : base(module, inserting)
         {
@@ -50,7 +51,7 @@ namespace IXRATOR
             comboCount.Size = new Size(110, 20);
             comboCount.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
             foreach (int n in counts)
-                comboCount.Properties.Items.Add(n + " " + unit + (n > 1 ? "s" : ""));
+                comboCount.Properties.Items.Add(unit.Contains("{0}") ? string.Format(unit, n) : n + " " + unit + (n > 1 ? "s" : ""));
             comboCount.Properties.Items.Add(sCustom);
             comboCount.SelectedIndexChanged += comboCount_SelectedIndexChanged;
 
