@@ -63,9 +63,18 @@ namespace RENRITIA.JALLAZO
 
 
 
-        private void Init()
+        /// <summary>
+        /// Shows the AEC number and the channel in the title; the AEC window calls it again when
+        /// the numbering changes.
+        /// </summary>
+        public void UpdateAecIndexAndTitle()
         {
             this.Text = "AEC #" + DataAec.AecNumber.ToString()   + " Advanced - Channel " + (ChannelIndex + 1).ToString();
+        }
+
+        private void Init()
+        {
+            UpdateAecIndexAndTitle();
 
             // Suppresses the change handlers while controls are filled from DataAec, so loading
             // does not write the values back.
