@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 using System.Threading;
 using JALLAZO.Net.Cmd;
 using RENRITIA.JALLAZO.Net.Cmd;
-using RENRITIA.Upgrade.JALLAZO;
+using UpgradeManager = RENRITIA.Upgrade.JALLAZO.UpgradeManager;
 using RENRITIA.Utils;
 
 namespace RENRITIA.JALLAZO

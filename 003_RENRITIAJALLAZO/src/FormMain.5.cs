@@ -23,7 +23,7 @@ namespace RENRITIA.JALLAZO
     using System.IO.Compression;
     using DevExpress.LookAndFeel;
     using RENRITIA.Utils;
-    using RENRITIA.Upgrade.JALLAZO;
+    using UpgradeManager = RENRITIA.Upgrade.JALLAZO.UpgradeManager;
     using System.Collections.Generic;
     using Node;
     using CGridView = Node.CView;
@@ -50,7 +50,7 @@ namespace RENRITIA.JALLAZO
                 Color color = c3.BackColor = c4.BackColor = AppCfg.Current.Design_intersect_backcolor;
                 c2.BackColor = color;
                 c1.BackColor = color;
-                CRulerCursor c5, c6;
+                Node.Draw.CRulerCursor c5, c6;
                 c5 = view.HorizontalRulerMouseCursor;
                 c6 = view.VerticalRulerMouseCursor;
                 color = c6.ForeColor = AppCfg.Current.Design_ruler_cursorcolor;

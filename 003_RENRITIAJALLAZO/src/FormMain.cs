@@ -6,6 +6,7 @@ using System.Xml.XPath;
 using System.Xml.Schema;
 using System.Threading;
 using RENRITIA.Interfaces;
+using RENRITIA.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTab;

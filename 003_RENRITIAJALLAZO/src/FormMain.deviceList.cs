@@ -35,6 +35,9 @@ namespace RENRITIA.JALLAZO
             ListDevice.DevicesChanging += new Action<CListDevice>(DeviceGrid_DevicesChanging);
             ListDevice.DevicesChanged += new Action<CListDevice>(DeviceGrid_DevicesChanged);
         }
+
+        private delegate void delegateOnDeviceChanged(DeviceChangedArgs args);
+
         void OnDeviceChanged(DeviceChangedArgs args)
         {
             // The client manager may raise this event on a non-UI thread. Invoke marshals it to

@@ -1,4 +1,5 @@
 using RENRITIA.Interfaces;
+using RENRITIA.Utils;
 
 namespace RENRITIA.JALLAZO
 {

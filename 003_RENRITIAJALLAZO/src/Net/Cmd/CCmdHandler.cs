@@ -365,7 +365,7 @@ namespace RENRITIA.JALLAZO.Net.Cmd
             Client.DeviceInfo.DeviceID = Util.BytesToUTF8Str(Client.DeviceInfo.DeviceIdBytes);
             Client.DeviceInfo.DeviceName = Util.BytesToUTF8Str(Client.DeviceInfo.DeviceNameBytes);
             Client.DeviceUdpIP = (IPEndPoint)Client.RemoteEndPoint;   //这种转换方式只对TCP的远程EndPoint有效
-            ClientManager.CleanDuplicationWhenConnected(Client);
+            NetService.ClientManager.CleanDuplicationWhenConnected(Client);
             Client.ToBoot();
             LogRecvInfo("BOOT_CONNECT");
             //回复连接成功， 要连接插件
@@ -399,7 +399,7 @@ namespace RENRITIA.JALLAZO.Net.Cmd
             LogRecvInfo("CONNECT");
             //回复连接成功， 并连续发送读设备信息、 读端口信息的命令
             CmdSender.SendConnectOK();
-            ClientManager.CleanDuplicationWhenConnected(Client);
+            NetService.ClientManager.CleanDuplicationWhenConnected(Client);
             if (FormUpdateFirmwareProgress.Instance != null)
             {
                 FormUpdateFirmwareProgress.Instance.ProcessUpgradeRestart(Client);
