@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO.Net;
 using RENRITIA.Utils;
+using Node;
 
 namespace RENRITIA.JALLAZO
 {
@@ -210,7 +211,7 @@ namespace RENRITIA.JALLAZO
             // through this method expects CoreData to be set.
             if (this.CoreData.Module.View != null)
             {
-                CView view = (CView)this.CoreData.Module.View;
+                ControlDesignView view = this.CoreData.Module.View;
                 view.OnDocumentChanged();
             }
         }

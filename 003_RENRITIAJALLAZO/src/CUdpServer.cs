@@ -10,6 +10,7 @@ using JALLAZO.Net.Cmd;
 using RENRITIA.JALLAZO.Net.Cmd;
 using UpgradeManager = RENRITIA.Upgrade.JALLAZO.UpgradeManager;
 using RENRITIA.Utils;
+using Log = RENRITIA.Utils.Log;
 
 namespace RENRITIA.JALLAZO
 {
