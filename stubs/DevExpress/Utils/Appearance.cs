@@ -1,6 +1,7 @@
 // Stand-in for DevExpress (DevExpress.Utils): the boolean/alignment enums, appearance objects with their
-// options and text options, format info, tool-tip controller and small event args that the designers use.
-// Built on System.Drawing and System.Windows.Forms; an appearance raises Changed so its owner repaints.
+// options and text options, format info, tool-tip controller and small event args that the designers use, and
+// DevExpress.Utils.Drawing.GraphicsCache. Built on System.Drawing and System.Windows.Forms; an appearance raises
+// Changed so its owner repaints.
 using System;
 using System.ComponentModel;
 using System.Drawing;

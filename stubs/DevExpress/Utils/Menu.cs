@@ -1,5 +1,6 @@
-// Stand-in for DevExpress (DevExpress.Utils.Menu): DXMenuItem, DXSubMenuItem, DXMenuCheckItem, DXPopupMenu and
-// DXMenuItemCollection, shown through a System.Windows.Forms ContextMenuStrip whose items fire Click.
+// Stand-in for DevExpress (DevExpress.Utils.Menu): DXMenuItem, DXSubMenuItem, DXPopupMenu and DXMenuItemCollection,
+// shown through a System.Windows.Forms ContextMenuStrip whose items fire Click; and IDXDropDownControl, what a
+// drop-down button opens.
 using System;
 using System.Collections;
 using System.Collections.Generic;
