@@ -8,8 +8,9 @@ using System.Threading.Tasks;
 using System.Threading;
 using JALLAZO.Net.Cmd;
 using RENRITIA.JALLAZO.Net.Cmd;
-using RENRITIA.Upgrade.JALLAZO;
+using UpgradeManager = RENRITIA.Upgrade.JALLAZO.UpgradeManager;
 using RENRITIA.Utils;
+using Log = RENRITIA.Utils.Log;
 
 namespace RENRITIA.JALLAZO
 {
