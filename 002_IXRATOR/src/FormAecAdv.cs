@@ -252,6 +252,7 @@ namespace IXRATOR
             // This frees the parent's slot for this channel.
             ParentFormAec.FormAdvs[I] = null;
             FormMain.Instance.BringToFront();
+            base.OnFormClosed(e);
 
         }
 

@@ -141,7 +141,11 @@ namespace IXRATOR
             {
                 if(aec.AecNumbers[i] > 0)
                 {
+#if JALLAZO
+                    if(aec.IsFromDMInput[i])
+#else
                     if(aec.IsFromDM8000Input[i])
+#endif
                         labels[i].Text = "AEC" + aec.AecNumbers[i].ToString();
                     else
                         labels[i].Text = "U/D-AEC" + aec.AecNumbers[i].ToString() + "/" + (aec.AecNumbers[i] + 1).ToString();
@@ -275,6 +279,14 @@ namespace IXRATOR
                 else
                     Module.SetPropertyValueImmediately("Noise Reduction", comboNRs[i].Text);
             }
+        }
+
+        /// <summary>An advanced window is closing: its channel slot is freed.</summary>
+        public void ChildFormClosing(FormAecAdv child)
+        {
+            int i = FormAdvs == null ? -1 : Array.IndexOf(FormAdvs, child);
+            if (i >= 0)
+                FormAdvs[i] = null;
         }
 
         void btnAdv_Click(object sender, EventArgs e)
