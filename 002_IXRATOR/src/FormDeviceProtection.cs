@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using RENRITIA;
+using RENRITIA.Utils;
 
 
 #if JALLAZO

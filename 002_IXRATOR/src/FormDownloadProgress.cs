@@ -36,7 +36,7 @@ namespace IXRATOR
         /// </summary>
         public List<byte[]> ListPresetGroup;
 
-        private delegateV2IS UpdateStatusFunc;
+        private CDelegate.delegateV2IS UpdateStatusFunc;
 
 
         /// <summary>

@@ -468,6 +468,7 @@ namespace IXRATOR
                 // The dialog receives the same Client so that it drives the connected device.
                 FormTestLED frm = new FormTestLED();
                 frm.Client = Client;
+                frm.RunTest = AutoTestLed;
                 DialogResult result = frm.ShowDialog();
                 // Only DialogResult.Yes counts as a pass; closing the dialog any other way records
                 // Fail.
@@ -496,6 +497,7 @@ namespace IXRATOR
             {
                 FormTestGpioOutput frm = new FormTestGpioOutput();
                 frm.Client = Client;
+                frm.RunTest = AutoTestGpioOutput;
                 DialogResult result = frm.ShowDialog();
                 if (result == DialogResult.Yes)
                 {

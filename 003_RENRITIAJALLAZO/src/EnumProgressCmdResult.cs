@@ -15,6 +15,10 @@ namespace IXRATOR
         /// </summary>
         Success,
         Fail,
+        /// <summary>Deleting a user the device doesn't know (GALRELOR device protection).</summary>
+        ErrNoSuchUser,
+        /// <summary>The admin password given with a user command is wrong.</summary>
+        AdminPwdErr,
         None = 99
     }
 }
