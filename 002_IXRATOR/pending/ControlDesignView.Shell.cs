@@ -41,7 +41,21 @@ namespace IXRATOR
 
         public DesignSettings Settings = new DesignSettings();
 
-        public event CFileDragDroppedHandler FileDragDropped;
+        /// <summary>What the property grid shows when nothing is selected: the sheet itself.</summary>
+        public CBgProperties BgProperties;
+
+        public class CBgProperties
+        {
+            private readonly ControlDesignView m_View;
+            public CBgProperties(ControlDesignView view) { m_View = view; }
+
+            [System.ComponentModel.Category("Appearance")]
+            public Color BackColor
+            {
+                get { return m_View.BackColor; }
+                set { m_View.BackColor = value; }
+            }
+        }
 
         private readonly Dictionary<int, CModule> m_ModulesById = new Dictionary<int, CModule>();
         private readonly List<Form> m_HiddenDialogs = new List<Form>();
@@ -547,7 +561,7 @@ namespace IXRATOR
 
         protected override void OnDragOver(DragEventArgs e)
         {
-            if (!RunMode && (e.Data.GetDataPresent(typeof(ListItem)) || e.Data.GetDataPresent(DataFormats.FileDrop)))
+            if (!RunMode && e.Data.GetDataPresent(typeof(ListItem)))
                 e.Effect = DragDropEffects.Copy;
             else
                 base.OnDragOver(e);
@@ -555,14 +569,6 @@ namespace IXRATOR
 
         protected override void OnDragDrop(DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.FileDrop))
-            {
-                string[] files = e.Data.GetData(DataFormats.FileDrop) as string[];
-                if (files != null && FileDragDropped != null)
-                    foreach (string f in files)
-                        FileDragDropped(this, new CFileDragDroppedArgs(f));
-                return;
-            }
             ListItem item = e.Data.GetData(typeof(ListItem)) as ListItem;
             if (item != null && !RunMode)
             {

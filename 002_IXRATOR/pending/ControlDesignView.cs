@@ -27,6 +27,7 @@ namespace IXRATOR
             : base(new CDocument())
         {
             AllowDrop = true;
+            BgProperties = new CBgProperties(this);
         }
 
         /// <summary>Every module on the sheet, in document order.</summary>

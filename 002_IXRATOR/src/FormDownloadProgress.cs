@@ -307,7 +307,7 @@ namespace IXRATOR
                                 {
                                     if (item != null)
                                     {
-                                        if (item.StatusAttrType != EnumAttrType.None)
+                                        if (item.StatusAttrType != EnumAttrType.Attr_Unknown)
                                             Client.CmdProcessor.SendStatusOpen(tp, node.Module.ID, item.StatusAttrType);
                                     }
                                 }
@@ -320,7 +320,7 @@ namespace IXRATOR
                             FormAutoMixerGainSharingMeter meter = (frm as FormAutoMixerGainSharing).FormMeter;
                             if (meter != null)
                             {
-                                if (meter.StatusAttrType != EnumAttrType.None)
+                                if (meter.StatusAttrType != EnumAttrType.Attr_Unknown)
                                     Client.CmdProcessor.SendStatusOpen(tp, node.Module.ID, meter.StatusAttrType);
                             }
                         }

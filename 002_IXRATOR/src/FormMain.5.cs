@@ -564,7 +564,7 @@ namespace IXRATOR
 			view.GridLineWidth = 1;
 			view.GridCellSize = new SizeF(10, 10);
 			view.GridSnapOpaque = false;
-			view.GridSnapCellSpot = CPositionStyle.Center;
+			view.GridSnapCellSpot = CSnapCellSpot.Center;
 			view.ShowsNegativeCoordinates = false;
 			view.DocScale = 1;
 		}

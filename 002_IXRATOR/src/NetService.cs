@@ -1,6 +1,7 @@
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Xml.Serialization;
+using RENRITIA.Utils;
 
 namespace IXRATOR
 {
