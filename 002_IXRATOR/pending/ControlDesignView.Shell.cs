@@ -307,8 +307,8 @@ namespace IXRATOR
         {
             if (FormMain.Instance == null || FormMain.Instance.ActiveDesignView != this) return;
             double mips = 0;
-            foreach (CCost cost in CDesignCompile.CalcModulesCost(this))
-                mips += cost.Mips;
+            foreach (CModule module in GetModules())
+                mips += new CCost(module).Mips;
             FormMain.Instance.iCost.Caption = "Power Used: " + Math.Round(mips) + "%";
         }
 
