@@ -553,20 +553,20 @@ namespace IXRATOR
             DataDmInput dmInput = (DataDmInput)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(dmInput.Input_Gain_dB); i++)
                     w.Byte(EnumAttrType.Input_Gain_dB + i, (byte)dmInput.Input_Gain_dB[i], dmInput.Mask_Input_Gain_dB[i]);
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(dmInput.Phantom_Power); i++)
                     w.Bool(EnumAttrType.Phantom_Power + i, dmInput.Phantom_Power[i], dmInput.Mask_Phantom_Power[i]);
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(dmInput.Input); i++)
                     w.Bool(EnumAttrType.Mute + i, dmInput.Input[i], dmInput.Mask_Input[i]);
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(dmInput.Input_Level_dB); i++)
                     w.Float(EnumAttrType.Input_Level_dB + i, (float)dmInput.Input_Level_dB[i], dmInput.Mask_Input_Level_dB[i]);
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(dmInput.Inverted); i++)
                     w.Bool(EnumAttrType.Inverted + i, dmInput.Inverted[i], dmInput.Mask_Inverted[i]);
             }
             else
             {
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(dmInput.Channel_Identifier); i++)
                     w.String(EnumAttrType.Label + i, dmInput.Channel_Identifier[i]);
             }
         }
@@ -597,22 +597,22 @@ namespace IXRATOR
             DataDmAec dmAec = (DataDmAec)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dmAec.Noise_Reduction); i++)
                     w.Byte(EnumAttrType.Noise_Reduction + i, (byte)dmAec.Noise_Reduction[i], dmAec.Mask_Noise_Reduction[i]);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dmAec.Nonlinear_Processing); i++)
                     w.Byte(EnumAttrType.Non_linear_processing + i, (byte)dmAec.Nonlinear_Processing[i], dmAec.Mask_Nonlinear_Processing[i]);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dmAec.MinThreshold); i++)
                     w.Float(EnumAttrType.Min_Threshold_1 + i, (float)dmAec.MinThreshold[i], dmAec.Mask_MinThreshold[i]);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dmAec.AecNumbers); i++)
                     w.Byte(EnumAttrType.AEC_Number + i, (byte)dmAec.AecNumbers[i]);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dmAec.IsFromDM8000Input); i++)
                     w.Bool(EnumAttrType.AEC_IsDM8000Input + i, dmAec.IsFromDM8000Input[i]);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dmAec.Aec_Enabled); i++)
                     w.Byte(EnumAttrType.AEC_Enabled + i, (byte)(sbyte)dmAec.Aec_Enabled[i], dmAec.Mask_Aec_Enabled[i]);
             }
             else
             {
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dmAec.Channel_Identifier); i++)
                     w.String(EnumAttrType.Label + i, dmAec.Channel_Identifier[i]);
             }
         }
@@ -622,16 +622,16 @@ namespace IXRATOR
             DataUSBInput userInput = (DataUSBInput)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(userInput.Input); i++)
                     w.Bool(EnumAttrType.Mute + i, userInput.Input[i], userInput.Mask_Input[i]);
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(userInput.Input_Level_dB); i++)
                     w.Float(EnumAttrType.Input_Level_dB + i, (float)userInput.Input_Level_dB[i], userInput.Mask_Input_Level_dB[i]);
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(userInput.Inverted); i++)
                     w.Bool(EnumAttrType.Inverted + i, userInput.Inverted[i], userInput.Mask_Inverted[i]);
             }
             else
             {
-                for (int i = 0; i < 10; i++)
+                for (int i = 0; i < 10 && i < Len(userInput.Channel_Identifier); i++)
                     w.String(EnumAttrType.Label + i, userInput.Channel_Identifier[i]);
             }
         }
@@ -703,11 +703,11 @@ namespace IXRATOR
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataAuto.Input_Identifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataAuto.Input_Identifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataAuto.Ctrl_Out_Identifier); i++)
                     w.String(EnumAttrType.Ctrl_Out_Identifier + i, dataAuto.Ctrl_Out_Identifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataAuto.Output_Identifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataAuto.Output_Identifier[i]);
                 w.String(EnumAttrType.Mix_Identifier, dataAuto.Mix_Identifier);
             }
@@ -739,9 +739,9 @@ namespace IXRATOR
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataAuto.Input_Identifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataAuto.Input_Identifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataAuto.DirectOutput_Identifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataAuto.DirectOutput_Identifier[i]);
                 w.String(EnumAttrType.Mix_Identifier, dataAuto.Mix_Identifier);
             }
@@ -765,9 +765,9 @@ namespace IXRATOR
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataStandard.Input_I_Identifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataStandard.Input_I_Identifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataStandard.Output_I_Identifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataStandard.Output_I_Identifier[i]);
             }
         }
@@ -793,9 +793,9 @@ namespace IXRATOR
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataMatrix.Input_I_Identifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataMatrix.Input_I_Identifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataMatrix.Output_I_Identifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataMatrix.Output_I_Identifier[i]);
             }
         }
@@ -826,9 +826,9 @@ namespace IXRATOR
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataMatrix.Input_I_Identifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataMatrix.Input_I_Identifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataMatrix.Output_I_Identifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataMatrix.Output_I_Identifier[i]);
             }
         }
@@ -845,47 +845,47 @@ namespace IXRATOR
                 w.Byte(EnumAttrType.OML_Max_Open_Mics, (byte)(sbyte)dataRC.OML_Max_Open_Mics);
                 w.Byte(EnumAttrType.RC_RoomCount, (byte)(sbyte)dataRC.RoomCount);
                 w.Byte(EnumAttrType.RC_WallCount, (byte)(sbyte)dataRC.WallCount);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.RoomGroup); i++)
                     w.Byte(EnumAttrType.RC_RoomGroup + i, (byte)(sbyte)dataRC.RoomGroup[i]);
                 w.Int(EnumAttrType.RC_GroupUsed, (int)dataRC.GroupUsed);
-                for (int i = 0; i < 64; i++)
+                for (int i = 0; i < 64 && i < Len(dataRC.WallRoomIDs); i++)
                     w.Short(EnumAttrType.RC_WallRoomIDs + i, (short)dataRC.WallRoomIDs[i]);
                 w.Int(EnumAttrType.RC_WallState, (int)dataRC.WallState1);
                 w.Int(EnumAttrType.RC_MuteIn - 1, (int)dataRC.WallState2);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.MuteIn); i++)
                     w.Bool(EnumAttrType.RC_MuteIn + i, dataRC.MuteIn[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelIn); i++)
                     w.Float(EnumAttrType.RC_LevelIn + i, (float)dataRC.LevelIn[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelInMin); i++)
                     w.Float(EnumAttrType.RC_LevelInMin + i, (float)dataRC.LevelInMin[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelInMax); i++)
                     w.Float(EnumAttrType.RC_LevelInMax + i, (float)dataRC.LevelInMax[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelOut); i++)
                     w.Float(EnumAttrType.RC_LevelOut + i, (float)dataRC.LevelOut[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelOutMin); i++)
                     w.Float(EnumAttrType.RC_LevelOutMin + i, (float)dataRC.LevelOutMin[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelOutMax); i++)
                     w.Float(EnumAttrType.RC_LevelOutMax + i, (float)dataRC.LevelOutMax[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.Source); i++)
                     w.Byte(EnumAttrType.RC_Source + i, (byte)(sbyte)dataRC.Source[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelSource); i++)
                     w.Float(EnumAttrType.RC_LevelSource + i, (float)dataRC.LevelSource[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelSourceMin); i++)
                     w.Float(EnumAttrType.RC_LevelSourceMin + i, (float)dataRC.LevelSourceMin[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.LevelSourceMax); i++)
                     w.Float(EnumAttrType.RC_LevelSourceMax + i, (float)dataRC.LevelSourceMax[i]);
                 w.Int(EnumAttrType.RC_MuteOut, Flags(dataRC.RoomCount, j => dataRC.MuteOut[j]));
                 w.Int(EnumAttrType.RC_MuteSource, Flags(dataRC.RoomCount, j => dataRC.MuteSource[j]));
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.RoomName); i++)
                     w.String(EnumAttrType.RC_RoomName + i, dataRC.RoomName[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.Input_Identifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataRC.Input_Identifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRC.Output_Identifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataRC.Output_Identifier[i]);
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < 4 && i < Len(dataRC.Source_Identifier); i++)
                     w.String(EnumAttrType.RC_Source_Identifier + i, dataRC.Source_Identifier[i]);
                 w.Bytes(EnumAttrType.RC_CellData, PackCells(dataRC));
             }
@@ -1013,22 +1013,22 @@ namespace IXRATOR
             {
                 w.Bool(EnumAttrType.Input, dataXover.Input, dataXover.Mask_Input[0]);
                 w.Float(EnumAttrType.Input_Level_dB, (float)dataXover.Input_Level_dB, dataXover.Mask_Input_Level_dB[0]);
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < 4 && i < Len(dataXover.Output_Level_dB); i++)
                     w.Float(EnumAttrType.Output_Level_dB + i, (float)dataXover.Output_Level_dB[i], dataXover.Mask_Output_Level_dB[i]);
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < 4 && i < Len(dataXover.Output_Polarity); i++)
                     w.Bool(EnumAttrType.Crossover_Output_Polarity + i, dataXover.Output_Polarity[i], dataXover.Mask_Output_Polarity[i]);
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < 6 && i < Len(dataXover.Cutoff_Frequency); i++)
                     w.Float(EnumAttrType.Cutoff_Frequency + i, (float)dataXover.Cutoff_Frequency[i], dataXover.Mask_Cutoff_Frequency[i]);
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < 6 && i < Len(dataXover.Filter_Type_Slope); i++)
                     w.Byte(EnumAttrType.Filter_Type_Slope + i, (byte)CRepositoryLib.Instance.IndexOfEnum(dataXover.Filter_Type_Slope[i], DT._enum_Filter_Type_Slope2), dataXover.Mask_Filter_Type_Slope[i]);
                 w.Bool(EnumAttrType.Synchronize_crossovers, dataXover.Synchronize_crossovers, dataXover.Mask_Synchronize_crossovers[0]);
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < 4 && i < Len(dataXover.Output); i++)
                     w.Bool(EnumAttrType.Output_Level_dB - 4 + i, dataXover.Output[i], dataXover.Mask_Output[i]);
             }
             else
             {
                 w.String(EnumAttrType.Input_Identifier, dataXover.Input_Identifier);
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < 4 && i < Len(dataXover.Output_Identifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataXover.Output_Identifier[i]);
             }
         }
@@ -1176,9 +1176,9 @@ namespace IXRATOR
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRt.InputIdentifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataRt.InputIdentifier[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataRt.OutputIdentifier); i++)
                     w.String(EnumAttrType.Output_Identifier + i, dataRt.OutputIdentifier[i]);
             }
         }
@@ -1196,7 +1196,7 @@ namespace IXRATOR
             {
                 for (int i = 0; i < dataSs.N; i++)
                     w.String(EnumAttrType.Label + i, dataSs.Source_Label[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dataSs.InputIdentifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dataSs.InputIdentifier[i]);
                 w.String(EnumAttrType.Output_Identifier, dataSs.OutputIdentifier);
             }
@@ -1337,7 +1337,7 @@ namespace IXRATOR
             }
             else
             {
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < 8 && i < Len(dt.Ctrl_Out_Identifier); i++)
                     w.String((EnumAttrType.Ctrl_Out_Identifier + 32) + i, dt.Ctrl_Out_Identifier[i]);
             }
         }
@@ -1346,9 +1346,9 @@ namespace IXRATOR
         {
             DataGpioVolume dt = (DataGpioVolume)coreData;
             if (isPrivate) return;
-                w.Byte(EnumAttrType.GPIO_ID, (byte)dt.GpioID);
-                w.Byte(EnumAttrType.InstanceID, (byte)dt.Instance_ID);
-                w.Short(EnumAttrType.AttrType, (short)dt.ChannelAttrType);
+            w.Byte(EnumAttrType.GPIO_ID, (byte)dt.GpioID);
+            w.Byte(EnumAttrType.InstanceID, (byte)dt.Instance_ID);
+            w.Short(EnumAttrType.AttrType, (short)dt.ChannelAttrType);
         }
 
         private static void PackAttrGpioLogicOutput(CDataBase coreData, CAttrWriter w, bool isPrivate)
@@ -1370,14 +1370,14 @@ namespace IXRATOR
         {
             DataCP8000 dt = (DataCP8000)coreData;
             if (isPrivate) return;
-                w.Byte(EnumAttrType.GPIO_ID, (byte)dt.SelectGpioID);
-                w.Byte(EnumAttrType.GPIO_ID + 1, (byte)dt.VolumeGpioID);
-                for (int i = 0; i < 6; i++)
-                    w.Byte(EnumAttrType.CP8000_InstanceID + i, (byte)dt.Instance_IDs[i]);
-                for (int i = 0; i < 6; i++)
-                    w.Short(EnumAttrType.CP8000_AttrType + i, (short)dt.ChannelAttrTypes[i]);
-                w.Byte(EnumAttrType.CP8000_Select, (byte)dt.Select);
-                w.Bool(EnumAttrType.CP8000_MuteAfterStart, dt.MuteAfterStart);
+            w.Byte(EnumAttrType.GPIO_ID, (byte)dt.SelectGpioID);
+            w.Byte(EnumAttrType.GPIO_ID + 1, (byte)dt.VolumeGpioID);
+            for (int i = 0; i < 6 && i < Len(dt.Instance_IDs); i++)
+                w.Byte(EnumAttrType.CP8000_InstanceID + i, (byte)dt.Instance_IDs[i]);
+            for (int i = 0; i < 6 && i < Len(dt.ChannelAttrTypes); i++)
+                w.Short(EnumAttrType.CP8000_AttrType + i, (short)dt.ChannelAttrTypes[i]);
+            w.Byte(EnumAttrType.CP8000_Select, (byte)dt.Select);
+            w.Bool(EnumAttrType.CP8000_MuteAfterStart, dt.MuteAfterStart);
         }
 
         private static void PackAttrCPE8000(CDataBase coreData, CAttrWriter w, bool isPrivate)
@@ -1385,13 +1385,13 @@ namespace IXRATOR
             DataCPE8000 dt = (DataCPE8000)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < dt.Items.Count; i++)
                     w.String(EnumAttrType.CPE8000_ItemName + i, dt.GetItem(i).ItemName);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < dt.Items.Count; i++)
                     w.Byte(EnumAttrType.CPE8000_InstanceID + i, (byte)dt.GetItem(i).InstanceID);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < dt.Items.Count; i++)
                     w.Short(EnumAttrType.CPE8000_AttrType + i, (short)dt.GetItem(i).AttrType);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < dt.Items.Count; i++)
                     w.Byte(EnumAttrType.CPE8000_LogicIndex + i, (byte)dt.GetItem(i).LogicIndex);
                 w.String(EnumAttrType.CPE8000_DeviceName, dt.DeviceName);
                 w.String(EnumAttrType.CPE8000_SelectText, dt.SelectText);
@@ -1408,14 +1408,14 @@ namespace IXRATOR
             DataCommand dt = (DataCommand)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dt.Command_ID); i++)
                     w.HeaderString(EnumAttrType.Command_ID + i, dt.Command_ID[i], dt.Mask_Command_ID[i]);
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dt.Command_String); i++)
                     w.HeaderString(EnumAttrType.Command_String + i, dt.Command_String[i], dt.Mask_Command_String[i]);
             }
             else
             {
-                for (int i = 0; i < 32; i++)
+                for (int i = 0; i < 32 && i < Len(dt.Input_Identifier); i++)
                     w.String(EnumAttrType.Input_Identifier + i, dt.Input_Identifier[i]);
             }
         }
@@ -1483,10 +1483,10 @@ namespace IXRATOR
         {
             DataLogicMeter dataLogicMeter = (DataLogicMeter)coreData;
             if (!isPrivate) return;
-                for (int i = 0; i < dataLogicMeter.N; i++)
-                    w.String(EnumAttrType.Meter_Label + i, dataLogicMeter.Meter_Label[i]);
-                for (int i = 0; i < dataLogicMeter.N; i++)
-                    w.String(EnumAttrType.Label + i, dataLogicMeter.Channel_Identifier[i]);
+            for (int i = 0; i < dataLogicMeter.N; i++)
+                w.String(EnumAttrType.Meter_Label + i, dataLogicMeter.Meter_Label[i]);
+            for (int i = 0; i < dataLogicMeter.N; i++)
+                w.String(EnumAttrType.Label + i, dataLogicMeter.Channel_Identifier[i]);
         }
 
         private static void PackAttrTone(CDataBase coreData, CAttrWriter w, bool isPrivate)
@@ -1522,6 +1522,13 @@ namespace IXRATOR
                 w.String(EnumAttrType.Output_Identifier, dataNoise.Output_Identifier);
             }
         }
+
+        private static int Len(Array a) { return a.Length; }
+        private static int Len(Bools a) { return a.ToArray().Length; }
+        private static int Len(Decimals a) { return a.ToArray().Length; }
+        private static int Len(Ints a) { return a.ToArray().Length; }
+        private static int Len(Sbytes a) { return a.ToArray().Length; }
+        private static int Len(Strings a) { return a.ToArray().Length; }
 
         /// <summary>One bit per entry, entry 0 in bit 0, as the state attributes hold them.</summary>
         private static int Flags(int n, Func<int, bool> bit)
