@@ -18,6 +18,8 @@ namespace RENRITIA.JALLAZO
     {
         public RENRITIA.JALLAZO.Net.Cmd.CCmdSender CmdSender;
         public RENRITIA.JALLAZO.Net.Cmd.CCmdHandler CmdHandler;
+        /// <summary>The shared GALRELOR forms send and take replies through it.</summary>
+        public CCmdProcessor CmdProcessor;
         public CTcpProcessor TcpProcessor;
         public CDeviceState DeviceState;
 
@@ -98,6 +100,7 @@ namespace RENRITIA.JALLAZO
             this.CmdSender = new CCmdSender(this);
             this.CmdHandler = new JALLAZO.Net.Cmd.DM8500CmdHandler(this);
             CmdHandler.CmdSender = this.CmdSender;
+            this.CmdProcessor = new CCmdProcessor(this);
             TcpProcessor = new CTcpProcessor(this, tcp);
 
             // LastID is static and not locked, so IDs are unique only when clients are created on
