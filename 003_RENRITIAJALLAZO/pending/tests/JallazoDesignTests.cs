@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Node;
+using RENRITIA.Interfaces;
+using RENRITIA.JALLAZO;
+using Xunit;
+
+namespace Tests.Jallazo
+{
+    /// <summary>
+    /// The JALLAZO window's offline design jobs, run through its own menu handlers: a new design
+    /// saved and opened again, a damaged file, compile and cost.
+    /// </summary>
+    public class JallazoDesignTests : IDisposable
+    {
+        readonly FormMain form;
+        readonly List<string> messages = new List<string>();
+        // Answers every message box and the designer chooser, keeping the boxes' text.
+        readonly Timer answerer = new Timer { Interval = 50 };
+        readonly string dir = Path.Combine(Path.GetTempPath(), "jallazo-tests-" + Guid.NewGuid().ToString("N"));
+
+        public JallazoDesignTests()
+        {
+            Directory.CreateDirectory(dir);
+            DesignerSwitcher switcher = new DesignerSwitcher();
+            Global.DesignerSwitcher = switcher;
+            form = new FormMain();
+            switcher.Add(DesignerType.JALLAZO, form);
+            answerer.Tick += (s, e) => AnswerDialogs();
+            answerer.Start();
+            form.Show();
+            PumpUntil(() => form.ActiveDesignView != null);
+        }
+
+        public void Dispose()
+        {
+            answerer.Stop();
+            form.Hide();
+            Directory.Delete(dir, true);
+        }
+
+        void AnswerDialogs()
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+            if (box == null) return;
+            List<Control> controls = new List<Control>();
+            for (int i = 0; i < controls.Count || i == 0; i++)
+                controls.AddRange((i == 0 ? box : controls[i - 1]).Controls.Cast<Control>());
+            messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)));
+            Control button = controls.FirstOrDefault(c => c is ButtonBase && new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
+            if (button != null) ((ButtonBase)button).PerformClick();
+        }
+
+        static void PumpUntil(Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        void Call(string method, params object[] args)
+        {
+            typeof(FormMain).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(form, args);
+        }
+
+        void NewDesign()
+        {
+            typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+        }
+
+        static CModule Insert(ControlDesignView view, EnumModuleType type, float x)
+        {
+            Assert.True(view.InsertModule(type, CModuleProtoLib.Clone(type).nPara, new PointF(x, 100)));
+            return view.GetModules().Last();
+        }
+
+        static void Link(ControlDesignView view, CModule from, int output, CModule to, int input)
+        {
+            CLink link = new CPolygonLink();
+            link.FromPort = from.Node.RightPorts[output];
+            link.ToPort = to.Node.LeftPorts[input];
+            link.UserInsertedPoints.Add(new PointF(150, 40));
+            view.Document.Add(link);
+        }
+
+        /// <summary>A level block linked to a mute block, and a calendar (a TDataBaseExtend module).</summary>
+        ControlDesignView BuildDesign()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            CModule mute = Insert(view, EnumModuleType.Control_Mute, 300);
+            CModule calendar = Insert(view, EnumModuleType.Calendar, 600);
+            ((DataLevel)level.CoreData).Level_dB[0] = -12.5m;
+            ((DataMute)mute.CoreData).Muted[0] = true;
+            ((DataCalendar)calendar.CoreData).LogicOutState = 1;
+            level.InstanceTag = "Lobby";
+            Link(view, level, 0, mute, 0);
+            return view;
+        }
+
+        string Save(ControlDesignView view, string name)
+        {
+            view.FilePath = Path.Combine(dir, name);
+            CDesignCompile.Instance.CompileView(view, false);
+            Assert.True(CDesignCompile.Instance.Save(view));
+            return view.FilePath;
+        }
+
+        static string Describe(ControlDesignView view)
+        {
+            IEnumerable<string> modules = view.GetModules().OrderBy(m => m.ID).Select(m =>
+                m.ID + ":" + m.ModuleProto.ModuleType + ":" + m.InstanceTag + ":" + m.Node.Location);
+            IEnumerable<string> links = view.GetAllLinks().Select(l =>
+                ((CModuleNode)l.FromNode).Module.ID + "." + ((UnitNodePort)l.FromPort).SideIndex + ">" +
+                ((CModuleNode)l.ToNode).Module.ID + "." + ((UnitNodePort)l.ToPort).SideIndex + ":" + string.Join(",", l.UserInsertedPoints));
+            return string.Join(" ", modules) + " | " + string.Join(" ", links);
+        }
+
+        [Fact]
+        public void SavedDesignOpensAgainAsTheSameDesign()
+        {
+            ControlDesignView saved = BuildDesign();
+            string path = Save(saved, "round.dmd");
+
+            Call("OpenDesignFile", path);
+            ControlDesignView opened = form.ActiveDesignView;
+            Assert.NotSame(saved, opened);
+            Assert.Equal(Describe(saved), Describe(opened));
+            Assert.Equal(-12.5m, ((DataLevel)opened.FindModule(EnumModuleType.Control_Level)[0].CoreData).Level_dB[0]);
+            Assert.True(((DataMute)opened.FindModule(EnumModuleType.Control_Mute)[0].CoreData).Muted[0]);
+            Assert.Equal(1, ((DataCalendar)opened.FindModule(EnumModuleType.Calendar)[0].CoreData).LogicOutState);
+        }
+
+        [Fact]
+        public void DamagedDesignFileIsRefused()
+        {
+            string path = Save(BuildDesign(), "damaged.dmd");
+            byte[] file = File.ReadAllBytes(path);
+            file[file.Length / 2] ^= 0xFF;
+            File.WriteAllBytes(path, file);
+            int documents = form.TabbedMdiManager.Documents.Count;
+
+            Call("OpenDesignFile", path);
+
+            Assert.Equal(documents, form.TabbedMdiManager.Documents.Count);
+            Assert.Contains(messages, m => m.Contains("Invalid file"));
+        }
+
+        [Fact]
+        public void CompileReportsTheCost()
+        {
+            ControlDesignView view = BuildDesign();
+            form.DoCompile(view);
+            Assert.Equal(CompileState.Success, view.CompileResult.State);
+            Assert.Contains("Cost: MIPS", form.tbCompile.Text);
+            Assert.Contains("3 modules, 1 links", form.tbCompile.Text);
+        }
+
+        static void Click(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void PresetManagerAddsAndRecallsAPresetOffline()
+        {
+            ControlDesignView view = BuildDesign();
+            DataLevel level = (DataLevel)view.FindModule(EnumModuleType.Control_Level)[0].CoreData;
+            typeof(FormMain).GetMethod("iPresetManager_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+            FormPresetManager presets = view.PresetManagerForm;
+
+            Click(presets, "btnNew_Click");
+            Assert.Single(view.ListPreset);
+            Click(presets, "btnAddAll_Click");
+            Click(presets, "btnSave_Click");
+            level.Level_dB[0] = 0;
+            Click(presets, "btnRecall_Click");
+
+            Assert.Equal(-12.5m, level.Level_dB[0]);
+        }
+    }
+}
