@@ -130,23 +130,24 @@ namespace IXRATOR
             if (moduleType is string)
             {
                 string name = (string)moduleType;
-                if (name == "GALRELOR")
+                // The device's fixed blocks: "GALRELOR" in this designer, "JALLAZO" in the other.
+                if (name == "GALRELOR" || name == "JALLAZO")
                 {
                     if (FindModule(EnumModuleType.DM_Input_10_Channel).Length > 0)
                     {
-                        CMsgBox.MsgBoxWarn("The design already holds the GALRELOR device.", "Warning");
+                        CMsgBox.MsgBoxWarn("The design already holds the " + name + " device.", "Warning");
                         return false;
                     }
                     float x = location.X;
                     foreach (EnumModuleType t in new EnumModuleType[] { EnumModuleType.DM_Input_10_Channel, EnumModuleType.DM_AEC_Ref_8_Channel, EnumModuleType.DM_Output_6_Channel })
                     {
-                        CModule m = new CModule(t);
+                        CModule m = NewModule(CModuleProtoLib.Clone(t));
                         AddModule(m, new PointF(x, location.Y));
                         x += m.Node.Width + 200;
                     }
                     return true;
                 }
-                if (name == "AEC N")
+                if (name == "AEC N" || name == "AEC")
                     moduleType = EnumModuleType.DM_AEC;
                 else
                     return false;
@@ -164,7 +165,7 @@ namespace IXRATOR
             else
                 proto = proto.Clone();
 
-            CModule module = new CModule(proto);
+            CModule module = NewModule(proto);
             if (proto.ModuleType == EnumModuleType.DM_AEC)
             {
                 int ch = 8 - CalcAECChannelsCount();
@@ -182,6 +183,15 @@ namespace IXRATOR
                     return false;
             }
             return AddModule(module, location);
+        }
+
+        private static CModule NewModule(CModuleProto proto)
+        {
+#if JALLAZO
+            return ModuleCreator.Create(proto);
+#else
+            return new CModule(proto);
+#endif
         }
 
         /// <summary>
