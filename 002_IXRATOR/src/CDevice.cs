@@ -5,7 +5,11 @@ using DevExpress.XtraBars;
 using Node;
 using RENRITIA.DrawLib;
 
+#if JALLAZO
+namespace RENRITIA.JALLAZO
+#else
 namespace IXRATOR
+#endif
 {
     /// <summary>
     /// Ties a device record to its diagram node and view; only the record is set at construction.
