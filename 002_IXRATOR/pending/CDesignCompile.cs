@@ -23,9 +23,9 @@ namespace IXRATOR
 
         #region Compile
         /// <summary>
-        /// Fills view.CompileResult: State, a readable log in Description, the blob and one byte
-        /// array per preset. A design without the GALRELOR device, or with a module that can't
-        /// be packed, fails.
+        /// Fills view.CompileResult: State, a readable log in Description (counts and the cost),
+        /// the blob and one byte array per preset. A design that needs more than the device has,
+        /// or a module that can't be packed, fails.
         /// </summary>
         public static void CompileView(ControlDesignView view, bool showLog)
         {
@@ -50,12 +50,7 @@ namespace IXRATOR
                 }
                 log.Append("\r\n" + result.ModulesCount + " modules, " + result.LinksCount + " links, " + view.ListPreset.Count + " presets.");
                 log.Append("\r\nCost: MIPS " + mips.ToString("0.0") + "%, DM memory " + dm.ToString("0.0") + "%, PM memory " + pm.ToString("0.0") + "%.");
-                if (view.FindModule(EnumModuleType.DM_Input_10_Channel).Length == 0)
-                {
-                    result.State = CompileState.Fail;
-                    log.Append("\r\nError: the design holds no GALRELOR device.");
-                }
-                else if (mips > 100 || dm > 100 || pm > 100)
+                if (mips > 100 || dm > 100 || pm > 100)
                 {
                     result.State = CompileState.Fail;
                     log.Append("\r\nError: the design needs more than the device has.");

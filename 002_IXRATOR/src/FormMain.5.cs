@@ -396,7 +396,8 @@ namespace IXRATOR
 			formDiagram.MdiParent = this;
 			formDiagram.WindowState = FormWindowState.Maximized;
 			formDiagram.Show();
-			formDiagram.Dock = DockStyle.Fill;
+			// Docking the maximized MDI child loops the layout for ever under Mono; it fills the client anyway.
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT) formDiagram.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(DesignView_SelectionChangedEvent);
@@ -464,7 +465,8 @@ namespace IXRATOR
 			oForm.MdiParent = this;
 			oForm.WindowState = FormWindowState.Maximized;
 			oForm.Show();
-			oForm.Dock = DockStyle.Fill;
+			// Docking the maximized MDI child loops the layout for ever under Mono; it fills the client anyway.
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT) oForm.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(this.DesignView_SelectionChangedEvent);
