@@ -2,7 +2,11 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+#if JALLAZO
+using RENRITIA.JALLAZO.DevGridOp;
+#else
 using IXRATOR.DevGridOp;
+#endif
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO
@@ -43,6 +47,11 @@ namespace IXRATOR
             };
             panelButtons.Controls.Add(btnDirect);
             panelButtons.Controls.Add(btnMeter);
+        }
+
+        protected override bool HasCrosspointLevels
+        {
+            get { return false; }
         }
 
         /// <summary>After a batch of grid edits the property grid is rebuilt once.</summary>

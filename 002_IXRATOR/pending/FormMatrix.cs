@@ -4,7 +4,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
+#if JALLAZO
+using RENRITIA.JALLAZO.DevGridOp;
+#else
 using IXRATOR.DevGridOp;
+#endif
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO
@@ -45,6 +49,12 @@ namespace IXRATOR
             Load += delegate { SetFormBounds(); };
             InitUI();
             UpdateUIForPrivilege();
+        }
+
+        /// <summary>Whether the crosspoints carry a level (shown in the cell, set from the menu).</summary>
+        protected virtual bool HasCrosspointLevels
+        {
+            get { return true; }
         }
 
         /// <summary>The window's title, e.g. "Matrix Mixer 4x4".</summary>
@@ -126,7 +136,9 @@ namespace IXRATOR
             m_TopAboveMuteOuts = new CDevGridOpTopAbove(m_GridOpManager, gridMuteOuts, M, 1);
             m_TopLevelOuts = new CDevGridOpTop(m_GridOpManager, gridLevelOuts, M, 2);
             m_LeftMuteLevelIn = new CDevGridOpLeft(m_GridOpManager, gridMuteLevelIn, 3, N, 0);
-            m_MainChecks = new CDevGridOpMainWithLabel(m_GridOpManager, gridMain, M, N);
+            m_MainChecks = HasCrosspointLevels
+                ? (CDevGridOpBase)new CDevGridOpMainWithLabel(m_GridOpManager, gridMain, M, N)
+                : new CDevGridOpMain(m_GridOpManager, gridMain, M, N);
             m_GridOpManager.Add(m_TopAboveMuteOuts);
             m_GridOpManager.Add(m_TopLevelOuts);
             m_GridOpManager.Add(m_LeftMuteLevelIn);
@@ -166,7 +178,8 @@ namespace IXRATOR
                 for (int c = 0; c < M; c++)
                 {
                     m_MainChecks.SetRowCellValue(r, c, Matrix.GetLevel_State(r, c));
-                    SetCheckLabelOfMainGrid(r, c, Matrix.GetLevel_dB(r, c));
+                    if (HasCrosspointLevels)
+                        SetCheckLabelOfMainGrid(r, c, Matrix.GetLevel_dB(r, c));
                 }
             m_GridOpManager.EndUpdate(true);
             FireByCode = false;
@@ -264,6 +277,11 @@ namespace IXRATOR
         public FormStandard(CModule module)
             : base(module)
         {
+        }
+
+        protected override bool HasCrosspointLevels
+        {
+            get { return false; }
         }
     }
 

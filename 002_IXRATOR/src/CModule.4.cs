@@ -498,6 +498,9 @@ namespace IXRATOR
         }
         public void EnableProperty(string name, bool enable)
         {
+            // A dialog can open before the module was ever shown in the grid (design load).
+            if (propertyGrid == null)
+                return;
             BaseRow row = propertyGrid.GetRowByFieldName(name);
             if (row != null)
             {

@@ -548,6 +548,11 @@ namespace IXRATOR
         {
             Input_Level_dB[nIndex] = value;
         }
+#if JALLAZO
+        // The JALLAZO interface has pan; these GALRELOR mixers have none.
+        public decimal GetInput_I_Pan(int nIndex) { return 0; }
+        public void SetInput_I_Pan(int nIndex, decimal value) { }
+#endif
 
         /// <summary>
         /// There is only one mix output, so the index is ignored by these output accessors.

@@ -419,6 +419,11 @@ namespace IXRATOR
         {
             DirectOutput_Level[nIndex] = value;
         }
+#if JALLAZO
+        // The JALLAZO interface has pan; these GALRELOR mixers have none.
+        public decimal GetInput_I_Pan(int nIndex) { return 0; }
+        public void SetInput_I_Pan(int nIndex, decimal value) { }
+#endif
 
         public bool GetOutput_I(int nIndex)
         {

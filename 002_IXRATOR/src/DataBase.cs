@@ -15,6 +15,7 @@ namespace IXRATOR
     /// Base for module data. It holds layout fields, queues changed attributes as commands to the
     /// connected device, and reads and writes the DSP stream.
     /// </summary>
+#if !JALLAZO
     [Serializable]
     public class CDataBase : IReadWriteDSP
     {
@@ -389,6 +390,7 @@ namespace IXRATOR
         }
         #endregion
     }
+#endif
 
 
     #region CDataAudioIn

@@ -530,6 +530,11 @@ namespace IXRATOR {
         public void SetInput_I_Level_dB(int nIndex, decimal value) {
             Input_I_Level_dB[nIndex] = value;
         }
+#if JALLAZO
+        // The JALLAZO interface has pan; these GALRELOR mixers have none.
+        public decimal GetInput_I_Pan(int nIndex) { return 0; }
+        public void SetInput_I_Pan(int nIndex, decimal value) { }
+#endif
         //「出力レベル状態設定」を返す
         public bool GetOutput_I(int nIndex) {
             return Output_I[nIndex];

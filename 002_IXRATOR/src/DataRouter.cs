@@ -234,6 +234,11 @@ namespace IXRATOR {
         public void SetInput_I(int nIndex, bool value) { throw new NotImplementedException(); }
         public decimal GetInput_I_Level_dB(int nIndex) { throw new NotImplementedException(); }
         public void SetInput_I_Level_dB(int nIndex, decimal value) { throw new NotImplementedException(); }
+#if JALLAZO
+        // The JALLAZO interface has pan; these GALRELOR mixers have none.
+        public decimal GetInput_I_Pan(int nIndex) { return 0; }
+        public void SetInput_I_Pan(int nIndex, decimal value) { }
+#endif
         public bool GetOutput_I(int nIndex) { throw new NotImplementedException(); }
         public void SetOutput_I(int nIndex, bool value) { throw new NotImplementedException(); }
         public decimal GetOutput_I_Level_dB(int nIndex) { throw new NotImplementedException(); }

@@ -407,6 +407,11 @@ namespace IXRATOR
         {
             this.Input_I_Level_dB[nIndex] = value;
         }
+#if JALLAZO
+        // The JALLAZO interface has pan; these GALRELOR mixers have none.
+        public decimal GetInput_I_Pan(int nIndex) { return 0; }
+        public void SetInput_I_Pan(int nIndex, decimal value) { }
+#endif
 
        
 

@@ -10,7 +10,11 @@ using System.Windows.Forms;
 
 using System.Xml.Serialization;
 using log4net;
+#if JALLAZO
+using RENRITIA.JALLAZO.DevGridOp;
+#else
 using IXRATOR.DevGridOp;
+#endif
 using IXRATOR;
 using RENRITIA.Interfaces;
 

@@ -1,7 +1,11 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+#if JALLAZO
+using RENRITIA.JALLAZO.DevGridOp;
+#else
 using IXRATOR.DevGridOp;
+#endif
 using RENRITIA.Interfaces;
 
 #if JALLAZO

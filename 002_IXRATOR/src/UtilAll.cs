@@ -857,6 +857,7 @@ namespace IXRATOR
 
         #endregion
     }    
+#if !JALLAZO
     #region Native C API from 'AxMacAPI.dll'
     public class AxMacAPI
     {
@@ -923,4 +924,5 @@ namespace IXRATOR
         }
     }
     #endregion
+#endif
 }
