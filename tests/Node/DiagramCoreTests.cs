@@ -233,5 +233,27 @@ namespace Tests.Node
                 Assert.True(view.DisplayRectangle.Contains(view.ConvertDocToView(b.Bounds)));
             }
         }
+    
+        [Fact]
+        public void OrderCommandsMoveTheSelectionInTheLayer()
+        {
+            CDocument doc = new CDocument();
+            UnitNode a, b;
+            CLink link = TwoLinkedNodes(doc, out a, out b);   // back to front: a, b, link
+            using (CView view = new CView(doc))
+            {
+                view.Selection.Select(link);
+                view.OrderSendToBack();
+                Assert.Equal(new[] { 0, 1, 2 }, new[] { link.LayerIndex, a.LayerIndex, b.LayerIndex });
+                view.OrderBringForward();
+                Assert.Equal(new[] { 0, 1, 2 }, new[] { a.LayerIndex, link.LayerIndex, b.LayerIndex });
+                view.Selection.Select(a);
+                view.OrderBringToFront();
+                Assert.Equal(2, a.LayerIndex);
+                view.OrderSendBackward();
+                Assert.Equal(new[] { 0, 1, 2 }, new[] { link.LayerIndex, a.LayerIndex, b.LayerIndex });
+                Assert.Equal(1, a.RightPorts[0].LayerIndex);
+            }
+        }
     }
 }
