@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO;
+using RENRITIA.JALLAZO.Extends;
 using Xunit;
 
 namespace Tests.Jallazo
@@ -48,7 +49,7 @@ namespace Tests.Jallazo
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
             if (box == null) return;
             if (box.AcceptButton != null) { box.AcceptButton.PerformClick(); return; }
-            ButtonBase button = AllControls(box).OfType<ButtonBase>().FirstOrDefault(c => new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
+            IButtonControl button = AllControls(box).OfType<Button>().FirstOrDefault(c => new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
             if (button != null) button.PerformClick();
             else box.Close();
         }
