@@ -79,7 +79,7 @@ namespace RENRITIA.JALLAZO
                 }
 
                 string sCompatibleXmlFilePath;
-                sCompatibleXmlFilePath = Application.StartupPath + @"\compatible8500.xml";
+                sCompatibleXmlFilePath = Path.Combine(Application.StartupPath, "compatible8500.xml");
                 if (!File.Exists(sCompatibleXmlFilePath))
                 {
                     CMsgBox.MsgBoxErr("Load compatible data fail:\r\nCan't find compatible.xml.");
