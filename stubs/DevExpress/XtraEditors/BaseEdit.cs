@@ -13,7 +13,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public class BaseEdit : Control, ISupportInitialize
+    /// <summary>Built on Panel: Mono lays out a docked multi-line TextBox right only inside a container like it.</summary>
+    public class BaseEdit : Panel, ISupportInitialize
     {
         RepositoryItem properties;
         object editValue;
@@ -28,6 +29,7 @@ namespace DevExpress.XtraEditors
         public BaseEdit()
         {
             SetStyle(ControlStyles.Selectable, true);
+            TabStop = true;
             properties = CreateRepositoryItem();
             properties.OwnerEdit = this;
             properties.PropertiesChanged += OnPropertiesItemChanged;
@@ -239,7 +241,7 @@ namespace DevExpress.XtraEditors
 
         public bool IsModified { get; set; }
         public virtual bool ReadOnly { get { return properties.ReadOnly; } set { properties.ReadOnly = value; } }
-        public BorderStyles BorderStyle { get { return properties.BorderStyle; } set { properties.BorderStyle = value; } }
+        public new BorderStyles BorderStyle { get { return properties.BorderStyle; } set { properties.BorderStyle = value; } }
         public IDXMenuManager MenuManager { get; set; }
 
         public string ToolTip { get { return toolTip; } set { toolTip = value ?? ""; SetToolTipText(); } }

@@ -159,7 +159,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnEditValueChanged()
         {
-            if (!selecting) selectedIndex = Properties.Items.GetItemIndexByValue(EditValue);
+            if (!selecting) { selectedIndex = Properties.Items.GetItemIndexByValue(EditValue); UpdateInner(); }
             base.OnEditValueChanged();
             Properties.RaiseSelectedIndexChanged(this);
         }
@@ -183,8 +183,8 @@ namespace DevExpress.XtraEditors
             bar.ValueChanged += (s, e) => { if (!updatingInner) SetEditValue(bar.Value, false); };
             bar.Scroll += (s, e) => { Properties.RaiseScroll(this); ShowValueToolTip(); };
             bar.MouseUp += (s, e) => valueTip.Hide(bar);
-            // What the editor paints on its background (labels beside the track) is drawn over the bar.
-            bar.Paint += (s, e) => OnPaintBackground(e);
+            // What a derived editor paints on its background (labels beside the track) is drawn over the bar.
+            bar.Paint += (s, e) => { paintingOverBar = true; try { OnPaintBackground(e); } finally { paintingOverBar = false; } };
             return bar;
         }
         protected TrackBar Bar => (TrackBar)inner;
@@ -234,6 +234,10 @@ namespace DevExpress.XtraEditors
         public bool ShowToolTips { get; set; }
 
         readonly ToolTip valueTip = new ToolTip();
+        bool paintingOverBar;
+
+        /// <summary>Over the bar only what derived editors add is drawn; the bar keeps its own background.</summary>
+        protected override void OnPaintBackground(PaintEventArgs e) { if (!paintingOverBar) base.OnPaintBackground(e); }
 
         /// <summary>While the thumb is dragged, shows the value (or what BeforeShowValueToolTip makes of it).</summary>
         void ShowValueToolTip()
