@@ -152,6 +152,14 @@ namespace DevExpress.XtraTreeList
             if (focused != null && focused.TreeNode == null) ChangeFocus(null);
         }
 
+        /// <summary>Shows a node appended outside an unbound load under its parent's TreeView node.</summary>
+        internal void NodeAdded(TreeListNode node, TreeListNode parent)
+        {
+            if (unboundLoad > 0) return;
+            if (parent != null && parent.TreeNode == null) { SyncTree(); return; }
+            (parent == null ? tree.Nodes : parent.TreeNode.Nodes).Add(Build(node));
+        }
+
         TreeNode Build(TreeListNode n)
         {
             var tn = new TreeNode(n.GetDisplayText(0)) { Tag = n };
@@ -423,7 +431,7 @@ namespace DevExpress.XtraTreeList.Nodes
         internal void AddNode(TreeListNode node)
         {
             nodes.Add(node);
-            tree.SyncTree();
+            tree.NodeAdded(node, parent);
         }
         internal void ClearNodes() { nodes.Clear(); }
         public IEnumerator<TreeListNode> GetEnumerator() { return nodes.GetEnumerator(); }
