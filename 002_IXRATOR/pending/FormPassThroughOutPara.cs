@@ -43,12 +43,17 @@ namespace IXRATOR
                 ModuleGroup group = input.Group;
                 if (group != null)
                 {
+#if JALLAZO
+                    if (!group.Modules.Contains(Module))
+                        group.AddModule(Module);
+#else
                     List<CModule> members = new List<CModule>(group.Modules ?? new CModule[0]);
                     if (!members.Contains(Module))
                         members.Add(Module);
                     group.Modules = members.ToArray();
-                    outData.Group = group;
                     Module.Group = group;
+#endif
+                    outData.Group = group;
                 }
                 FormPassThroughPara.SetChannelCount(Module, FormPassThroughPara.ChannelCount(input));
                 return;

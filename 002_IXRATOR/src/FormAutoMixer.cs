@@ -324,6 +324,11 @@ namespace IXRATOR
 		/// every "Bus 1" property, this one included. Any other Index_By value updates the data
 		/// only.
 		/// </summary>
+#if JALLAZO
+		public void SetCheckLabelOfMainGrid(int r, int c, decimal dValue)
+		{
+		}
+#endif
 		public void SetCheckOfMainGrid(int r, int c, bool bChecked, bool bStopRefreshPropertyGrid)
 		{
 			// This is kept in a field rather than passed along, so ChangeChannelIndex sees it as

@@ -32,6 +32,12 @@ namespace IXRATOR
       this.AutoScroll = false;
     }
 
+    /// <summary>The largest bounds the dialog may take: the working area of its screen.</summary>
+    protected System.Drawing.Rectangle GetMaxFormBounds()
+    {
+      return Screen.GetWorkingArea(this);
+    }
+
     protected override void Dispose(bool disposing)
     {
       if (disposing && (components != null))

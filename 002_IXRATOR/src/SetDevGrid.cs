@@ -300,6 +300,25 @@ namespace IXRATOR
                                 oTable.Rows.Add(oRow);
                             }
                         }
+#if JALLAZO
+                        else if (nCreateOption == 2)
+                        {
+                            // The JALLAZO stereo matrix inputs: mute, level, pan, number.
+                            aDataSource.AddColumn("RadioButtonColumn", DevGridColumnEditor.RadioButton);
+                            aDataSource.AddColumn("NumericSpinEditColumn", DevGridColumnEditor.NumericEditor);
+                            aDataSource.AddColumn("PanNumericSpinEditColumn", DevGridColumnEditor.NumericEditor);
+                            aDataSource.AddColumn("RowIDColumn", DevGridColumnEditor.TextEditor);
+                            for (int i = 0; i < nRowsCount; i++)
+                            {
+                                oRow = oTable.NewRow();
+                                oRow[0] = false;
+                                oRow[1] = 0.0f;
+                                oRow[2] = 0.0f;
+                                oRow[3] = i + 1;
+                                oTable.Rows.Add(oRow);
+                            }
+                        }
+#endif
                         else
                         {
                             aDataSource.AddColumn("RadioButtonColumn", DevGridColumnEditor.RadioButton);

@@ -42,6 +42,14 @@ namespace IXRATOR
     {
       return V;
     }
+    /// <summary>The byte length each entry takes on the wire (UTF-8, padded or cut).</summary>
+    public int FixedLength;
+
+    public byte[] GetBytes(int i)
+    {
+      return RENRITIA.Utils.Util.StrToUTF8FixedBytes(V[i], FixedLength);
+    }
+
     public Strings Clone(CDataBase dataBase) { return new Strings((string[])V.Clone(), dataBase, AttrType, DataType); }
     public void ResizeTo(int newSize)
     {
