@@ -158,6 +158,45 @@ namespace IXRATOR.DevGridOp
         /// @param nRowsCount Grid控件的行数
         /// @param nColumnsCount Grid控件的列数
         /// </summary>
+#if JALLAZO
+        // What the JALLAZO grids (003 DevGridOp) ask of their base.
+        protected bool m_bAddHandlers;
+        public DevGridCreateDNSOption CreateDNSOption;
+
+        public CDevGridOpBase(CDevGridOpManager oGridOpManager, DevExpress.XtraGrid.GridControl oGrid, DevGridPosition eGridPosition, int nColumnsCount, int nRowsCount, DevGridCreateDNSOption eCreateDNSOption)
+            : this(oGridOpManager, oGrid, eGridPosition, nColumnsCount, nRowsCount, (int)eCreateDNSOption)
+        {
+            CreateDNSOption = eCreateDNSOption;
+        }
+
+        /// <summary>Whether the design whose dialog holds this grid runs on a device.</summary>
+        public bool RunMode
+        {
+            get
+            {
+                IDevGridMatrixForm form = m_Grid.FindForm() as IDevGridMatrixForm;
+                return form != null && form.GetModule().View != null && form.GetModule().View.RunMode;
+            }
+        }
+
+        /// <summary>Detaches the view handlers the constructor attached.</summary>
+        public virtual void SafeReleaseHandlers()
+        {
+            m_GridView.FocusedColumnChanged -= new FocusedColumnChangedEventHandler(m_GridView_FocusedColumnChanged);
+            m_GridView.FocusedRowChanged -= new FocusedRowChangedEventHandler(m_GridView_FocusedRowChanged);
+            m_GridView.MouseMove -= new MouseEventHandler(m_GridView_MouseMove);
+            m_GridView.MouseLeave -= new EventHandler(m_GridView_MouseLeave);
+            m_GridView.CellValueChanged -= new CellValueChangedEventHandler(m_GridView_CellValueChanged);
+            m_GridView.MouseDown -= new MouseEventHandler(m_GridView_MouseDown);
+            m_GridView.MouseUp -= new MouseEventHandler(m_GridView_MouseUp);
+        }
+
+        /// <summary>A column's value range; the grids with ranged columns keep it.</summary>
+        public virtual void SetColumnMinMax(int nColumnIndex, decimal dMinValue, decimal dMaxValue, bool bIsPan)
+        {
+        }
+#endif
+
         public CDevGridOpBase(CDevGridOpManager oGridOpManager, DevExpress.XtraGrid.GridControl oGrid, DevGridPosition eGridPosition, int nColumnsCount, int nRowsCount
             , int nCreateDNSOption = 0)
         {
