@@ -304,7 +304,7 @@ namespace IXRATOR
             this.labelInput = new System.Windows.Forms.Label();
             this.labelSideChain = new System.Windows.Forms.Label();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.spinMinSNR = new IXRATOR.ControlSpinEdit();
+            this.spinMinSNR = new ControlSpinEdit();
             ((System.ComponentModel.ISupportInitialize)(this.trackMinSNR)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.trackMinSNR.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -431,7 +431,7 @@ namespace IXRATOR
             // 
             // pictureBox1
             // 
-            this.pictureBox1.BackgroundImage = global::IXRATOR.Properties.Resources.trackbar_bg;
+            this.pictureBox1.BackgroundImage = Properties.Resources.trackbar_bg;
             this.pictureBox1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.pictureBox1.Location = new System.Drawing.Point(212, 51);
             this.pictureBox1.Name = "pictureBox1";

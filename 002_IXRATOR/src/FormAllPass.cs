@@ -306,15 +306,15 @@ namespace IXRATOR
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.comboBand = new IXRATOR.ControlComboBoxEdit();
-            this.checkBypass = new IXRATOR.ControlCheckEdit();
-            this.spinFreq = new IXRATOR.ControlSpinEdit();
+            this.comboBand = new ControlComboBoxEdit();
+            this.checkBypass = new ControlCheckEdit();
+            this.spinFreq = new ControlSpinEdit();
             this.label4 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.graphControl = new IXRATOR.ControlAllPass();
-            this.spinBandwidth = new IXRATOR.ControlSpinEdit();
+            this.graphControl = new ControlAllPass();
+            this.spinBandwidth = new ControlSpinEdit();
             this.label2 = new System.Windows.Forms.Label();
-            this.checkBypassAll = new IXRATOR.ControlCheckEdit();
+            this.checkBypassAll = new ControlCheckEdit();
             this.checkDragPoints = new DevExpress.XtraEditors.CheckEdit();
             this.checkBand = new DevExpress.XtraEditors.CheckEdit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
@@ -444,7 +444,7 @@ namespace IXRATOR
             this.graphControl.Size = new System.Drawing.Size(554, 260);
             this.graphControl.TabIndex = 30;
             this.graphControl.TabStop = false;
-            this.graphControl.AllPassPropertyChanged += new IXRATOR.ControlAllPass.PropertyChangeHandle(this.graphControl_AllPassPropertyChanged);
+            this.graphControl.AllPassPropertyChanged += new ControlAllPass.PropertyChangeHandle(this.graphControl_AllPassPropertyChanged);
             // 
             // spinBandwidth
             // 

@@ -27,7 +27,7 @@ namespace IXRATOR
 	/// <summary>
 	/// Summary description for FormAutoMixer.
 	/// </summary>
-	public class FormAutoMixer : FormMixerBase, IXRATOR.DevGridOp.IDevGridMatrixForm, IMode
+	public class FormAutoMixer : FormMixerBase, IDevGridMatrixForm, IMode
 	{
 		private DataAuto auto;
 		private CModule m_module;
@@ -35,11 +35,11 @@ namespace IXRATOR
 		private int N;
 		private int M;
 		
-		private IXRATOR.DevGridOp.CDevGridOpManager m_GridOpManager;
-		private IXRATOR.DevGridOp.CDevGridOpBase m_TopAboveMuteOuts;
-		private IXRATOR.DevGridOp.CDevGridOpBase m_TopLevelOuts;
-		private IXRATOR.DevGridOp.CDevGridOpBase m_LeftMuteLevelIn;
-		private IXRATOR.DevGridOp.CDevGridOpBase m_MainChecks;
+		private CDevGridOpManager m_GridOpManager;
+		private CDevGridOpBase m_TopAboveMuteOuts;
+		private CDevGridOpBase m_TopLevelOuts;
+		private CDevGridOpBase m_LeftMuteLevelIn;
+		private CDevGridOpBase m_MainChecks;
 
 		private bool m_StopRefreshPropertyGrid = false;
 		private System.Windows.Forms.TableLayoutPanel tlpBackgrand;
@@ -143,7 +143,7 @@ namespace IXRATOR
 
 			Node.CViewFunctions.gPlaceFormToInvisible(this);
 
-			m_GridOpManager = new IXRATOR.DevGridOp.CDevGridOpManager(this, null, vScrollBar1);
+			m_GridOpManager = new CDevGridOpManager(this, null, vScrollBar1);
 			m_GridOpManager.SuspendLayout();
 			m_GridOpManager.BeginUpdate();
 
@@ -154,11 +154,11 @@ namespace IXRATOR
 			m_GridOpManager.DefaultRowHeight = CalcDefaultRowHeight();
 			m_GridOpManager.DefaultColumnWidth = CalcDefaultColumnWidth();
 
-			m_TopAboveMuteOuts  = new IXRATOR.DevGridOp.CDevGridOpTopAbove(m_GridOpManager, gridMuteOuts, _M, 1);
-			m_TopLevelOuts      = new IXRATOR.DevGridOp.CDevGridOpTop(m_GridOpManager, gridLevelOuts, _M, 2);
+			m_TopAboveMuteOuts  = new CDevGridOpTopAbove(m_GridOpManager, gridMuteOuts, _M, 1);
+			m_TopLevelOuts      = new CDevGridOpTop(m_GridOpManager, gridLevelOuts, _M, 2);
 			// The left grid has three columns: mute (0), level (1) and identifier (2).
-			m_LeftMuteLevelIn   = new IXRATOR.DevGridOp.CDevGridOpLeft(m_GridOpManager, gridMuteLevelIn, 3, _N, 0);
-			m_MainChecks        = new IXRATOR.DevGridOp.CDevGridOpMain(m_GridOpManager, gridMain, _M, _N);
+			m_LeftMuteLevelIn   = new CDevGridOpLeft(m_GridOpManager, gridMuteLevelIn, 3, _N, 0);
+			m_MainChecks        = new CDevGridOpMain(m_GridOpManager, gridMain, _M, _N);
 
 			m_GridOpManager.Add(m_TopAboveMuteOuts);
 			m_GridOpManager.Add(m_TopLevelOuts);
@@ -307,7 +307,7 @@ namespace IXRATOR
 			return this;
 		}
 
-		public IXRATOR.DevGridOp.CDevGridOpManager GetGridOpManager()
+		public CDevGridOpManager GetGridOpManager()
 		{
 			return m_GridOpManager;
 		}

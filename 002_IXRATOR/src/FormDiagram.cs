@@ -125,7 +125,7 @@ namespace IXRATOR
         /// </summary>
         private void InitializeComponent()
         {
-            this.ControlDesignMain = new IXRATOR.ControlDesign();
+            this.ControlDesignMain = new ControlDesign();
             this.SuspendLayout();
             // 
             // ControlDesignMain

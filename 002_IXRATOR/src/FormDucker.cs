@@ -332,25 +332,25 @@ namespace IXRATOR
 		private void InitializeComponent()
 		{
 			this.backstageViewItemSeparator1 = new DevExpress.XtraBars.Ribbon.BackstageViewItemSeparator();
-			this.checkBypass = new IXRATOR.ControlCheckEdit();
+			this.checkBypass = new ControlCheckEdit();
 			this.label4 = new System.Windows.Forms.Label();
 			this.label1 = new System.Windows.Forms.Label();
-			this.spinThreshold = new IXRATOR.ControlSpinEdit();
-			this.spinAttackTime = new IXRATOR.ControlSpinEdit();
+			this.spinThreshold = new ControlSpinEdit();
+			this.spinAttackTime = new ControlSpinEdit();
 			this.label3 = new System.Windows.Forms.Label();
 			this.label6 = new System.Windows.Forms.Label();
 			this.checkMixSense = new DevExpress.XtraEditors.CheckEdit();
-			this.checkInput = new IXRATOR.ControlCheckEdit();
-			this.checkSense = new IXRATOR.ControlCheckEdit();
-			this.spinReleaseTime = new IXRATOR.ControlSpinEdit();
+			this.checkInput = new ControlCheckEdit();
+			this.checkSense = new ControlCheckEdit();
+			this.spinReleaseTime = new ControlSpinEdit();
 			this.label5 = new System.Windows.Forms.Label();
-			this.spinInputLevel = new IXRATOR.ControlSpinEdit();
-			this.spinSenseLevel = new IXRATOR.ControlSpinEdit();
-			this.spinDucking = new IXRATOR.ControlSpinEdit();
+			this.spinInputLevel = new ControlSpinEdit();
+			this.spinSenseLevel = new ControlSpinEdit();
+			this.spinDucking = new ControlSpinEdit();
 			this.label7 = new System.Windows.Forms.Label();
-			this.checkInvertLogicIn = new IXRATOR.ControlCheckEdit();
+			this.checkInvertLogicIn = new ControlCheckEdit();
 			this.checkEnableLogicIn = new DevExpress.XtraEditors.CheckEdit();
-			this.checkInvertLogicOut = new IXRATOR.ControlCheckEdit();
+			this.checkInvertLogicOut = new ControlCheckEdit();
 			this.checkEnableLogicOut = new DevExpress.XtraEditors.CheckEdit();
 			this.label2 = new System.Windows.Forms.Label();
 			this.label8 = new System.Windows.Forms.Label();

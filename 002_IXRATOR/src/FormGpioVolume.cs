@@ -302,7 +302,7 @@ namespace IXRATOR
         private void InitializeComponent()
         {
             this.backstageViewItemSeparator1 = new DevExpress.XtraBars.Ribbon.BackstageViewItemSeparator();
-            this.comboChannel = new IXRATOR.ControlComboBoxEdit();
+            this.comboChannel = new ControlComboBoxEdit();
             this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
             this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
             this.lookUpModule = new DevExpress.XtraEditors.LookUpEdit();

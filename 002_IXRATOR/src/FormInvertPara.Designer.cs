@@ -33,8 +33,8 @@ namespace IXRATOR
         private void InitializeComponent()
         {
             this.label1 = new System.Windows.Forms.Label();
-            this.comboCount = new IXRATOR.ControlComboBoxEdit();
-            this.spinCount = new IXRATOR.ControlSpinEdit();
+            this.comboCount = new ControlComboBoxEdit();
+            this.spinCount = new ControlSpinEdit();
             this.btnCancel = new DevExpress.XtraEditors.SimpleButton();
             this.btnOK = new DevExpress.XtraEditors.SimpleButton();
             this.checkGang = new DevExpress.XtraEditors.CheckEdit();

@@ -245,7 +245,7 @@ namespace IXRATOR
 
 
                 pic[i].BackgroundImageLayout = ImageLayout.Stretch;
-                pic[i].BackgroundImage = global::IXRATOR.Properties.Resources.trackbar_bg;
+                pic[i].BackgroundImage = Properties.Resources.trackbar_bg;
                 pic[i].Location = new Point(picBetweenICMWWLeft + _leftIndex, picTop + _topIndex);
                 pic[i].Size = picSize;
                 pic[i].SizeMode = PictureBoxSizeMode.AutoSize;

@@ -32,8 +32,8 @@ namespace IXRATOR {
 		{
             this.backstageViewItemSeparator1 = new DevExpress.XtraBars.Ribbon.BackstageViewItemSeparator();
             this.label1 = new System.Windows.Forms.Label();
-            this.checkMute = new IXRATOR.ControlCheckEdit();
-            this.spinLevel = new IXRATOR.ControlSpinEdit();
+            this.checkMute = new ControlCheckEdit();
+            this.spinLevel = new ControlSpinEdit();
             ((System.ComponentModel.ISupportInitialize)(this.checkMute.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.spinLevel.Properties)).BeginInit();
             this.SuspendLayout();

@@ -45,7 +45,7 @@ this.label4.AutoSize=true;this.label4.Location=new System.Drawing.Point(9,83);th
 this.label1.AutoSize=true;this.label1.Location=new System.Drawing.Point(9,22);this.label1.Name="label1";this.label1.Size=new System.Drawing.Size(64,13);this.label1.TabIndex=25;this.label1.Text="Active Band";// 
 // graphControl
 // 
-this.graphControl.ActiveBandIndex=0;this.graphControl.BackColor=System.Drawing.Color.White;this.graphControl.COL_STEPS=10;this.graphControl.Location=new System.Drawing.Point(131,5);this.graphControl.Name="graphControl";this.graphControl.Size=new System.Drawing.Size(592,255);this.graphControl.TabIndex=30;this.graphControl.TabStop=false;this.graphControl.OctavePropertyChanged+=new IXRATOR.ControlOctave.PropertyChangeHandle(this.graphControl_OctavePropertyChanged);// 
+this.graphControl.ActiveBandIndex=0;this.graphControl.BackColor=System.Drawing.Color.White;this.graphControl.COL_STEPS=10;this.graphControl.Location=new System.Drawing.Point(131,5);this.graphControl.Name="graphControl";this.graphControl.Size=new System.Drawing.Size(592,255);this.graphControl.TabIndex=30;this.graphControl.TabStop=false;this.graphControl.OctavePropertyChanged+=new ControlOctave.PropertyChangeHandle(this.graphControl_OctavePropertyChanged);// 
 // spinGain
 // 
 this.spinGain.EditValue=new decimal(new int[] {0,0,0,0});
