@@ -54,7 +54,7 @@ namespace Tests.Jallazo
                 controls.AddRange((i == 0 ? box : controls[i - 1]).Controls.Cast<Control>());
             messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)));
             Control button = controls.FirstOrDefault(c => c is ButtonBase && new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
-            if (button != null) ((ButtonBase)button).PerformClick();
+            if (button is IButtonControl) ((IButtonControl)button).PerformClick();
         }
 
         static void PumpUntil(Func<bool> done)
