@@ -303,13 +303,16 @@ namespace Node {
     protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Invalidate(); }
     protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
 
-    /// <summary>Scrolls while the pointer is near an edge during a drag.</summary>
+    private Size myAutoScrollRegion = new Size(16, 16);
+    /// <summary>The margin along the edges where a drag scrolls the view.</summary>
+    public Size AutoScrollRegion { get { return myAutoScrollRegion; } set { myAutoScrollRegion = value; } }
+    /// <summary>Scrolls while the pointer is within AutoScrollRegion of an edge during a drag.</summary>
     public void DoAutoScroll(Point viewPoint) {
       Rectangle d = DisplayRectangle;
-      int m = 16;
-      if (d.Width <= 2 * m || d.Height <= 2 * m) return;
+      int m = myAutoScrollRegion.Width, n = myAutoScrollRegion.Height;
+      if (d.Width <= 2 * m || d.Height <= 2 * n) return;
       float dx = viewPoint.X < d.Left + m ? -8 : viewPoint.X > d.Right - m ? 8 : 0;
-      float dy = viewPoint.Y < d.Top + m ? -8 : viewPoint.Y > d.Bottom - m ? 8 : 0;
+      float dy = viewPoint.Y < d.Top + n ? -8 : viewPoint.Y > d.Bottom - n ? 8 : 0;
       if (dx == 0 && dy == 0) { StopAutoScroll(); return; }
       myAutoScrollPoint = viewPoint;
       if (myScrollTimer == null) {
@@ -318,7 +321,7 @@ namespace Node {
         myScrollTimer.Tick += delegate {
           Point p = myAutoScrollPoint;
           float sx = p.X < DisplayRectangle.Left + m ? -8 : p.X > DisplayRectangle.Right - m ? 8 : 0;
-          float sy = p.Y < DisplayRectangle.Top + m ? -8 : p.Y > DisplayRectangle.Bottom - m ? 8 : 0;
+          float sy = p.Y < DisplayRectangle.Top + n ? -8 : p.Y > DisplayRectangle.Bottom - n ? 8 : 0;
           DocPosition = new PointF(myOrigin.X + sx / myDocScale, myOrigin.Y + sy / myDocScale);
         };
       }

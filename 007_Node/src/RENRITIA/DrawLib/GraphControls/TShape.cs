@@ -103,7 +103,7 @@ namespace RENRITIA.DrawLib.GraphControls
             OnInvalidate();
         }
         public void BeginUpdate() { m_UpdateCount++; }
-        public void EndUpdate(bool bRefresh)
+        public void EndUpdate(bool bRefresh = true)
         {
             if (m_UpdateCount > 0) m_UpdateCount--;
             if (bRefresh) OnInvalidate();
