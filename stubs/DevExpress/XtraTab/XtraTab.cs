@@ -1,7 +1,8 @@
 // Stand-in for DevExpress (DevExpress.XtraTab and DevExpress.XtraTabbedMdi): XtraTabControl and XtraTabPage on
 // TabControl/TabPage (header side, page width, images, SelectedPageChanged with the previous page, hit test),
 // and XtraTabbedMdiManager, which shows a tab strip above the MDI client of its form: one XtraMdiTabPage per
-// MDI child (maximized, without border), selecting a tab activates the child, closing a child removes its page.
+// MDI child (filling the client, without border), selecting a tab activates the child, closing a child removes
+// its page.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -357,7 +358,7 @@ namespace DevExpress.XtraTabbedMdi
             var page = new XtraMdiTabPage(this, child);
             Pages.List.Add(page);
             child.FormBorderStyle = FormBorderStyle.None;
-            child.WindowState = FormWindowState.Maximized;
+            child.Dock = DockStyle.Fill;
             child.TextChanged += (s, e) => page.Text = child.Text;
             child.FormClosed += (s, e) => RemovePage(page);
             syncing = true;
@@ -385,7 +386,7 @@ namespace DevExpress.XtraTabbedMdi
         {
             Form child = mdiParent.ActiveMdiChild;
             if (child == null) return;
-            if (child.WindowState != FormWindowState.Maximized) child.WindowState = FormWindowState.Maximized;
+            child.BringToFront();
             XtraMdiTabPage page = Pages[child];
             if (page == null) { AddPage(child); page = Pages[child]; }
             Select(page);
