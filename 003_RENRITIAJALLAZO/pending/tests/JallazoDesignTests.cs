@@ -21,6 +21,7 @@ namespace Tests.Jallazo
     {
         readonly FormMain form;
         readonly List<string> messages = new List<string>();
+        bool designerChosen;
         // Answers every message box and the designer chooser, keeping the boxes' text.
         readonly Timer answerer = new Timer { Interval = 50 };
         readonly string dir = Path.Combine(Path.GetTempPath(), "jallazo-tests-" + Guid.NewGuid().ToString("N"));
@@ -35,13 +36,16 @@ namespace Tests.Jallazo
             answerer.Tick += (s, e) => AnswerDialogs();
             answerer.Start();
             form.Show();
-            PumpUntil(() => form.ActiveDesignView != null);
+            // The window asks for the designer 1 s after it loads; the test starts once that is answered.
+            PumpUntil(() => form.ActiveDesignView != null && designerChosen);
         }
 
         public void Dispose()
         {
             answerer.Stop();
-            form.Hide();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                f.Dispose();
+            form.Dispose();
             Directory.Delete(dir, true);
         }
 
@@ -52,8 +56,11 @@ namespace Tests.Jallazo
             List<Control> controls = new List<Control>();
             for (int i = 0; i < controls.Count || i == 0; i++)
                 controls.AddRange((i == 0 ? box : controls[i - 1]).Controls.Cast<Control>());
-            messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)));
+            // Mono's message box draws its text, kept in msgbox_text.
+            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)) + text?.GetValue(box));
             Control button = controls.FirstOrDefault(c => c is ButtonBase && new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
+            if (button != null && button.Text == "JALLAZO") designerChosen = true;
             if (button is IButtonControl) ((IButtonControl)button).PerformClick();
         }
 
@@ -78,6 +85,17 @@ namespace Tests.Jallazo
             typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
         }
 
+        // The module data classes are internal to the designer.
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        static object Get(object o, string name)
+        {
+            FieldInfo field = o.GetType().GetField(name, Any);
+            return field != null ? field.GetValue(o) : o.GetType().GetProperty(name, Any).GetValue(o);
+        }
+        static void Set(object o, string name, object value) { o.GetType().GetProperty(name, Any).SetValue(o, value); }
+        static object GetItem(object list, int i) { return list.GetType().GetProperty("Item", Any).GetValue(list, new object[] { i }); }
+        static void SetItem(object list, int i, object value) { list.GetType().GetProperty("Item", Any).SetValue(list, value, new object[] { i }); }
+
         static CModule Insert(ControlDesignView view, EnumModuleType type, float x)
         {
             Assert.True(view.InsertModule(type, CModuleProtoLib.Clone(type).nPara, new PointF(x, 100)));
@@ -101,9 +119,9 @@ namespace Tests.Jallazo
             CModule level = Insert(view, EnumModuleType.Control_Level, 0);
             CModule mute = Insert(view, EnumModuleType.Control_Mute, 300);
             CModule calendar = Insert(view, EnumModuleType.Calendar, 600);
-            ((DataLevel)level.CoreData).Level_dB[0] = -12.5m;
-            ((DataMute)mute.CoreData).Muted[0] = true;
-            ((DataCalendar)calendar.CoreData).LogicOutState = 1;
+            SetItem(Get(level.CoreData, "Level_dB"), 0, -12.5m);
+            SetItem(Get(mute.CoreData, "Muted"), 0, true);
+            Set(calendar.CoreData, "LogicOutState", (byte)1);
             level.InstanceTag = "Lobby";
             Link(view, level, 0, mute, 0);
             return view;
@@ -137,9 +155,9 @@ namespace Tests.Jallazo
             ControlDesignView opened = form.ActiveDesignView;
             Assert.NotSame(saved, opened);
             Assert.Equal(Describe(saved), Describe(opened));
-            Assert.Equal(-12.5m, ((DataLevel)opened.FindModule(EnumModuleType.Control_Level)[0].CoreData).Level_dB[0]);
-            Assert.True(((DataMute)opened.FindModule(EnumModuleType.Control_Mute)[0].CoreData).Muted[0]);
-            Assert.Equal(1, ((DataCalendar)opened.FindModule(EnumModuleType.Calendar)[0].CoreData).LogicOutState);
+            Assert.Equal(-12.5m, GetItem(Get(opened.FindModule(EnumModuleType.Control_Level)[0].CoreData, "Level_dB"), 0));
+            Assert.Equal(true, GetItem(Get(opened.FindModule(EnumModuleType.Control_Mute)[0].CoreData, "Muted"), 0));
+            Assert.Equal((byte)1, Get(opened.FindModule(EnumModuleType.Calendar)[0].CoreData, "LogicOutState"));
         }
 
         [Fact]
@@ -176,7 +194,7 @@ namespace Tests.Jallazo
         public void PresetManagerAddsAndRecallsAPresetOffline()
         {
             ControlDesignView view = BuildDesign();
-            DataLevel level = (DataLevel)view.FindModule(EnumModuleType.Control_Level)[0].CoreData;
+            object levels = Get(view.FindModule(EnumModuleType.Control_Level)[0].CoreData, "Level_dB");
             typeof(FormMain).GetMethod("iPresetManager_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
             FormPresetManager presets = view.PresetManagerForm;
 
@@ -184,10 +202,12 @@ namespace Tests.Jallazo
             Assert.Single(view.ListPreset);
             Click(presets, "btnAddAll_Click");
             Click(presets, "btnSave_Click");
-            level.Level_dB[0] = 0;
+            // Out of the preset's editing mode (its popup's Leave), a change is no preset edit.
+            presets.GetType().GetMethod("LeaveEditingMode", Any).Invoke(presets, null);
+            SetItem(levels, 0, 0m);
             Click(presets, "btnRecall_Click");
 
-            Assert.Equal(-12.5m, level.Level_dB[0]);
+            Assert.Equal(-12.5m, GetItem(Get(view.FindModule(EnumModuleType.Control_Level)[0].CoreData, "Level_dB"), 0));
         }
     }
 }
