@@ -195,17 +195,22 @@ namespace Node {
     #endregion
 
     #region Coordinates, zoom and scrolling
-    /// <summary>The zoom: view pixels per document unit.</summary>
+    /// <summary>
+    /// The zoom: view pixels per document unit. Setting it always reports DocScale, so views that
+    /// size their handles by the scale (CDrawView) do so even when the scale stays.
+    /// </summary>
     public virtual float DocScale {
       get { return myDocScale; }
       set {
-        if (value <= 0 || value == myDocScale) return;
-        PointF c = DocExtentCenter;
-        myDocScale = value;
-        DocExtentCenter = c;
+        if (value <= 0) return;
+        if (value != myDocScale) {
+          PointF c = DocExtentCenter;
+          myDocScale = value;
+          DocExtentCenter = c;
+          LayoutScrollBars(true);
+          Invalidate();
+        }
         RaisePropertyChangedEvent("DocScale");
-        LayoutScrollBars(true);
-        Invalidate();
       }
     }
     public SizeF WorldScale { get { return new SizeF(myDocScale, myDocScale); } }
