@@ -178,7 +178,7 @@ namespace RENRITIA.JALLAZO
             SequenceExpected = new Strings(SequenceItemsCount, this, (int)MyCmd.CmdStr_SequenceExpected, DT._string);
             SequenceExpected.FixedLength = 256;
             SequenceResponse = new Strings(SequenceItemsCount, this, (int)MyCmd.CmdStr_SequenceResponse, DT._string);
-            SequenceExpected.FixedLength = 256;
+            SequenceResponse.FixedLength = 256;
 
             // The expected-response arrays are always sixteen long, independent of N, and are
             // never resized; ExpectedResponseCount says how many are in use.

@@ -17,30 +17,29 @@ namespace Tests.Jallazo
     /// Issue 10's jobs on the module side of the JALLAZO designer, through 003's own CModule:
     /// one module of each family placed in a design with its control and parameters dialogs
     /// opened, a calendar trigger and a command sequence packed and unpacked, an audio player
-    /// action turned into its command, a Dante module's channels. Written before the 003 knot
-    /// compiled (pending/): check them once it does.
+    /// action turned into its command, a Dante module's channels. In pending/ until the 003 knot
+    /// builds; run against a scratch build of the knot (the shared-file REQUESTs patched in), all
+    /// pass but the calendar (002 UtilUI.ConvertValue drops DT._Bytes values) and the level
+    /// control dialog (002 FormLevel sets a transparent BackColor, refused by Mono).
+    /// The views are hosted in a plain form: FormMain's constructor stops on the stand-in
+    /// (Docking2010 Document is no ISupportInitialize).
     /// </summary>
     public class JallazoModuleTests : IDisposable
     {
-        readonly FormMain form;
+        readonly Form host = new Form { Width = 1000, Height = 700 };
         readonly Timer answerer = new Timer { Interval = 50 };
 
         public JallazoModuleTests()
         {
-            DesignerSwitcher switcher = new DesignerSwitcher();
-            Global.DesignerSwitcher = switcher;
-            form = new FormMain();
-            switcher.Add(DesignerType.JALLAZO, form);
             answerer.Tick += (s, e) => CloseModalDialogs();
             answerer.Start();
-            form.Show();
-            PumpUntil(() => form.ActiveDesignView != null);
+            host.Show();
         }
 
         public void Dispose()
         {
             answerer.Stop();
-            form.Hide();
+            host.Close();
         }
 
         /// <summary>Confirms the designer chooser and any message box or parameters dialog.</summary>
@@ -74,10 +73,12 @@ namespace Tests.Jallazo
             }
         }
 
+        /// <summary>A new design view (as File > New gives) holding one module of the type.</summary>
         CModule Insert(EnumModuleType type)
         {
-            typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
-            ControlDesignView view = form.ActiveDesignView;
+            ControlDesignView view = new ControlDesignView { Dock = DockStyle.Fill };
+            host.Controls.Clear();
+            host.Controls.Add(view);
             Assert.True(view.InsertModule(type, CModuleProtoLib.Clone(type).nPara, new PointF(100, 100)));
             return view.GetModules().Last();
         }
