@@ -195,17 +195,22 @@ namespace Node {
     #endregion
 
     #region Coordinates, zoom and scrolling
-    /// <summary>The zoom: view pixels per document unit.</summary>
+    /// <summary>
+    /// The zoom: view pixels per document unit. Setting it always reports DocScale, so views that
+    /// size their handles by the scale (CDrawView) do so even when the scale stays.
+    /// </summary>
     public virtual float DocScale {
       get { return myDocScale; }
       set {
-        if (value <= 0 || value == myDocScale) return;
-        PointF c = DocExtentCenter;
-        myDocScale = value;
-        DocExtentCenter = c;
+        if (value <= 0) return;
+        if (value != myDocScale) {
+          PointF c = DocExtentCenter;
+          myDocScale = value;
+          DocExtentCenter = c;
+          LayoutScrollBars(true);
+          Invalidate();
+        }
         RaisePropertyChangedEvent("DocScale");
-        LayoutScrollBars(true);
-        Invalidate();
       }
     }
     public SizeF WorldScale { get { return new SizeF(myDocScale, myDocScale); } }
@@ -303,13 +308,16 @@ namespace Node {
     protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Invalidate(); }
     protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
 
-    /// <summary>Scrolls while the pointer is near an edge during a drag.</summary>
+    private Size myAutoScrollRegion = new Size(16, 16);
+    /// <summary>The margin along the edges where a drag scrolls the view.</summary>
+    public Size AutoScrollRegion { get { return myAutoScrollRegion; } set { myAutoScrollRegion = value; } }
+    /// <summary>Scrolls while the pointer is within AutoScrollRegion of an edge during a drag.</summary>
     public void DoAutoScroll(Point viewPoint) {
       Rectangle d = DisplayRectangle;
-      int m = 16;
-      if (d.Width <= 2 * m || d.Height <= 2 * m) return;
+      int m = myAutoScrollRegion.Width, n = myAutoScrollRegion.Height;
+      if (d.Width <= 2 * m || d.Height <= 2 * n) return;
       float dx = viewPoint.X < d.Left + m ? -8 : viewPoint.X > d.Right - m ? 8 : 0;
-      float dy = viewPoint.Y < d.Top + m ? -8 : viewPoint.Y > d.Bottom - m ? 8 : 0;
+      float dy = viewPoint.Y < d.Top + n ? -8 : viewPoint.Y > d.Bottom - n ? 8 : 0;
       if (dx == 0 && dy == 0) { StopAutoScroll(); return; }
       myAutoScrollPoint = viewPoint;
       if (myScrollTimer == null) {
@@ -318,7 +326,7 @@ namespace Node {
         myScrollTimer.Tick += delegate {
           Point p = myAutoScrollPoint;
           float sx = p.X < DisplayRectangle.Left + m ? -8 : p.X > DisplayRectangle.Right - m ? 8 : 0;
-          float sy = p.Y < DisplayRectangle.Top + m ? -8 : p.Y > DisplayRectangle.Bottom - m ? 8 : 0;
+          float sy = p.Y < DisplayRectangle.Top + n ? -8 : p.Y > DisplayRectangle.Bottom - n ? 8 : 0;
           DocPosition = new PointF(myOrigin.X + sx / myDocScale, myOrigin.Y + sy / myDocScale);
         };
       }
