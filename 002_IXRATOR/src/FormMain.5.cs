@@ -396,8 +396,9 @@ namespace IXRATOR
 			formDiagram.MdiParent = this;
 			formDiagram.WindowState = FormWindowState.Maximized;
 			formDiagram.Show();
-			// Docking the maximized MDI child loops the layout for ever under Mono; it fills the client anyway.
-			if (Environment.OSVersion.Platform == PlatformID.Win32NT) formDiagram.Dock = DockStyle.Fill;
+			// Under Mono a maximized MDI child that is also docked resizes itself without end.
+			if (Type.GetType("Mono.Runtime") == null)
+				formDiagram.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(DesignView_SelectionChangedEvent);
@@ -465,8 +466,9 @@ namespace IXRATOR
 			oForm.MdiParent = this;
 			oForm.WindowState = FormWindowState.Maximized;
 			oForm.Show();
-			// Docking the maximized MDI child loops the layout for ever under Mono; it fills the client anyway.
-			if (Environment.OSVersion.Platform == PlatformID.Win32NT) oForm.Dock = DockStyle.Fill;
+			// Under Mono a maximized MDI child that is also docked resizes itself without end.
+			if (Type.GetType("Mono.Runtime") == null)
+				oForm.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(this.DesignView_SelectionChangedEvent);
