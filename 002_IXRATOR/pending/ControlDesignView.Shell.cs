@@ -256,9 +256,15 @@ namespace IXRATOR
             }
         }
 
-        /// <summary>Adds the preset in ID order and returns its index.</summary>
+        /// <summary>
+        /// Adds the preset in ID order and returns its index. Every module that can be stored in a
+        /// preset and that the preset doesn't store is listed as left out (as CDesignLoad does).
+        /// </summary>
         public int AddPreset(CPresetRec preset)
         {
+            foreach (CModule m in GetModules())
+                if (UtilPreset.CanPreset(m) && preset.FindModule(m) == null && !preset.ListExcludeModule.Exists(r => r.Module == m))
+                    preset.ListExcludeModule.Add(new CPresetExcludeModuleRec(m));
             int index = 0;
             while (index < ListPreset.Count && ListPreset[index].NPresetID < preset.NPresetID)
                 index++;
