@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IXRATOR;
+using Node;
+using Xunit;
+
+namespace Tests.Galrelor
+{
+    /// <summary>
+    /// The GALRELOR designer window and its offline jobs: new design, save and open (.dmd),
+    /// compile with its cost, presets. One window for all (FormMain is a single instance).
+    /// </summary>
+    public class GalrelorDesignerTests
+    {
+        static FormMain s_Main;
+
+        static FormMain Main()
+        {
+            if (s_Main == null)
+            {
+                s_Main = new FormMain();
+                s_Main.Show();
+            }
+            Pump(() => s_Main.ActiveDesignView != null);
+            return s_Main;
+        }
+
+        static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>A level (2 channels), a mute and a delay linked in a chain, and one preset of the level's first channel.</summary>
+        static ControlDesignView NewDesign()
+        {
+            ControlDesignView view = new ControlDesignView();
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            CModule mute = new CModule(EnumModuleType.Control_Mute);
+            CModule delay = new CModule(EnumModuleType.Module_Delay);
+            Assert.True(view.AddModule(level, new PointF(50, 50)));
+            Assert.True(view.AddModule(mute, new PointF(250, 50)));
+            Assert.True(view.AddModule(delay, new PointF(450, 50)));
+            Link(view, level, mute);
+            Link(view, mute, delay);
+            Data.Field<Decimals>(level.CoreData, "Level_dB")[0] = -6;
+            Data.Field<Bools>(mute.CoreData, "Muted")[0] = true;
+            Data.Set(delay.CoreData, "Delay_Value", 2.5m);
+
+            CPresetRec preset = new CPresetRec(view) { NPresetID = view.NextPresetID, PresetName = "Quiet" };
+            CPresetModuleRec rec = new CPresetModuleRec(level);
+            rec.PresetCoreData.TurnAllMask(false);
+            Data.Field<Decimals>(rec.PresetCoreData, "Level_dB")[0] = -20;
+            Data.Field<Decimals>(rec.PresetCoreData, "Level_dB")[1] = -30;
+            Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[0] = true;
+            preset.ListModule.Add(rec);
+            view.AddPreset(preset);
+            return view;
+        }
+
+        static void Link(ControlDesignView view, CModule from, CModule to)
+        {
+            CLink link = new CPolygonLink();
+            link.FromPort = from.Node.RightPorts[0];
+            link.ToPort = to.Node.LeftPorts[0];
+            view.Document.Add(link);
+        }
+
+        static string SaveToFile(ControlDesignView view)
+        {
+            view.FilePath = Path.Combine(Path.GetTempPath(), "galrelor-" + Guid.NewGuid().ToString("N") + ".dmd");
+            CDesignCompile.CompileView(view, false);
+            Assert.True(CDesignCompile.Save(view));
+            return view.FilePath;
+        }
+
+        /// <summary>Opens a file as File ▸ Open, drag-drop and the recent files do.</summary>
+        static void Open(string path)
+        {
+            typeof(FormMain).GetMethod("OpenDesignFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Main(), new object[] { path });
+        }
+
+        [Fact]
+        public void WindowOpensWithPaletteDesignTabPropertyGridAndOutputPanel()
+        {
+            FormMain main = Main();
+            Assert.StartsWith("[design", main.ActiveDesignView.Caption);
+            Assert.NotEmpty(Data.Field<DevExpress.XtraNavBar.NavBarControl>(main, "libNavBar").Groups);
+            Assert.NotNull(main.propertyGrid);
+            main.DoCompile(main.ActiveDesignView);
+            Assert.True(Data.Field<DevExpress.XtraBars.Docking.DockPanel>(main, "outputPanel").Visible);
+            Assert.Contains("Compile succeed", main.tbCompile.Text);
+        }
+
+        [Fact]
+        public void SavedDesignOpensAsTheSameDesign()
+        {
+            ControlDesignView saved = NewDesign();
+            Open(SaveToFile(saved));
+            ControlDesignView opened = Main().ActiveDesignView;
+            Assert.Equal(saved.FilePath, opened.FilePath);
+
+            Assert.Equal(saved.GetModules().Select(m => m.ModuleProto.ModuleType + "#" + m.ID),
+                opened.GetModules().Select(m => m.ModuleProto.ModuleType + "#" + m.ID));
+            CModule level = opened.FindModule(EnumModuleType.Control_Level)[0];
+            Assert.Equal(-6m, Data.Field<Decimals>(level.CoreData, "Level_dB")[0]);
+            Assert.True(Data.Field<Bools>(opened.FindModule(EnumModuleType.Control_Mute)[0].CoreData, "Muted")[0]);
+            Assert.Equal(2.5m, Data.Field<decimal>(opened.FindModule(EnumModuleType.Module_Delay)[0].CoreData, "Delay_Value"));
+            Assert.Equal(saved.GetModules()[0].Node.Location, level.Node.Location);
+            Assert.Equal(new[] { "Control_Level>Control_Mute", "Control_Mute>Module_Delay" },
+                opened.GetAllLinks().Select(l => ((CModuleNode)l.FromNode).Module.ModuleProto.ModuleType + ">" + ((CModuleNode)l.ToNode).Module.ModuleProto.ModuleType).OrderBy(s => s));
+
+            CPresetRec preset = Assert.Single(opened.ListPreset);
+            Assert.Equal("Quiet", preset.PresetName);
+            CPresetModuleRec rec = Assert.Single(preset.ListModule);
+            Assert.Same(level, rec.Module);
+            Assert.Equal(-20m, Data.Field<Decimals>(rec.PresetCoreData, "Level_dB")[0]);
+            Assert.True(Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[0]);
+            Assert.False(Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[1]);
+        }
+
+        [Fact]
+        public void DamagedDesignFileIsRefused()
+        {
+            byte[] file = File.ReadAllBytes(SaveToFile(NewDesign()));
+            int tabs = Main().TabbedMdiManager.Documents.Count;
+
+            byte[] trailer = (byte[])file.Clone();
+            trailer[trailer.Length - 1] ^= 0xFF;                               // the file's CRC no longer matches
+            byte[] design = (byte[])file.Clone();
+            design[16 + 20] ^= 0xFF;                                           // the design's own CRC no longer matches
+            Array.Copy(BitConverter.GetBytes(CRC(design)), 0, design, design.Length - 4, 4);
+            byte[] size = (byte[])file.Clone();
+            Array.Copy(BitConverter.GetBytes(file.Length), 0, size, 16, 4);   // the design claims more than the file holds
+            Array.Copy(BitConverter.GetBytes(CRC(size)), 0, size, size.Length - 4, 4);
+
+            foreach (byte[] data in new[] { trailer, design, size })
+            {
+                string path = Path.Combine(Path.GetTempPath(), "galrelor-bad-" + Guid.NewGuid().ToString("N") + ".dmd");
+                File.WriteAllBytes(path, data);
+                List<string> shown = MessageBoxes.Answer(() => Open(path));
+                Assert.Contains(shown, s => s.Contains("Invalid file!"));
+            }
+            Assert.Equal(tabs, Main().TabbedMdiManager.Documents.Count);
+        }
+
+        static uint CRC(byte[] file)
+        {
+            return RENRITIA.Utils.CRC.CRC32Mcu(file, 0, file.Length - 4);
+        }
+
+        [Fact]
+        public void CompileReportsTheDesignsCost()
+        {
+            ControlDesignView view = NewDesign();
+            CDesignCompile.CompileView(view, true);
+            double mips = view.GetModules().Sum(m => new CCost(m).Mips);
+            Assert.Equal(CompileState.Success, view.CompileResult.State);
+            Assert.Contains("MIPS " + mips.ToString("0.0") + "%", view.CompileResult.Description);
+            Assert.Contains("3 modules, 2 links, 1 presets", view.CompileResult.Description);
+        }
+
+        [Fact]
+        public void PresetRecalledOfflineRestoresTheMaskedValues()
+        {
+            ControlDesignView view = Main().ActiveDesignView;
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            Assert.True(view.AddModule(level, new PointF(100, 300)));
+            CPresetRec preset = new CPresetRec(view) { NPresetID = view.NextPresetID, PresetName = "Quiet" };
+            CPresetModuleRec rec = new CPresetModuleRec(level);
+            rec.PresetCoreData.TurnAllMask(false);
+            Data.Field<Decimals>(rec.PresetCoreData, "Level_dB")[0] = -20;
+            Data.Field<Decimals>(rec.PresetCoreData, "Level_dB")[1] = -30;
+            Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[0] = true;
+            preset.ListModule.Add(rec);
+            view.AddPreset(preset);
+
+            Decimals levels = Data.Field<Decimals>(level.CoreData, "Level_dB");
+            levels[0] = 0;
+            levels[1] = 0;
+            UtilPreset.RecallPresetCore(preset);
+
+            Assert.Equal(-20m, levels[0]);
+            Assert.Equal(0m, levels[1]);
+        }
+    }
+
+    /// <summary>The module data classes are internal to the designer: their fields are reached by name.</summary>
+    static class Data
+    {
+        public static T Field<T>(object owner, string name)
+        {
+            FieldInfo f = owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            return (T)(f != null ? f.GetValue(owner) : owner.GetType().GetProperty(name).GetValue(owner));
+        }
+
+        public static void Set(object owner, string name, object value)
+        {
+            owner.GetType().GetProperty(name).SetValue(owner, value);
+        }
+    }
+
+    /// <summary>Answers the message boxes an action shows (Mono's MessageBox is a form) and returns their texts.</summary>
+    static class MessageBoxes
+    {
+        public static List<string> Answer(Action action)
+        {
+            List<string> texts = new List<string>();
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().FullName.Contains("MessageBox"));
+                    if (box == null) return;
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    texts.Add(text != null ? (string)text.GetValue(box) : box.Text);
+                    box.DialogResult = DialogResult.OK;
+                    box.Close();
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+    }
+}
