@@ -18,11 +18,10 @@ namespace Tests.Jallazo
     /// one module of each family placed in a design with its control and parameters dialogs
     /// opened, a calendar trigger and a command sequence packed and unpacked, an audio player
     /// action turned into its command, a Dante module's channels. In pending/ until the 003 knot
-    /// builds; run against a scratch build of the knot (the shared-file REQUESTs patched in), all
-    /// pass but the calendar (002 UtilUI.ConvertValue drops DT._Bytes values) and the level
-    /// control dialog (002 FormLevel sets a transparent BackColor, refused by Mono).
-    /// The views are hosted in a plain form: FormMain's constructor stops on the stand-in
-    /// (Docking2010 Document is no ISupportInitialize).
+    /// builds. Run against a scratch build of the knot with the open REQUESTs patched in, all 22
+    /// pass once 002's Strings.GetBytes writes the plain padded string and UtilUI.ConvertValue
+    /// takes byte[] as DT._Bytes (claims.txt). The views are hosted in a plain form: FormMain's
+    /// constructor stops on the stand-in (Docking2010 Document is no ISupportInitialize).
     /// </summary>
     public class JallazoModuleTests : IDisposable
     {
@@ -47,10 +46,11 @@ namespace Tests.Jallazo
         {
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
             if (box == null) return;
-            if (box.AcceptButton != null) { box.AcceptButton.PerformClick(); return; }
-            IButtonControl button = AllControls(box).OfType<Button>().FirstOrDefault(c => new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
-            if (button != null) button.PerformClick();
-            else box.Close();
+            // A parameters dialog of an existing module keeps OK off until something changes:
+            // then it is cancelled. Setting DialogResult ends ShowDialog.
+            Control ok = AllControls(box).FirstOrDefault(c => c is IButtonControl && c.Enabled && new[] { "JALLAZO", "Yes", "OK" }.Contains((c.Text ?? "").Replace("&", "")));
+            if (ok != null) ((IButtonControl)ok).PerformClick();
+            else box.DialogResult = DialogResult.Cancel;
         }
 
         static IEnumerable<Control> AllControls(Control parent)
