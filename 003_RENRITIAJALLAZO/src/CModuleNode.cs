@@ -122,10 +122,12 @@ namespace RENRITIA.JALLAZO
         }
 
         /// <summary>
-        /// Disabling makes the row read-only. A name that matches no row is ignored.
+        /// Disabling makes the row read-only. A name that matches no row is ignored, and so is the
+        /// call while no property grid shows the module (a dialog opened at design load).
         /// </summary>
         public void EnableProperty(string name, bool enable)
         {
+            if (propertyGrid == null) return;
             BaseRow row = propertyGrid.GetRowByFieldName(name);
             if (row != null) row.Properties.ReadOnly = !enable;
         }
