@@ -15,13 +15,14 @@ namespace Tests.Jallazo
 {
     /// <summary>
     /// Issue 10's jobs on the module side of the JALLAZO designer, through 003's own CModule:
-    /// one module of each family placed in a design with its control and parameters dialogs
-    /// opened, a calendar trigger and a command sequence packed and unpacked, an audio player
-    /// action turned into its command, a Dante module's channels. In pending/ until the 003 knot
-    /// builds. Run against a scratch build of the knot with the open REQUESTs patched in, all 22
-    /// pass once 002's Strings.GetBytes writes the plain padded string and UtilUI.ConvertValue
-    /// takes byte[] as DT._Bytes (claims.txt). The views are hosted in a plain form: FormMain's
-    /// constructor stops on the stand-in (Docking2010 Document is no ISupportInitialize).
+    /// a module of each family placed in a design, every module type's control and parameters
+    /// dialogs opened, a filter's channel count changed, a calendar trigger and a command
+    /// sequence packed and unpacked, an audio player action turned into its command, a Dante
+    /// module's channels. In pending/ until the 003 knot builds. Run against a scratch build of
+    /// the knot with the open REQUESTs patched in (claims.txt: 002 Strings.GetBytes and
+    /// UtilUI.ConvertValue DT._Bytes, the stand-in's CheckedListBoxControl ISupportInitialize...),
+    /// all 23 pass. The views are hosted in a plain form: FormMain's constructor stops on the
+    /// stand-in (Docking2010 Document is no ISupportInitialize).
     /// </summary>
     public class JallazoModuleTests : IDisposable
     {
@@ -116,6 +117,36 @@ namespace Tests.Jallazo
             }
             // Modal: the answerer confirms it; whether the type has one or not, no exception.
             ModuleParameters.ShowParameterDialog(module, false);
+        }
+
+        /// <summary>Every module type the designer knows: its control dialog and its parameters
+        /// dialog open (and close) without an exception.</summary>
+        [Fact]
+        public void EveryModuleTypesDialogsOpen()
+        {
+            List<string> failures = new List<string>();
+            MethodInfo create = typeof(CModuleNode).GetMethod("CreateControlDlg", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (EnumModuleType type in CModuleProtoLib.DictModuleProtos.Keys.ToList())
+            {
+                try
+                {
+                    CModule module = Insert(type);
+                    Form dlg = (Form)create.Invoke(null, new object[] { module });
+                    if (dlg != null)
+                    {
+                        dlg.Show();
+                        Application.DoEvents();
+                        dlg.Close();
+                    }
+                    ModuleParameters.ShowParameterDialog(module, false);
+                }
+                catch (Exception e)
+                {
+                    Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+                    failures.Add(type + ": " + inner.GetType().Name + " " + inner.Message + " " + (inner.StackTrace ?? "").Split('\n').FirstOrDefault(l => l.Contains("RENRITIA")));
+                }
+            }
+            Assert.True(failures.Count == 0, string.Join("\n", failures));
         }
 
         [Fact]
