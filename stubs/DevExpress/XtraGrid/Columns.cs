@@ -84,9 +84,9 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowFocus { get { return allowFocus; } set { Set(ref allowFocus, value); } }
         public bool AllowSize { get { return allowSize; } set { Set(ref allowSize, value); } }
         public bool AllowMove { get; set; } = true;
-        public bool AllowSort { get; set; } = true;
+        public DefaultBoolean AllowSort { get; set; }
         public DefaultBoolean AllowMerge { get; set; }
-        public bool AllowGroup { get; set; } = true;
+        public DefaultBoolean AllowGroup { get; set; }
         public bool AllowShowHide { get; set; } = true;
         public bool AllowIncrementalSearch { get; set; } = true;
         public bool FixedWidth { get; set; }

@@ -850,7 +850,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowAutoFilterRowItem { get; set; } = true;
         public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
         public bool ShowGroupSortSummaryItems { get; set; } = true;
-        public bool ShowAddNewSummaryItem { get; set; } = true;
+        public DefaultBoolean ShowAddNewSummaryItem { get; set; }
         public bool ShowSplitItem { get; set; } = true;
     }
 
@@ -875,10 +875,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void AddColumnItems(GridColumn column)
         {
             if (column == null) return;
-            Items.Add(new DXMenuItem("Sort Ascending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Ascending); }));
-            Items.Add(new DXMenuItem("Sort Descending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Descending); }));
-            Items.Add(new DXMenuItem("Clear Sorting", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.None); }));
-            Items.Add(new DXMenuItem("Best Fit", delegate { column.BestFit(); }) { BeginGroup = true });
+            if (View.OptionsCustomization.AllowSort && column.OptionsColumn.AllowSort != DefaultBoolean.False)
+            {
+                Items.Add(new DXMenuItem("Sort Ascending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Ascending); }));
+                Items.Add(new DXMenuItem("Sort Descending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Descending); }));
+                Items.Add(new DXMenuItem("Clear Sorting", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.None); }));
+            }
+            Items.Add(new DXMenuItem("Best Fit", delegate { column.BestFit(); }) { BeginGroup = Items.Count > 0 });
         }
         void Sort(GridColumn column, DevExpress.Data.ColumnSortOrder order)
         {
