@@ -97,6 +97,25 @@ namespace IXRATOR
             return id;
         }
 
+        /// <summary>
+        /// Every module put on the sheet (inserted, pasted, duplicated, put back by undo) belongs
+        /// to this view and gets a free ID if it has none or its ID is taken; a loaded module
+        /// keeps the ID of its file.
+        /// </summary>
+        public override void OnAddingObjectEvent(object sender, CAddingObjectEventArgs e)
+        {
+            CModuleNode node = e.CObject as CModuleNode;
+            if (node != null && node.Module != null && !CViewGlobalVars.gIsLoadingDesign)
+            {
+                CModule module = node.Module;
+                module.View = this;
+                if (module.ID == 0 || GetModules().Exists(m => m != module && m.ID == module.ID))
+                    module.ID = IsPassThrough(module.ModuleProto.ModuleType) ? GetNextPassThroughModuleID() : GetNextModuleID();
+                m_ModulesById[module.ID] = module;
+            }
+            base.OnAddingObjectEvent(sender, e);
+        }
+
         /// <summary>Puts a new module on the sheet at a point, with the next free ID.</summary>
         public bool AddModule(CModule module, PointF location)
         {
