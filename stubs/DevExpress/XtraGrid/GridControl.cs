@@ -1,5 +1,5 @@
 // Stand-in for DevExpress (DevExpress.XtraGrid): GridControl, a Control that hosts the control of its MainView
-// (a GridView draws with a DataGridView, a WinExplorerView with a ListView) and hands the view its DataSource;
+// (a GridView draws with a DataGridView, a WinExplorerView with a tile panel) and hands the view its DataSource;
 // mouse, key and drag events of the hosted control are raised on the grid (and on the view) as they happen.
 // Also the level tree the designers fill (GridLevelNode): the stand-in shows only the main level.
 using System;

@@ -3,8 +3,9 @@
 // such as a designer module is asked for its own properties), named "row" + field name, with child rows for
 // expandable values ("rowAppearance_Font"). The PropertyGrid shows the object through those rows: a row's caption,
 // read-only state and editor (RowEdit: a combo's items become the value list, a spin editor's limits bound the
-// value) apply to what it shows and edits. Also the rows, their collection, the default editors, the options,
-// enums and PropertyDescriptionControl, which shows the focused row's description.
+// value) apply to what it shows and edits. Also the rows, their collection, the default editors (kept: the
+// PropertyGrid edits bool and Color rows with its own), the options, enums and PropertyDescriptionControl, which
+// shows the focused row's description.
 using System;
 using System.Collections;
 using System.Collections.Generic;

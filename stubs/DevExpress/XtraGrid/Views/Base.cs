@@ -1,7 +1,7 @@
 // Stand-in for DevExpress (DevExpress.XtraGrid.Views.Base): BaseView and ColumnView, the views a GridControl
 // shows. A view reads its rows from the grid's DataSource (IList, IListSource such as a DataTable, BindingList),
-// row handle = index in that list; values are read and written through the list's property descriptors and
-// CellValueChanged / FocusedRowChanged / SelectionChanged are raised as they happen. Also the view events' args
+// row handle = place in the list, or in the order of the sorting columns; values are read and written through the
+// list's property descriptors and CellValueChanged / FocusedRowChanged / SelectionChanged are raised as they happen. Also the view events' args
 // and enums of this namespace. Built on System.Windows.Forms; the drawing is done by the derived views.
 using System;
 using System.Collections;

@@ -1,8 +1,9 @@
 // Stand-in for DevExpress (DevExpress.XtraGrid.Views.Grid): GridView, a table view drawn by a DataGridView in
 // virtual mode. It shows the rows of the grid's data source in its visible columns, keeps the focused row and
 // column and the selection, raises the style and custom draw events while it paints, and edits a cell through
-// the cell's repository editor (CustomRowCellEdit, else the column's ColumnEdit, else a text box) placed over the
-// cell; a check editor toggles on click. Also its options, event args, enums and the popup menu of the headers.
+// the cell's repository editor (CustomRowCellEdit, else the column's ColumnEdit, else a text or check edit) placed
+// over the cell; a check editor gets the press that opens it. Also its options, event args, enums and the popup
+// menu of the headers.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
