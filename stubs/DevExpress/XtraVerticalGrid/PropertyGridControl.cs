@@ -455,6 +455,8 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public RowDescriptor(BaseRow row, PropertyDescriptor inner) : base(inner) { this.row = row; this.inner = inner; }
 
         public override string DisplayName => string.IsNullOrEmpty(row.Properties.Caption) ? inner.DisplayName : row.Properties.Caption;
+        public override string Category => inner.Category;
+        public override string Description => inner.Description;
         public override bool IsReadOnly => inner.IsReadOnly || row.Properties.ReadOnly || (row.Properties.RowEdit?.ReadOnly ?? false);
         public override Type ComponentType => inner.ComponentType;
         public override Type PropertyType => inner.PropertyType;
