@@ -20,6 +20,7 @@ namespace DevExpress.XtraEditors
         {
             var box = new CheckBox { AutoCheck = false, UseVisualStyleBackColor = true };
             box.Click += (s, e) => Toggle();
+            box.Paint += (s, e) => PaintRadioGlyph(box, e.Graphics);
             return box;
         }
 
@@ -33,6 +34,17 @@ namespace DevExpress.XtraEditors
         {
             if (Properties.ReadOnly) return;
             Checked = !Checked;
+        }
+
+        /// <summary>The Radio check style draws a round glyph over the square one.</summary>
+        void PaintRadioGlyph(CheckBox box, Graphics g)
+        {
+            if (Properties.CheckStyle != CheckStyles.Radio) return;
+            const int size = 13;
+            int x = box.CheckAlign == ContentAlignment.MiddleRight ? box.Width - size - 1 : box.CheckAlign == ContentAlignment.MiddleCenter ? (box.Width - size) / 2 : 0;
+            var r = new Rectangle(x, (box.Height - size) / 2, size, size);
+            using (var b = new SolidBrush(BackColor)) g.FillRectangle(b, Rectangle.Inflate(r, 1, 1));
+            ControlPaint.DrawRadioButton(g, r, box.Checked ? ButtonState.Checked : ButtonState.Normal);
         }
 
         protected override void ApplyProperties()
