@@ -396,9 +396,7 @@ namespace IXRATOR
 			formDiagram.MdiParent = this;
 			formDiagram.WindowState = FormWindowState.Maximized;
 			formDiagram.Show();
-			// Under Mono a maximized MDI child that is also docked resizes itself without end.
-			if (Type.GetType("Mono.Runtime") == null)
-				formDiagram.Dock = DockStyle.Fill;
+			formDiagram.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(DesignView_SelectionChangedEvent);
@@ -466,9 +464,7 @@ namespace IXRATOR
 			oForm.MdiParent = this;
 			oForm.WindowState = FormWindowState.Maximized;
 			oForm.Show();
-			// Under Mono a maximized MDI child that is also docked resizes itself without end.
-			if (Type.GetType("Mono.Runtime") == null)
-				oForm.Dock = DockStyle.Fill;
+			oForm.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(this.DesignView_SelectionChangedEvent);

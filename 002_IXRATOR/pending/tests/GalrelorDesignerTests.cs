@@ -15,17 +15,34 @@ namespace Tests.Galrelor
     /// The GALRELOR designer window and its offline jobs: new design, save and open (.dmd),
     /// compile with its cost, presets. One window for all (FormMain is a single instance).
     /// </summary>
-    public class GalrelorDesignerTests
+    public class GalrelorDesignerTests : IClassFixture<GalrelorDesignerTests.Window>
     {
+        /// <summary>The window, disposed after the tests (left to the finalizer, Mono's X11 driver fails at exit).</summary>
+        public class Window : IDisposable
+        {
+            public readonly FormMain Main = new FormMain();
+
+            public Window()
+            {
+                Main.Show();
+            }
+
+            public void Dispose()
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
+                    f.Dispose();
+            }
+        }
+
         static FormMain s_Main;
+
+        public GalrelorDesignerTests(Window window)
+        {
+            s_Main = window.Main;
+        }
 
         static FormMain Main()
         {
-            if (s_Main == null)
-            {
-                s_Main = new FormMain();
-                s_Main.Show();
-            }
             Pump(() => s_Main.ActiveDesignView != null);
             return s_Main;
         }

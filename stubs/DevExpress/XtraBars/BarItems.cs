@@ -554,7 +554,7 @@ namespace DevExpress.XtraBars
         public int Add(string s) { return List.Add(s); }
         public void AddRange(string[] strings) { foreach (var s in strings) List.Add(s); }
         public void Insert(int index, string s) { List.Insert(index, s); }
-        public void Remove(string s) { List.Remove(s); }
+        public void Remove(string s) { if (List.Contains(s)) List.Remove(s); }
         public bool Contains(string s) { return List.Contains(s); }
         public int IndexOf(string s) { return List.IndexOf(s); }
         protected override void OnInsertComplete(int index, object value) { ListChanged?.Invoke(); }

@@ -359,6 +359,9 @@ namespace DevExpress.XtraTabbedMdi
             Pages.List.Add(page);
             child.FormBorderStyle = FormBorderStyle.None;
             child.Dock = DockStyle.Fill;
+            // A docked child that is also maximized resizes itself without end under Mono, so the
+            // pages keep their children in the Normal state (the forms maximize them themselves).
+            child.Resize += (s, e) => { if (child.WindowState == FormWindowState.Maximized) child.WindowState = FormWindowState.Normal; };
             child.TextChanged += (s, e) => page.Text = child.Text;
             child.FormClosed += (s, e) => RemovePage(page);
             syncing = true;

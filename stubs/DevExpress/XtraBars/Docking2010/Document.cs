@@ -27,5 +27,9 @@ namespace DevExpress.XtraBars.Docking2010.Views
 
 namespace DevExpress.XtraBars.Docking2010.Views.Tabbed
 {
-    public class Document : BaseDocument { }
+    public class Document : BaseDocument, ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
 }
