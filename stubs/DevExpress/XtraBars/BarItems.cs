@@ -550,6 +550,8 @@ namespace DevExpress.XtraBars
     public class Strings : CollectionBase
     {
         internal Action ListChanged;
+        /// <summary>foreach over the list gives strings (003 SkinCfg copies them into a List&lt;string&gt;).</summary>
+        public new IEnumerator<string> GetEnumerator() { foreach (object s in InnerList) yield return (string)s; }
         public string this[int index] { get { return (string)List[index]; } set { List[index] = value; } }
         public int Add(string s) { return List.Add(s); }
         public void AddRange(string[] strings) { foreach (var s in strings) List.Add(s); }

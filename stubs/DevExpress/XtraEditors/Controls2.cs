@@ -361,8 +361,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>A CheckedListBox whose ItemCheck fires after the change.</summary>
-    public class CheckedListBoxControl : CheckedListBox
+    public class CheckedListBoxControl : CheckedListBox, System.ComponentModel.ISupportInitialize
     {
+        /// <summary>Designer code brackets its setup with BeginInit/EndInit (003 FormDante).</summary>
+        public void BeginInit() { }
+        public void EndInit() { }
         Controls.ItemCheckEventArgs pending;
         bool inCode;
 
