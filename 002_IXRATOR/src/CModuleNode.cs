@@ -426,6 +426,8 @@ namespace IXRATOR
                 p.Module = new CModule(newModuleProto, p);
 
                 Node.CopyHelper.CopyDSPTo(this.Module, p.Module, lbeRWType.Device, env.View);
+                // The rows were built before the values came over.
+                p.Module.RebuildProperties();
             }
             return p;
         }

@@ -13,6 +13,9 @@ namespace DevExpress.XtraEditors
 {
     public class CheckEdit : BaseEdit
     {
+        /// <summary>Sizing inside a layout control; the stand-in has no layout control, so it is only kept.</summary>
+        public bool AutoSizeInLayoutControl { get; set; }
+
         public CheckEdit() { EditValue = false; }
 
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemCheckEdit(); }

@@ -1,0 +1,207 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using IXRATOR;
+using Node;
+using Xunit;
+
+namespace Tests.Galrelor
+{
+    /// <summary>
+    /// The GALRELOR module side: modules placed on a design view connected (on loopback) to a
+    /// device, edited as the property grid and the control dialogs edit them.
+    /// </summary>
+    public class ModuleTests : IDisposable
+    {
+        private readonly TcpListener listener;
+        private readonly TcpClient tcp;
+        private readonly CClient client;
+        private readonly ControlDesignView view;
+
+        public ModuleTests()
+        {
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            tcp = new TcpClient();
+            tcp.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            client = new CClient(tcp) { RunningMode = true };
+            // The network service's send thread waits on this event; here nothing sends.
+            if (CClientManager.ValueChangedEvent == null)
+                CClientManager.ValueChangedEvent = new System.Threading.AutoResetEvent(false);
+            view = new ControlDesignView { ConnetedClient = client };
+        }
+
+        public void Dispose()
+        {
+            tcp.Close();
+            listener.Stop();
+        }
+
+        /// <summary>A module of the type placed on the sheet, as the designer's drop and design load do.</summary>
+        private CModule Place(EnumModuleType type)
+        {
+            CModule module = new CModule(type);
+            view.Document.Add(module.Node);
+            module.View = view;
+            return module;
+        }
+
+        /// <summary>An edit in the property grid: the module's row takes the value.</summary>
+        private static void EditProperty(CModule module, string name, object value)
+        {
+            PropertyDescriptor pd = TypeDescriptor.GetProperties(module)[name];
+            Assert.NotNull(pd);
+            pd.SetValue(module, value);
+        }
+
+        private CCmd QueuedCommand(EnumAttrType attr)
+        {
+            return client.Cmds.LastOrDefault(c => c.AttrType == (int)attr);
+        }
+
+        [Fact]
+        public void ParametricEqFrequencyGoesToDataAndDevice()
+        {
+            CModule eq = Place(EnumModuleType.Equalizer_Band_Parametric);
+            EditProperty(eq, "Center Frequence (Hz)", 2500m);
+            Assert.Equal(2500m, eq.GetPropertyValue("Center Frequence (Hz)"));
+            Assert.Equal(2500m, Convert.ToDecimal(QueuedCommand(EnumAttrType.Center_Frequence_HZ).Value));
+        }
+
+        [Fact]
+        public void CompLimiterThresholdGoesToDataAndDevice()
+        {
+            CModule comp = Place(EnumModuleType.Dynamic_CompLimiter);
+            EditProperty(comp, "Threshold (dBu)", -12m);
+            Assert.Equal(-12m, Convert.ToDecimal(QueuedCommand(EnumAttrType.Threshold_dB).Value));
+        }
+
+        [Fact]
+        public void RouterCrosspointFromItsDialog()
+        {
+            CModule router = Place(EnumModuleType.Module_Router);
+            using (FormRouter dlg = new FormRouter(router))
+                dlg.SetCheckOfMainGrid(1, 2, true, true);
+            Assert.True(((IMatrixModuleData)router.CoreData).GetLevel_State(1, 2));
+            Assert.NotNull(client.Cmds.FirstOrDefault(c => c.ModuleType == EnumModuleType.Module_Router));
+        }
+
+        [Fact]
+        public void LevelIsClampedToItsRangeAndSent()
+        {
+            CModule level = Place(EnumModuleType.Control_Level);
+            EditProperty(level, "Maximum", 6m);
+            EditProperty(level, "Level (dB)", 10m);
+            Assert.Equal(6m, level.GetPropertyValue("Level (dB)"));
+            Assert.Equal(6m, Convert.ToDecimal(QueuedCommand(EnumAttrType.Level_dB).Value));
+        }
+
+        [Fact]
+        public void LogicDelayOnDelayIsSent()
+        {
+            CModule delay = Place(EnumModuleType.Control_Logic_Delay);
+            EditProperty(delay, "On Delay (ms)", 250m);
+            Assert.Equal(250m, Convert.ToDecimal(QueuedCommand(EnumAttrType.On_Delay_ms).Value));
+        }
+
+        [Fact]
+        public void ToneFrequencyIsSent()
+        {
+            CModule tone = Place(EnumModuleType.Generator_Tone);
+            EditProperty(tone, "Frequency (Hz)", 440m);
+            Assert.Equal(440m, tone.GetPropertyValue("Frequency (Hz)"));
+            Assert.NotEmpty(client.Cmds.Where(c => c.ModuleType == EnumModuleType.Generator_Tone));
+        }
+
+        [Fact]
+        public void CommandStringFromItsEditDialog()
+        {
+            CModule command = Place(EnumModuleType.CommandString);
+            using (FormCommandEdit dlg = new FormCommandEdit(command, 0))
+            {
+                dlg.Show();
+                TextEdit[] texts = dlg.Controls.OfType<TextEdit>().ToArray();
+                texts[0].Text = "PWR";
+                texts[1].Text = "POWER ON\\r";
+                dlg.Controls.OfType<SimpleButton>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+            }
+            Assert.NotNull(QueuedCommand((EnumAttrType)2060));
+            Assert.NotNull(QueuedCommand((EnumAttrType)2092));
+        }
+
+        [Fact]
+        public void DmInputGainIsSent()
+        {
+            CModule input = Place(EnumModuleType.DM_Input_10_Channel);
+            EditProperty(input, "Input Gain(dB)", "24");
+            Assert.Equal(24, Convert.ToInt32(QueuedCommand(EnumAttrType.Input_Gain_dB).Value));
+        }
+
+        [Fact]
+        public void UsbInputLevelIsSent()
+        {
+            CModule usb = Place(EnumModuleType.USB_Input);
+            EditProperty(usb, "Input Level(dB)", -3m);
+            Assert.Equal(-3m, Convert.ToDecimal(QueuedCommand(EnumAttrType.Input_Level_dB).Value));
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void MatrixParaDialogResizesPortsDataAndName()
+        {
+            CModule matrix = Place(EnumModuleType.Mixer_Matrix);
+            using (FormMatrixPara dlg = new FormMatrixPara(matrix, false))
+            {
+                dlg.Show();
+                Find<ComboBoxEdit>(dlg).SelectedIndex = 5;      // "8x4"
+                dlg.Controls.OfType<SimpleButton>().First(b => b.DialogResult == DialogResult.OK).PerformClick();
+            }
+            Assert.Equal(8, matrix.Node.LeftPortsCount);
+            Assert.Equal(4, matrix.Node.RightPortsCount);
+            IMatrixModuleData data = (IMatrixModuleData)matrix.CoreData;
+            data.SetLevel_State(7, 3, true);
+            Assert.True(data.GetLevel_State(7, 3));
+            Assert.Equal("Matrix 8x4", matrix.ModuleProto.NodeText);
+        }
+
+        [Fact]
+        public void CopiedModuleKeepsItsSettings()
+        {
+            CModule level = Place(EnumModuleType.Control_Level);
+            EditProperty(level, "Level (dB)", -7m);
+            CModuleNode copy = (CModuleNode)level.Node.CopyObject(new CCopyDictionary(view));
+            Assert.NotSame(level, copy.Module);
+            Assert.Equal(-7m, copy.Module.GetPropertyValue("Level (dB)"));
+        }
+
+        [Fact]
+        public void DspValuesSurviveWriteAndRead()
+        {
+            CModule eq = Place(EnumModuleType.Equalizer_Band_Parametric);
+            EditProperty(eq, "Filter Gain (dB)", -4.5m);
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter wt = new BinaryWriter(stream);
+            eq.Node.WriteDSP(wt, new CWriteArgs(wt, lbeRWType.All, view));
+            stream.Position = 0;
+            CModule copy = Place(EnumModuleType.Equalizer_Band_Parametric);
+            BinaryReader rd = new BinaryReader(stream);
+            Assert.True(copy.Node.ReadDSP(rd, new CReadArgs(rd, lbeRWType.All, view)));
+            Assert.Equal(-4.5m, copy.GetPropertyValue("Filter Gain (dB)"));
+        }
+    }
+}
