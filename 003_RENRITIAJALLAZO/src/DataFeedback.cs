@@ -160,7 +160,7 @@ namespace RENRITIA.JALLAZO
             this.__NoFire = true;
 
             TField fd;
-            fd = DataTbl.Fields.AddNumericField("Sample Rate(S/sec)");
+            fd = DataTbl.Fields.AddNumericField("Sample Rate(S/sec)", "");
             fd.EditorEnabled = false;
             fd = DataTbl.Fields.AddNumericField("Center Frequence (Hz)", "", MyNumericDataType.MyFloat, 20, 20000);
             fd.EditorIncrement = 10;
