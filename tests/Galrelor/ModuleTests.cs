@@ -150,11 +150,13 @@ namespace Tests.Galrelor
             Assert.Equal(-3m, Convert.ToDecimal(QueuedCommand(EnumAttrType.Input_Level_dB).Value));
         }
 
-        private static T Find<T>(Control parent) where T : Control
+        private static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
         {
             foreach (Control c in parent.Controls)
             {
-                T found = c as T ?? Find<T>(c);
+                T found = c as T;
+                if (found == null || (match != null && !match(found)))
+                    found = Find(c, match);
                 if (found != null)
                     return found;
             }
@@ -177,6 +179,20 @@ namespace Tests.Galrelor
             data.SetLevel_State(7, 3, true);
             Assert.True(data.GetLevel_State(7, 3));
             Assert.Equal("Matrix 8x4", matrix.ModuleProto.NodeText);
+        }
+
+        [Fact]
+        public void PresetMaskDialogClearsAField()
+        {
+            CModule agc = Place(EnumModuleType.Dynamic_AGC);
+            CDataBase preset = agc.CoreData.ClonePresetFromMe();
+            using (FormAgcMask dlg = new FormAgcMask(preset))
+            {
+                dlg.Show();
+                Find<ControlTableCheck>(dlg).Checked = false;
+                Find<SimpleButton>(dlg, b => b.Text == "OK").PerformClick();
+            }
+            Assert.True(preset.MaskOn);
         }
 
         [Fact]
