@@ -74,6 +74,13 @@ namespace Tests.Galrelor
             Data.Field<Bools>(mute.CoreData, "Muted")[0] = true;
             Data.Set(delay.CoreData, "Delay_Value", 2.5m);
 
+            AddLevelPreset(view, level);
+            return view;
+        }
+
+        /// <summary>A preset storing the level's channel 1 at -20 dB (channel 2 is set to -30 but left out by the mask).</summary>
+        static CPresetRec AddLevelPreset(ControlDesignView view, CModule level)
+        {
             CPresetRec preset = new CPresetRec(view) { NPresetID = view.NextPresetID, PresetName = "Quiet" };
             CPresetModuleRec rec = new CPresetModuleRec(level);
             rec.PresetCoreData.TurnAllMask(false);
@@ -82,7 +89,7 @@ namespace Tests.Galrelor
             Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[0] = true;
             preset.ListModule.Add(rec);
             view.AddPreset(preset);
-            return view;
+            return preset;
         }
 
         static void Link(ControlDesignView view, CModule from, CModule to)
@@ -193,14 +200,7 @@ namespace Tests.Galrelor
             ControlDesignView view = Main().ActiveDesignView;
             CModule level = new CModule(EnumModuleType.Control_Level);
             Assert.True(view.AddModule(level, new PointF(100, 300)));
-            CPresetRec preset = new CPresetRec(view) { NPresetID = view.NextPresetID, PresetName = "Quiet" };
-            CPresetModuleRec rec = new CPresetModuleRec(level);
-            rec.PresetCoreData.TurnAllMask(false);
-            Data.Field<Decimals>(rec.PresetCoreData, "Level_dB")[0] = -20;
-            Data.Field<Decimals>(rec.PresetCoreData, "Level_dB")[1] = -30;
-            Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[0] = true;
-            preset.ListModule.Add(rec);
-            view.AddPreset(preset);
+            CPresetRec preset = AddLevelPreset(view, level);
 
             Decimals levels = Data.Field<Decimals>(level.CoreData, "Level_dB");
             levels[0] = 0;
