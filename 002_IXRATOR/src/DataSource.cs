@@ -35,6 +35,11 @@ namespace IXRATOR
         public string[] Source_Label;
         public string[] InputIdentifier;
         public string OutputIdentifier;
+#if JALLAZO
+        // The JALLAZO source selection can switch stereo pairs.
+        protected bool m_IsStereoChannels;
+        public bool IsStereoChannels { get { return m_IsStereoChannels; } }
+#endif
 
         private void InitMask()
         {

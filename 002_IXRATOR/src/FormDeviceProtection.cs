@@ -35,17 +35,17 @@ namespace IXRATOR
         {
             if (Client.ProtectionStatus == EnumProtectionStatus.ProtectionOn)
             {
-                groupProtection.CaptionImage = IXRATOR.Properties.Resources.validate;
+                groupProtection.CaptionImage = Properties.Resources.validate;
                 groupProtection.Text = "    Device Protection State is ON";
             }
             else if (Client.ProtectionStatus == EnumProtectionStatus.ProtectionOff)
             {
-                groupProtection.CaptionImage = IXRATOR.Properties.Resources.delete;
+                groupProtection.CaptionImage = Properties.Resources.delete;
                 groupProtection.Text = "    Device Protection State is OFF";
             }
             else
             {
-                groupProtection.CaptionImage = IXRATOR.Properties.Resources.question;
+                groupProtection.CaptionImage = Properties.Resources.question;
                 groupProtection.Text = "    Device Protection State is UNKNOWN";
             }
 

@@ -807,7 +807,7 @@ namespace IXRATOR
             // 
             // pictureEdit1
             // 
-            this.pictureEdit1.EditValue = global::IXRATOR.Properties.Resources.about;
+            this.pictureEdit1.EditValue = Properties.Resources.about;
             this.pictureEdit1.Location = new System.Drawing.Point(69, 1);
             this.pictureEdit1.Margin = new System.Windows.Forms.Padding(1);
             this.pictureEdit1.MenuManager = this.barManager1;

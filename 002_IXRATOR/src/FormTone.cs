@@ -337,19 +337,19 @@ namespace IXRATOR
         {
             this.backstageViewItemSeparator1 = new DevExpress.XtraBars.Ribbon.BackstageViewItemSeparator();
             this.label1 = new System.Windows.Forms.Label();
-            this.spinStopFreq = new IXRATOR.ControlSpinEdit();
+            this.spinStopFreq = new ControlSpinEdit();
             this.label6 = new System.Windows.Forms.Label();
-            this.checkMute = new IXRATOR.ControlCheckEdit();
-            this.spinTime = new IXRATOR.ControlSpinEdit();
+            this.checkMute = new ControlCheckEdit();
+            this.spinTime = new ControlSpinEdit();
             this.label5 = new System.Windows.Forms.Label();
-            this.spinFreq = new IXRATOR.ControlSpinEdit();
-            this.spinStartFreq = new IXRATOR.ControlSpinEdit();
+            this.spinFreq = new ControlSpinEdit();
+            this.spinStartFreq = new ControlSpinEdit();
             this.label7 = new System.Windows.Forms.Label();
             this.radioTone = new DevExpress.XtraEditors.RadioGroup();
             this.label2 = new System.Windows.Forms.Label();
-            this.comboSweepInterval = new IXRATOR.ControlComboBoxEdit();
+            this.comboSweepInterval = new ControlComboBoxEdit();
             this.label3 = new System.Windows.Forms.Label();
-            this.spinLevel = new IXRATOR.ControlSpinEdit();
+            this.spinLevel = new ControlSpinEdit();
             ((System.ComponentModel.ISupportInitialize)(this.spinStopFreq.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.checkMute.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.spinTime.Properties)).BeginInit();

@@ -42,12 +42,15 @@ namespace IXRATOR
     {
       return V;
     }
-    /// <summary>The byte length each entry takes on the wire (UTF-8, padded or cut).</summary>
+    /// <summary>The byte length each entry takes on the wire: UTF-8, zero-padded or cut.</summary>
     public int FixedLength;
 
     public byte[] GetBytes(int i)
     {
-      return RENRITIA.Utils.Util.StrToUTF8FixedBytes(V[i], FixedLength);
+      byte[] result = new byte[FixedLength];
+      byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(V[i] ?? "");
+      Array.Copy(utf8, result, Math.Min(FixedLength, utf8.Length));
+      return result;
     }
 
     public Strings Clone(CDataBase dataBase) { return new Strings((string[])V.Clone(), dataBase, AttrType, DataType); }

@@ -696,7 +696,7 @@ namespace IXRATOR
                 }
                 else if (v is byte[])
                 {
-                    if (dstDT == DT._string)
+                    if (dstDT == DT._string || dstDT == DT._Bytes)
                     {
                         bs = (byte[])v;
                     }

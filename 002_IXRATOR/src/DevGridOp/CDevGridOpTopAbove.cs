@@ -8,7 +8,11 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
+#if JALLAZO
+using RENRITIA.JALLAZO.Properties;
+#else
 using IXRATOR.Properties;
+#endif
 ///////////////////////////////////////////////////////////////////////////
 #if JALLAZO
 namespace RENRITIA.JALLAZO.DevGridOp
