@@ -71,10 +71,13 @@ namespace IXRATOR
             Document.RaiseChanged(CDocument.ChangedObject, 1501, null, 0, null, System.Drawing.RectangleF.Empty, 0, null, System.Drawing.RectangleF.Empty);
         }
 
-        /// <summary>Redraws the links so muted or blocked signal paths show anew.</summary>
+        /// <summary>A module changed: a shown signal path is traced again (a mute or route may have cut or opened it).</summary>
         public void UpdateLinkSignal()
         {
-            Invalidate();
+            if (m_SignalLinks.Count > 0)
+                CurrentLinkChanged();
+            else
+                Invalidate();
         }
 
         /// <summary>The level controls changed shape: modules that drive levels (CP8000, GPIO volume, CPE8000) follow.</summary>
