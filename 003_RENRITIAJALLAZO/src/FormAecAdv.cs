@@ -13,6 +13,8 @@ namespace RENRITIA.JALLAZO
 
         public DataDmAec DataAec;
         public int ChannelIndex;
+        /// <summary>The channel under the name the shared design view uses (002 FormAecAdv.I).</summary>
+        public int I { get { return ChannelIndex; } }
         public FormDmAec ParentFormAec;
 
         public FormAecAdv(CModule module, int channelIndex)

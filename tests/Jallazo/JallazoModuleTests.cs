@@ -18,11 +18,8 @@ namespace Tests.Jallazo
     /// a module of each family placed in a design, every module type's control and parameters
     /// dialogs opened, a filter's channel count changed, a calendar trigger and a command
     /// sequence packed and unpacked, an audio player action turned into its command, a Dante
-    /// module's channels. In pending/ until the 003 knot builds. Run against a scratch build of
-    /// the knot with the open REQUESTs patched in (claims.txt: 002 Strings.GetBytes and
-    /// UtilUI.ConvertValue DT._Bytes, the stand-in's CheckedListBoxControl ISupportInitialize...),
-    /// all 23 pass. The views are hosted in a plain form: FormMain's constructor stops on the
-    /// stand-in (Docking2010 Document is no ISupportInitialize).
+    /// module's channels. The views are hosted in a plain form (the window's own jobs are
+    /// JallazoDesignTests').
     /// </summary>
     public class JallazoModuleTests : IDisposable
     {
