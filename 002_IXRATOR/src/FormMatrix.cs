@@ -51,6 +51,9 @@ namespace IXRATOR
             UpdateUIForPrivilege();
         }
 
+        /// <summary>The main grid shows the crosspoint levels (true) or, for the delay matrix, the delays.</summary>
+        protected bool TableIsLevel = true;
+
         /// <summary>Whether the crosspoints carry a level (shown in the cell, set from the menu).</summary>
         protected virtual bool HasCrosspointLevels
         {
@@ -177,9 +180,9 @@ namespace IXRATOR
             for (int r = 0; r < N; r++)
                 for (int c = 0; c < M; c++)
                 {
-                    m_MainChecks.SetRowCellValue(r, c, Matrix.GetLevel_State(r, c));
+                    m_MainChecks.SetRowCellValue(r, c, TableIsLevel ? Matrix.GetLevel_State(r, c) : Matrix.GetDelay_State(r, c));
                     if (HasCrosspointLevels)
-                        SetCheckLabelOfMainGrid(r, c, Matrix.GetLevel_dB(r, c));
+                        SetCheckLabelOfMainGrid(r, c, TableIsLevel ? Matrix.GetLevel_dB(r, c) : Matrix.GetDelay(r, c));
                 }
             m_GridOpManager.EndUpdate(true);
             FireByCode = false;
@@ -217,6 +220,12 @@ namespace IXRATOR
         /// <summary>Turns a crosspoint on or off and shows it in the property grid's rows.</summary>
         public void SetCheckOfMainGrid(int r, int c, bool bChecked, bool bStopRefreshPropertyGrid)
         {
+            if (!TableIsLevel)
+            {
+                Matrix.SetDelay_State(r, c, bChecked);
+                Module.OnDocumentChanged();
+                return;
+            }
             Matrix.SetLevel_State(r, c, bChecked);
             string state = bChecked ? "ON" : "OFF";
             Module.SetPropertyValue("Channel " + (r + 1) + " Level State", state);
@@ -237,7 +246,7 @@ namespace IXRATOR
 
         protected override void OnExecPopupMenuFunc(DevGridMouseAction eMouseAction, CGridPopupMenuArgs e)
         {
-            e.tableIsLevel = true;
+            e.tableIsLevel = TableIsLevel;
             CDevGridMatrixFormFuncs.ExecPopupMenuFunc(this, eMouseAction, e);
             UpdateData(true);
         }
@@ -285,12 +294,23 @@ namespace IXRATOR
         }
     }
 
-    /// <summary>The matrix mixer with delay: the matrix dialog; delays are set from the crosspoint menu.</summary>
+    /// <summary>
+    /// The matrix mixer with delay: the matrix dialog whose main grid switches between the
+    /// crosspoint levels and the crosspoint delays (on/off and value, set from the crosspoint menu).
+    /// </summary>
     public class FormMatrixDelay : FormMatrix
     {
         public FormMatrixDelay(CModule module)
             : base(module)
         {
+            SimpleButton btnTable = new SimpleButton { Text = "Show Delays", Width = 100 };
+            btnTable.Click += delegate
+            {
+                TableIsLevel = !TableIsLevel;
+                btnTable.Text = TableIsLevel ? "Show Delays" : "Show Levels";
+                UpdateData(true);
+            };
+            panelButtons.Controls.Add(btnTable);
         }
     }
 }
