@@ -199,9 +199,7 @@ namespace RENRITIA.JALLAZO
             // MDI child.
             oForm.WindowState = FormWindowState.Maximized;
             oForm.Show();
-            // Under Mono a maximized MDI child that is also docked resizes itself without end.
-            if (Type.GetType("Mono.Runtime") == null)
-                oForm.Dock = DockStyle.Fill;
+            oForm.Dock = DockStyle.Fill;
            
             ((Node.CView)newDesign.DesignView).DocumentChanged += new CChangedEventHandler(DesignView_DocumentChanged);
             ((Node.CView)newDesign.DesignView).SelectionChangedEvent += new EventHandler(DesignView_SelectionChangedEvent);
@@ -265,9 +263,7 @@ namespace RENRITIA.JALLAZO
             oForm.MdiParent = this;
             oForm.WindowState = FormWindowState.Maximized;
             oForm.Show();
-            // Under Mono a maximized MDI child that is also docked resizes itself without end.
-            if (Type.GetType("Mono.Runtime") == null)
-                oForm.Dock = DockStyle.Fill;
+            oForm.Dock = DockStyle.Fill;
 
             ((Node.CView)newDesign.DesignView).DocumentChanged += new CChangedEventHandler(DesignView_DocumentChanged);
             ((Node.CView)newDesign.DesignView).SelectionChangedEvent += new System.EventHandler(DesignView_SelectionChangedEvent);
