@@ -473,6 +473,318 @@ namespace RENRITIA.JALLAZO
                 w.Float(EnumAttrType.Delay_value, (float)d.Delay_Value, d.Mask_Delay_Value[0]);
                 w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
             }
+            else if (data is DataEq) PackAttrBandParametric((DataEq)data, w, isPrivate);
+            else if (data is DataOctave) PackAttrOctave((DataOctave)data, w, isPrivate);
+            else if (data is DataFeedback) PackAttrFeedback((DataFeedback)data, w, isPrivate);
+            else if (data is DataHighLowPass) PackAttrHighLowPass((DataHighLowPass)data, w, isPrivate);
+            else if (data is DataShelf) PackAttrShelf((DataShelf)data, w, isPrivate);
+            else if (data is DataAllPass) PackAttrAllPass((DataAllPass)data, w, isPrivate);
+            else if (data is DataLeveler) PackAttrLeveler((DataLeveler)data, w, isPrivate);
+            else if (data is DataComplimiter) PackAttrComplimiter((DataComplimiter)data, w, isPrivate);
+            else if (data is DataNoiseGate) PackAttrNoiseGate((DataNoiseGate)data, w, isPrivate);
+            else if (data is DataRouter) PackAttrRouter((DataRouter)data, w, isPrivate);
+            else if (data is DataSource) PackAttrSource((DataSource)data, w, isPrivate);
+            else if (data is DataSignal) PackAttrSignal((DataSignal)data, w, isPrivate);
+            else if (data is DataPeak) PackAttrPeak((DataPeak)data, w, isPrivate);
+            else if (data is DataRMS) PackAttrRms((DataRMS)data, w, isPrivate);
+            else if (data is DataLogicMeter) PackAttrLogicMeter((DataLogicMeter)data, w, isPrivate);
+            else if (data is DataTone) PackAttrTone((DataTone)data, w, isPrivate);
+            else if (data is DataNoise) PackAttrNoise((DataNoise)data, w, isPrivate);
+            else if (data is DataLogicGate) PackAttrLogicGate((DataLogicGate)data, w, isPrivate);
+            else if (data is DataLogicDelay) PackAttrLogicDelay((DataLogicDelay)data, w, isPrivate);
+        }
+
+        private static void PackAttrBandParametric(DataEq d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < d.ChannelCount; i++)
+                    w.String((EnumAttrType)(1996 + i), d.Channel_Identifiers[i]);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i], d.Mask_Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(41 + i), (float)d.Bandwidth_octaves[i], d.Mask_Bandwidth_octaves[i]);
+                w.Float((EnumAttrType)(2253 + i), (float)d.Filter_Gain_dB[i], d.Mask_Filter_Gain_dB[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+        }
+
+        /// <summary>The centre frequencies have no mask: a preset always holds them.</summary>
+        private static void PackAttrOctave(DataOctave d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(2253 + i), (float)d.Filter_Gain_dB[i], d.Mask_Filter_Gain_dB[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+        }
+
+        private static void PackAttrFeedback(DataFeedback d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i], d.Mask_Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(2253 + i), (float)d.Filter_Gain_dB[i], d.Mask_Filter_Gain_dB[i]);
+                w.Float((EnumAttrType)(41 + i), (float)d.Bandwidth_octaves[i], d.Mask_Bandwidth_octaves[i]);
+                w.Bool((EnumAttrType)(2318 + i), d.Fix_Band[i], d.Mask_Fix_Band[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Fix_All_Bands, d.Fix_All, d.Mask_Fix_All[0]);
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+            w.Float(EnumAttrType.Max_Depth_dB, (float)d.Max_Depth_dB, d.Mask_Max_Depth_dB[0]);
+            w.Bool(EnumAttrType.Width_1, d.Width, d.Mask_Width[0]);
+        }
+
+        private static void PackAttrHighLowPass(DataHighLowPass d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            w.Float(EnumAttrType.Cutoff_Frequency, (float)d.Cutoff_Frequency, d.Mask_Cutoff_Frequency[0]);
+            w.Byte(EnumAttrType.Filter_Type_Slope, (byte)CRepositoryLib.Instance.IndexOfEnum(d.Filter_Type_Slope, DT._enum_Filter_Type_Slope2), d.Mask_Filter_Type_Slope[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrShelf(DataShelf d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            w.Float(EnumAttrType.Cutoff_Frequency, (float)d.Cutoff_Frequency, d.Mask_Cutoff_Frequency[0]);
+            w.Float(EnumAttrType.Filter_Gain_dB, (float)d.Gain, d.Mask_Gain[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrAllPass(DataAllPass d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i], d.Mask_Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(41 + i), (float)d.Bandwidth_octaves[i], d.Mask_Bandwidth_octaves[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+        }
+
+        private static void PackDynamicsLabels(string meter, string channel, string output, CAttrWriter w)
+        {
+            w.String(EnumAttrType.Meter_Label, meter);
+            w.String(EnumAttrType.Channel_Identifier, channel);
+            w.String(EnumAttrType.Output_Identifier, output);
+        }
+
+        private static void PackAttrLeveler(DataLeveler d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackDynamicsLabels(d.Meter_Label, d.Channel_Identifier, d.Output_Identifier, w);
+                return;
+            }
+            w.Float(EnumAttrType.Response_Time_ms, (float)d.Response_Time_ms, d.Mask_Response_Time_ms[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrComplimiter(DataComplimiter d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackDynamicsLabels(d.Meter_Label, d.Channel_Identifier, d.Output_Identifier, w);
+                return;
+            }
+            w.Float(EnumAttrType.Attack_Time_ms, (float)d.Attack_Time_ms, d.Mask_Attack_Time_ms[0]);
+            w.Float(EnumAttrType.Release_Time_ms, (float)d.Release_Time_ms, d.Mask_Release_Time_ms[0]);
+            w.Float(EnumAttrType.Compression_Ratio, (float)d.Compression_Ratio, d.Mask_Compression_Ratio[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrNoiseGate(DataNoiseGate d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackDynamicsLabels(d.Meter_Label, d.Channel_Identifier, d.Output_Identifier, w);
+                return;
+            }
+            w.Float(EnumAttrType.Attack_Time_ms, (float)d.Attack_Time_ms, d.Mask_Attack_Time_ms[0]);
+            w.Float(EnumAttrType.Release_Time_ms, (float)d.Release_Time_ms, d.Mask_Release_Time_ms[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        /// <summary>One int32 per input, bit j set where it goes to output j.</summary>
+        private static void PackAttrRouter(DataRouter d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < 32 && i < d.InputIdentifier.Length; i++)
+                    w.String((EnumAttrType)(2546 + i), d.InputIdentifier[i]);
+                for (int i = 0; i < 32 && i < d.OutputIdentifier.Length; i++)
+                    w.String((EnumAttrType)(3249 + i), d.OutputIdentifier[i]);
+                return;
+            }
+            for (int i = 0; i < d.N && i < 32; i++)
+            {
+                int on = 0;
+                for (int j = 0; j < d.M; j++)
+                    if (d.On[i, j]) on |= 1 << j;
+                w.Int((EnumAttrType)(3434 + i), on);
+            }
+        }
+
+        /// <summary>A stereo selector stores its left (stereo) and right choices as two bytes.</summary>
+        private static void PackAttrSource(DataSource d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < d.N; i++)
+                    w.String((EnumAttrType)(2906 + i), d.Source_Label[i]);
+                for (int i = 0; i < 32 && i < d.InputIdentifier.Length; i++)
+                    w.String((EnumAttrType)(2546 + i), d.InputIdentifier[i]);
+                w.String(EnumAttrType.Output_Identifier, d.OutputIdentifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+                w.Float((EnumAttrType)(2710 + i), (float)d.Level_dB[i], d.Mask_Level_dB[i]);
+            DataSourceStereo stereo = d as DataSourceStereo;
+            if (stereo == null)
+                w.Byte(EnumAttrType.Selected_Source, d.Selected_Source, d.Mask_Selected_Source[0]);
+            else
+            {
+                w.Byte((EnumAttrType)3601, (byte)stereo.Selected_Source_Stereo, d.Mask_Selected_Source[0]);
+                w.Byte((EnumAttrType)3602, (byte)stereo.Selected_Source_Right, d.Mask_Selected_Source[0]);
+            }
+        }
+
+        private static void PackMeterLabels(string[] labels, string[] identifiers, int n, CAttrWriter w)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                w.String((EnumAttrType)(2906 + i), labels[i]);
+                w.String((EnumAttrType)(1996 + i), identifiers[i]);
+            }
+        }
+
+        private static void PackAttrSignal(DataSignal d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+            else
+                for (int i = 0; i < d.N; i++)
+                    w.Float((EnumAttrType)(3474 + i), (float)d.Threshold_dB[i], d.Mask_Threshold_dB[i]);
+        }
+
+        private static void PackAttrPeak(DataPeak d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+            else
+                for (int i = 0; i < d.N; i++)
+                {
+                    w.Float((EnumAttrType)(2386 + i), (float)d.Hold_Time_ms[i], d.Mask_Hold_Time_ms[i]);
+                    w.Bool((EnumAttrType)(3288 + i), d.Peak_Hold[i], d.Mask_Peak_Hold[i]);
+                    w.Bool((EnumAttrType)(2418 + i), d.Indefinite_Peak_Hold[i], d.Mask_Indefinite_Peak_Hold[i]);
+                }
+        }
+
+        private static void PackAttrRms(DataRMS d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+            else
+                for (int i = 0; i < d.N; i++)
+                {
+                    w.Float((EnumAttrType)(2386 + i), (float)d.Hold_Time_ms[i], d.Mask_Hold_Time_ms[i]);
+                    w.Bool((EnumAttrType)(3402 + i), d.RMS_Hold[i], d.Mask_RMS_Hold[i]);
+                    w.Bool((EnumAttrType)(2450 + i), d.Indefinite_RMS_Hold[i], d.Mask_Indefinite_RMS_Hold[i]);
+                }
+        }
+
+        private static void PackAttrLogicMeter(DataLogicMeter d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+        }
+
+        /// <summary>The sweep's start and stop share the frequency's mask.</summary>
+        private static void PackAttrTone(DataTone d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Mute, d.Mute, d.Mask_Mute[0]);
+            w.Float(EnumAttrType.Level_dBu, (float)d.Level_dBu, d.Mask_Level_dBu[0]);
+            w.Float(EnumAttrType.Frequency_HZ, (float)d.Frequency_HZ, d.Mask_Frequency_HZ[0]);
+            w.Bool(EnumAttrType.Sweep, d.Sweep, d.Mask_Sweep[0]);
+            w.Float(EnumAttrType.Start_Frequency_HZ, (float)d.Start_Frequency_HZ, d.Mask_Frequency_HZ[0]);
+            w.Float(EnumAttrType.Stop_Frequency_HZ, (float)d.Stop_Frequency_HZ, d.Mask_Frequency_HZ[0]);
+            w.Byte(EnumAttrType.Sweep_Interval, (byte)CRepositoryLib.Instance.IndexOfEnum(d.Sweep_Interval, DT._enum_Sweep_Interval), d.Mask_Sweep_Interval[0]);
+            w.Float(EnumAttrType.Time_Interval, (float)d.Time_Interval, d.Mask_Time_Interval[0]);
+        }
+
+        private static void PackAttrNoise(DataNoise d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Mute, d.Mute, d.Mask_Mute[0]);
+            w.Float(EnumAttrType.Level_dBu, (float)d.Level_dBu, d.Mask_Level_dBu[0]);
+        }
+
+        private static void PackAttrLogicGate(DataLogicGate d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < d.N; i++)
+                    w.String((EnumAttrType)(2028 + i), d.Channel_Label[i]);
+                w.String(EnumAttrType.Ctrl_Out_Identifier, d.Ctrl_Out_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+                w.Bool((EnumAttrType)(1964 + i), d.Channel_State[i], d.Mask_Channel_State[i]);
+        }
+
+        private static void PackAttrLogicDelay(DataLogicDelay d, CAttrWriter w, bool isPrivate)
+        {
+            for (int i = 0; i < d.N; i++)
+            {
+                if (isPrivate)
+                {
+                    w.String((EnumAttrType)(1996 + i), d.Channel_Identifier[i]);
+                    continue;
+                }
+                w.Int((EnumAttrType)(3153 + i), (int)d.On_Delay[i], d.Mask_On_Delay[i]);
+                w.Int((EnumAttrType)(3057 + i), (int)d.Off_Delay[i], d.Mask_Off_Delay[i]);
+                w.Bool((EnumAttrType)(74 + i), d.Bypass[i], d.Mask_Bypass[i]);
+            }
         }
 
         /// <summary>

@@ -1,0 +1,59 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using RENRITIA.JALLAZO;
+using Xunit;
+
+namespace Tests.Jallazo
+{
+    /// <summary>
+    /// The classic modules' values through CDesignCompile and back through the loader of the
+    /// format it writes (1.8), as a design read from a file or the device is loaded.
+    /// </summary>
+    public class DesignCompileTests
+    {
+        static T Insert<T>(ControlDesignView view, EnumModuleType type) where T : CDataBase
+        {
+            Assert.True(view.InsertModule(type, CModuleProtoLib.Clone(type).nPara, new PointF(100 * view.GetModules().Count, 100)));
+            return (T)view.GetModules().Last().CoreData;
+        }
+
+        static T Find<T>(ControlDesignView view, EnumModuleType type) where T : CDataBase
+        {
+            return (T)view.FindModule(type)[0].CoreData;
+        }
+
+        [Fact]
+        public void ClassicModulesKeepTheirValuesThroughCompileAndLoad()
+        {
+            using (Form host = new Form())
+            {
+                ControlDesignView saved = new ControlDesignView { Dock = DockStyle.Fill };
+                host.Controls.Add(saved);
+                host.Show();
+                Insert<DataEq>(saved, EnumModuleType.Equalizer_Band_Parametric).Filter_Gain_dB[0] = 4.5m;
+                Insert<DataHighLowPass>(saved, EnumModuleType.Filter_HighPass_24).Cutoff_Frequency = 250m;
+                Insert<DataComplimiter>(saved, EnumModuleType.Dynamic_CompLimiter).Threshold_dB = -18.5m;
+                Insert<DataRouter>(saved, EnumModuleType.Module_Router).On[1, 0] = true;
+                Insert<DataSource>(saved, EnumModuleType.Router_SourceSelection).Selected_Source = 2;
+                Insert<DataPeak>(saved, EnumModuleType.Meter_Peak).Hold_Time_ms[0] = 750m;
+                Insert<DataTone>(saved, EnumModuleType.Generator_Tone).Frequency_HZ = 2000m;
+                Insert<DataLogicDelay>(saved, EnumModuleType.Control_Logic_Delay).On_Delay[0] = 500m;
+
+                byte[] blob = CDesignCompile.PackDesign(saved);
+                ControlDesignView opened = new ControlDesignView { Dock = DockStyle.Fill };
+                host.Controls.Add(opened);
+                Assert.True(CDesignLoad.GetLoader(0x01080000U).LoadDesign(opened, blob, 0));
+
+                Assert.Equal(4.5m, Find<DataEq>(opened, EnumModuleType.Equalizer_Band_Parametric).Filter_Gain_dB[0]);
+                Assert.Equal(250m, Find<DataHighLowPass>(opened, EnumModuleType.Filter_HighPass_24).Cutoff_Frequency);
+                Assert.Equal(-18.5m, Find<DataComplimiter>(opened, EnumModuleType.Dynamic_CompLimiter).Threshold_dB);
+                Assert.True(Find<DataRouter>(opened, EnumModuleType.Module_Router).On[1, 0]);
+                Assert.Equal(2, Find<DataSource>(opened, EnumModuleType.Router_SourceSelection).Selected_Source);
+                Assert.Equal(750m, Find<DataPeak>(opened, EnumModuleType.Meter_Peak).Hold_Time_ms[0]);
+                Assert.Equal(2000m, Find<DataTone>(opened, EnumModuleType.Generator_Tone).Frequency_HZ);
+                Assert.Equal(500m, Find<DataLogicDelay>(opened, EnumModuleType.Control_Logic_Delay).On_Delay[0]);
+            }
+        }
+    }
+}
