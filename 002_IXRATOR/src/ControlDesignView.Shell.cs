@@ -435,7 +435,11 @@ namespace IXRATOR
             {
                 FormAecAdv adv = f as FormAecAdv;
                 if (adv != null && adv.DataAec.Module.View == this)
+#if JALLAZO
+                    dict[adv.ChannelIndex] = adv;
+#else
                     dict[adv.I] = adv;
+#endif
             }
             return dict;
         }
