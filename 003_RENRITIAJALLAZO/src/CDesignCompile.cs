@@ -492,6 +492,113 @@ namespace RENRITIA.JALLAZO
             else if (data is DataNoise) PackAttrNoise((DataNoise)data, w, isPrivate);
             else if (data is DataLogicGate) PackAttrLogicGate((DataLogicGate)data, w, isPrivate);
             else if (data is DataLogicDelay) PackAttrLogicDelay((DataLogicDelay)data, w, isPrivate);
+            else if (data is DataCrossover) PackAttrCrossover((DataCrossover)data, w, isPrivate);
+            else if (data is DataDucker) PackAttrDucker((DataDucker)data, w, isPrivate);
+            else if (data is DataAnc) PackAttrAnc((DataAnc)data, w, isPrivate);
+            else if (data is DataAgc) PackAttrAgc((DataAgc)data, w, isPrivate);
+            else if (data is DataStandard) PackAttrStandard((DataStandard)data, w, isPrivate);
+            else if (data is DataMatrix)
+                PackAttrMatrix((DataMatrix)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay);
+        }
+
+        /// <summary>Per way its output on/off, level and polarity; per band edge its cutoff and slope.</summary>
+        private static void PackAttrCrossover(DataCrossover d, CAttrWriter w, bool isPrivate)
+        {
+            int ways = d.Mask_Output.Length;
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Input_Identifier, d.Input_Identifier);
+                for (int i = 0; i < ways; i++)
+                    w.String((EnumAttrType)(3249 + i), d.Output_Identifier[i]);
+                return;
+            }
+            w.Bool(EnumAttrType.Input, d.Input, d.Mask_Input[0]);
+            w.Float(EnumAttrType.Input_Level_dB, (float)d.Input_Level_dB, d.Mask_Input_Level_dB[0]);
+            for (int i = 0; i < ways; i++)
+            {
+                w.Bool((EnumAttrType)(2170 + i), d.Output[i], d.Mask_Output[i]);
+                w.Float((EnumAttrType)(2174 + i), (float)d.Output_Level_dB[i], d.Mask_Output_Level_dB[i]);
+                w.Bool((EnumAttrType)(2178 + i), d.Output_Polarity[i], d.Mask_Output_Polarity[i]);
+            }
+            for (int i = 0; i < d.Mask_Cutoff_Frequency.Length; i++)
+            {
+                w.Float((EnumAttrType)(2158 + i), (float)d.Cutoff_Frequency[i], d.Mask_Cutoff_Frequency[i]);
+                w.Byte((EnumAttrType)(2164 + i), (byte)CRepositoryLib.Instance.IndexOfEnum(d.Filter_Type_Slope[i], DT._enum_Filter_Type_Slope2), d.Mask_Filter_Type_Slope[i]);
+            }
+            w.Bool(EnumAttrType.Synchronize_crossovers, d.Synchronize_crossovers, d.Mask_Synchronize_crossovers[0]);
+        }
+
+        private static void PackAttrDucker(DataDucker d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Input_Identifier, d.Input_Identifier);
+                w.String(EnumAttrType.Sense_Identifier, d.Sense_Identifier);
+                w.String(EnumAttrType.Ctrl_In_Identifier, d.Ctrl_In_Identifier);
+                w.String(EnumAttrType.Ctrl_Out_Identifier, d.Ctrl_Out_Identifier);
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Input, d.Input, d.Mask_Input[0]);
+            w.Float(EnumAttrType.Input_Level_dB, (float)d.Input_Level_dB, d.Mask_Input_Level_dB[0]);
+            w.Bool(EnumAttrType.Sense_Level, d.Sense_Level, d.Mask_Sense_Level[0]);
+            w.Float(EnumAttrType.Sense_Level_dB, (float)d.Sense_Level_dB, d.Mask_Sense_Level_dB[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Float(EnumAttrType.Ducking_Level_dB, (float)d.Ducking_Level_dB, d.Mask_Ducking_Level_dB[0]);
+            w.Float(EnumAttrType.Attack_Time_ms, (float)d.Attack_Time_ms, d.Mask_Attack_Time_ms[0]);
+            w.Float(EnumAttrType.Release_Time_ms, (float)d.Release_Time_ms, d.Mask_Release_Time_ms[0]);
+            w.Bool(EnumAttrType.Enable_Logic_In, d.Enable_Logic_In, d.Mask_Enable_Logic_In[0]);
+            w.Bool(EnumAttrType.Invert_Logic_In, d.Invert_Logic_In, d.Mask_Invert_Logic_In[0]);
+            w.Bool(EnumAttrType.Enable_Logic_Out, d.Enable_Logic_Out, d.Mask_Enable_Logic_Out[0]);
+            w.Bool(EnumAttrType.Invert_Logic_Out, d.Invert_Logic_Out, d.Mask_Invert_Logic_Out[0]);
+            w.Bool(EnumAttrType.Mix_Sense, d.Mix_Sense, d.Mask_Mix_Sense[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrAnc(DataAnc d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Program_Label, d.Program_Label);
+                w.String(EnumAttrType.Program_Identifier, d.Program_Identifier);
+                w.String(EnumAttrType.Ambient_Label, d.Ambient_Label);
+                w.String(EnumAttrType.Ambient_Identifier, d.Ambient_Identifier);
+                w.String(EnumAttrType.Gain_Label, d.Gain_Label);
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Program_Mute, d.Program_Mute, d.Mask_Program_Mute[0]);
+            w.Float(EnumAttrType.Program_Level, (float)d.Program_Level, d.Mask_Program_Level[0]);
+            w.Bool(EnumAttrType.Ambient_Mute, d.Ambient_Mute, d.Mask_Ambient_Mute[0]);
+            w.Float(EnumAttrType.Ambient_Level, (float)d.Ambient_Level, d.Mask_Ambient_Level[0]);
+            w.Float(EnumAttrType.Ambient_Threshold, (float)d.Ambient_Threshold, d.Mask_Ambient_Threshold[0]);
+            w.Float(EnumAttrType.Ambient_Response_Time, (float)d.Ambient_Response_Time, d.Mask_Ambient_Response_Time[0]);
+            w.Float(EnumAttrType.Minimum_Gain, (float)d.Minimum_Gain, d.Mask_Minimum_Gain[0]);
+            w.Float(EnumAttrType.Maximum_Gain, (float)d.Maximum_Gain, d.Mask_Maximum_Gain[0]);
+            w.Float(EnumAttrType.Gain_Ratio, (float)d.Gain_Ratio, d.Mask_Gain_Ratio[0]);
+            w.Float(EnumAttrType.Time, (float)d.Time, d.Mask_Time[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrAgc(DataAgc d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Input_Identifier, d.Input_Identifier);
+                w.String(EnumAttrType.AGC_SideChain_Identifier, d.SideChain_Identifier);
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Float(EnumAttrType.AGC_Target_Level, (float)d.Target_Level, d.Mask_Target_Level[0]);
+            w.Float(EnumAttrType.AGC_Minimum_Threshold, (float)d.Minimum_Threshold, d.Mask_Minimum_Threshold[0]);
+            w.Int(EnumAttrType.AGC_Hold_Time, (int)d.Hold_Time, d.Mask_Hold_Time[0]);
+            w.Float(EnumAttrType.AGC_Maximum_Attenuation, (float)d.Maximum_Attenuation, d.Mask_Maximum_Attenuation[0]);
+            w.Float(EnumAttrType.AGC_Maximum_Gain, (float)d.Maximum_Gain, d.Mask_Maximum_Gain[0]);
+            w.Float(EnumAttrType.AGC_Maximum_Gain_Adjustment_Rate, (float)d.Maximum_Gain_Adjustment_Rate, d.Mask_Maximum_Gain_Adjustment_Rate[0]);
+            w.Bool(EnumAttrType.AGC_Limiter, d.Limiter, d.Mask_Limiter[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+            w.Bool(EnumAttrType.AGC_Speech, d.Speech, d.Mask_Speech[0]);
+            w.Float(EnumAttrType.AGC_Minimum_SNR, (float)d.Minimum_SNR, d.Mask_Minimum_SNR[0]);
         }
 
         private static void PackAttrBandParametric(DataEq d, CAttrWriter w, bool isPrivate)
@@ -636,24 +743,82 @@ namespace RENRITIA.JALLAZO
             w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
         }
 
-        /// <summary>One int32 per input, bit j set where it goes to output j.</summary>
+        /// <summary>The input (2546 on) and output (3249 on) identifiers, at most 32 each.</summary>
+        private static void PackIdentifiers(string[] inputs, string[] outputs, CAttrWriter w)
+        {
+            for (int i = 0; i < 32 && i < inputs.Length; i++)
+                w.String((EnumAttrType)(2546 + i), inputs[i]);
+            for (int i = 0; i < 32 && i < outputs.Length; i++)
+                w.String((EnumAttrType)(3249 + i), outputs[i]);
+        }
+
+        /// <summary>One int32 per input from attr on, bit j set where its crosspoint to output j is on.</summary>
+        private static void PackStates(Boolss states, int n, int m, int attr, CAttrWriter w)
+        {
+            for (int i = 0; i < n && i < 32; i++)
+            {
+                int on = 0;
+                for (int j = 0; j < m; j++)
+                    if (states[i, j]) on |= 1 << j;
+                w.Int((EnumAttrType)(attr + i), on);
+            }
+        }
+
         private static void PackAttrRouter(DataRouter d, CAttrWriter w, bool isPrivate)
         {
             if (isPrivate)
+                PackIdentifiers(d.InputIdentifier, d.OutputIdentifier, w);
+            else
+                PackStates(d.On, d.N, d.M, 3434, w);
+        }
+
+        private static void PackAttrStandard(DataStandard d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
             {
-                for (int i = 0; i < 32 && i < d.InputIdentifier.Length; i++)
-                    w.String((EnumAttrType)(2546 + i), d.InputIdentifier[i]);
-                for (int i = 0; i < 32 && i < d.OutputIdentifier.Length; i++)
-                    w.String((EnumAttrType)(3249 + i), d.OutputIdentifier[i]);
+                PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
                 return;
             }
-            for (int i = 0; i < d.N && i < 32; i++)
+            for (int i = 0; i < d.N; i++)
             {
-                int on = 0;
-                for (int j = 0; j < d.M; j++)
-                    if (d.On[i, j]) on |= 1 << j;
-                w.Int((EnumAttrType)(3434 + i), on);
+                w.Bool((EnumAttrType)(2482 + i), d.Input_I[i], d.Mask_Input_I[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)d.Input_I_Level_dB[i], d.Mask_Input_I_Level_dB[i]);
             }
+            for (int i = 0; i < d.M; i++)
+            {
+                w.Bool((EnumAttrType)(3185 + i), d.Output_I[i], d.Mask_Output_I[i]);
+                w.Float((EnumAttrType)(3217 + i), (float)d.Output_I_Level_dB[i], d.Mask_Output_I_Level_dB[i]);
+            }
+            PackStates(d.Level_State, d.N, d.M, 1836, w);
+        }
+
+        /// <summary>Crosspoint (i, j) of a level or delay table is attribute base + 24 i + j.</summary>
+        private static void PackAttrMatrix(DataMatrix d, CAttrWriter w, bool isPrivate, bool withDelay)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Bool((EnumAttrType)(2482 + i), d.Input_I[i], d.Mask_Input_I[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)d.Input_I_Level_dB[i], d.Mask_Input_I_Level_dB[i]);
+            }
+            for (int i = 0; i < d.M; i++)
+            {
+                w.Bool((EnumAttrType)(3185 + i), d.Output_I[i], d.Mask_Output_I[i]);
+                w.Float((EnumAttrType)(3217 + i), (float)d.Output_I_Level_dB[i], d.Mask_Output_I_Level_dB[i]);
+            }
+            PackStates(d.Level_State, d.N, d.M, 1836, w);
+            for (int i = 0; i < d.N; i++)
+                for (int j = 0; j < d.M; j++)
+                    w.Float((EnumAttrType)(1068 + i * 24 + j), (float)d.Level_dB[i, j], d.Mask_Level_dB[i][j]);
+            if (!withDelay) return;
+            PackStates(d.Delay_State, d.N, d.M, 940, w);
+            for (int i = 0; i < d.N; i++)
+                for (int j = 0; j < d.M; j++)
+                    w.Float((EnumAttrType)(172 + i * 24 + j), (float)d.Delay[i, j], d.Mask_Delay[i][j]);
         }
 
         /// <summary>A stereo selector stores its left (stereo) and right choices as two bytes.</summary>

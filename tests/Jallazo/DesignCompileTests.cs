@@ -39,6 +39,11 @@ namespace Tests.Jallazo
                 Insert<DataPeak>(saved, EnumModuleType.Meter_Peak).Hold_Time_ms[0] = 750m;
                 Insert<DataTone>(saved, EnumModuleType.Generator_Tone).Frequency_HZ = 2000m;
                 Insert<DataLogicDelay>(saved, EnumModuleType.Control_Logic_Delay).On_Delay[0] = 500m;
+                Insert<DataCrossover>(saved, EnumModuleType.Crossover_2_Way_24).Cutoff_Frequency[1] = 1200m;
+                Insert<DataDucker>(saved, EnumModuleType.Dynamic_Ducker).Ducking_Level_dB = -24m;
+                DataMatrix matrix = Insert<DataMatrix>(saved, EnumModuleType.Mixer_Matrix_wDelay);
+                matrix.Level_dB[1, 0] = -6.5m;
+                matrix.Delay[0, 1] = 12.5m;
 
                 byte[] blob = CDesignCompile.PackDesign(saved);
                 ControlDesignView opened = new ControlDesignView { Dock = DockStyle.Fill };
@@ -53,6 +58,11 @@ namespace Tests.Jallazo
                 Assert.Equal(750m, Find<DataPeak>(opened, EnumModuleType.Meter_Peak).Hold_Time_ms[0]);
                 Assert.Equal(2000m, Find<DataTone>(opened, EnumModuleType.Generator_Tone).Frequency_HZ);
                 Assert.Equal(500m, Find<DataLogicDelay>(opened, EnumModuleType.Control_Logic_Delay).On_Delay[0]);
+                Assert.Equal(1200m, Find<DataCrossover>(opened, EnumModuleType.Crossover_2_Way_24).Cutoff_Frequency[1]);
+                Assert.Equal(-24m, Find<DataDucker>(opened, EnumModuleType.Dynamic_Ducker).Ducking_Level_dB);
+                matrix = Find<DataMatrix>(opened, EnumModuleType.Mixer_Matrix_wDelay);
+                Assert.Equal(-6.5m, matrix.Level_dB[1, 0]);
+                Assert.Equal(12.5m, matrix.Delay[0, 1]);
             }
         }
     }
