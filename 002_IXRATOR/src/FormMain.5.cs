@@ -925,6 +925,7 @@ namespace IXRATOR
 			if (document == null || document.Control == null || !(document.Control is ControlDesign))
 				return;
 
+			Overview.Observed = ActiveDesignView;
 			UpdateComboNodes();
 			UpdateFormMainTitle();
 			// Clearing the property grid before selecting the new view's selection makes it
@@ -942,6 +943,7 @@ namespace IXRATOR
 				return;
 
 			//设计窗口失效
+			Overview.Observed = null;
 			ControlDesign design = document.Control as ControlDesign;
 			design.DesignView.OnDeactivate();
 		}

@@ -121,6 +121,7 @@ namespace Tests.Galrelor
             Assert.StartsWith("[design", main.ActiveDesignView.Caption);
             Assert.NotEmpty(Data.Field<DevExpress.XtraNavBar.NavBarControl>(main, "libNavBar").Groups);
             Assert.NotNull(main.propertyGrid);
+            Assert.Same(main.ActiveDesignView, main.Overview.Observed);
             main.DoCompile(main.ActiveDesignView);
             Assert.True(Data.Field<DevExpress.XtraBars.Docking.DockPanel>(main, "outputPanel").Visible);
             Assert.Contains("Compile succeed", main.tbCompile.Text);
