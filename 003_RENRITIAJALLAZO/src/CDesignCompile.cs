@@ -497,8 +497,12 @@ namespace RENRITIA.JALLAZO
             else if (data is DataAnc) PackAttrAnc((DataAnc)data, w, isPrivate);
             else if (data is DataAgc) PackAttrAgc((DataAgc)data, w, isPrivate);
             else if (data is DataStandard) PackAttrStandard((DataStandard)data, w, isPrivate);
+            else if (data is DataAuto) PackAttrAuto((DataAuto)data, w, isPrivate);
+            else if (data is DataAutoGainSharing) PackAttrAutoGainSharing((DataAutoGainSharing)data, w, isPrivate);
             else if (data is DataMatrix)
                 PackAttrMatrix((DataMatrix)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay);
+            else if (data is DataMatrixStereo)
+                PackAttrMatrixStereo((DataMatrixStereo)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay_Stereo);
         }
 
         /// <summary>Per way its output on/off, level and polarity; per band edge its cutoff and slope.</summary>
@@ -772,6 +776,90 @@ namespace RENRITIA.JALLAZO
                 PackStates(d.On, d.N, d.M, 3434, w);
         }
 
+        private static void PackAttrAuto(DataAuto d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_Identifier, d.Output_Identifier, w);
+                for (int i = 0; i < 32 && i < d.Ctrl_Out_Identifier.Length; i++)
+                    w.String((EnumAttrType)(2214 + i), d.Ctrl_Out_Identifier[i]);
+                w.String(EnumAttrType.Mix_Identifier, d.Mix_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Mix_Output, d.Mix_Output, d.Mask_Mix_Output[0]);
+            w.Float(EnumAttrType.Mix_Level, (float)d.Mix_Level, d.Mask_Mix_Level[0]);
+            w.Byte(EnumAttrType.Mic_Logic, (byte)CRepositoryLib.Instance.IndexOfEnum(d.Mic_Logic, DT._enum_Mic_Logic));
+            w.Bool(EnumAttrType.OML_Enabled, d.OML_Enabled);
+            w.Bool(EnumAttrType.Logic_Outs_Follow, d.Logic_Outs_Follow);
+            w.Byte(EnumAttrType.OML_Max_Open_Mics, (byte)d.OML_Max_Open_Mics);
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Bool((EnumAttrType)(2482 + i), d.Input[i], d.Mask_Input[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)d.Input_Level_dB[i], d.Mask_Input_Level_dB[i]);
+                w.Bool((EnumAttrType)(1836 + i), d.Level_State[i], d.Mask_Level_State[i]);
+                w.Byte((EnumAttrType)(972 + i), (byte)CRepositoryLib.Instance.IndexOfEnum(d.Direct_Output[i], DT._enum_Direct_Output));
+                w.Bool((EnumAttrType)(1868 + i), d.Manual[i]);
+                w.Bool((EnumAttrType)(1900 + i), d.NOM_Gain_Enable[i]);
+                w.Float((EnumAttrType)(1932 + i), (float)d.Off_Attenuation_dB[i]);
+                w.Float((EnumAttrType)(1004 + i), (float)d.Gate_Hold_Time[i]);
+            }
+            for (int i = 0; i < d.LogicOutCount; i++)
+            {
+                w.Byte((EnumAttrType)(3569 + i), (byte)CRepositoryLib.Instance.IndexOfEnum(d.Logic_Output[i], DT._enum_Logic));
+                w.Bool((EnumAttrType)(2677 + i), d.Inverted[i]);
+            }
+        }
+
+        private static void PackAttrAutoGainSharing(DataAutoGainSharing d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_Identifier, d.DirectOutput_Identifier, w);
+                w.String(EnumAttrType.Mix_Identifier, d.Mix_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.GSAutoM_Mix_Muted, d.Mix_Muted, d.Mask_Mix_Muted[0]);
+            w.Float(EnumAttrType.GSAutoM_Mix_Level, (float)d.Mix_Level, d.Mask_Mix_Level[0]);
+            w.Float(EnumAttrType.GSAutoM_Mix_LevelMax, (float)d.Mix_LevelMax);
+            w.Float(EnumAttrType.GSAutoM_Mix_LevelMin, (float)d.Mix_LevelMin);
+            w.Byte(EnumAttrType.GSAutoM_Gain_Resp_Time, (byte)d.Gain_Resp_Time);
+            w.Float(EnumAttrType.GSAutoM_Mic_Isolation, (float)d.Mic_Isolation);
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Bool((EnumAttrType)(4169 + i), d.InputMuted[i], d.Mask_InputMuted[i]);
+                w.Bool((EnumAttrType)(4201 + i), d.State[i], d.Mask_State[i]);
+                w.Bool((EnumAttrType)(4233 + i), d.DirectOutput_Muted[i]);
+                w.Float((EnumAttrType)(4265 + i), (float)d.DirectOutput_Level[i]);
+                w.Float((EnumAttrType)(4297 + i), (float)d.DirectOutput_LevelMax[i]);
+                w.Float((EnumAttrType)(4329 + i), (float)d.DirectOutput_LevelMin[i]);
+            }
+        }
+
+        /// <summary>The mixers' inputs (on, level) and outputs (on, level).</summary>
+        private static void PackMixerInOut(int n, int m, Bools inputs, bool[] maskInputs, Decimals inputLevels, bool[] maskInputLevels,
+            Bools outputs, bool[] maskOutputs, Decimals outputLevels, bool[] maskOutputLevels, CAttrWriter w)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                w.Bool((EnumAttrType)(2482 + i), inputs[i], maskInputs[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)inputLevels[i], maskInputLevels[i]);
+            }
+            for (int i = 0; i < m; i++)
+            {
+                w.Bool((EnumAttrType)(3185 + i), outputs[i], maskOutputs[i]);
+                w.Float((EnumAttrType)(3217 + i), (float)outputLevels[i], maskOutputLevels[i]);
+            }
+        }
+
+        /// <summary>A crosspoint table: its on/off states, then crosspoint (i, j) at valueAttr + 24 i + j.</summary>
+        private static void PackCrosspoints(Boolss states, Decimalss values, bool[][] masks, int n, int m, int stateAttr, int valueAttr, CAttrWriter w)
+        {
+            PackStates(states, n, m, stateAttr, w);
+            for (int i = 0; i < n; i++)
+                for (int j = 0; j < m; j++)
+                    w.Float((EnumAttrType)(valueAttr + i * 24 + j), (float)values[i, j], masks[i][j]);
+        }
+
         private static void PackAttrStandard(DataStandard d, CAttrWriter w, bool isPrivate)
         {
             if (isPrivate)
@@ -779,20 +867,11 @@ namespace RENRITIA.JALLAZO
                 PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
                 return;
             }
-            for (int i = 0; i < d.N; i++)
-            {
-                w.Bool((EnumAttrType)(2482 + i), d.Input_I[i], d.Mask_Input_I[i]);
-                w.Float((EnumAttrType)(2578 + i), (float)d.Input_I_Level_dB[i], d.Mask_Input_I_Level_dB[i]);
-            }
-            for (int i = 0; i < d.M; i++)
-            {
-                w.Bool((EnumAttrType)(3185 + i), d.Output_I[i], d.Mask_Output_I[i]);
-                w.Float((EnumAttrType)(3217 + i), (float)d.Output_I_Level_dB[i], d.Mask_Output_I_Level_dB[i]);
-            }
+            PackMixerInOut(d.N, d.M, d.Input_I, d.Mask_Input_I, d.Input_I_Level_dB, d.Mask_Input_I_Level_dB,
+                d.Output_I, d.Mask_Output_I, d.Output_I_Level_dB, d.Mask_Output_I_Level_dB, w);
             PackStates(d.Level_State, d.N, d.M, 1836, w);
         }
 
-        /// <summary>Crosspoint (i, j) of a level or delay table is attribute base + 24 i + j.</summary>
         private static void PackAttrMatrix(DataMatrix d, CAttrWriter w, bool isPrivate, bool withDelay)
         {
             if (isPrivate)
@@ -800,25 +879,28 @@ namespace RENRITIA.JALLAZO
                 PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
                 return;
             }
-            for (int i = 0; i < d.N; i++)
+            PackMixerInOut(d.N, d.M, d.Input_I, d.Mask_Input_I, d.Input_I_Level_dB, d.Mask_Input_I_Level_dB,
+                d.Output_I, d.Mask_Output_I, d.Output_I_Level_dB, d.Mask_Output_I_Level_dB, w);
+            PackCrosspoints(d.Level_State, d.Level_dB, d.Mask_Level_dB, d.N, d.M, 1836, 1068, w);
+            if (withDelay)
+                PackCrosspoints(d.Delay_State, d.Delay, d.Mask_Delay, d.N, d.M, 940, 172, w);
+        }
+
+        /// <summary>The stereo matrices add a pan per input.</summary>
+        private static void PackAttrMatrixStereo(DataMatrixStereo d, CAttrWriter w, bool isPrivate, bool withDelay)
+        {
+            if (isPrivate)
             {
-                w.Bool((EnumAttrType)(2482 + i), d.Input_I[i], d.Mask_Input_I[i]);
-                w.Float((EnumAttrType)(2578 + i), (float)d.Input_I_Level_dB[i], d.Mask_Input_I_Level_dB[i]);
+                PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
+                return;
             }
-            for (int i = 0; i < d.M; i++)
-            {
-                w.Bool((EnumAttrType)(3185 + i), d.Output_I[i], d.Mask_Output_I[i]);
-                w.Float((EnumAttrType)(3217 + i), (float)d.Output_I_Level_dB[i], d.Mask_Output_I_Level_dB[i]);
-            }
-            PackStates(d.Level_State, d.N, d.M, 1836, w);
+            PackMixerInOut(d.N, d.M, d.Input_I, d.Mask_Input_I, d.Input_I_Level_dB, d.Mask_Input_I_Level_dB,
+                d.Output_I, d.Mask_Output_I, d.Output_I_Level_dB, d.Mask_Output_I_Level_dB, w);
             for (int i = 0; i < d.N; i++)
-                for (int j = 0; j < d.M; j++)
-                    w.Float((EnumAttrType)(1068 + i * 24 + j), (float)d.Level_dB[i, j], d.Mask_Level_dB[i][j]);
-            if (!withDelay) return;
-            PackStates(d.Delay_State, d.N, d.M, 940, w);
-            for (int i = 0; i < d.N; i++)
-                for (int j = 0; j < d.M; j++)
-                    w.Float((EnumAttrType)(172 + i * 24 + j), (float)d.Delay[i, j], d.Mask_Delay[i][j]);
+                w.Float((EnumAttrType)(2514 + i), (float)d.Input_I_Pan[i], d.Mask_Input_I_Pan[i]);
+            PackCrosspoints(d.Level_State, d.Level_dB, d.Mask_Level_dB, d.N, d.M, 1836, 1068, w);
+            if (withDelay)
+                PackCrosspoints(d.Delay_State, d.Delay, d.Mask_Delay, d.N, d.M, 940, 172, w);
         }
 
         /// <summary>A stereo selector stores its left (stereo) and right choices as two bytes.</summary>

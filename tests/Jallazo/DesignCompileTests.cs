@@ -44,6 +44,8 @@ namespace Tests.Jallazo
                 DataMatrix matrix = Insert<DataMatrix>(saved, EnumModuleType.Mixer_Matrix_wDelay);
                 matrix.Level_dB[1, 0] = -6.5m;
                 matrix.Delay[0, 1] = 12.5m;
+                Insert<DataMatrixStereo>(saved, EnumModuleType.Mixer_Matrix_Stereo).Level_dB[0, 0] = -3m;
+                Insert<DataAuto>(saved, EnumModuleType.Mixer_Auto).Mix_Level = -10m;
 
                 byte[] blob = CDesignCompile.PackDesign(saved);
                 ControlDesignView opened = new ControlDesignView { Dock = DockStyle.Fill };
@@ -63,6 +65,8 @@ namespace Tests.Jallazo
                 matrix = Find<DataMatrix>(opened, EnumModuleType.Mixer_Matrix_wDelay);
                 Assert.Equal(-6.5m, matrix.Level_dB[1, 0]);
                 Assert.Equal(12.5m, matrix.Delay[0, 1]);
+                Assert.Equal(-3m, Find<DataMatrixStereo>(opened, EnumModuleType.Mixer_Matrix_Stereo).Level_dB[0, 0]);
+                Assert.Equal(-10m, Find<DataAuto>(opened, EnumModuleType.Mixer_Auto).Mix_Level);
             }
         }
     }
