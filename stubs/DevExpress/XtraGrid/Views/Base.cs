@@ -192,7 +192,9 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>The rows or fields changed: the rows are sorted again and the view redraws with the new count.</summary>
-        protected virtual void OnDataChanged()
+        protected virtual void OnDataChanged() { SortRows(); }
+
+        void SortRows()
         {
             order = null;
             var sorted = new List<GridColumn>();
@@ -230,6 +232,15 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         List<int> order;
+        /// <summary>The sorted order, made again when a list without change notices grew or shrank.</summary>
+        List<int> Order
+        {
+            get
+            {
+                if (order != null && order.Count != list.Count) SortRows();
+                return order;
+            }
+        }
         internal IList DataList => list;
         /// <summary>The list the rows are read from (a DataTable is read through its view).</summary>
         public object DataSource => (object)list ?? GridControl?.DataSource;
@@ -271,12 +282,12 @@ namespace DevExpress.XtraGrid.Views.Base
         public int GetRowHandle(int dataSourceIndex)
         {
             if (!IsValidRowHandle(dataSourceIndex)) return GridControl.InvalidRowHandle;
-            return order == null ? dataSourceIndex : order.IndexOf(dataSourceIndex);
+            return Order == null ? dataSourceIndex : Order.IndexOf(dataSourceIndex);
         }
         public int GetDataSourceRowIndex(int rowHandle)
         {
             if (!IsValidRowHandle(rowHandle)) return -1;
-            return order == null ? rowHandle : order[rowHandle];
+            return Order == null ? rowHandle : Order[rowHandle];
         }
         public int ViewRowHandleToDataSourceIndex(int rowHandle) { return GetDataSourceRowIndex(rowHandle); }
 

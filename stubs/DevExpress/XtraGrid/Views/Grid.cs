@@ -779,6 +779,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (e.Column.Tag is GridColumn c && !view.OptionsView.ColumnAutoWidth && c.Width != e.Column.Width) c.Width = e.Column.Width;
         }
         protected override void OnResize(EventArgs e) { base.OnResize(e); view.FitColumns(); }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            // a plain list (no change notices) that grew or shrank: the view reads it again
+            if (!view.IsLoading && view.GridControl != null && RowCount != (ColumnCount == 0 ? 0 : view.RowCount))
+                BeginInvoke((Action)view.RefreshData);
+            base.OnPaint(e);
+        }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); Invalidate(); }
         protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
         protected override bool ProcessDialogKey(Keys keyData)
