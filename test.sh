@@ -16,7 +16,7 @@ fi
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
 out=$(mktemp)
-run=(mono "$runner" Tests.dll -noshadow -parallel none)
+run=(timeout -k 10 1200 mono "$runner" Tests.dll -noshadow -parallel none)
 [ -z "${DISPLAY:-}" ] && run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
 (cd tests/bin/Debug/net48 && "${run[@]}") 2>&1 | tee "$out"
 summary=$(grep -E "Tests +Total:" "$out" | tail -1)

@@ -209,13 +209,17 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
-        /// <summary>Vertical auto-size keeps the width and grows the height to the wrapped text.</summary>
+        /// <summary>Vertical auto-size keeps the width and grows the height to the wrapped text.
+        /// A layout that sets the height back while it is being fitted wins, so the two don't resize each other for ever.</summary>
         void FitHeight()
         {
-            if (autoSizeMode != LabelAutoSizeMode.Vertical || Width <= 0) return;
+            if (autoSizeMode != LabelAutoSizeMode.Vertical || Width <= 0 || fitting) return;
             Size s = TextRenderer.MeasureText(Text, Font, new Size(Width - Padding.Horizontal, int.MaxValue), TextFormatFlags.WordBreak);
-            Height = s.Height + Padding.Vertical;
+            fitting = true;
+            try { Height = s.Height + Padding.Vertical; }
+            finally { fitting = false; }
         }
+        bool fitting;
 
         protected override void OnTextChanged(EventArgs e) { base.OnTextChanged(e); FitHeight(); }
         protected override void OnResize(EventArgs e) { base.OnResize(e); FitHeight(); }
