@@ -417,14 +417,16 @@ namespace RENRITIA.JALLAZO
             if (data is DataLevel)
             {
                 DataLevel d = (DataLevel)data;
+                // a ganged block holds one set of values and labels (ArrLen), the identifiers per channel
                 for (int i = 0; i < d.N; i++)
                 {
                     if (isPrivate)
                     {
-                        w.String((EnumAttrType)(2775 + i), d.Level_Label[i]);
+                        if (i < d.ArrLen) w.String((EnumAttrType)(2775 + i), d.Level_Label[i]);
                         w.String((EnumAttrType)(1996 + i), d.Channel_Identifier[i]);
                         continue;
                     }
+                    if (i >= d.ArrLen) break;
                     w.Bool((EnumAttrType)(3009 + i), d.Muted[i], d.Mask_Muted[i]);
                     w.Float((EnumAttrType)(2710 + i), (float)d.Level_dB[i], d.Mask_Level_dB[i]);
                     w.Float((EnumAttrType)(2873 + i), (float)d.Maximum[i], d.Mask_Level_dB[i]);
@@ -440,10 +442,10 @@ namespace RENRITIA.JALLAZO
                 {
                     if (isPrivate)
                     {
-                        w.String((EnumAttrType)(2977 + i), d.Mute_Label[i]);
+                        if (i < d.ArrLen) w.String((EnumAttrType)(2977 + i), d.Mute_Label[i]);
                         w.String((EnumAttrType)(1996 + i), d.Channel_Identifier[i]);
                     }
-                    else
+                    else if (i < d.ArrLen)
                         w.Bool((EnumAttrType)(3009 + i), d.Muted[i], d.Mask_Muted[i]);
                 }
             }
@@ -454,10 +456,10 @@ namespace RENRITIA.JALLAZO
                 {
                     if (isPrivate)
                     {
-                        w.String((EnumAttrType)(2643 + i), d.Invert_Label[i]);
+                        if (i < d.ArrLen) w.String((EnumAttrType)(2643 + i), d.Invert_Label[i]);
                         w.String((EnumAttrType)(1996 + i), d.Channel_Identifier[i]);
                     }
-                    else
+                    else if (i < d.ArrLen)
                         w.Bool((EnumAttrType)(2611 + i), d.Invert[i], d.Mask_Invert[i]);
                 }
             }
@@ -1006,16 +1008,17 @@ namespace RENRITIA.JALLAZO
             w.Float(EnumAttrType.Level_dBu, (float)d.Level_dBu, d.Mask_Level_dBu[0]);
         }
 
+        /// <summary>Only the flip-flop and the logic state hold channel states and labels.</summary>
         private static void PackAttrLogicGate(DataLogicGate d, CAttrWriter w, bool isPrivate)
         {
             if (isPrivate)
             {
-                for (int i = 0; i < d.N; i++)
+                for (int i = 0; i < d.Channel_Label.Length; i++)
                     w.String((EnumAttrType)(2028 + i), d.Channel_Label[i]);
                 w.String(EnumAttrType.Ctrl_Out_Identifier, d.Ctrl_Out_Identifier);
                 return;
             }
-            for (int i = 0; i < d.N; i++)
+            for (int i = 0; i < d.Channel_Label.Length; i++)
                 w.Bool((EnumAttrType)(1964 + i), d.Channel_State[i], d.Mask_Channel_State[i]);
         }
 
