@@ -56,7 +56,14 @@ namespace Device
                 int.Parse(option("upgrade-udp-port", "10000")),
                 int.Parse(option("upgrade-tcp-port", store.IsJallazo ? "10000" : "10001")));
             designer.Start();
-            upgrade.Start();
+            try
+            {
+                upgrade.Start();
+            }
+            catch (System.Net.Sockets.SocketException ex)
+            {
+                Log("upgrade link not started: " + ex.Message);
+            }
             Log("device " + store.Name + " (" + store.ID + ") firmware " + DeviceStore.VersionText(store.FirmwareVersion) + " running");
 
             string line;
