@@ -12,7 +12,6 @@ namespace RENRITIA.JALLAZO
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid.Columns;
-    using DevExpress.XtraGrid.Views.Layout;
     using DevExpress.XtraVerticalGrid;
     using DevExpress.XtraVerticalGrid.Rows;
     using DevExpress.XtraTreeList.Nodes;
@@ -24,9 +23,10 @@ namespace RENRITIA.JALLAZO
     using System.IO.Compression;
     using DevExpress.LookAndFeel;
     using RENRITIA.Utils;
-    using RENRITIA.Upgrade.GALRELOR;
+    using UpgradeManager = RENRITIA.Upgrade.JALLAZO.UpgradeManager;
     using System.Collections.Generic;
     using Node;
+    using CGridView = Node.CView;
 
     public partial class FormMain : DevExpress.XtraEditors.XtraForm, IDesigner
     {
@@ -50,7 +50,7 @@ namespace RENRITIA.JALLAZO
                 Color color = c3.BackColor = c4.BackColor = AppCfg.Current.Design_intersect_backcolor;
                 c2.BackColor = color;
                 c1.BackColor = color;
-                CRulerCursor c5, c6;
+                Node.Draw.CRulerCursor c5, c6;
                 c5 = view.HorizontalRulerMouseCursor;
                 c6 = view.VerticalRulerMouseCursor;
                 color = c6.ForeColor = AppCfg.Current.Design_ruler_cursorcolor;
@@ -162,7 +162,7 @@ namespace RENRITIA.JALLAZO
                 {
                     strNum = str.Substring(6, str.Length - 6);
                 }
-                pageNum = (int)UtilStrings.TxtToNum(strNum);
+                pageNum = (int)Node.Comm.UtilStrings.TxtToNum(strNum);
                 if (docMaxNum < pageNum)
                     docMaxNum = pageNum;
             }
@@ -712,6 +712,7 @@ namespace RENRITIA.JALLAZO
             if (!(document.Control is ControlDesign))
                 return;
 
+            Overview.Observed = ActiveDesignView;
             UpdateComboNodes();
             UpdateFormMainTitle();
             SelectObjectForPropertyGrid(null);
@@ -727,6 +728,7 @@ namespace RENRITIA.JALLAZO
                 return;
             ControlDesign oDsgn = document.Control as ControlDesign;
 
+            Overview.Observed = null;
             oDsgn.DesignView.OnDeactivate();
         }
 
