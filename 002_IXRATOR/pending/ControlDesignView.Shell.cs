@@ -41,7 +41,21 @@ namespace IXRATOR
 
         public DesignSettings Settings = new DesignSettings();
 
-        public event CFileDragDroppedHandler FileDragDropped;
+        /// <summary>What the property grid shows when nothing is selected: the sheet itself.</summary>
+        public CBgProperties BgProperties;
+
+        public class CBgProperties
+        {
+            private readonly ControlDesignView m_View;
+            public CBgProperties(ControlDesignView view) { m_View = view; }
+
+            [System.ComponentModel.Category("Appearance")]
+            public Color BackColor
+            {
+                get { return m_View.BackColor; }
+                set { m_View.BackColor = value; }
+            }
+        }
 
         private readonly Dictionary<int, CModule> m_ModulesById = new Dictionary<int, CModule>();
         private readonly List<Form> m_HiddenDialogs = new List<Form>();
@@ -116,23 +130,24 @@ namespace IXRATOR
             if (moduleType is string)
             {
                 string name = (string)moduleType;
-                if (name == "GALRELOR")
+                // The device's fixed blocks: "GALRELOR" in this designer, "JALLAZO" in the other.
+                if (name == "GALRELOR" || name == "JALLAZO")
                 {
                     if (FindModule(EnumModuleType.DM_Input_10_Channel).Length > 0)
                     {
-                        CMsgBox.MsgBoxWarn("The design already holds the GALRELOR device.", "Warning");
+                        CMsgBox.MsgBoxWarn("The design already holds the " + name + " device.", "Warning");
                         return false;
                     }
                     float x = location.X;
                     foreach (EnumModuleType t in new EnumModuleType[] { EnumModuleType.DM_Input_10_Channel, EnumModuleType.DM_AEC_Ref_8_Channel, EnumModuleType.DM_Output_6_Channel })
                     {
-                        CModule m = new CModule(t);
+                        CModule m = NewModule(CModuleProtoLib.Clone(t));
                         AddModule(m, new PointF(x, location.Y));
                         x += m.Node.Width + 200;
                     }
                     return true;
                 }
-                if (name == "AEC N")
+                if (name == "AEC N" || name == "AEC")
                     moduleType = EnumModuleType.DM_AEC;
                 else
                     return false;
@@ -150,7 +165,7 @@ namespace IXRATOR
             else
                 proto = proto.Clone();
 
-            CModule module = new CModule(proto);
+            CModule module = NewModule(proto);
             if (proto.ModuleType == EnumModuleType.DM_AEC)
             {
                 int ch = 8 - CalcAECChannelsCount();
@@ -168,6 +183,15 @@ namespace IXRATOR
                     return false;
             }
             return AddModule(module, location);
+        }
+
+        private static CModule NewModule(CModuleProto proto)
+        {
+#if JALLAZO
+            return ModuleCreator.Create(proto);
+#else
+            return new CModule(proto);
+#endif
         }
 
         /// <summary>
@@ -293,8 +317,8 @@ namespace IXRATOR
         {
             if (FormMain.Instance == null || FormMain.Instance.ActiveDesignView != this) return;
             double mips = 0;
-            foreach (CCost cost in CDesignCompile.CalcModulesCost(this))
-                mips += cost.Mips;
+            foreach (CModule module in GetModules())
+                mips += new CCost(module).Mips;
             FormMain.Instance.iCost.Caption = "Power Used: " + Math.Round(mips) + "%";
         }
 
@@ -547,7 +571,7 @@ namespace IXRATOR
 
         protected override void OnDragOver(DragEventArgs e)
         {
-            if (!RunMode && (e.Data.GetDataPresent(typeof(ListItem)) || e.Data.GetDataPresent(DataFormats.FileDrop)))
+            if (!RunMode && e.Data.GetDataPresent(typeof(ListItem)))
                 e.Effect = DragDropEffects.Copy;
             else
                 base.OnDragOver(e);
@@ -555,14 +579,6 @@ namespace IXRATOR
 
         protected override void OnDragDrop(DragEventArgs e)
         {
-            if (e.Data.GetDataPresent(DataFormats.FileDrop))
-            {
-                string[] files = e.Data.GetData(DataFormats.FileDrop) as string[];
-                if (files != null && FileDragDropped != null)
-                    foreach (string f in files)
-                        FileDragDropped(this, new CFileDragDroppedArgs(f));
-                return;
-            }
             ListItem item = e.Data.GetData(typeof(ListItem)) as ListItem;
             if (item != null && !RunMode)
             {
