@@ -396,7 +396,9 @@ namespace IXRATOR
 			formDiagram.MdiParent = this;
 			formDiagram.WindowState = FormWindowState.Maximized;
 			formDiagram.Show();
-			formDiagram.Dock = DockStyle.Fill;
+			// Under Mono a maximized MDI child that is also docked resizes itself without end.
+			if (Type.GetType("Mono.Runtime") == null)
+				formDiagram.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(DesignView_SelectionChangedEvent);
@@ -464,7 +466,9 @@ namespace IXRATOR
 			oForm.MdiParent = this;
 			oForm.WindowState = FormWindowState.Maximized;
 			oForm.Show();
-			oForm.Dock = DockStyle.Fill;
+			// Under Mono a maximized MDI child that is also docked resizes itself without end.
+			if (Type.GetType("Mono.Runtime") == null)
+				oForm.Dock = DockStyle.Fill;
 
 			diagram.DesignView.DocumentChanged += new CChangedEventHandler(this.DesignView_DocumentChanged);
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(this.DesignView_SelectionChangedEvent);

@@ -1,8 +1,9 @@
 // Stand-in for DevExpress (DevExpress.XtraGrid.Views.Grid): GridView, a table view drawn by a DataGridView in
 // virtual mode. It shows the rows of the grid's data source in its visible columns, keeps the focused row and
 // column and the selection, raises the style and custom draw events while it paints, and edits a cell through
-// the cell's repository editor (CustomRowCellEdit, else the column's ColumnEdit, else a text box) placed over the
-// cell; a check editor toggles on click. Also its options, event args, enums and the popup menu of the headers.
+// the cell's repository editor (CustomRowCellEdit, else the column's ColumnEdit, else a text or check edit) placed
+// over the cell; a check editor gets the press that opens it. Also its options, event args, enums and the popup
+// menu of the headers.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -850,7 +851,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowAutoFilterRowItem { get; set; } = true;
         public bool ShowDateTimeGroupIntervalItems { get; set; } = true;
         public bool ShowGroupSortSummaryItems { get; set; } = true;
-        public bool ShowAddNewSummaryItem { get; set; } = true;
+        public DefaultBoolean ShowAddNewSummaryItem { get; set; }
         public bool ShowSplitItem { get; set; } = true;
     }
 
@@ -875,10 +876,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal void AddColumnItems(GridColumn column)
         {
             if (column == null) return;
-            Items.Add(new DXMenuItem("Sort Ascending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Ascending); }));
-            Items.Add(new DXMenuItem("Sort Descending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Descending); }));
-            Items.Add(new DXMenuItem("Clear Sorting", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.None); }));
-            Items.Add(new DXMenuItem("Best Fit", delegate { column.BestFit(); }) { BeginGroup = true });
+            if (View.OptionsCustomization.AllowSort && column.OptionsColumn.AllowSort != DefaultBoolean.False)
+            {
+                Items.Add(new DXMenuItem("Sort Ascending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Ascending); }));
+                Items.Add(new DXMenuItem("Sort Descending", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.Descending); }));
+                Items.Add(new DXMenuItem("Clear Sorting", delegate { Sort(column, DevExpress.Data.ColumnSortOrder.None); }));
+            }
+            Items.Add(new DXMenuItem("Best Fit", delegate { column.BestFit(); }) { BeginGroup = Items.Count > 0 });
         }
         void Sort(GridColumn column, DevExpress.Data.ColumnSortOrder order)
         {
