@@ -473,6 +473,565 @@ namespace RENRITIA.JALLAZO
                 w.Float(EnumAttrType.Delay_value, (float)d.Delay_Value, d.Mask_Delay_Value[0]);
                 w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
             }
+            else if (data is DataEq) PackAttrBandParametric((DataEq)data, w, isPrivate);
+            else if (data is DataOctave) PackAttrOctave((DataOctave)data, w, isPrivate);
+            else if (data is DataFeedback) PackAttrFeedback((DataFeedback)data, w, isPrivate);
+            else if (data is DataHighLowPass) PackAttrHighLowPass((DataHighLowPass)data, w, isPrivate);
+            else if (data is DataShelf) PackAttrShelf((DataShelf)data, w, isPrivate);
+            else if (data is DataAllPass) PackAttrAllPass((DataAllPass)data, w, isPrivate);
+            else if (data is DataLeveler) PackAttrLeveler((DataLeveler)data, w, isPrivate);
+            else if (data is DataComplimiter) PackAttrComplimiter((DataComplimiter)data, w, isPrivate);
+            else if (data is DataNoiseGate) PackAttrNoiseGate((DataNoiseGate)data, w, isPrivate);
+            else if (data is DataRouter) PackAttrRouter((DataRouter)data, w, isPrivate);
+            else if (data is DataSource) PackAttrSource((DataSource)data, w, isPrivate);
+            else if (data is DataSignal) PackAttrSignal((DataSignal)data, w, isPrivate);
+            else if (data is DataPeak) PackAttrPeak((DataPeak)data, w, isPrivate);
+            else if (data is DataRMS) PackAttrRms((DataRMS)data, w, isPrivate);
+            else if (data is DataLogicMeter) PackAttrLogicMeter((DataLogicMeter)data, w, isPrivate);
+            else if (data is DataTone) PackAttrTone((DataTone)data, w, isPrivate);
+            else if (data is DataNoise) PackAttrNoise((DataNoise)data, w, isPrivate);
+            else if (data is DataLogicGate) PackAttrLogicGate((DataLogicGate)data, w, isPrivate);
+            else if (data is DataLogicDelay) PackAttrLogicDelay((DataLogicDelay)data, w, isPrivate);
+            else if (data is DataCrossover) PackAttrCrossover((DataCrossover)data, w, isPrivate);
+            else if (data is DataDucker) PackAttrDucker((DataDucker)data, w, isPrivate);
+            else if (data is DataAnc) PackAttrAnc((DataAnc)data, w, isPrivate);
+            else if (data is DataAgc) PackAttrAgc((DataAgc)data, w, isPrivate);
+            else if (data is DataStandard) PackAttrStandard((DataStandard)data, w, isPrivate);
+            else if (data is DataAuto) PackAttrAuto((DataAuto)data, w, isPrivate);
+            else if (data is DataAutoGainSharing) PackAttrAutoGainSharing((DataAutoGainSharing)data, w, isPrivate);
+            else if (data is DataMatrix)
+                PackAttrMatrix((DataMatrix)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay);
+            else if (data is DataMatrixStereo)
+                PackAttrMatrixStereo((DataMatrixStereo)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay_Stereo);
+        }
+
+        /// <summary>Per way its output on/off, level and polarity; per band edge its cutoff and slope.</summary>
+        private static void PackAttrCrossover(DataCrossover d, CAttrWriter w, bool isPrivate)
+        {
+            int ways = d.Mask_Output.Length;
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Input_Identifier, d.Input_Identifier);
+                for (int i = 0; i < ways; i++)
+                    w.String((EnumAttrType)(3249 + i), d.Output_Identifier[i]);
+                return;
+            }
+            w.Bool(EnumAttrType.Input, d.Input, d.Mask_Input[0]);
+            w.Float(EnumAttrType.Input_Level_dB, (float)d.Input_Level_dB, d.Mask_Input_Level_dB[0]);
+            for (int i = 0; i < ways; i++)
+            {
+                w.Bool((EnumAttrType)(2170 + i), d.Output[i], d.Mask_Output[i]);
+                w.Float((EnumAttrType)(2174 + i), (float)d.Output_Level_dB[i], d.Mask_Output_Level_dB[i]);
+                w.Bool((EnumAttrType)(2178 + i), d.Output_Polarity[i], d.Mask_Output_Polarity[i]);
+            }
+            for (int i = 0; i < d.Mask_Cutoff_Frequency.Length; i++)
+            {
+                w.Float((EnumAttrType)(2158 + i), (float)d.Cutoff_Frequency[i], d.Mask_Cutoff_Frequency[i]);
+                w.Byte((EnumAttrType)(2164 + i), (byte)CRepositoryLib.Instance.IndexOfEnum(d.Filter_Type_Slope[i], DT._enum_Filter_Type_Slope2), d.Mask_Filter_Type_Slope[i]);
+            }
+            w.Bool(EnumAttrType.Synchronize_crossovers, d.Synchronize_crossovers, d.Mask_Synchronize_crossovers[0]);
+        }
+
+        private static void PackAttrDucker(DataDucker d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Input_Identifier, d.Input_Identifier);
+                w.String(EnumAttrType.Sense_Identifier, d.Sense_Identifier);
+                w.String(EnumAttrType.Ctrl_In_Identifier, d.Ctrl_In_Identifier);
+                w.String(EnumAttrType.Ctrl_Out_Identifier, d.Ctrl_Out_Identifier);
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Input, d.Input, d.Mask_Input[0]);
+            w.Float(EnumAttrType.Input_Level_dB, (float)d.Input_Level_dB, d.Mask_Input_Level_dB[0]);
+            w.Bool(EnumAttrType.Sense_Level, d.Sense_Level, d.Mask_Sense_Level[0]);
+            w.Float(EnumAttrType.Sense_Level_dB, (float)d.Sense_Level_dB, d.Mask_Sense_Level_dB[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Float(EnumAttrType.Ducking_Level_dB, (float)d.Ducking_Level_dB, d.Mask_Ducking_Level_dB[0]);
+            w.Float(EnumAttrType.Attack_Time_ms, (float)d.Attack_Time_ms, d.Mask_Attack_Time_ms[0]);
+            w.Float(EnumAttrType.Release_Time_ms, (float)d.Release_Time_ms, d.Mask_Release_Time_ms[0]);
+            w.Bool(EnumAttrType.Enable_Logic_In, d.Enable_Logic_In, d.Mask_Enable_Logic_In[0]);
+            w.Bool(EnumAttrType.Invert_Logic_In, d.Invert_Logic_In, d.Mask_Invert_Logic_In[0]);
+            w.Bool(EnumAttrType.Enable_Logic_Out, d.Enable_Logic_Out, d.Mask_Enable_Logic_Out[0]);
+            w.Bool(EnumAttrType.Invert_Logic_Out, d.Invert_Logic_Out, d.Mask_Invert_Logic_Out[0]);
+            w.Bool(EnumAttrType.Mix_Sense, d.Mix_Sense, d.Mask_Mix_Sense[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrAnc(DataAnc d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Program_Label, d.Program_Label);
+                w.String(EnumAttrType.Program_Identifier, d.Program_Identifier);
+                w.String(EnumAttrType.Ambient_Label, d.Ambient_Label);
+                w.String(EnumAttrType.Ambient_Identifier, d.Ambient_Identifier);
+                w.String(EnumAttrType.Gain_Label, d.Gain_Label);
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Program_Mute, d.Program_Mute, d.Mask_Program_Mute[0]);
+            w.Float(EnumAttrType.Program_Level, (float)d.Program_Level, d.Mask_Program_Level[0]);
+            w.Bool(EnumAttrType.Ambient_Mute, d.Ambient_Mute, d.Mask_Ambient_Mute[0]);
+            w.Float(EnumAttrType.Ambient_Level, (float)d.Ambient_Level, d.Mask_Ambient_Level[0]);
+            w.Float(EnumAttrType.Ambient_Threshold, (float)d.Ambient_Threshold, d.Mask_Ambient_Threshold[0]);
+            w.Float(EnumAttrType.Ambient_Response_Time, (float)d.Ambient_Response_Time, d.Mask_Ambient_Response_Time[0]);
+            w.Float(EnumAttrType.Minimum_Gain, (float)d.Minimum_Gain, d.Mask_Minimum_Gain[0]);
+            w.Float(EnumAttrType.Maximum_Gain, (float)d.Maximum_Gain, d.Mask_Maximum_Gain[0]);
+            w.Float(EnumAttrType.Gain_Ratio, (float)d.Gain_Ratio, d.Mask_Gain_Ratio[0]);
+            w.Float(EnumAttrType.Time, (float)d.Time, d.Mask_Time[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrAgc(DataAgc d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Input_Identifier, d.Input_Identifier);
+                w.String(EnumAttrType.AGC_SideChain_Identifier, d.SideChain_Identifier);
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Float(EnumAttrType.AGC_Target_Level, (float)d.Target_Level, d.Mask_Target_Level[0]);
+            w.Float(EnumAttrType.AGC_Minimum_Threshold, (float)d.Minimum_Threshold, d.Mask_Minimum_Threshold[0]);
+            w.Int(EnumAttrType.AGC_Hold_Time, (int)d.Hold_Time, d.Mask_Hold_Time[0]);
+            w.Float(EnumAttrType.AGC_Maximum_Attenuation, (float)d.Maximum_Attenuation, d.Mask_Maximum_Attenuation[0]);
+            w.Float(EnumAttrType.AGC_Maximum_Gain, (float)d.Maximum_Gain, d.Mask_Maximum_Gain[0]);
+            w.Float(EnumAttrType.AGC_Maximum_Gain_Adjustment_Rate, (float)d.Maximum_Gain_Adjustment_Rate, d.Mask_Maximum_Gain_Adjustment_Rate[0]);
+            w.Bool(EnumAttrType.AGC_Limiter, d.Limiter, d.Mask_Limiter[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+            w.Bool(EnumAttrType.AGC_Speech, d.Speech, d.Mask_Speech[0]);
+            w.Float(EnumAttrType.AGC_Minimum_SNR, (float)d.Minimum_SNR, d.Mask_Minimum_SNR[0]);
+        }
+
+        private static void PackAttrBandParametric(DataEq d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < d.ChannelCount; i++)
+                    w.String((EnumAttrType)(1996 + i), d.Channel_Identifiers[i]);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i], d.Mask_Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(41 + i), (float)d.Bandwidth_octaves[i], d.Mask_Bandwidth_octaves[i]);
+                w.Float((EnumAttrType)(2253 + i), (float)d.Filter_Gain_dB[i], d.Mask_Filter_Gain_dB[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+        }
+
+        /// <summary>The centre frequencies have no mask: a preset always holds them.</summary>
+        private static void PackAttrOctave(DataOctave d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(2253 + i), (float)d.Filter_Gain_dB[i], d.Mask_Filter_Gain_dB[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+        }
+
+        private static void PackAttrFeedback(DataFeedback d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i], d.Mask_Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(2253 + i), (float)d.Filter_Gain_dB[i], d.Mask_Filter_Gain_dB[i]);
+                w.Float((EnumAttrType)(41 + i), (float)d.Bandwidth_octaves[i], d.Mask_Bandwidth_octaves[i]);
+                w.Bool((EnumAttrType)(2318 + i), d.Fix_Band[i], d.Mask_Fix_Band[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Fix_All_Bands, d.Fix_All, d.Mask_Fix_All[0]);
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+            w.Float(EnumAttrType.Max_Depth_dB, (float)d.Max_Depth_dB, d.Mask_Max_Depth_dB[0]);
+            w.Bool(EnumAttrType.Width_1, d.Width, d.Mask_Width[0]);
+        }
+
+        private static void PackAttrHighLowPass(DataHighLowPass d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            w.Float(EnumAttrType.Cutoff_Frequency, (float)d.Cutoff_Frequency, d.Mask_Cutoff_Frequency[0]);
+            w.Byte(EnumAttrType.Filter_Type_Slope, (byte)CRepositoryLib.Instance.IndexOfEnum(d.Filter_Type_Slope, DT._enum_Filter_Type_Slope2), d.Mask_Filter_Type_Slope[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrShelf(DataShelf d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            w.Float(EnumAttrType.Cutoff_Frequency, (float)d.Cutoff_Frequency, d.Mask_Cutoff_Frequency[0]);
+            w.Float(EnumAttrType.Filter_Gain_dB, (float)d.Gain, d.Mask_Gain[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrAllPass(DataAllPass d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Channel_Identifier, d.Channel_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Float((EnumAttrType)(139 + i), (float)d.Center_Frequence_HZ[i], d.Mask_Center_Frequence_HZ[i]);
+                w.Float((EnumAttrType)(41 + i), (float)d.Bandwidth_octaves[i], d.Mask_Bandwidth_octaves[i]);
+                w.Bool((EnumAttrType)(107 + i), d.Bypass_Band[i], d.Mask_Bypass_Band[i]);
+            }
+            w.Bool(EnumAttrType.Bypass_All, d.Bypass_All, d.Mask_Bypass_All[0]);
+        }
+
+        private static void PackDynamicsLabels(string meter, string channel, string output, CAttrWriter w)
+        {
+            w.String(EnumAttrType.Meter_Label, meter);
+            w.String(EnumAttrType.Channel_Identifier, channel);
+            w.String(EnumAttrType.Output_Identifier, output);
+        }
+
+        private static void PackAttrLeveler(DataLeveler d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackDynamicsLabels(d.Meter_Label, d.Channel_Identifier, d.Output_Identifier, w);
+                return;
+            }
+            w.Float(EnumAttrType.Response_Time_ms, (float)d.Response_Time_ms, d.Mask_Response_Time_ms[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrComplimiter(DataComplimiter d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackDynamicsLabels(d.Meter_Label, d.Channel_Identifier, d.Output_Identifier, w);
+                return;
+            }
+            w.Float(EnumAttrType.Attack_Time_ms, (float)d.Attack_Time_ms, d.Mask_Attack_Time_ms[0]);
+            w.Float(EnumAttrType.Release_Time_ms, (float)d.Release_Time_ms, d.Mask_Release_Time_ms[0]);
+            w.Float(EnumAttrType.Compression_Ratio, (float)d.Compression_Ratio, d.Mask_Compression_Ratio[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        private static void PackAttrNoiseGate(DataNoiseGate d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackDynamicsLabels(d.Meter_Label, d.Channel_Identifier, d.Output_Identifier, w);
+                return;
+            }
+            w.Float(EnumAttrType.Attack_Time_ms, (float)d.Attack_Time_ms, d.Mask_Attack_Time_ms[0]);
+            w.Float(EnumAttrType.Release_Time_ms, (float)d.Release_Time_ms, d.Mask_Release_Time_ms[0]);
+            w.Float(EnumAttrType.Threshold_dB, (float)d.Threshold_dB, d.Mask_Threshold_dB[0]);
+            w.Bool(EnumAttrType.Bypass, d.Bypass, d.Mask_Bypass[0]);
+        }
+
+        /// <summary>The input (2546 on) and output (3249 on) identifiers, at most 32 each.</summary>
+        private static void PackIdentifiers(string[] inputs, string[] outputs, CAttrWriter w)
+        {
+            for (int i = 0; i < 32 && i < inputs.Length; i++)
+                w.String((EnumAttrType)(2546 + i), inputs[i]);
+            for (int i = 0; i < 32 && i < outputs.Length; i++)
+                w.String((EnumAttrType)(3249 + i), outputs[i]);
+        }
+
+        /// <summary>One int32 per input from attr on, bit j set where its crosspoint to output j is on.</summary>
+        private static void PackStates(Boolss states, int n, int m, int attr, CAttrWriter w)
+        {
+            for (int i = 0; i < n && i < 32; i++)
+            {
+                int on = 0;
+                for (int j = 0; j < m; j++)
+                    if (states[i, j]) on |= 1 << j;
+                w.Int((EnumAttrType)(attr + i), on);
+            }
+        }
+
+        private static void PackAttrRouter(DataRouter d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackIdentifiers(d.InputIdentifier, d.OutputIdentifier, w);
+            else
+                PackStates(d.On, d.N, d.M, 3434, w);
+        }
+
+        private static void PackAttrAuto(DataAuto d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_Identifier, d.Output_Identifier, w);
+                for (int i = 0; i < 32 && i < d.Ctrl_Out_Identifier.Length; i++)
+                    w.String((EnumAttrType)(2214 + i), d.Ctrl_Out_Identifier[i]);
+                w.String(EnumAttrType.Mix_Identifier, d.Mix_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Mix_Output, d.Mix_Output, d.Mask_Mix_Output[0]);
+            w.Float(EnumAttrType.Mix_Level, (float)d.Mix_Level, d.Mask_Mix_Level[0]);
+            w.Byte(EnumAttrType.Mic_Logic, (byte)CRepositoryLib.Instance.IndexOfEnum(d.Mic_Logic, DT._enum_Mic_Logic));
+            w.Bool(EnumAttrType.OML_Enabled, d.OML_Enabled);
+            w.Bool(EnumAttrType.Logic_Outs_Follow, d.Logic_Outs_Follow);
+            w.Byte(EnumAttrType.OML_Max_Open_Mics, (byte)d.OML_Max_Open_Mics);
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Bool((EnumAttrType)(2482 + i), d.Input[i], d.Mask_Input[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)d.Input_Level_dB[i], d.Mask_Input_Level_dB[i]);
+                w.Bool((EnumAttrType)(1836 + i), d.Level_State[i], d.Mask_Level_State[i]);
+                w.Byte((EnumAttrType)(972 + i), (byte)CRepositoryLib.Instance.IndexOfEnum(d.Direct_Output[i], DT._enum_Direct_Output));
+                w.Bool((EnumAttrType)(1868 + i), d.Manual[i]);
+                w.Bool((EnumAttrType)(1900 + i), d.NOM_Gain_Enable[i]);
+                w.Float((EnumAttrType)(1932 + i), (float)d.Off_Attenuation_dB[i]);
+                w.Float((EnumAttrType)(1004 + i), (float)d.Gate_Hold_Time[i]);
+            }
+            for (int i = 0; i < d.LogicOutCount; i++)
+            {
+                w.Byte((EnumAttrType)(3569 + i), (byte)CRepositoryLib.Instance.IndexOfEnum(d.Logic_Output[i], DT._enum_Logic));
+                w.Bool((EnumAttrType)(2677 + i), d.Inverted[i]);
+            }
+        }
+
+        private static void PackAttrAutoGainSharing(DataAutoGainSharing d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_Identifier, d.DirectOutput_Identifier, w);
+                w.String(EnumAttrType.Mix_Identifier, d.Mix_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.GSAutoM_Mix_Muted, d.Mix_Muted, d.Mask_Mix_Muted[0]);
+            w.Float(EnumAttrType.GSAutoM_Mix_Level, (float)d.Mix_Level, d.Mask_Mix_Level[0]);
+            w.Float(EnumAttrType.GSAutoM_Mix_LevelMax, (float)d.Mix_LevelMax);
+            w.Float(EnumAttrType.GSAutoM_Mix_LevelMin, (float)d.Mix_LevelMin);
+            w.Byte(EnumAttrType.GSAutoM_Gain_Resp_Time, (byte)d.Gain_Resp_Time);
+            w.Float(EnumAttrType.GSAutoM_Mic_Isolation, (float)d.Mic_Isolation);
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Bool((EnumAttrType)(4169 + i), d.InputMuted[i], d.Mask_InputMuted[i]);
+                w.Bool((EnumAttrType)(4201 + i), d.State[i], d.Mask_State[i]);
+                w.Bool((EnumAttrType)(4233 + i), d.DirectOutput_Muted[i]);
+                w.Float((EnumAttrType)(4265 + i), (float)d.DirectOutput_Level[i]);
+                w.Float((EnumAttrType)(4297 + i), (float)d.DirectOutput_LevelMax[i]);
+                w.Float((EnumAttrType)(4329 + i), (float)d.DirectOutput_LevelMin[i]);
+            }
+        }
+
+        /// <summary>The mixers' inputs (on, level) and outputs (on, level).</summary>
+        private static void PackMixerInOut(int n, int m, Bools inputs, bool[] maskInputs, Decimals inputLevels, bool[] maskInputLevels,
+            Bools outputs, bool[] maskOutputs, Decimals outputLevels, bool[] maskOutputLevels, CAttrWriter w)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                w.Bool((EnumAttrType)(2482 + i), inputs[i], maskInputs[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)inputLevels[i], maskInputLevels[i]);
+            }
+            for (int i = 0; i < m; i++)
+            {
+                w.Bool((EnumAttrType)(3185 + i), outputs[i], maskOutputs[i]);
+                w.Float((EnumAttrType)(3217 + i), (float)outputLevels[i], maskOutputLevels[i]);
+            }
+        }
+
+        /// <summary>A crosspoint table: its on/off states, then crosspoint (i, j) at valueAttr + 24 i + j.</summary>
+        private static void PackCrosspoints(Boolss states, Decimalss values, bool[][] masks, int n, int m, int stateAttr, int valueAttr, CAttrWriter w)
+        {
+            PackStates(states, n, m, stateAttr, w);
+            for (int i = 0; i < n; i++)
+                for (int j = 0; j < m; j++)
+                    w.Float((EnumAttrType)(valueAttr + i * 24 + j), (float)values[i, j], masks[i][j]);
+        }
+
+        private static void PackAttrStandard(DataStandard d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
+                return;
+            }
+            PackMixerInOut(d.N, d.M, d.Input_I, d.Mask_Input_I, d.Input_I_Level_dB, d.Mask_Input_I_Level_dB,
+                d.Output_I, d.Mask_Output_I, d.Output_I_Level_dB, d.Mask_Output_I_Level_dB, w);
+            PackStates(d.Level_State, d.N, d.M, 1836, w);
+        }
+
+        private static void PackAttrMatrix(DataMatrix d, CAttrWriter w, bool isPrivate, bool withDelay)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
+                return;
+            }
+            PackMixerInOut(d.N, d.M, d.Input_I, d.Mask_Input_I, d.Input_I_Level_dB, d.Mask_Input_I_Level_dB,
+                d.Output_I, d.Mask_Output_I, d.Output_I_Level_dB, d.Mask_Output_I_Level_dB, w);
+            PackCrosspoints(d.Level_State, d.Level_dB, d.Mask_Level_dB, d.N, d.M, 1836, 1068, w);
+            if (withDelay)
+                PackCrosspoints(d.Delay_State, d.Delay, d.Mask_Delay, d.N, d.M, 940, 172, w);
+        }
+
+        /// <summary>The stereo matrices add a pan per input.</summary>
+        private static void PackAttrMatrixStereo(DataMatrixStereo d, CAttrWriter w, bool isPrivate, bool withDelay)
+        {
+            if (isPrivate)
+            {
+                PackIdentifiers(d.Input_I_Identifier, d.Output_I_Identifier, w);
+                return;
+            }
+            PackMixerInOut(d.N, d.M, d.Input_I, d.Mask_Input_I, d.Input_I_Level_dB, d.Mask_Input_I_Level_dB,
+                d.Output_I, d.Mask_Output_I, d.Output_I_Level_dB, d.Mask_Output_I_Level_dB, w);
+            for (int i = 0; i < d.N; i++)
+                w.Float((EnumAttrType)(2514 + i), (float)d.Input_I_Pan[i], d.Mask_Input_I_Pan[i]);
+            PackCrosspoints(d.Level_State, d.Level_dB, d.Mask_Level_dB, d.N, d.M, 1836, 1068, w);
+            if (withDelay)
+                PackCrosspoints(d.Delay_State, d.Delay, d.Mask_Delay, d.N, d.M, 940, 172, w);
+        }
+
+        /// <summary>A stereo selector stores its left (stereo) and right choices as two bytes.</summary>
+        private static void PackAttrSource(DataSource d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < d.N; i++)
+                    w.String((EnumAttrType)(2906 + i), d.Source_Label[i]);
+                for (int i = 0; i < 32 && i < d.InputIdentifier.Length; i++)
+                    w.String((EnumAttrType)(2546 + i), d.InputIdentifier[i]);
+                w.String(EnumAttrType.Output_Identifier, d.OutputIdentifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+                w.Float((EnumAttrType)(2710 + i), (float)d.Level_dB[i], d.Mask_Level_dB[i]);
+            DataSourceStereo stereo = d as DataSourceStereo;
+            if (stereo == null)
+                w.Byte(EnumAttrType.Selected_Source, d.Selected_Source, d.Mask_Selected_Source[0]);
+            else
+            {
+                w.Byte((EnumAttrType)3601, (byte)stereo.Selected_Source_Stereo, d.Mask_Selected_Source[0]);
+                w.Byte((EnumAttrType)3602, (byte)stereo.Selected_Source_Right, d.Mask_Selected_Source[0]);
+            }
+        }
+
+        private static void PackMeterLabels(string[] labels, string[] identifiers, int n, CAttrWriter w)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                w.String((EnumAttrType)(2906 + i), labels[i]);
+                w.String((EnumAttrType)(1996 + i), identifiers[i]);
+            }
+        }
+
+        private static void PackAttrSignal(DataSignal d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+            else
+                for (int i = 0; i < d.N; i++)
+                    w.Float((EnumAttrType)(3474 + i), (float)d.Threshold_dB[i], d.Mask_Threshold_dB[i]);
+        }
+
+        private static void PackAttrPeak(DataPeak d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+            else
+                for (int i = 0; i < d.N; i++)
+                {
+                    w.Float((EnumAttrType)(2386 + i), (float)d.Hold_Time_ms[i], d.Mask_Hold_Time_ms[i]);
+                    w.Bool((EnumAttrType)(3288 + i), d.Peak_Hold[i], d.Mask_Peak_Hold[i]);
+                    w.Bool((EnumAttrType)(2418 + i), d.Indefinite_Peak_Hold[i], d.Mask_Indefinite_Peak_Hold[i]);
+                }
+        }
+
+        private static void PackAttrRms(DataRMS d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+            else
+                for (int i = 0; i < d.N; i++)
+                {
+                    w.Float((EnumAttrType)(2386 + i), (float)d.Hold_Time_ms[i], d.Mask_Hold_Time_ms[i]);
+                    w.Bool((EnumAttrType)(3402 + i), d.RMS_Hold[i], d.Mask_RMS_Hold[i]);
+                    w.Bool((EnumAttrType)(2450 + i), d.Indefinite_RMS_Hold[i], d.Mask_Indefinite_RMS_Hold[i]);
+                }
+        }
+
+        private static void PackAttrLogicMeter(DataLogicMeter d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+                PackMeterLabels(d.Meter_Label, d.Channel_Identifier, d.N, w);
+        }
+
+        /// <summary>The sweep's start and stop share the frequency's mask.</summary>
+        private static void PackAttrTone(DataTone d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Mute, d.Mute, d.Mask_Mute[0]);
+            w.Float(EnumAttrType.Level_dBu, (float)d.Level_dBu, d.Mask_Level_dBu[0]);
+            w.Float(EnumAttrType.Frequency_HZ, (float)d.Frequency_HZ, d.Mask_Frequency_HZ[0]);
+            w.Bool(EnumAttrType.Sweep, d.Sweep, d.Mask_Sweep[0]);
+            w.Float(EnumAttrType.Start_Frequency_HZ, (float)d.Start_Frequency_HZ, d.Mask_Frequency_HZ[0]);
+            w.Float(EnumAttrType.Stop_Frequency_HZ, (float)d.Stop_Frequency_HZ, d.Mask_Frequency_HZ[0]);
+            w.Byte(EnumAttrType.Sweep_Interval, (byte)CRepositoryLib.Instance.IndexOfEnum(d.Sweep_Interval, DT._enum_Sweep_Interval), d.Mask_Sweep_Interval[0]);
+            w.Float(EnumAttrType.Time_Interval, (float)d.Time_Interval, d.Mask_Time_Interval[0]);
+        }
+
+        private static void PackAttrNoise(DataNoise d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                w.String(EnumAttrType.Output_Identifier, d.Output_Identifier);
+                return;
+            }
+            w.Bool(EnumAttrType.Mute, d.Mute, d.Mask_Mute[0]);
+            w.Float(EnumAttrType.Level_dBu, (float)d.Level_dBu, d.Mask_Level_dBu[0]);
+        }
+
+        private static void PackAttrLogicGate(DataLogicGate d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < d.N; i++)
+                    w.String((EnumAttrType)(2028 + i), d.Channel_Label[i]);
+                w.String(EnumAttrType.Ctrl_Out_Identifier, d.Ctrl_Out_Identifier);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+                w.Bool((EnumAttrType)(1964 + i), d.Channel_State[i], d.Mask_Channel_State[i]);
+        }
+
+        private static void PackAttrLogicDelay(DataLogicDelay d, CAttrWriter w, bool isPrivate)
+        {
+            for (int i = 0; i < d.N; i++)
+            {
+                if (isPrivate)
+                {
+                    w.String((EnumAttrType)(1996 + i), d.Channel_Identifier[i]);
+                    continue;
+                }
+                w.Int((EnumAttrType)(3153 + i), (int)d.On_Delay[i], d.Mask_On_Delay[i]);
+                w.Int((EnumAttrType)(3057 + i), (int)d.Off_Delay[i], d.Mask_Off_Delay[i]);
+                w.Bool((EnumAttrType)(74 + i), d.Bypass[i], d.Mask_Bypass[i]);
+            }
         }
 
         /// <summary>
