@@ -500,6 +500,12 @@ namespace RENRITIA.JALLAZO
             else if (data is DataAgc) PackAttrAgc((DataAgc)data, w, isPrivate);
             else if (data is DataStandard) PackAttrStandard((DataStandard)data, w, isPrivate);
             else if (data is DataAuto) PackAttrAuto((DataAuto)data, w, isPrivate);
+            else if (data is DataPassThrough) PackAttrPassThrough((DataPassThrough)data, w, isPrivate);
+            else if (data is DataPresetBtn) PackAttrPresetBtn((DataPresetBtn)data, w, isPrivate);
+            else if (data is DataGpioSelect) PackAttrGpioSelect((DataGpioSelect)data, w, isPrivate);
+            else if (data is DataGpioVolume) PackAttrGpioVolume((DataGpioVolume)data, w, isPrivate);
+            else if (data is DataGpioLogicOutput) PackAttrGpioLogicOutput((DataGpioLogicOutput)data, w, isPrivate);
+            else if (data is DataCP8000) PackAttrCP8000((DataCP8000)data, w, isPrivate);
             else if (data is DataAutoGainSharing) PackAttrAutoGainSharing((DataAutoGainSharing)data, w, isPrivate);
             else if (data is DataMatrix)
                 PackAttrMatrix((DataMatrix)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay);
@@ -1006,6 +1012,69 @@ namespace RENRITIA.JALLAZO
             }
             w.Bool(EnumAttrType.Mute, d.Mute, d.Mask_Mute[0]);
             w.Float(EnumAttrType.Level_dBu, (float)d.Level_dBu, d.Mask_Level_dBu[0]);
+        }
+
+        private static void PackAttrPassThrough(DataPassThrough d, CAttrWriter w, bool isPrivate)
+        {
+            if (!isPrivate)
+                w.Int(EnumAttrType.Number, (int)d.PassThroughID);
+            else
+                for (int i = 0; i < d.N; i++)
+                    w.String((EnumAttrType)(1996 + i), d.Channel_Identifier[i]);
+        }
+
+        /// <summary>Each button's preset ID (0 for none); the loader binds them to the presets.</summary>
+        private static void PackAttrPresetBtn(DataPresetBtn d, CAttrWriter w, bool isPrivate)
+        {
+            for (int i = 0; i < d.N; i++)
+            {
+                if (isPrivate)
+                    w.String((EnumAttrType)(2182 + i), d.Ctrl_In_Identifier[i]);
+                else
+                    w.Short((EnumAttrType)(3330 + i), d.GetPresetID(i));
+            }
+        }
+
+        private static void PackAttrGpioSelect(DataGpioSelect d, CAttrWriter w, bool isPrivate)
+        {
+            if (!isPrivate)
+                w.Byte(EnumAttrType.GPIO_ID, (byte)d.GpioID);
+            else
+                for (int i = 0; i < 8 && i < d.Ctrl_Out_Identifier.Length; i++)
+                    w.String((EnumAttrType)(2246 + i), d.Ctrl_Out_Identifier[i]);
+        }
+
+        private static void PackAttrGpioVolume(DataGpioVolume d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate) return;
+            w.Byte(EnumAttrType.GPIO_ID, (byte)d.GpioID);
+            w.Byte(EnumAttrType.InstanceID, (byte)d.Instance_ID);
+            w.Short(EnumAttrType.AttrType, (short)d.ChannelAttrType);
+        }
+
+        private static void PackAttrGpioLogicOutput(DataGpioLogicOutput d, CAttrWriter w, bool isPrivate)
+        {
+            for (int i = 0; i < d.N; i++)
+            {
+                if (isPrivate)
+                    w.String((EnumAttrType)(2182 + i), d.Ctrl_In_Identifier[i]);
+                else
+                    w.Byte((EnumAttrType)(3623 + i), (byte)d.GpioIDs[i]);
+            }
+        }
+
+        /// <summary>The panel's select and volume GPIOs, and per volume channel its target.</summary>
+        private static void PackAttrCP8000(DataCP8000 d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate) return;
+            w.Byte(EnumAttrType.GPIO_ID, (byte)d.SelectGpioID);
+            w.Byte((EnumAttrType)3624, (byte)d.VolumeGpioID);
+            for (int i = 0; i < 6 && i < d.Instance_IDs.Length; i++)
+                w.Byte((EnumAttrType)(3643 + i), (byte)d.Instance_IDs[i]);
+            for (int i = 0; i < 6 && i < d.ChannelAttrTypes.Length; i++)
+                w.Short((EnumAttrType)(3649 + i), (short)d.ChannelAttrTypes[i]);
+            w.Byte(EnumAttrType.CP8000_Select, (byte)d.Select);
+            w.Bool(EnumAttrType.CP8000_MuteAfterStart, d.MuteAfterStart);
         }
 
         /// <summary>Only the flip-flop and the logic state hold channel states and labels.</summary>

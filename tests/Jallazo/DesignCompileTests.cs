@@ -46,6 +46,7 @@ namespace Tests.Jallazo
                 matrix.Delay[0, 1] = 12.5m;
                 Insert<DataMatrixStereo>(saved, EnumModuleType.Mixer_Matrix_Stereo).Level_dB[0, 0] = -3m;
                 Insert<DataAuto>(saved, EnumModuleType.Mixer_Auto).Mix_Level = -10m;
+                Insert<DataLevel>(saved, EnumModuleType.Control_Level_ganged).Level_dB[0] = -20m;
 
                 byte[] blob = CDesignCompile.PackDesign(saved);
                 ControlDesignView opened = new ControlDesignView { Dock = DockStyle.Fill };
@@ -67,6 +68,7 @@ namespace Tests.Jallazo
                 Assert.Equal(12.5m, matrix.Delay[0, 1]);
                 Assert.Equal(-3m, Find<DataMatrixStereo>(opened, EnumModuleType.Mixer_Matrix_Stereo).Level_dB[0, 0]);
                 Assert.Equal(-10m, Find<DataAuto>(opened, EnumModuleType.Mixer_Auto).Mix_Level);
+                Assert.Equal(-20m, Find<DataLevel>(opened, EnumModuleType.Control_Level_ganged).Level_dB[0]);
             }
         }
     }
