@@ -501,6 +501,14 @@ namespace RENRITIA.JALLAZO
             else if (data is DataStandard) PackAttrStandard((DataStandard)data, w, isPrivate);
             else if (data is DataAuto) PackAttrAuto((DataAuto)data, w, isPrivate);
             else if (data is DataPassThrough) PackAttrPassThrough((DataPassThrough)data, w, isPrivate);
+            else if (data is DataDmInput) PackAttrDmInput((DataDmInput)data, w, isPrivate);
+            else if (data is DataDmOutput) PackAttrDmOutput((DataDmOutput)data, w, isPrivate);
+            else if (data is DataUSBInput) PackAttrUSBInput((DataUSBInput)data, w, isPrivate);
+            else if (data is DataUSBOutput) PackAttrUSBOutput((DataUSBOutput)data, w, isPrivate);
+            else if (data is DataDmAec) PackAttrDmAec((DataDmAec)data, w, isPrivate);
+            else if (data is DataDmAecRef) { if (!isPrivate) w.Byte(EnumAttrType.AEC_Number, (byte)((DataDmAecRef)data).AecNumber); }
+            else if (data is DataDanteIn) PackDanteChannels(((DataDanteIn)data).Channel_Identifier, ((DataDanteIn)data).ChannelNumbers, w, isPrivate);
+            else if (data is DataDanteOut) PackDanteChannels(((DataDanteOut)data).Channel_Identifier, ((DataDanteOut)data).ChannelNumbers, w, isPrivate);
             else if (data is DataPresetBtn) PackAttrPresetBtn((DataPresetBtn)data, w, isPrivate);
             else if (data is DataGpioSelect) PackAttrGpioSelect((DataGpioSelect)data, w, isPrivate);
             else if (data is DataGpioVolume) PackAttrGpioVolume((DataGpioVolume)data, w, isPrivate);
@@ -1012,6 +1020,104 @@ namespace RENRITIA.JALLAZO
             }
             w.Bool(EnumAttrType.Mute, d.Mute, d.Mask_Mute[0]);
             w.Float(EnumAttrType.Level_dBu, (float)d.Level_dBu, d.Mask_Level_dBu[0]);
+        }
+
+        private static void PackChannelIdentifiers(string[] identifiers, CAttrWriter w)
+        {
+            for (int i = 0; i < identifiers.Length; i++)
+                w.String((EnumAttrType)(1996 + i), identifiers[i]);
+        }
+
+        private static void PackAttrDmInput(DataDmInput d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackChannelIdentifiers(d.Channel_Identifier, w);
+                return;
+            }
+            for (int i = 0; i < d.Mask_Input.Length; i++)
+            {
+                w.Byte((EnumAttrType)(2514 + i), (byte)d.Input_Gain_dB[i], d.Mask_Input_Gain_dB[i]);
+                w.Bool((EnumAttrType)(3320 + i), d.Phantom_Power[i], d.Mask_Phantom_Power[i]);
+                w.Bool((EnumAttrType)(2482 + i), d.Input[i], d.Mask_Input[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)d.Input_Level_dB[i], d.Mask_Input_Level_dB[i]);
+                w.Bool((EnumAttrType)(2677 + i), d.Inverted[i], d.Mask_Inverted[i]);
+            }
+        }
+
+        private static void PackAttrUSBInput(DataUSBInput d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackChannelIdentifiers(d.Channel_Identifier, w);
+                return;
+            }
+            for (int i = 0; i < d.Mask_Input.Length; i++)
+            {
+                w.Bool((EnumAttrType)(2482 + i), d.Input[i], d.Mask_Input[i]);
+                w.Float((EnumAttrType)(2578 + i), (float)d.Input_Level_dB[i], d.Mask_Input_Level_dB[i]);
+                w.Bool((EnumAttrType)(2677 + i), d.Inverted[i], d.Mask_Inverted[i]);
+            }
+        }
+
+        private static void PackAttrDmOutput(DataDmOutput d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackChannelIdentifiers(d.Channel_Identifier, w);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Bool((EnumAttrType)(3185 + i), d.Output[i], d.Mask_Output[i]);
+                w.Float((EnumAttrType)(3281 + i), (float)d.Output_Level_dB[i], d.Mask_Output_Level_dB[i]);
+                w.Bool((EnumAttrType)(2677 + i), d.Inverted[i], d.Mask_Inverted[i]);
+                w.Byte((EnumAttrType)(2352 + i), (byte)d.Full_Scale_dBu[i], d.Mask_Full_Scale_dBu[i]);
+            }
+        }
+
+        private static void PackAttrUSBOutput(DataUSBOutput d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackChannelIdentifiers(d.Channel_Identifier, w);
+                return;
+            }
+            for (int i = 0; i < d.N; i++)
+            {
+                w.Bool((EnumAttrType)(3185 + i), d.Output[i], d.Mask_Output[i]);
+                w.Float((EnumAttrType)(3281 + i), (float)d.Output_Level_dB[i], d.Mask_Output_Level_dB[i]);
+                w.Bool((EnumAttrType)(2677 + i), d.Inverted[i], d.Mask_Inverted[i]);
+            }
+        }
+
+        /// <summary>Per AEC channel (at most 8) its settings, number and source.</summary>
+        private static void PackAttrDmAec(DataDmAec d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                PackChannelIdentifiers(d.Channel_Identifier, w);
+                return;
+            }
+            for (int i = 0; i < 8 && i < d.Mask_Aec_Enabled.Length; i++)
+            {
+                w.Byte((EnumAttrType)(1 + i), (byte)d.Aec_Enabled[i], d.Mask_Aec_Enabled[i]);
+                w.Byte((EnumAttrType)(3041 + i), (byte)d.Noise_Reduction[i], d.Mask_Noise_Reduction[i]);
+                w.Byte((EnumAttrType)(3049 + i), (byte)d.Nonlinear_Processing[i], d.Mask_Nonlinear_Processing[i]);
+                w.Float((EnumAttrType)(3560 + i), (float)d.MinThreshold[i], d.Mask_MinThreshold[i]);
+                w.Byte((EnumAttrType)(4719 + i), (byte)d.AecNumbers[i]);
+                w.Bool((EnumAttrType)(4751 + i), d.IsFromDMInput[i]);
+            }
+        }
+
+        /// <summary>A Dante module stores only labels: its identifiers and its channel numbers.</summary>
+        private static void PackDanteChannels(string[] identifiers, int[] channelNumbers, CAttrWriter w, bool isPrivate)
+        {
+            if (!isPrivate) return;
+            for (int i = 0; i < 10 && i < identifiers.Length; i++)
+                w.String((EnumAttrType)(1996 + i), identifiers[i]);
+            for (int i = 0; i < 64 && i < channelNumbers.Length; i++)
+                w.Int((EnumAttrType)(4784 + i), channelNumbers[i]);
         }
 
         private static void PackAttrPassThrough(DataPassThrough d, CAttrWriter w, bool isPrivate)
