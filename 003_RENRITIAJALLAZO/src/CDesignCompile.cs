@@ -514,6 +514,7 @@ namespace RENRITIA.JALLAZO
             else if (data is DataGpioVolume) PackAttrGpioVolume((DataGpioVolume)data, w, isPrivate);
             else if (data is DataGpioLogicOutput) PackAttrGpioLogicOutput((DataGpioLogicOutput)data, w, isPrivate);
             else if (data is DataCP8000) PackAttrCP8000((DataCP8000)data, w, isPrivate);
+            else if (data is DataCPE8000) PackAttrCPE8000((DataCPE8000)data, w, isPrivate);
             else if (data is DataAutoGainSharing) PackAttrAutoGainSharing((DataAutoGainSharing)data, w, isPrivate);
             else if (data is DataMatrix)
                 PackAttrMatrix((DataMatrix)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay);
@@ -1181,6 +1182,26 @@ namespace RENRITIA.JALLAZO
                 w.Short((EnumAttrType)(3649 + i), (short)d.ChannelAttrTypes[i]);
             w.Byte(EnumAttrType.CP8000_Select, (byte)d.Select);
             w.Bool(EnumAttrType.CP8000_MuteAfterStart, d.MuteAfterStart);
+        }
+
+        /// <summary>The panel's items (at most 32): name, target instance and attribute, logic index.</summary>
+        private static void PackAttrCPE8000(DataCPE8000 d, CAttrWriter w, bool isPrivate)
+        {
+            if (isPrivate)
+            {
+                for (int i = 0; i < d.N; i++)
+                    w.String((EnumAttrType)(2214 + i), d.Ctrl_Out_Identifier[i]);
+                return;
+            }
+            for (int i = 0; i < 32 && i < d.Items.Count; i++)
+            {
+                w.String((EnumAttrType)(4366 + i), d.GetItem(i).ItemName);
+                w.Byte((EnumAttrType)(4430 + i), (byte)d.GetItem(i).InstanceID);
+                w.Short((EnumAttrType)(4462 + i), (short)d.GetItem(i).AttrType);
+                w.Byte((EnumAttrType)(4494 + i), (byte)d.GetItem(i).LogicIndex);
+            }
+            w.String(EnumAttrType.CPE8000_DeviceName, d.DeviceName);
+            w.String(EnumAttrType.CPE8000_SelectText, d.SelectText);
         }
 
         /// <summary>Only the flip-flop and the logic state hold channel states and labels.</summary>
