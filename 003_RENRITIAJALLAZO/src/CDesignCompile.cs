@@ -515,6 +515,7 @@ namespace RENRITIA.JALLAZO
             else if (data is DataGpioLogicOutput) PackAttrGpioLogicOutput((DataGpioLogicOutput)data, w, isPrivate);
             else if (data is DataCP8000) PackAttrCP8000((DataCP8000)data, w, isPrivate);
             else if (data is DataCPE8000) PackAttrCPE8000((DataCPE8000)data, w, isPrivate);
+            else if (data is DataRoomCombiner) PackAttrRoomCombiner((DataRoomCombiner)data, w, isPrivate);
             else if (data is DataAutoGainSharing) PackAttrAutoGainSharing((DataAutoGainSharing)data, w, isPrivate);
             else if (data is DataMatrix)
                 PackAttrMatrix((DataMatrix)data, w, isPrivate, data.Module.ModuleProto.ModuleType == EnumModuleType.Mixer_Matrix_wDelay);
@@ -1204,6 +1205,71 @@ namespace RENRITIA.JALLAZO
             w.String(EnumAttrType.CPE8000_SelectText, d.SelectText);
         }
 
+        /// <summary>
+        /// The room count goes before the output and source mutes, which the loader reads for
+        /// that many rooms; the cells are one record (private).
+        /// </summary>
+        private static void PackAttrRoomCombiner(DataRoomCombiner d, CAttrWriter w, bool isPrivate)
+        {
+            int rooms = Math.Min(32, d.MuteIn.Length);
+            if (isPrivate)
+            {
+                for (int i = 0; i < rooms; i++)
+                    w.String((EnumAttrType)(3660 + i), d.RoomName[i]);
+                PackIdentifiers(d.Input_Identifier, d.Output_Identifier, w);
+                for (int i = 0; i < 4 && i < d.Source_Identifier.Length; i++)
+                    w.String((EnumAttrType)(4146 + i), d.Source_Identifier[i]);
+                w.Bytes(EnumAttrType.RC_CellData, PackCells(d));
+                return;
+            }
+            w.Bool(EnumAttrType.RC_WallLogic, d.WallLogic);
+            w.Bool(EnumAttrType.RC_SourceLogic, d.SourceLogic);
+            w.Bool(EnumAttrType.LMH_Enabled, d.LMH_Enabled);
+            w.Bool(EnumAttrType.OML_Enabled, d.OML_Enabled);
+            w.Byte(EnumAttrType.OML_Max_Open_Mics, (byte)(sbyte)d.OML_Max_Open_Mics);
+            w.Byte(EnumAttrType.RC_RoomCount, (byte)(sbyte)d.RoomCount);
+            w.Byte(EnumAttrType.RC_WallCount, (byte)(sbyte)d.WallCount);
+            w.Int(EnumAttrType.RC_GroupUsed, (int)d.GroupUsed);
+            for (int i = 0; i < 64 && i < d.WallRoomIDs.Length; i++)
+                w.Short((EnumAttrType)(3726 + i), (short)d.WallRoomIDs[i]);
+            w.Int(EnumAttrType.RC_WallState, (int)d.WallState1);
+            w.Int((EnumAttrType)3791, (int)d.WallState2);
+            int muteOut = 0, muteSource = 0;
+            for (int i = 0; i < rooms; i++)
+            {
+                w.Byte((EnumAttrType)(3692 + i), (byte)(sbyte)d.RoomGroup[i]);
+                w.Bool((EnumAttrType)(3792 + i), d.MuteIn[i]);
+                w.Float((EnumAttrType)(3824 + i), (float)d.LevelIn[i]);
+                w.Float((EnumAttrType)(3856 + i), (float)d.LevelInMin[i]);
+                w.Float((EnumAttrType)(3888 + i), (float)d.LevelInMax[i]);
+                w.Float((EnumAttrType)(3921 + i), (float)d.LevelOut[i]);
+                w.Float((EnumAttrType)(3953 + i), (float)d.LevelOutMin[i]);
+                w.Float((EnumAttrType)(3985 + i), (float)d.LevelOutMax[i]);
+                w.Byte((EnumAttrType)(4017 + i), (byte)(sbyte)d.Source[i]);
+                w.Float((EnumAttrType)(4050 + i), (float)d.LevelSource[i]);
+                w.Float((EnumAttrType)(4082 + i), (float)d.LevelSourceMin[i]);
+                w.Float((EnumAttrType)(4114 + i), (float)d.LevelSourceMax[i]);
+                if (d.MuteOut[i]) muteOut |= 1 << i;
+                if (d.MuteSource[i]) muteSource |= 1 << i;
+            }
+            w.Int(EnumAttrType.RC_MuteOut, muteOut);
+            w.Int(EnumAttrType.RC_MuteSource, muteSource);
+        }
+
+        /// <summary>256 room IDs, then per cell 4 walls of (ID, type in the high nibble, active in the low).</summary>
+        private static byte[] PackCells(DataRoomCombiner d)
+        {
+            byte[] cells = new byte[256 + 256 * 8];
+            Array.Copy(d.CellRoomID, cells, 256);
+            for (int y = 0; y < 256; y++)
+                for (int i = 0; i < 4; i++)
+                {
+                    cells[256 + y * 8 + i * 2] = d.CellWallID[y, i];
+                    cells[256 + y * 8 + i * 2 + 1] = (byte)((d.CellWallType[y, i] << 4) | (d.CellWallIsActive[y, i] ? 1 : 0));
+                }
+            return cells;
+        }
+
         /// <summary>Only the flip-flop and the logic state hold channel states and labels.</summary>
         private static void PackAttrLogicGate(DataLogicGate d, CAttrWriter w, bool isPrivate)
         {
@@ -1269,6 +1335,8 @@ namespace RENRITIA.JALLAZO
                 byte[] b = Encoding.UTF8.GetBytes(v ?? "");
                 if (Begin(attr, b.Length, mask)) m_Writer.Write(b);
             }
+
+            public void Bytes(EnumAttrType attr, byte[] v) { if (Begin(attr, v.Length, true)) m_Writer.Write(v); }
 
             /// <summary>
             /// A TDataBaseExtend module packs its own records (CDataBase.PackAttrs): the values

@@ -47,6 +47,7 @@ namespace Tests.Jallazo
                 Insert<DataMatrixStereo>(saved, EnumModuleType.Mixer_Matrix_Stereo).Level_dB[0, 0] = -3m;
                 Insert<DataAuto>(saved, EnumModuleType.Mixer_Auto).Mix_Level = -10m;
                 Insert<DataLevel>(saved, EnumModuleType.Control_Level_ganged).Level_dB[0] = -20m;
+                Insert<DataRoomCombiner>(saved, EnumModuleType.Mixer_Room_Combiner).LevelIn[0] = -7.5m;
 
                 byte[] blob = CDesignCompile.PackDesign(saved);
                 ControlDesignView opened = new ControlDesignView { Dock = DockStyle.Fill };
@@ -69,6 +70,7 @@ namespace Tests.Jallazo
                 Assert.Equal(-3m, Find<DataMatrixStereo>(opened, EnumModuleType.Mixer_Matrix_Stereo).Level_dB[0, 0]);
                 Assert.Equal(-10m, Find<DataAuto>(opened, EnumModuleType.Mixer_Auto).Mix_Level);
                 Assert.Equal(-20m, Find<DataLevel>(opened, EnumModuleType.Control_Level_ganged).Level_dB[0]);
+                Assert.Equal(-7.5m, Find<DataRoomCombiner>(opened, EnumModuleType.Mixer_Room_Combiner).LevelIn[0]);
             }
         }
     }
