@@ -29,6 +29,9 @@ namespace Tests.Online
         [Fact]
         public void DeviceIsListedAndConnects()
         {
+            // FormMain windows of earlier tests stay subscribed to the shared client manager, and
+            // raising its events on their released handles fails; this window gets its own.
+            NetService.ClientManager = new CClientManager();
             DesignerSwitcher switcher = new DesignerSwitcher();
             Global.DesignerSwitcher = switcher;
             FormMain form = new FormMain();
