@@ -11,7 +11,7 @@ using System.Threading;
 
 namespace Device
 {
-    public class DesignerLink
+    public partial class DesignerLink
     {
         readonly DeviceStore m_Store;
         readonly IPEndPoint m_PcUdp;

@@ -15,7 +15,7 @@ namespace Device
         public byte Privilege;
     }
 
-    public class DeviceStore
+    public partial class DeviceStore
     {
         public bool IsJallazo;
         public int DeviceType { get { return IsJallazo ? 4 : 1; } }

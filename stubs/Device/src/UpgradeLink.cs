@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace Device
 {
-    public class UpgradeLink
+    public partial class UpgradeLink
     {
         readonly DeviceStore m_Store;
         readonly IPEndPoint m_ToolUdp;
