@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -10,6 +11,15 @@ namespace Tests.Online
     /// <summary>What the online tests share: stubs/Device started on loopback, and a pump for the window.</summary>
     static class Online
     {
+        /// <summary>The lines the last started stand-in wrote: what it was sent, kept and answered.</summary>
+        public static readonly List<string> DeviceLog = new List<string>();
+
+        public static bool DeviceLogged(string text)
+        {
+            lock (DeviceLog)
+                return DeviceLog.Any(line => line.Contains(text));
+        }
+
         public static void PumpUntil(Func<bool> done, int ms)
         {
             Stopwatch watch = Stopwatch.StartNew();
@@ -27,7 +37,9 @@ namespace Tests.Online
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/Device/bin/Debug/net48/Device.exe");
             Process device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            device.OutputDataReceived += (s, e) => { };
+            lock (DeviceLog)
+                DeviceLog.Clear();
+            device.OutputDataReceived += (s, e) => { if (e.Data != null) lock (DeviceLog) DeviceLog.Add(e.Data); };
             device.BeginOutputReadLine();
             return device;
         }

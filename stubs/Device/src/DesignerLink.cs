@@ -302,6 +302,7 @@ namespace Device
                         Send(0x80, 0x05, DeviceInfoLong());
                         break;
                     case 0x06: // TICK reply
+                        TickAnswered(d);
                         break;
                     case 0x0A: // REBOOT
                         Reply(0x0A, true);
