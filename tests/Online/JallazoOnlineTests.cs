@@ -3,7 +3,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Drawing;
 using System.Windows.Forms;
+using Node;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO;
 using Xunit;
@@ -24,8 +26,10 @@ namespace Tests.Online
 
         static object Call(object target, string method, params object[] args)
         {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, args.Select(a => a.GetType()).ToArray(), null).Invoke(target, args);
+            return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .First(m => m.Name == method && m.GetParameters().Length == args.Length
+                    && m.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(b => b))
+                .Invoke(target, args);
         }
 
         /// <summary>Opens the window, starts the stand-in and the service, and connects the device as iConnect does.</summary>
@@ -38,7 +42,7 @@ namespace Tests.Online
             Global.DesignerSwitcher = switcher;
             m_Form = new FormMain();
             switcher.Add(DesignerType.JALLAZO, m_Form);
-            m_Answerer = Online.PressOnDialogs("JALLAZO");
+            m_Answerer = Online.PressOnDialogs("JALLAZO", "OK", "Download");
             m_Device = Online.StartDevice("--model jallazo --id " + ID);
             m_Form.Show();
             Online.PumpUntil(() => m_Form.ActiveDesignView != null, 20000);
@@ -81,6 +85,121 @@ namespace Tests.Online
                 Assert.Empty(m_Form.ListDevice);
                 Assert.Equal(0, m_Form.DevicesView.Document.DefaultLayer.Count);
                 Assert.Equal(0, m_Form.iStatusbarDeviceList.ItemLinks.Count);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        static CModule Insert(ControlDesignView view, EnumModuleType type, float x)
+        {
+            Assert.True(view.InsertModule(type, CModuleProtoLib.Clone(type).nPara, new PointF(x, 100)));
+            return view.GetModules().Last();
+        }
+
+        static object Level(ControlDesignView view)
+        {
+            object data = view.FindModule(EnumModuleType.Control_Level)[0].CoreData;
+            object levels = data.GetType().GetField("Level_dB", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(data);
+            return levels.GetType().GetProperty("Item").GetValue(levels, new object[] { 0 });
+        }
+
+        static string Describe(ControlDesignView view)
+        {
+            return string.Join(" ", view.GetModules().OrderBy(m => m.ID).Select(m => m.ID + ":" + m.ModuleProto.ModuleType + ":" + m.Node.Location))
+                + " | " + view.GetAllLinks().Count() + " links | " + string.Join(" ", view.ListPreset.Select(p => p.NPresetID + "=" + p.PresetName + ":" + p.ListModule.Count)) + " | " + Level(view);
+        }
+
+        /// <summary>A level block linked to a peak meter, the level at -12.5 dB, one preset holding it, in the window's first tab.</summary>
+        ControlDesignView BuildDesign()
+        {
+            ControlDesignView view = m_Form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            CModule meter = Insert(view, EnumModuleType.Meter_Peak, 300);
+            CLink link = new CPolygonLink();
+            link.FromPort = level.Node.RightPorts[0];
+            link.ToPort = meter.Node.LeftPorts[0];
+            view.Document.Add(link);
+            object levels = level.CoreData.GetType().GetField("Level_dB", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(level.CoreData);
+            levels.GetType().GetProperty("Item").SetValue(levels, -12.5m, new object[] { 0 });
+            Call(m_Form, "iPresetManager_ItemClick", null, null);
+            Call(view.PresetManagerForm, "btnNew_Click", null, EventArgs.Empty);
+            Call(view.PresetManagerForm, "btnAddAll_Click", null, EventArgs.Empty);
+            Call(view.PresetManagerForm, "btnSave_Click", null, EventArgs.Empty);
+            return view;
+        }
+
+        [Fact]
+        public void DownloadedDesignComesBackFromTheDevice()
+        {
+            try
+            {
+                CClient client = Connect();
+                ControlDesignView view = BuildDesign();
+                string sent = Describe(view);
+
+                // iDownloadDesign: compile, the device chosen in the download dialog, the progress dialog.
+                m_Form.DoDownload();
+                Assert.True(Online.DeviceLogged("design stored"));
+                Assert.Same(view, client.DesignView);
+                Assert.True(view.RunMode);
+
+                // The run-mode tab closed, iOpenDesign uploads the design the device holds.
+                Call(m_Form, "CloseDesign", view);
+                Assert.Null(client.DesignView);
+                Call(m_Form, "OpenDesignCore", client);
+                ControlDesignView uploaded = client.DesignView;
+                Assert.NotNull(uploaded);
+                Assert.NotSame(view, uploaded);
+                Assert.True(uploaded.RunMode);
+                Assert.Same(uploaded, m_Form.ActiveDesignView);
+                Assert.Equal(sent, Describe(uploaded));
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void RunModeDialogsTalkToTheDevice()
+        {
+            try
+            {
+                CClient client = Connect();
+                ControlDesignView view = BuildDesign();
+                m_Form.DoDownload();
+                Assert.True(view.RunMode);
+                CModule level = view.FindModule(EnumModuleType.Control_Level)[0];
+                CModule meter = view.FindModule(EnumModuleType.Meter_Peak)[0];
+
+                // A level set in the control dialog becomes the attribute command the device keeps.
+                level.Node.ShowControlDlg();
+                FormLevel levelDialog = (FormLevel)level.ControlDlg;
+                DevExpress.XtraEditors.SpinEdit spin = ((DevExpress.XtraEditors.SpinEdit[])typeof(FormLevel)
+                    .GetField("spinLevels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(levelDialog))[0];
+                spin.Value = -6m;
+                RENRITIA.JALLAZO.Net.Cmd.CCmd cmd = null;
+                lock (client.Cmds)
+                    cmd = client.Cmds.Single(c => c.InstanceId == level.ID);
+                string record = "attr type=" + (byte)cmd.ModuleType + " id=" + level.ID + " attr=" + (short)cmd.AttrType + " value=";
+                Online.PumpUntil(() => Online.DeviceLogged(record + BitConverter.ToString(UtilUI.ConvertValue(-6m, cmd.DataType)).Replace("-", "")), 3000);
+
+                // A level changed on the device shows in the open dialog.
+                m_Device.StandardInput.WriteLine(record.Replace("type=", "").Replace(" id=", " ").Replace(" attr=", " ").Replace(" value=", " ")
+                    + BitConverter.ToString(UtilUI.ConvertValue(-20m, cmd.DataType)).Replace("-", ""));
+                Online.PumpUntil(() => spin.Value == -20m, 3000);
+                Assert.Equal(-20m, Level(view));
+
+                // The meter's dialog opens its status stream, whose levels move, and closes it.
+                meter.Node.ShowControlDlg();
+                Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 30"), 3000);
+                float[] status = ((DataPeak)meter.CoreData).Status;
+                float first = status[0];
+                Online.PumpUntil(() => status[0] != first && status[0] > -100, 3000);
+                meter.ControlDlg.Close();
+                Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 31"), 3000);
             }
             finally
             {

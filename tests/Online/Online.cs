@@ -44,16 +44,19 @@ namespace Tests.Online
             return device;
         }
 
-        /// <summary>A timer that presses the button with this text on the modal dialog that shows.</summary>
-        public static Timer PressOnDialogs(string buttonText)
+        /// <summary>A timer that presses, once, each button with one of these texts on the modal dialogs that show.</summary>
+        public static Timer PressOnDialogs(params string[] buttonTexts)
         {
             Timer answerer = new Timer { Interval = 50 };
+            HashSet<Button> pressed = new HashSet<Button>();
             answerer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-                Button button = dialog == null ? null : dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == buttonText);
-                if (button != null)
-                    button.PerformClick();
+                Button button = Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible)
+                    .SelectMany(f => f.Controls.OfType<Button>()).FirstOrDefault(b => b.Enabled && !pressed.Contains(b) && buttonTexts.Contains(b.Text.Replace("&", "")));
+                // Pressed from the message loop, not in this tick: Mono ticks no timer whose Tick
+                // is still running, so a dialog the press opens would not be answered.
+                if (button != null && pressed.Add(button))
+                    button.BeginInvoke(new MethodInvoker(button.PerformClick));
             };
             answerer.Start();
             return answerer;
