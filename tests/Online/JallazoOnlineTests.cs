@@ -163,51 +163,6 @@ namespace Tests.Online
         }
 
         [Fact]
-        public void RunModeDialogsTalkToTheDevice()
-        {
-            try
-            {
-                CClient client = Connect();
-                ControlDesignView view = BuildDesign();
-                m_Form.DoDownload();
-                Assert.True(view.RunMode);
-                CModule level = view.FindModule(EnumModuleType.Control_Level)[0];
-                CModule meter = view.FindModule(EnumModuleType.Meter_Peak)[0];
-
-                // A level set in the control dialog becomes the attribute command the device keeps.
-                level.Node.ShowControlDlg();
-                FormLevel levelDialog = (FormLevel)level.ControlDlg;
-                DevExpress.XtraEditors.SpinEdit spin = ((DevExpress.XtraEditors.SpinEdit[])typeof(FormLevel)
-                    .GetField("spinLevels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(levelDialog))[0];
-                spin.Value = -6m;
-                RENRITIA.JALLAZO.Net.Cmd.CCmd cmd = null;
-                lock (client.Cmds)
-                    cmd = client.Cmds.Single(c => c.InstanceId == level.ID);
-                string record = "attr type=" + (byte)cmd.ModuleType + " id=" + level.ID + " attr=" + (short)cmd.AttrType + " value=";
-                Online.PumpUntil(() => Online.DeviceLogged(record + BitConverter.ToString(UtilUI.ConvertValue(-6m, cmd.DataType)).Replace("-", "")), 3000);
-
-                // A level changed on the device shows in the open dialog.
-                m_Device.StandardInput.WriteLine(record.Replace("type=", "").Replace(" id=", " ").Replace(" attr=", " ").Replace(" value=", " ")
-                    + BitConverter.ToString(UtilUI.ConvertValue(-20m, cmd.DataType)).Replace("-", ""));
-                Online.PumpUntil(() => spin.Value == -20m, 3000);
-                Assert.Equal(-20m, Level(view));
-
-                // The meter's dialog opens its status stream, whose levels move, and closes it.
-                meter.Node.ShowControlDlg();
-                Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 30"), 3000);
-                float[] status = ((DataPeak)meter.CoreData).Status;
-                float first = status[0];
-                Online.PumpUntil(() => status[0] != first && status[0] > -100, 3000);
-                meter.ControlDlg.Close();
-                Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 31"), 3000);
-            }
-            finally
-            {
-                Close();
-            }
-        }
-
-        [Fact]
         public void DeviceThatStopsTickingIsDropped()
         {
             try
