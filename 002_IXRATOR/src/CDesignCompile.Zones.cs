@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using Node;
-using RENRITIA.Utils;
+using RENRITIA.Compile.GALRELOR;
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO
@@ -35,31 +34,17 @@ namespace IXRATOR
             wt.BaseStream.Position = end;
         }
 
-        /// <summary>int32 size, uint32 CRC of the records, then 32-byte ASCII tag, type, ID per module.</summary>
-        private static void PackTagZone(BinaryWriter wt, List<CModule> modules)
-        {
-            byte[] recs = new byte[34 * modules.Count];
-            for (int i = 0; i < modules.Count; i++)
-            {
-                byte[] tag = Encoding.ASCII.GetBytes(modules[i].InstanceTag ?? "");
-                Array.Copy(tag, 0, recs, 34 * i, Math.Min(32, tag.Length));
-                recs[34 * i + 32] = (byte)modules[i].ModuleProto.ModuleType;
-                recs[34 * i + 33] = (byte)modules[i].ID;
-            }
-            wt.Write(8 + recs.Length);
-            wt.Write(CRC.CRC32Mcu(recs, 0, recs.Length));
-            wt.Write(recs);
-        }
+        /// <summary>The first commit's packer of the private zones; CDesignCompile writes what it packs.</summary>
+        private static readonly DM8000DesignCompiler Compiler = new DM8000DesignCompiler();
 
-        /// <summary>64 bytes: size, the software version, the firmware range it supports.</summary>
-        private static void PackCompatibleZone(BinaryWriter wt)
+        /// <summary>The tag zone (one record per module) and the compatibility zone, packed by Compiler.</summary>
+        private static void PackTagAndCompatibleZones(BinaryWriter wt, List<CModule> modules)
         {
-            byte[] zone = new byte[64];
-            Array.Copy(BitConverter.GetBytes(64), zone, 4);
-            Array.Copy(AppSettings.VersionBytes, 0, zone, 4, 4);
-            Array.Copy(AppSettings.SupportFirmwareMinVersionBytes, 0, zone, 8, 4);
-            Array.Copy(AppSettings.SupportFirmwareMaxVersionBytes, 0, zone, 12, 4);
-            wt.Write(zone);
+            InstanceTagItem[] tags = modules.ConvertAll(m => new InstanceTagItem { InstanceTag = m.InstanceTag, ModuleType = (byte)m.ModuleProto.ModuleType, InstanceID = (byte)m.ID }).ToArray();
+            byte[] buf = new byte[0];
+            int size = Compiler.PackPrivateInstanceTagZone(ref buf, 0, tags);
+            size += Compiler.PackPrivateCompatibleZone(ref buf, size);
+            wt.Write(buf, 0, size);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Node;
+using RENRITIA.Compile.GALRELOR;
 using RENRITIA.Utils;
 
 namespace IXRATOR
@@ -184,38 +185,43 @@ namespace IXRATOR
             foreach (CModule m in modules) wt.Write(PackModule(m, false));
             EndZone(wt, zone);
 
-            // links zone, as the device reads it: module IDs and ports of links between modules
+            // links zone, as the device reads it (it has no pass-through modules): a link from a
+            // module joins it to every module its signal reaches through pass-throughs of a group
             zone = BeginZone(wt);
-            List<CLink> deviceLinks = links.FindAll(l => IsModuleLink(l) && ((CModuleNode)l.FromNode).Module.ID < 256 && ((CModuleNode)l.ToNode).Module.ID < 256);
-            wt.Write((short)deviceLinks.Count);
-            foreach (CLink l in deviceLinks)
+            List<UnitNodePort> deviceLinkEnds = new List<UnitNodePort>();
+            foreach (CLink l in links.FindAll(IsModuleLink))
             {
-                UnitNodePort from = (UnitNodePort)l.FromPort, to = (UnitNodePort)l.ToPort;
-                wt.Write((byte)((CModuleNode)l.FromNode).Module.ID); wt.Write((byte)0);
-                wt.Write((byte)from.WhichSide); wt.Write((byte)from.SideIndex);
-                wt.Write((byte)((CModuleNode)l.ToNode).Module.ID); wt.Write((byte)0);
-                wt.Write((byte)to.WhichSide); wt.Write((byte)to.SideIndex);
+                CModuleNode to = (CModuleNode)l.ToNode;
+                if (!UtilView.IsPassThroughNode((CModuleNode)l.FromNode) && (!UtilView.IsPassThroughNode(to) || to.Module.Group != null))
+                    foreach (UnitNodePort realTo in UtilView.GetRealToPortsOfLink(l))
+                        deviceLinkEnds.AddRange(new[] { (UnitNodePort)l.FromPort, realTo });
+            }
+            wt.Write((short)(deviceLinkEnds.Count / 2));
+            foreach (UnitNodePort end in deviceLinkEnds)
+            {
+                wt.Write((byte)((CModuleNode)end.Node).Module.ID); wt.Write((byte)0);
+                wt.Write((byte)end.WhichSide); wt.Write((byte)end.SideIndex);
             }
             EndZone(wt, zone);
 
-            // private zone
+            // private zone: Compiler packs all of it but the pass-throughs
             zone = BeginZone(wt);
-            PackTagZone(wt, modules);
-            PackCompatibleZone(wt);
-            wt.Write(10); wt.Write((short)3); wt.Write(view.NetLinkBitsCompiled);    // net link
+            PackTagAndCompatibleZones(wt, modules);
+            byte[] buf = new byte[0];
+            int size = Compiler.PackPrivateNetLinkZone(ref buf, 0, view.NetLinkBitsCompiled);
+            wt.Write(buf, 0, size);
             long pt = BeginZone(wt);                                                  // pass-throughs
             wt.Write((short)1); wt.Write((short)passThroughs.Count);
             foreach (CModule m in passThroughs) wt.Write(PackModule(m, false));
             EndZone(wt, pt);
-            PackGroupsZone(wt, view.Groups);
-            List<CLink> allLinks = links.FindAll(IsModuleLink);
-            PackAllLinksZone(wt, allLinks);
-            List<CObject> order = new List<CObject>();
-            foreach (CModule m in modules) order.Add(m.Node);
-            foreach (CModule m in passThroughs) order.Add(m.Node);
-            foreach (CLink l in allLinks) order.Add(l);
-            wt.Write(8 + order.Count * 2); wt.Write((short)4); wt.Write((short)order.Count);
-            foreach (CObject obj in order) wt.Write((short)obj.LayerIndex);
+            size = Compiler.PackPrivateGroupsZone(view, ref buf, 0);
+            size += Compiler.PackPrivateAllLinksZone(view, ref buf, size);
+            // the layer order of the objects as the loader meets them: modules, pass-throughs, links
+            List<short> order = modules.ConvertAll(m => (short)m.Node.LayerIndex);
+            order.AddRange(passThroughs.ConvertAll(m => (short)m.Node.LayerIndex));
+            order.AddRange(DM8000DesignCompiler.OrderList);
+            size += Compiler.PackPrivateOrderZone(ref buf, size, order.ToArray());
+            wt.Write(buf, 0, size);
             EndZone(wt, zone);
 
             wt.Flush();
@@ -223,38 +229,6 @@ namespace IXRATOR
             Array.Copy(BitConverter.GetBytes(blob.Length), blob, 4);
             Array.Copy(BitConverter.GetBytes(CRC.CRC32Mcu(blob, 8, blob.Length - 8)), 0, blob, 4, 4);
             return blob;
-        }
-
-        /// <summary>int32 size, int16 format 2, byte count, then per group a length byte and int16 module IDs.</summary>
-        private static void PackGroupsZone(BinaryWriter wt, List<ModuleGroup> groups)
-        {
-            long start = BeginZone(wt);
-            wt.Write((short)2);
-            wt.Write((byte)groups.Count);
-            foreach (ModuleGroup g in groups)
-            {
-                wt.Write((byte)(1 + 2 * g.Modules.Length));
-                foreach (CModule m in g.Modules) wt.Write((short)m.ID);
-            }
-            EndZone(wt, start);
-        }
-
-        /// <summary>int32 size, int16 format 8, int16 count, then per link its ends and its bends.</summary>
-        private static void PackAllLinksZone(BinaryWriter wt, List<CLink> links)
-        {
-            long start = BeginZone(wt);
-            wt.Write((short)8);
-            wt.Write((short)links.Count);
-            foreach (CLink l in links)
-            {
-                List<PointF> points = ((CStroke)l).UserInsertedPoints;
-                UnitNodePort from = (UnitNodePort)l.FromPort, to = (UnitNodePort)l.ToPort;
-                wt.Write((short)(10 + 8 * points.Count));
-                wt.Write((short)((CModuleNode)l.FromNode).Module.ID); wt.Write((byte)from.WhichSide); wt.Write((byte)from.SideIndex);
-                wt.Write((short)((CModuleNode)l.ToNode).Module.ID); wt.Write((byte)to.WhichSide); wt.Write((byte)to.SideIndex);
-                foreach (PointF p in points) { wt.Write(p.X); wt.Write(p.Y); }
-            }
-            EndZone(wt, start);
         }
         #endregion
 

@@ -209,8 +209,7 @@ namespace RENRITIA.JALLAZO
 
             // private zone
             zone = BeginZone(wt);
-            PackTagZone(wt, modules);
-            PackCompatibleZone(wt);
+            PackTagAndCompatibleZones(wt, modules);
             wt.Write(new byte[10]);                                                   // net link
             PackModulesZone(wt, passThroughs);
             PackModulesZone(wt, dantes);

@@ -154,6 +154,37 @@ namespace Tests.Galrelor
             Assert.False(Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[1]);
         }
 
+        /// <summary>
+        /// The device has no pass-through modules: its links zone (what CDesignLoad reads without
+        /// the virtual modules) joins the level straight to the mute that a pass-through pair feeds.
+        /// </summary>
+        [Fact]
+        public void LinksThroughPassThroughsReachTheDevice()
+        {
+            ControlDesignView view = new ControlDesignView();
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            CModule ptIn = new CModule(EnumModuleType.PassThrough_Audio_In);
+            CModule ptOut = new CModule(EnumModuleType.PassThrough_Audio_Out);
+            CModule mute = new CModule(EnumModuleType.Control_Mute);
+            Assert.True(view.AddModule(level, new PointF(50, 50)));
+            Assert.True(view.AddModule(ptIn, new PointF(250, 50)));
+            Assert.True(view.AddModule(ptOut, new PointF(50, 250)));
+            Assert.True(view.AddModule(mute, new PointF(250, 250)));
+            ModuleGroup group = new ModuleGroup { Modules = new[] { ptIn, ptOut } };
+            ptIn.Group = ptOut.Group = group;
+            view.Groups.Add(group);
+            Link(view, level, ptIn);
+            Link(view, ptOut, mute);
+            CDesignCompile.CompileView(view, false);
+
+            ControlDesignView device = new ControlDesignView();
+            Assert.True(CDesignLoad.LoadDesign(device, view.CompileResult.DesignData, 0, false));
+            Assert.Equal(new[] { "Control_Level", "Control_Mute" }, device.GetModules().Select(m => m.ModuleProto.ModuleType.ToString()).OrderBy(s => s));
+            CLink link = Assert.Single(device.GetAllLinks());
+            Assert.Equal(level.ID, ((CModuleNode)link.FromNode).Module.ID);
+            Assert.Equal(mute.ID, ((CModuleNode)link.ToNode).Module.ID);
+        }
+
         [Fact]
         public void DamagedDesignFileIsRefused()
         {

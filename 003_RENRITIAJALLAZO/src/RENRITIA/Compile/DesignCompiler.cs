@@ -1,4 +1,8 @@
+#if JALLAZO
 using RENRITIA.JALLAZO;
+#else
+using IXRATOR;
+#endif
 using RENRITIA.Utils;
 
 namespace RENRITIA.Compile

@@ -1,5 +1,9 @@
 using RENRITIA.Compile;
+#if JALLAZO
 using RENRITIA.JALLAZO;
+#else
+using IXRATOR;
+#endif
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -14,10 +18,10 @@ namespace RENRITIA.Compile.GALRELOR
     public class DM8000DesignCompiler : DesignCompiler
     {
         /// <summary>
-        /// Static and never cleared here: each link generation appends one layer index per link, so
-        /// repeated compiles keep growing the list.
+        /// The layer index of each link, in the order of the all-links zone; each link generation
+        /// starts it anew.
         /// </summary>
-        private static List<short> OrderList = new List<short>();
+        internal static List<short> OrderList = new List<short>();
 
         /// <summary>
         /// 生成所有连接线段数据区
@@ -36,6 +40,7 @@ namespace RENRITIA.Compile.GALRELOR
             int size = 8;//大小包含自身4字节和format2+count2字节
             int offset = 8;//起始偏移
             List<CLink> list = designView.GetAllLinks();
+            OrderList.Clear();
 
             foreach(CLink link in list)
             {
@@ -115,7 +120,7 @@ namespace RENRITIA.Compile.GALRELOR
         /// <param name="offsetTagZone"></param>
         /// <param name="instanceTagList"></param>
         /// <returns></returns>
-        int PackPrivateInstanceTagZone(ref byte[] buf, int offsetTagZone, InstanceTagItem[] instanceTagList)
+        internal int PackPrivateInstanceTagZone(ref byte[] buf, int offsetTagZone, InstanceTagItem[] instanceTagList)
         {
             // Header of 8 bytes (size and CRC), then 34 bytes per tag: 32 bytes of ASCII name,
             // module type, instance ID. Two tags give 8 + 68 = 76 bytes.
@@ -155,7 +160,7 @@ namespace RENRITIA.Compile.GALRELOR
         /// <param name="buf"></param>
         /// <param name="offsetCompatibleZone"></param>
         /// <returns></returns>
-        int PackPrivateCompatibleZone(ref byte[] buf, int offsetCompatibleZone)
+        internal int PackPrivateCompatibleZone(ref byte[] buf, int offsetCompatibleZone)
         {
             // Fixed 64-byte zone: size, firmware version, then minimum and maximum compatible
             // firmware, each 4 bytes. The rest stays zero.
@@ -185,7 +190,7 @@ namespace RENRITIA.Compile.GALRELOR
         /// <param name="offsetNetLinkZone"></param>
         /// <param name="netLinkBits"></param>
         /// <returns></returns>
-        int PackPrivateNetLinkZone(ref byte[] buf, int offsetNetLinkZone,int netLinkBits)
+        internal int PackPrivateNetLinkZone(ref byte[] buf, int offsetNetLinkZone,int netLinkBits)
         {
             // 10 bytes total: the size is written as an Int32 over the first 4 bytes, then format
             // 3 at offset 4 and the 4-byte bits at offset 6.
@@ -209,7 +214,7 @@ namespace RENRITIA.Compile.GALRELOR
         /// <param name="buf"></param>
         /// <param name="offsetGroupZone"></param>
         /// <returns></returns>
-        int PackPrivateGroupsZone(ControlDesignView designView, ref byte[] buf, int offsetGroupZone)
+        internal int PackPrivateGroupsZone(ControlDesignView designView, ref byte[] buf, int offsetGroupZone)
         {
             int bytesCount = 0;
             // Header: 4-byte total size, 2-byte format 2, 1-byte group count.
@@ -223,7 +228,7 @@ namespace RENRITIA.Compile.GALRELOR
             int offset = offsetGroupZone + 4 + 2 + 1;//offset=数据区总大小4字节+format2字节+群组数量1字节
             for (int i = 0; i < designView.Groups.Count; i++)
             {
-                List<CModule> groups = designView.Groups[i].Modules;
+                IList<CModule> groups = designView.Groups[i].Modules;
 
                 // One length byte plus 2 bytes per module ID, e.g. 3 modules give 7. The length
                 // byte counts itself, and groups over 127 modules overflow it.
@@ -261,7 +266,7 @@ namespace RENRITIA.Compile.GALRELOR
         /// <param name="buf"></param>
         /// <param name="offsetAllLinksZone"></param>
         /// <returns></returns>
-        int PackPrivateAllLinksZone(ControlDesignView designView, ref byte[] buf, int offsetAllLinksZone)
+        internal int PackPrivateAllLinksZone(ControlDesignView designView, ref byte[] buf, int offsetAllLinksZone)
         {
             // The link records also append to the static OrderList as a side effect.
             byte[] linksBuf = GenerateAllLinksZoneBytes(designView);
@@ -278,7 +283,7 @@ namespace RENRITIA.Compile.GALRELOR
         /// <param name="offsetOrderZone"></param>
         /// <param name="orderList"></param>
         /// <returns></returns>
-        int PackPrivateOrderZone(ref byte[] buf, int offsetOrderZone, short[] orderList)
+        internal int PackPrivateOrderZone(ref byte[] buf, int offsetOrderZone, short[] orderList)
         {
             // Header: 4-byte size, Int16 format 4, Int16 count, then one Int16 per entry. Three
             // entries give 8 + 6 = 14 bytes.
