@@ -288,7 +288,7 @@ namespace Device
                 Program.Log("clock set to " + utc.ToString("u"));
                 Send(0x00, 0x47, ExtendReply(true));
             }
-            if (f.Code0 != 0x00)
+            if (HandleExtended(f) || f.Code0 != 0x00)
                 return;
             DeviceStore s = m_Store;
             lock (s)
