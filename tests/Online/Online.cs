@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -57,6 +58,78 @@ namespace Tests.Online
             };
             answerer.Start();
             return answerer;
+        }
+
+        /// <summary>
+        /// Runs open, which shows modal dialogs, while a timer plays the steps in order inside their
+        /// loops (a step returns false until it can run). Dialogs left open after a failure close.
+        /// </summary>
+        public static void RunModal(Action open, int ms, params Func<bool>[] steps)
+        {
+            var queue = new System.Collections.Generic.Queue<Func<bool>>(steps);
+            Stopwatch watch = Stopwatch.StartNew();
+            Exception error = null;
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+            using (Timer stepper = new Timer { Interval = 50 })
+            {
+                stepper.Tick += (s, e) =>
+                {
+                    try
+                    {
+                        if (watch.ElapsedMilliseconds > ms)
+                            throw new TimeoutException(queue.Count + " steps left");
+                        if (queue.Count > 0 && queue.Peek()())
+                            queue.Dequeue();
+                    }
+                    catch (Exception ex)
+                    {
+                        error = error ?? ex;
+                        stepper.Stop();
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
+                            f.Close();
+                    }
+                };
+                stepper.Start();
+                open();
+                PumpUntil(() => queue.Count == 0 || error != null, ms);
+            }
+            if (error != null)
+                throw error;
+        }
+
+        /// <summary>The visible form of this type that opened last, or null.</summary>
+        public static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        /// <summary>Presses the enabled button with this text on the dialog, once the step has returned.</summary>
+        public static bool Press(Form dialog, string text)
+        {
+            if (dialog == null)
+                return false;
+            Button button = Controls(dialog).OfType<Button>().FirstOrDefault(b => b.Visible && b.Enabled && b.Text.Replace("&", "") == text);
+            if (button == null)
+                return false;
+            // Later, so that a modal dialog the press opens runs its loop outside this step (Mono's
+            // timer does not tick again while its handler runs).
+            dialog.BeginInvoke(new MethodInvoker(button.PerformClick));
+            return true;
+        }
+
+        /// <summary>Presses the button of the message box that says this, if one shows.</summary>
+        public static bool Answer(string says, string button)
+        {
+            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+            FieldInfo text = box == null ? null : box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (text == null || !((string)text.GetValue(box)).Contains(says))
+                return false;
+            return Press(box, button);
         }
     }
 }

@@ -76,7 +76,7 @@ namespace Device
                 ticks++;
                 try
                 {
-                    if (!m_Connected && !m_Connecting && ticks % 10 == 0)
+                    if (!m_Connected && !m_Connecting && !m_Restarting && ticks % 10 == 0)
                         SendUdp(0x80, 0x01, Identity(), m_PcUdp);
                     if (m_Connected && ticks % 25 == 0)
                     {
@@ -115,6 +115,8 @@ namespace Device
                     else if (frame.Is(0x00, 0x01) && frame.Data.Length >= 24
                         && DeviceStore.GetString(frame.Data, 4, 20) == m_Store.ID)
                         StartThread(Connect);
+                    else if (frame.Is(0x00, 0x00))
+                        BootBroadcastReply(frame.Data);
                 }
             }
         }
@@ -177,7 +179,7 @@ namespace Device
                     m_ClientID = (ushort)m_Random.Next(1, 0x7FFF);
                 }
                 Program.Log("tcp connected to " + m_PcTcp);
-                Send(0x80, 0x02, Identity());
+                Send(0x80, m_Boot ? 0x08 : 0x02, Identity());
                 ReadLoop(tcp);
             }
             catch (Exception ex)
@@ -296,6 +298,7 @@ namespace Device
                 switch (f.Code1)
                 {
                     case 0x02: // CONNECT_OK
+                    case 0x08: // BOOT_CONNECT_OK
                         m_Connected = true;
                         break;
                     case 0x05: // GET_DEVICE_INFO
@@ -303,6 +306,9 @@ namespace Device
                         break;
                     case 0x06: // TICK reply
                         TickAnswered(d);
+                        break;
+                    case 0x09: // ENTER_MAIN
+                        EnterMain();
                         break;
                     case 0x0A: // REBOOT
                         Reply(0x0A, true);
@@ -556,10 +562,10 @@ namespace Device
                         Send(0x80, 0x62, m_IsDM8500 ? new byte[] { 1, 0xFF, 0xFF, 1 } : new byte[] { 1 });
                         break;
                     case 0x63: // RS-232 loop test
-                        Send(0x80, 0x63, new byte[] { 0, 1 });
+                        Send(0x80, 0x63, new byte[] { 1, s.Rs232PassMask });
                         break;
                     case 0x65: // GPIO input test
-                        Send(0x80, 0x65, new byte[] { 0, 1, 0, 0, 0 });
+                        Send(0x80, 0x65, new byte[] { 0, s.GpioInputPassMask, 0, 0, 0 });
                         break;
                     case 0x67: // USB audio test
                         Send(0x80, 0x67, new byte[] { 1 });
@@ -661,15 +667,13 @@ namespace Device
             if (!ok)
                 return;
             if (part == 1)
-            {
                 m_Store.FirmwareImage = d;
-                Array.Copy(d, 13, m_Store.FirmwareVersion, 0, 4);
-            }
             else
             {
+                Array.Copy(m_Store.FirmwareImage, 13, m_Store.FirmwareVersion, 0, 4);
                 Program.Log("firmware " + DeviceStore.VersionText(m_Store.FirmwareVersion) + " stored");
                 Send(0x80, 0x1C, new byte[] { 1 });
-                Later(500, () => { Drop(); Thread.Sleep(1000); Connect(); });
+                Later(500, Restart);
             }
         }
 

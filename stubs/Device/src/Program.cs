@@ -4,6 +4,7 @@
 //
 //   mono Device.exe --model galrelor|jallazo [--pc 127.0.0.1] [--udp-port N] [--tcp-port N]
 //        [--upgrade-udp-port N] [--upgrade-tcp-port N] [--name S] [--id S] [--sn S] [--firmware a.b.c.d]
+//        [--rs232-mask N] [--gpio-in-mask N]
 //
 // Lines on standard input: "attr <module type> <instance> <attribute> <hex value>" pushes a change made
 // on the device, "recall <preset ID>" a preset recalled on the device, "hang" stops all its traffic,
@@ -47,6 +48,8 @@ namespace Device
             for (int i = 0; i < 4; i++)
                 store.FirmwareVersion[i] = i < version.Length ? byte.Parse(version[i], CultureInfo.InvariantCulture) : (byte)0;
             Array.Copy(store.FirmwareVersion, store.DesignVersion, 4);
+            store.Rs232PassMask = byte.Parse(option("rs232-mask", "1"));
+            store.GpioInputPassMask = byte.Parse(option("gpio-in-mask", "63"));
             store.Mac = new byte[] { 0x02, 0, 0, 0, 0, (byte)(store.IsJallazo ? 4 : 1) };
 
             DesignerLink designer = new DesignerLink(store, pc,
