@@ -351,6 +351,9 @@ namespace IXRATOR
         {
             foreach (CLink link in GetAllLinks())
                 link.ToArrow = options.EnableLineHeader;
+            CViewGlobalVars.gPortsAlignTopLeft = options.PortsAlignTopLeft;
+            foreach (CModule m in GetModules())
+                m.Node.LayoutChildren(null);
             Invalidate();
         }
 

@@ -92,12 +92,13 @@ namespace Tests.Galrelor
             return preset;
         }
 
-        static void Link(ControlDesignView view, CModule from, CModule to)
+        static CLink Link(ControlDesignView view, CModule from, CModule to)
         {
             CLink link = new CPolygonLink();
             link.FromPort = from.Node.RightPorts[0];
             link.ToPort = to.Node.LeftPorts[0];
             view.Document.Add(link);
+            return link;
         }
 
         static string SaveToFile(ControlDesignView view)
@@ -224,6 +225,30 @@ namespace Tests.Galrelor
             Assert.Equal(CompileState.Success, view.CompileResult.State);
             Assert.Contains("MIPS " + mips.ToString("0.0") + "%", view.CompileResult.Description);
             Assert.Contains("3 modules, 2 links, 1 presets", view.CompileResult.Description);
+        }
+
+        /// <summary>Options ▸ "Ports Align to Top/Left", then OK: the open design's ports move to the top of their side or back to its middle, and the links follow.</summary>
+        [Fact]
+        public void PortsAlignTopLeftOptionLaysThePortsOut()
+        {
+            ControlDesignView view = Main().ActiveDesignView;
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            CModule delay = new CModule(EnumModuleType.Module_Delay);
+            Assert.True(view.AddModule(level, new PointF(100, 450)));
+            Assert.True(view.AddModule(delay, new PointF(300, 450)));
+            CLink link = Link(view, level, delay);
+            bool aligned = COptions.Current.PortsAlignTopLeft;
+            foreach (bool align in new[] { !aligned, aligned })
+            {
+                using (FormOptions options = new FormOptions())
+                {
+                    Data.Field<DevExpress.XtraEditors.CheckEdit>(options, "checkPortsAlignTopLeft").Checked = align;
+                    typeof(FormOptions).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(options, new object[] { null, EventArgs.Empty });
+                }
+                UnitNodePort port = delay.Node.LeftPorts[0];
+                Assert.Equal(delay.Node.IconTop + (align ? UnitNode.PortSpacing / 2 : delay.Node.IconHeight / 2), port.Center.Y, 3);
+                Assert.Equal(port.GetToLinkPoint(link), link.GetPoint(link.PointsCount - 1));
+            }
         }
 
         [Fact]

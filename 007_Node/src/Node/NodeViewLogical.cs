@@ -195,6 +195,11 @@ namespace Node
         public static int gViewCounter = 0;
         public static NodePortLayoutMode gNodePortLayoutMode = NodePortLayoutMode.DistanceFixed;
         /// <summary>
+        /// The ports of a unit node start at the top of its left and right sides and at the left
+        /// of its top and bottom sides; false centres them on each side.
+        /// </summary>
+        public static bool gPortsAlignTopLeft = false;
+        /// <summary>
         /// 显示接口方向延长线
         /// </summary>
         public static bool gLinkerHasExtendLine = true;

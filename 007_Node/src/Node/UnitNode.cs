@@ -218,7 +218,7 @@ namespace Node {
     }
     private static void PlaceSide(List<UnitNodePort> ports, int[] groups, float start, float length, Action<UnitNodePort, float> place) {
       float used = SideLength(ports.Count, groups);
-      float pos = start + (length - used) / 2 + PortSpacing / 2;
+      float pos = start + (CViewGlobalVars.gPortsAlignTopLeft ? 0 : (length - used) / 2) + PortSpacing / 2;
       int group = 0, inGroup = 0;
       foreach (UnitNodePort p in ports) {
         if (groups != null && group < groups.Length && inGroup >= groups[group] && groups[group] > 0) { group++; inGroup = 0; pos += GroupGap; }
