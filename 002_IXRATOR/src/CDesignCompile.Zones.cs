@@ -34,6 +34,31 @@ namespace IXRATOR
             wt.BaseStream.Position = end;
         }
 
+        /// <summary>
+        /// The links zone as the device reads it (it has no pass-through modules): a link from a
+        /// module joins it to every module its signal reaches through the pass-throughs of a group;
+        /// per link the byte ID, side and index of each end.
+        /// </summary>
+        private static void PackDeviceLinksZone(BinaryWriter wt, List<CLink> links)
+        {
+            List<UnitNodePort> ends = new List<UnitNodePort>();
+            foreach (CLink l in links.FindAll(IsModuleLink))
+            {
+                CModuleNode to = (CModuleNode)l.ToNode;
+                if (!UtilView.IsPassThroughNode((CModuleNode)l.FromNode) && (!UtilView.IsPassThroughNode(to) || to.Module.Group != null))
+                    foreach (UnitNodePort realTo in UtilView.GetRealToPortsOfLink(l))
+                        ends.AddRange(new[] { (UnitNodePort)l.FromPort, realTo });
+            }
+            long zone = BeginZone(wt);
+            wt.Write((short)(ends.Count / 2));
+            foreach (UnitNodePort end in ends)
+            {
+                wt.Write((byte)((CModuleNode)end.Node).Module.ID); wt.Write((byte)0);
+                wt.Write((byte)end.WhichSide); wt.Write((byte)end.SideIndex);
+            }
+            EndZone(wt, zone);
+        }
+
         /// <summary>The first commit's packer of the private zones; CDesignCompile writes what it packs.</summary>
         private static readonly DM8000DesignCompiler Compiler = new DM8000DesignCompiler();
 

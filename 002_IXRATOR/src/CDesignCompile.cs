@@ -185,24 +185,7 @@ namespace IXRATOR
             foreach (CModule m in modules) wt.Write(PackModule(m, false));
             EndZone(wt, zone);
 
-            // links zone, as the device reads it (it has no pass-through modules): a link from a
-            // module joins it to every module its signal reaches through pass-throughs of a group
-            zone = BeginZone(wt);
-            List<UnitNodePort> deviceLinkEnds = new List<UnitNodePort>();
-            foreach (CLink l in links.FindAll(IsModuleLink))
-            {
-                CModuleNode to = (CModuleNode)l.ToNode;
-                if (!UtilView.IsPassThroughNode((CModuleNode)l.FromNode) && (!UtilView.IsPassThroughNode(to) || to.Module.Group != null))
-                    foreach (UnitNodePort realTo in UtilView.GetRealToPortsOfLink(l))
-                        deviceLinkEnds.AddRange(new[] { (UnitNodePort)l.FromPort, realTo });
-            }
-            wt.Write((short)(deviceLinkEnds.Count / 2));
-            foreach (UnitNodePort end in deviceLinkEnds)
-            {
-                wt.Write((byte)((CModuleNode)end.Node).Module.ID); wt.Write((byte)0);
-                wt.Write((byte)end.WhichSide); wt.Write((byte)end.SideIndex);
-            }
-            EndZone(wt, zone);
+            PackDeviceLinksZone(wt, links);
 
             // private zone: Compiler packs all of it but the pass-throughs
             zone = BeginZone(wt);

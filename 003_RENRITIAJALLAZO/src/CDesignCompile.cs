@@ -193,19 +193,7 @@ namespace RENRITIA.JALLAZO
             foreach (CModule m in modules) wt.Write(PackModule(m, false, m.CoreData));
             EndZone(wt, zone);
 
-            // links zone, as the device reads it: byte IDs and the port side and index of each end
-            zone = BeginZone(wt);
-            List<CLink> deviceLinks = links.FindAll(l => ModuleOf(l.FromNode).ID < 256 && ModuleOf(l.ToNode).ID < 256);
-            wt.Write((short)deviceLinks.Count);
-            foreach (CLink l in deviceLinks)
-            {
-                UnitNodePort from = (UnitNodePort)l.FromPort, to = (UnitNodePort)l.ToPort;
-                wt.Write((byte)ModuleOf(l.FromNode).ID); wt.Write((byte)0);
-                wt.Write((byte)from.WhichSide); wt.Write((byte)from.SideIndex);
-                wt.Write((byte)ModuleOf(l.ToNode).ID); wt.Write((byte)0);
-                wt.Write((byte)to.WhichSide); wt.Write((byte)to.SideIndex);
-            }
-            EndZone(wt, zone);
+            PackDeviceLinksZone(wt, links);
 
             // private zone
             zone = BeginZone(wt);
