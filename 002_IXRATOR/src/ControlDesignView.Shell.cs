@@ -406,6 +406,7 @@ namespace IXRATOR
             if (PresetManagerForm != null && !PresetManagerForm.IsDisposed)
                 PresetManagerForm.Close();
             m_HiddenDialogs.Clear();
+            if (ConnetedClient != null && ConnetedClient.DesignView == this) { ConnetedClient.RunningMode = false; ConnetedClient.DesignView = null; }
         }
 
         public void HideSubControlDialogs()

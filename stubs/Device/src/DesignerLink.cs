@@ -751,7 +751,7 @@ namespace Device
                 {
                     int i = 0;
                     for (; i + 4 <= len; i += 4)
-                        BitConverter.GetBytes((float)(-30 + 20 * Math.Sin(m_MeterPhase + i / 4))).CopyTo(record, 6 + i);
+                        BitConverter.GetBytes(MeterLevel(meter.Item1, i / 4)).CopyTo(record, 6 + i);
                     for (; i < len; i++)
                         record[6 + i] = (byte)(Math.Sin(m_MeterPhase + i) > 0 ? 1 : 0);
                 }
