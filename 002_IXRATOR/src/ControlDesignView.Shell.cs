@@ -351,6 +351,9 @@ namespace IXRATOR
         {
             foreach (CLink link in GetAllLinks())
                 link.ToArrow = options.EnableLineHeader;
+            CViewGlobalVars.gPortsAlignTopLeft = options.PortsAlignTopLeft;
+            foreach (CModule m in GetModules())
+                m.Node.LayoutChildren(null);
             Invalidate();
         }
 
@@ -406,6 +409,7 @@ namespace IXRATOR
             if (PresetManagerForm != null && !PresetManagerForm.IsDisposed)
                 PresetManagerForm.Close();
             m_HiddenDialogs.Clear();
+            if (ConnetedClient != null && ConnetedClient.DesignView == this) { ConnetedClient.RunningMode = false; ConnetedClient.DesignView = null; }
         }
 
         public void HideSubControlDialogs()
