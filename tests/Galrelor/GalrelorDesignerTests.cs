@@ -157,7 +157,8 @@ namespace Tests.Galrelor
 
         /// <summary>
         /// The device has no pass-through modules: its links zone (what CDesignLoad reads without
-        /// the virtual modules) joins the level straight to the mute that a pass-through pair feeds.
+        /// the virtual modules) joins the level straight to the mute that a pass-through pair feeds;
+        /// opened as a design, the pair, its group and both links stay.
         /// </summary>
         [Fact]
         public void LinksThroughPassThroughsReachTheDevice()
@@ -184,6 +185,12 @@ namespace Tests.Galrelor
             CLink link = Assert.Single(device.GetAllLinks());
             Assert.Equal(level.ID, ((CModuleNode)link.FromNode).Module.ID);
             Assert.Equal(mute.ID, ((CModuleNode)link.ToNode).Module.ID);
+
+            ControlDesignView opened = new ControlDesignView();
+            Assert.True(CDesignLoad.LoadDesign(opened, view.CompileResult.DesignData, 0, true));
+            Assert.Equal(new[] { level.ID, mute.ID, ptIn.ID, ptOut.ID }, opened.GetModules().Select(m => m.ID).OrderBy(id => id));
+            Assert.Equal(new[] { ptIn.ID, ptOut.ID }, Assert.Single(opened.Groups).Modules.Select(m => m.ID));
+            Assert.Equal(2, opened.GetAllLinks().Count);
         }
 
         [Fact]
