@@ -191,6 +191,7 @@ namespace IXRATOR
                     {
                         UpdateStatus(100, "Waiting for device upgrading firmware...");
                         CMsgBox.MsgBox("Firmware upgrade succeed.");
+                        FormClosedByCode = true;
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                     }
                     else if (status == (int)EnumUpgradeState.Error)
@@ -223,6 +224,7 @@ namespace IXRATOR
 
         private void RestartSucceed()
         {
+            FormClosedByCode = true;
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
             CloseForm();
         }

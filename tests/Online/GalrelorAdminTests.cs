@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using IXRATOR;
+using Firmware.Upgrade;
 using RENRITIA.Utils;
 using Xunit;
 
@@ -24,7 +25,10 @@ namespace Tests.Online
             public Window()
             {
                 NetService.ClientManager = new CClientManager();
+                // Started in factory mode, so the factory test item shows.
+                AppSettings.IsFactoryMode = true;
                 Main = new FormMain();
+                AppSettings.IsFactoryMode = false;
                 Main.Show();
                 Online.PumpUntil(() => Main.ActiveDesignView != null, 20000);
                 Main.StartService();
@@ -39,6 +43,7 @@ namespace Tests.Online
         }
 
         readonly FormMain m_Main;
+        Process m_Device;
 
         public GalrelorAdminTests(Window window)
         {
@@ -46,7 +51,7 @@ namespace Tests.Online
         }
 
         /// <summary>Connects the device with this ID through the window's Connect item and selects its row.</summary>
-        CClient Connect(Process device, string id)
+        CClient Connect(string id)
         {
             CClient client = null;
             Online.PumpUntil(() => (client = NetService.ClientManager.GetInUseDeviceByID(id)) != null && client.DeviceState.IsReady, 15000);
@@ -82,14 +87,14 @@ namespace Tests.Online
         /// <summary>Runs the test's steps against a device of its own, connected through the window.</summary>
         void WithDevice(string id, string options, Action<CClient> test)
         {
-            Process device = Online.StartDevice("--model galrelor --id " + id + " " + options);
+            m_Device = Online.StartDevice("--model galrelor --id " + id + " " + options);
             try
             {
-                test(Connect(device, id));
+                test(Connect(id));
             }
             finally
             {
-                device.Kill();
+                m_Device.Kill();
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != m_Main && f.Modal).Reverse().ToList())
                     f.Close();
             }
@@ -180,6 +185,129 @@ namespace Tests.Online
                     () => LogIn("admin", "secret"),
                     () => Online.Press(Online.Open<FormSetName>(), "Cancel"));
                 Assert.Equal("admin", client.LoginUser.UserName);
+            });
+        }
+
+        /// <summary>Focuses the row of this device in a device grid of the window or of the upgrade manager.</summary>
+        static bool Focus(object owner, string id)
+        {
+            var view = (DevExpress.XtraGrid.Views.Grid.GridView)owner.GetType().GetField("gridDeviceView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            int index = FormMain.Instance.ListDevice.ToList().FindIndex(r => r.DeviceID == id);
+            if (index < 0) return false;
+            view.FocusedRowHandle = view.GetRowHandle(index);
+            return true;
+        }
+
+        /// <summary>A GALRELOR firmware file: four images (AEC, DSP, FPGA, MCU), odd lengths among them.</summary>
+        static string MakeFirmwareFile(byte[] version)
+        {
+            CFirmwareFile firmware = new CFirmwareFile();
+            firmware.FirmwareVersion = version;
+            firmware.FirmwareDescription.Text = "galrelor-admin test";
+            for (int i = 0; i < 4; i++)
+            {
+                CImageInfo image = new CImageInfo();
+                image.ImageType = (short)i;
+                image.SetImageVersion(version[0], version[1], version[2], (byte)(version[3] + i));
+                image.ImageData = Enumerable.Range(0, 1001 + i * 500).Select(k => (byte)(k * (i + 3))).ToArray();
+                image.ImageLength = image.ImageData.Length;
+                firmware.ImageInfoList[i] = image;
+            }
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "galrelor-admin.fw");
+            using (System.IO.BinaryWriter writer = new System.IO.BinaryWriter(System.IO.File.Create(path)))
+                firmware.Write(writer, new global::Node.CWriteArgs(writer, global::Node.lbeRWType.lbeRWType_Device));
+            return path;
+        }
+
+        [Fact]
+        public void FirmwareSentInPartsIsTheDevicesNewVersion()
+        {
+            WithDevice("ADMIN-FIRMWARE", "", client =>
+            {
+                string path = MakeFirmwareFile(new byte[] { 3, 1, 2, 5 });
+                FormUpgradeManager manager = null;
+                FormUpdateFirmware dialog = null;
+                CClient booted = null;
+                Online.RunModal(() => Click("iUpgradeManager"), 40000,
+                    () => (manager = Online.Open<FormUpgradeManager>()) != null && Focus(manager, "ADMIN-FIRMWARE") && Online.Press(manager, "Upgrade..."),
+                    () =>
+                    {
+                        if ((dialog = Online.Open<FormUpdateFirmware>()) == null) return false;
+                        ((Control)typeof(FormUpdateFirmware).GetField("editFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
+                        ((Button)typeof(FormUpdateFirmware).GetField("btnValidate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+                        return true;
+                    },
+                    () => Online.Press(dialog, "Upgrade"),
+                    () => Online.Answer("Do you really want to upgrade firmware", "Yes"),
+                    () => Online.Answer("Firmware upgrade succeed", "OK"),
+                    // The device restarts; its boot loader stays while the manager is open and reports the new version.
+                    () => (booted = NetService.ClientManager.GetInUseDeviceByID("ADMIN-FIRMWARE")) != null && booted.DeviceState.IsBoot
+                        && booted.DeviceInfo.FirmwareVersion == "3.1.2.5" && Focus(manager, "ADMIN-FIRMWARE") && Online.Press(manager, "Run"),
+                    () =>
+                    {
+                        CClient main = NetService.ClientManager.GetInUseDeviceByID("ADMIN-FIRMWARE");
+                        if (main == null || !main.DeviceState.IsConnected) return false;
+                        manager.Close();
+                        return true;
+                    });
+                Assert.Equal(0x03010205u, NetService.ClientManager.GetInUseDeviceByID("ADMIN-FIRMWARE").FirmwareVersion);
+                System.IO.File.Delete(path);
+            });
+        }
+
+        [Fact]
+        public void PresetSavedOnTheDeviceIsRecalled()
+        {
+            WithDevice("ADMIN-PRESETS", "", client =>
+            {
+                ControlDesignView view = GalrelorOnlineTests.Download(m_Main, client);
+                Decimals level = Galrelor.Data.Field<Decimals>(view.GetModules().Single(m => m.ModuleProto.ModuleType == EnumModuleType.Control_Level).CoreData, "Level_dB");
+                Click("iPresetManager");
+                FormPresetManager manager = view.PresetManagerForm;
+                Online.RunModal(() => Online.Press(manager, "New"), 20000,
+                    () => Online.Press(Online.Open<FormNewPreset>(), "OK"),
+                    () => Online.Open<FormNewPreset>() == null && Online.Press(manager, "Add All >>"),
+                    () => view.ListPreset.Any(p => p.Editing && p.ListModule.Count > 0));
+                CPresetRec preset = view.ListPreset.Single(p => p.Editing);
+                level[0] = -3;
+                // Saved as a preset the device adds; a later change is discarded by the recall.
+                Online.RunModal(() => Online.Press(manager, "Save"), 20000, () => !preset.IsNewAdding && !preset.Changed);
+                level[0] = -20;
+                Online.RunModal(() => Online.Press(manager, "Recall"), 20000,
+                    () => Online.Answer("There is unsaved preset", "No"),
+                    () => level[0] == -3);
+
+                // A recall made on the device.
+                level[0] = -20;
+                m_Device.StandardInput.WriteLine("recall " + preset.NPresetID);
+                Online.PumpUntil(() => level[0] == -3, 10000);
+                manager.Close();
+            });
+        }
+
+        [Fact]
+        public void FactoryRs232TestShowsTheDevicesPortMask()
+        {
+            WithDevice("ADMIN-FACTORY", "--rs232-mask 0", client =>
+            {
+                GalrelorOnlineTests.Download(m_Main, client);
+                FormTest test = null;
+                Online.RunModal(() => Click("iFactoryTest"), 20000,
+                    () =>
+                    {
+                        if ((test = Online.Open<FormTest>()) == null) return false;
+                        var tabs = (DevExpress.XtraTab.XtraTabControl)typeof(FormTest).GetField("tabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
+                        tabs.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)typeof(FormTest).GetField("pageRs232", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
+                        return true;
+                    },
+                    () => Online.Press(test, "Test RS232"),
+                    () =>
+                    {
+                        var bulb = (RENRITIA.DrawLib.GraphControls.ControlBulb)typeof(FormTest).GetField("bulbCom1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
+                        if (bulb.Caption != "COM1 Test Failed.") return false;
+                        test.Close();
+                        return true;
+                    });
             });
         }
     }

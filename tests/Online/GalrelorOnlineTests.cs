@@ -122,7 +122,7 @@ namespace Tests.Online
         /// A new design: a level linked to a peak meter, the level at -12 dB, one preset; File > Download sends it to the
         /// device (the download dialog's button pressed, its message answered) and the tab goes to run mode.
         /// </summary>
-        static ControlDesignView Download(FormMain form, CClient client)
+        internal static ControlDesignView Download(FormMain form, CClient client)
         {
             Menu(form, "iNew_ItemClick");
             ControlDesignView view = form.ActiveDesignView;
