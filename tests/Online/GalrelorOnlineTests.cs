@@ -119,10 +119,10 @@ namespace Tests.Online
         }
 
         /// <summary>
-        /// A new design: a level linked to a peak meter, the level at -12 dB, one preset; File > Download sends it to the
-        /// device (the download dialog's button pressed, its message answered) and the tab goes to run mode.
+        /// A new design: a level linked to a peak meter, the level at -12 dB, one preset or none; File > Download sends
+        /// it to the device (the download dialog's button pressed, its message answered) and the tab goes to run mode.
         /// </summary>
-        static ControlDesignView Download(FormMain form, CClient client)
+        static ControlDesignView Download(FormMain form, CClient client, bool withPreset)
         {
             Menu(form, "iNew_ItemClick");
             ControlDesignView view = form.ActiveDesignView;
@@ -135,9 +135,12 @@ namespace Tests.Online
             link.ToPort = peak.Node.LeftPorts[0];
             view.Document.Add(link);
             Galrelor.Data.Field<Decimals>(level.CoreData, "Level_dB")[0] = -12;
-            CPresetRec preset = new CPresetRec(view) { NPresetID = view.NextPresetID, PresetName = "Quiet" };
-            preset.ListModule.Add(new CPresetModuleRec(level));
-            view.AddPreset(preset);
+            if (withPreset)
+            {
+                CPresetRec preset = new CPresetRec(view) { NPresetID = view.NextPresetID, PresetName = "Quiet" };
+                preset.ListModule.Add(new CPresetModuleRec(level));
+                view.AddPreset(preset);
+            }
 
             List<string> messages;
             using (Timer pressDownload = Online.PressOnDialogs("Download"))
@@ -159,7 +162,7 @@ namespace Tests.Online
             WithDevice("GAL-LOAD", (form, device) =>
             {
                 CClient client = Connect(form, "GAL-LOAD");
-                ControlDesignView view = Download(form, client);
+                ControlDesignView view = Download(form, client, true);
                 Assert.True(Online.DeviceLogged("design stored: " + view.CompileResult.DesignData.Length + " bytes, 1 presets"));
 
                 // The run tab closed, Open Design uploads what the device holds into a new run tab.
@@ -179,7 +182,7 @@ namespace Tests.Online
         }
 
         /// <summary>
-        /// In run mode: the level dialog's spin becomes SEND_ATTR on the device, a change the device pushes
+        /// A design without presets downloaded; in run mode the level dialog's spin becomes SEND_ATTR on the device, a change the device pushes
         /// shows in the dialog; the peak meter's dialog opens its status stream, its meter moves, closing stops it.
         /// </summary>
         [Fact]
@@ -188,7 +191,7 @@ namespace Tests.Online
             WithDevice("GAL-LIVE", (form, device) =>
             {
                 CClient client = Connect(form, "GAL-LIVE");
-                ControlDesignView view = Download(form, client);
+                ControlDesignView view = Download(form, client, false);
                 CModule level = Module(view, EnumModuleType.Control_Level);
                 level.Node.ShowControlDlg();
                 DevExpress.XtraEditors.SpinEdit spin = Galrelor.Data.Field<DevExpress.XtraEditors.SpinEdit[]>(level.ControlDlg, "spinLevels")[0];

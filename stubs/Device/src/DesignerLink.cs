@@ -591,7 +591,7 @@ namespace Device
             short groups = BitConverter.ToInt16(d, 6);
             short count = BitConverter.ToInt16(d, 8);
             bool ok = BitConverter.ToUInt32(d, 0) == FrameCodec.Crc32Mcu(d, 4, d.Length - 4) && m_PendingDesign != null;
-            if (groupNo == 1)
+            if (groupNo <= 1) // a design without presets comes with one empty group numbered 0
                 m_PendingPresets = new List<byte[]>();
             int pos = 10;
             for (int i = 0; ok && i < count; i++)
