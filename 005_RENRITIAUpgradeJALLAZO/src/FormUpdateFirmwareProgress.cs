@@ -204,8 +204,9 @@ namespace RENRITIA.Upgrade.JALLAZO
                         UpdateStatus(100, "Firmware upgrade succeed.");
                         CMsgBox.MsgBox("Firmware upgrade succeed.");
 
-                        // Setting DialogResult on a modal form already starts the close; CloseForm
-                        // below then closes it without a prompt.
+                        // Setting DialogResult on a modal form already starts the close (under
+                        // Mono at once, in this setter); like CloseForm below, it asks no prompt.
+                        FormClosedByCode = true;
                         DialogResult = DialogResult.OK;
                     }
                     else if (2 == status)

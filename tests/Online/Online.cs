@@ -46,5 +46,48 @@ namespace Tests.Online
             answerer.Start();
             return answerer;
         }
+
+        /// <summary>
+        /// Runs open, which shows modal dialogs, while a timer plays the steps in order inside their
+        /// loops (a step returns false until it can run). Dialogs left open after a failure are disposed.
+        /// </summary>
+        public static void RunModal(Action open, int ms, params Func<bool>[] steps)
+        {
+            var queue = new System.Collections.Generic.Queue<Func<bool>>(steps);
+            Stopwatch watch = Stopwatch.StartNew();
+            Exception error = null;
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+            using (Timer stepper = new Timer { Interval = 50 })
+            {
+                stepper.Tick += (s, e) =>
+                {
+                    try
+                    {
+                        if (watch.ElapsedMilliseconds > ms)
+                            throw new TimeoutException(queue.Count + " steps left");
+                        if (queue.Count > 0 && queue.Peek()())
+                            queue.Dequeue();
+                    }
+                    catch (Exception ex)
+                    {
+                        error = error ?? ex;
+                        stepper.Stop();
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
+                            f.Dispose();
+                    }
+                };
+                stepper.Start();
+                open();
+                PumpUntil(() => queue.Count == 0 || error != null, ms);
+            }
+            if (error != null)
+                throw error;
+        }
+
+        /// <summary>The visible form of this type that opened last, or null.</summary>
+        public static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+        }
     }
 }

@@ -157,7 +157,7 @@ namespace Device
                                         send(0x11, new byte[] { index, (byte)(ok ? 1 : 0) });
                                         if (ok && index + 1 == count)
                                         {
-                                            m_Store.FirmwareImage = firmware;
+                                            StoreFirmware(firmware);
                                             Program.Log("firmware image stored: " + firmware.Length + " bytes");
                                             firmware = null;
                                             send(0x1C, new byte[] { 1 });

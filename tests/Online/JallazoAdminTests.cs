@@ -1,0 +1,163 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using RENRITIA.Interfaces;
+using RENRITIA.JALLAZO;
+using Xunit;
+
+namespace Tests.Online
+{
+    /// <summary>
+    /// The JALLAZO window's device settings, users, presets and firmware upgrade, each from its menu
+    /// item, against stubs/Device on loopback.
+    /// </summary>
+    public class JallazoAdminTests : IDisposable
+    {
+        const string ID = "ADMIN-1";
+        readonly FormMain form;
+        readonly Process device;
+        readonly Timer answerer;
+        CClient client;
+
+        public JallazoAdminTests()
+        {
+            NetService.ClientManager = new CClientManager();
+            DesignerSwitcher switcher = new DesignerSwitcher();
+            Global.DesignerSwitcher = switcher;
+            form = new FormMain();
+            switcher.Add(DesignerType.JALLAZO, form);
+            answerer = Online.PressOnDialogs("JALLAZO");
+            device = Online.StartDevice("--model jallazo --id " + ID);
+            form.Show();
+            Online.PumpUntil(() => form.ActiveDesignView != null, 20000);
+            Assert.True(NetService.Instance.StartService());
+            // The rows follow the device once the window has handled its changes on its own thread.
+            Online.PumpUntil(() => form.ListDevice.Count == 1 && form.ListDevice[0].IsReadyOrConnected, 15000);
+            MenuItem("iConnect").PerformClick();
+            Online.PumpUntil(() => form.ListDevice.Any(r => r.Status.StartsWith("Connected")), 15000);
+            client = NetService.ClientManager.GetConnectedClientByID(ID);
+        }
+
+        public void Dispose()
+        {
+            NetService.Instance.StopService();
+            device.Kill();
+            answerer.Dispose();
+            form.Dispose();
+        }
+
+        DevExpress.XtraBars.BarItem MenuItem(string name)
+        {
+            return (DevExpress.XtraBars.BarItem)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        static T Editor<T>(Form dialog, int index) where T : Control
+        {
+            return dialog.Controls.OfType<T>().ElementAt(index);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        static bool Press(Form dialog, string text)
+        {
+            if (dialog == null)
+                return false;
+            Button button = Controls(dialog).OfType<Button>().FirstOrDefault(b => b.Visible && b.Text.Replace("&", "") == text);
+            if (button == null)
+                return false;
+            // Later, so a dialog that the click opens doesn't hold up the step that pressed it.
+            button.BeginInvoke((Action)button.PerformClick);
+            return true;
+        }
+
+        [Fact]
+        public void SetNameIsReadBackThroughDeviceInfo()
+        {
+            Online.RunModal(() => MenuItem("iSetDeviceName").PerformClick(), 20000,
+                () =>
+                {
+                    FormSetName dialog = Online.Open<FormSetName>();
+                    if (dialog == null) return false;
+                    Editor<TextEdit>(dialog, 0).Text = "Renamed 8500";
+                    return Press(dialog, "OK");
+                });
+            MenuItem("iGetDeviceInfo").PerformClick();
+            FormDeviceInfo8500 info = null;
+            Online.PumpUntil(() => (info = Online.Open<FormDeviceInfo8500>()) != null, 10000);
+            Assert.Equal("Renamed 8500", info.labelDeviceName.Text);
+            info.Close();
+        }
+
+        /// <summary>Presses the button of the message box that says this, if one shows.</summary>
+        static bool Answer(string says, string button)
+        {
+            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+            FieldInfo text = box == null ? null : box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (text == null || !((string)text.GetValue(box)).Contains(says))
+                return false;
+            return Press(box, button);
+        }
+
+        [Fact]
+        public void FirmwareSentThroughTheUpgradeManagerIsTheDevicesNewVersion()
+        {
+            RENRITIA.Upgrade.JALLAZO.Properties.Settings.Default.BroadcastAddress = "127.0.0.1";
+            byte[] file = new byte[144 + 3000];
+            BitConverter.GetBytes(file.Length).CopyTo(file, 0);
+            BitConverter.GetBytes((int)RENRITIA.Upgrade.JALLAZO.EnumDeviceType.JALLAZO).CopyTo(file, 8);
+            byte[] version = { 3, 2, 1, 7 };
+            version.CopyTo(file, 12);
+            version.CopyTo(file, 144);
+            for (int i = 148; i < file.Length; i++)
+                file[i] = (byte)(i * 13);
+            BitConverter.GetBytes(RENRITIA.Utils.CRC.CRC32Mcu(file, 8, file.Length - 8)).CopyTo(file, 4);
+            string folder = System.IO.Path.Combine(Application.StartupPath, "FirmwareFiles");
+            System.IO.Directory.CreateDirectory(folder);
+            string path = System.IO.Path.Combine(folder, "jallazo-admin.bin");
+            System.IO.File.WriteAllBytes(path, file);
+            RENRITIA.Upgrade.JALLAZO.FormUpgradeManager manager = null;
+            try
+            {
+                Online.RunModal(() => MenuItem("iUpgradeManager").PerformClick(), 40000,
+                    () =>
+                    {
+                        manager = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpgradeManager>();
+                        return manager != null && manager.Manager.ListDevice.Count == 1 && Press(manager, "Connect");
+                    },
+                    () => manager.Manager.ListDevice[0].Status == "Connected" && Press(manager, "Upgrade Firmware"),
+                    () =>
+                    {
+                        var dialog = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>();
+                        if (dialog == null) return false;
+                        var tree = (DevExpress.XtraTreeList.TreeList)dialog.Controls.Find("treeFile", true)[0];
+                        var files = (System.Collections.IList)tree.DataSource;
+                        int index = files.Cast<object>().ToList().FindIndex(f => (string)f.GetType().GetProperty("FileName").GetValue(f) == "jallazo-admin.bin");
+                        tree.FocusedNode = tree.Nodes[index];
+                        return Press(dialog, "Upgrade");
+                    },
+                    () => Answer("Do you really want to upgrade firmware", "Yes"),
+                    () => Answer("Firmware upgrade succeed", "OK"),
+                    () => {
+                        if (Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>() != null) return false;
+                        manager.Close();
+                        return true;
+                    });
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+            MenuItem("iGetDeviceInfo").PerformClick();
+            FormDeviceInfo8500 info = null;
+            Online.PumpUntil(() => (info = Online.Open<FormDeviceInfo8500>()) != null, 10000);
+            Assert.Equal("3.2.1.7", info.labelFirmwareVer.Text);
+            info.Close();
+        }
+    }
+}
