@@ -59,23 +59,6 @@ namespace Tests.Online
             return dialog.Controls.OfType<T>().ElementAt(index);
         }
 
-        static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
-        }
-
-        static bool Press(Form dialog, string text)
-        {
-            if (dialog == null)
-                return false;
-            Button button = Controls(dialog).OfType<Button>().FirstOrDefault(b => b.Visible && b.Text.Replace("&", "") == text);
-            if (button == null)
-                return false;
-            // Later, so a dialog that the click opens doesn't hold up the step that pressed it.
-            button.BeginInvoke((Action)button.PerformClick);
-            return true;
-        }
-
         [Fact]
         public void SetNameIsReadBackThroughDeviceInfo()
         {
@@ -85,23 +68,13 @@ namespace Tests.Online
                     FormSetName dialog = Online.Open<FormSetName>();
                     if (dialog == null) return false;
                     Editor<TextEdit>(dialog, 0).Text = "Renamed 8500";
-                    return Press(dialog, "OK");
+                    return Online.Press(dialog, "OK");
                 });
             MenuItem("iGetDeviceInfo").PerformClick();
             FormDeviceInfo8500 info = null;
             Online.PumpUntil(() => (info = Online.Open<FormDeviceInfo8500>()) != null, 10000);
             Assert.Equal("Renamed 8500", info.labelDeviceName.Text);
             info.Close();
-        }
-
-        /// <summary>Presses the button of the message box that says this, if one shows.</summary>
-        static bool Answer(string says, string button)
-        {
-            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-            FieldInfo text = box == null ? null : box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            if (text == null || !((string)text.GetValue(box)).Contains(says))
-                return false;
-            return Press(box, button);
         }
 
         [Fact]
@@ -128,9 +101,9 @@ namespace Tests.Online
                     () =>
                     {
                         manager = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpgradeManager>();
-                        return manager != null && manager.Manager.ListDevice.Count == 1 && Press(manager, "Connect");
+                        return manager != null && manager.Manager.ListDevice.Count == 1 && Online.Press(manager, "Connect");
                     },
-                    () => manager.Manager.ListDevice[0].Status == "Connected" && Press(manager, "Upgrade Firmware"),
+                    () => manager.Manager.ListDevice[0].Status == "Connected" && Online.Press(manager, "Upgrade Firmware"),
                     () =>
                     {
                         var dialog = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>();
@@ -139,10 +112,10 @@ namespace Tests.Online
                         var files = (System.Collections.IList)tree.DataSource;
                         int index = files.Cast<object>().ToList().FindIndex(f => (string)f.GetType().GetProperty("FileName").GetValue(f) == "jallazo-admin.bin");
                         tree.FocusedNode = tree.Nodes[index];
-                        return Press(dialog, "Upgrade");
+                        return Online.Press(dialog, "Upgrade");
                     },
-                    () => Answer("Do you really want to upgrade firmware", "Yes"),
-                    () => Answer("Firmware upgrade succeed", "OK"),
+                    () => Online.Answer("Do you really want to upgrade firmware", "Yes"),
+                    () => Online.Answer("Firmware upgrade succeed", "OK"),
                     () => {
                         if (Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>() != null) return false;
                         manager.Close();

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -10,6 +12,15 @@ namespace Tests.Online
     /// <summary>What the online tests share: stubs/Device started on loopback, and a pump for the window.</summary>
     static class Online
     {
+        /// <summary>The lines the last started stand-in wrote: what it was sent, kept and answered.</summary>
+        public static readonly List<string> DeviceLog = new List<string>();
+
+        public static bool DeviceLogged(string text)
+        {
+            lock (DeviceLog)
+                return DeviceLog.Any(line => line.Contains(text));
+        }
+
         public static void PumpUntil(Func<bool> done, int ms)
         {
             Stopwatch watch = Stopwatch.StartNew();
@@ -27,7 +38,9 @@ namespace Tests.Online
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/Device/bin/Debug/net48/Device.exe");
             Process device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
-            device.OutputDataReceived += (s, e) => { };
+            lock (DeviceLog)
+                DeviceLog.Clear();
+            device.OutputDataReceived += (s, e) => { if (e.Data != null) lock (DeviceLog) DeviceLog.Add(e.Data); };
             device.BeginOutputReadLine();
             return device;
         }
@@ -88,6 +101,35 @@ namespace Tests.Online
         public static T Open<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible);
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        /// <summary>Presses the enabled button with this text on the dialog, once the step has returned.</summary>
+        public static bool Press(Form dialog, string text)
+        {
+            if (dialog == null)
+                return false;
+            Button button = Controls(dialog).OfType<Button>().FirstOrDefault(b => b.Visible && b.Enabled && b.Text.Replace("&", "") == text);
+            if (button == null)
+                return false;
+            // Later, so that a modal dialog the press opens runs its loop outside this step (Mono's
+            // timer does not tick again while its handler runs).
+            dialog.BeginInvoke(new MethodInvoker(button.PerformClick));
+            return true;
+        }
+
+        /// <summary>Presses the button of the message box that says this, if one shows.</summary>
+        public static bool Answer(string says, string button)
+        {
+            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+            FieldInfo text = box == null ? null : box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (text == null || !((string)text.GetValue(box)).Contains(says))
+                return false;
+            return Press(box, button);
         }
     }
 }
