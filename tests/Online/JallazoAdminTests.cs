@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO;
+using RENRITIA.Utils;
 using Xunit;
 
 namespace Tests.Online
@@ -131,6 +132,49 @@ namespace Tests.Online
             Online.PumpUntil(() => (info = Online.Open<FormDeviceInfo8500>()) != null, 10000);
             Assert.Equal("3.2.1.7", info.labelFirmwareVer.Text);
             info.Close();
+        }
+
+        static bool Fill<T>(params string[] texts) where T : Form
+        {
+            T dialog = Online.Open<T>();
+            if (dialog == null)
+                return false;
+            TextEdit[] edits = dialog.Controls.OfType<TextEdit>().ToArray();
+            for (int i = 0; i < texts.Length; i++)
+                edits[i].Text = texts[i];
+            return Online.Press(dialog, "OK");
+        }
+
+        [Fact]
+        public void ProtectionRefusesAViewerTheRenameAndLetsTheAdminIn()
+        {
+            Online.RunModal(() => MenuItem("iDeviceProtection").PerformClick(), 20000,
+                () => Online.Press(Online.Open<FormDeviceProtection>(), "Enable Protection"),
+                () => Fill<FormAdminPwd>("s3cret", "s3cret"),
+                () => Online.Open<FormAdminPwd>() == null && Online.Press(Online.Open<FormDeviceProtection>(), "Add User..."),
+                () => Fill<FormAddUser>("viewer1", "pw", "pw"),
+                () =>
+                {
+                    if (Online.Open<FormAddUser>() != null) return false;
+                    Online.Open<FormDeviceProtection>().Close();
+                    return true;
+                });
+            Assert.Equal(EnumProtectionStatus.ProtectionOn, client.ProtectionStatus);
+            Assert.Equal(EnumPrivilege.Viewer, client.DeviceUsers.Single(u => u.UserName == "viewer1").PrivilegeEnum);
+            MenuItem("iLogout").PerformClick();
+
+            Online.RunModal(() => MenuItem("iSetDeviceName").PerformClick(), 20000,
+                () => Fill<FormLoginWithPrivilege>("viewer1", "pw"),
+                () => Online.Answer("You don't have privilege", "OK"));
+            Assert.Null(Online.Open<FormSetName>());
+            Assert.Equal("viewer1", client.LoginUser.UserName);
+            MenuItem("iLogout").PerformClick();
+
+            Online.RunModal(() => MenuItem("iSetDeviceName").PerformClick(), 20000,
+                () => Fill<FormLoginWithPrivilege>("admin", "s3cret"),
+                () => Fill<FormSetName>("Named by admin"),
+                () => Online.Open<FormSetName>() == null);
+            Assert.Equal("Named by admin", client.DeviceInfo.DeviceName);
         }
     }
 }
