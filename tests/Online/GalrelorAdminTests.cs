@@ -260,7 +260,7 @@ namespace Tests.Online
         {
             WithDevice("ADMIN-PRESETS", "", client =>
             {
-                ControlDesignView view = GalrelorOnlineTests.Download(m_Main, client);
+                ControlDesignView view = GalrelorOnlineTests.Download(m_Main, client, false);
                 Decimals level = Galrelor.Data.Field<Decimals>(view.GetModules().Single(m => m.ModuleProto.ModuleType == EnumModuleType.Control_Level).CoreData, "Level_dB");
                 Click("iPresetManager");
                 FormPresetManager manager = view.PresetManagerForm;
@@ -290,7 +290,7 @@ namespace Tests.Online
         {
             WithDevice("ADMIN-FACTORY", "--rs232-mask 0", client =>
             {
-                GalrelorOnlineTests.Download(m_Main, client);
+                GalrelorOnlineTests.Download(m_Main, client, false);
                 FormTest test = null;
                 Online.RunModal(() => Click("iFactoryTest"), 20000,
                     () =>

@@ -62,7 +62,7 @@ namespace Tests.Online
 
         /// <summary>
         /// Runs open, which shows modal dialogs, while a timer plays the steps in order inside their
-        /// loops (a step returns false until it can run). Dialogs left open after a failure close.
+        /// loops (a step returns false until it can run). Dialogs left open after a failure are disposed.
         /// </summary>
         public static void RunModal(Action open, int ms, params Func<bool>[] steps)
         {
@@ -86,7 +86,7 @@ namespace Tests.Online
                         error = error ?? ex;
                         stepper.Stop();
                         foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
-                            f.Close();
+                            f.Dispose();
                     }
                 };
                 stepper.Start();
