@@ -27,6 +27,9 @@ namespace IXRATOR
 
         public void OnDeviceChanged(DeviceChangedArgs args)
         {
+            // A link that closes before its device has named itself (no CONNECT yet) has no node.
+            if (args.DeviceRec != null && args.DeviceRec.DeviceID == null)
+                return;
             CDevice device;
             switch (args.ChangedType)
             {
