@@ -28,6 +28,7 @@ namespace IXRATOR
         {
             string name = (m_User.Text ?? "").Trim();
             if (!Check(name.Length > 0, "Please input the user name.")) return false;
+            if (!Check((m_Password.Text ?? "").Length > 0, "Please input the password.")) return false;
             if (!RunProgress(Client, EnumProgressCmd.ValidateUser, "Login", name, m_Password.Text ?? ""))
                 return false;
             EnumPrivilege privilege = name == "admin" ? EnumPrivilege.Administrator : EnumPrivilege.Viewer;

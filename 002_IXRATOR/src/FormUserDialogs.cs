@@ -24,6 +24,7 @@ namespace IXRATOR
 
         protected override bool Apply()
         {
+            if (!Check((m_New.Text ?? "").Length > 0, "Please input the new password.")) return false;
             if (!Check(m_New.Text == m_Confirm.Text, "The new passwords don't match.")) return false;
             if (!RunProgress(Client, EnumProgressCmd.ChangePwd, "Change password", User.UserName, m_Old.Text ?? "", m_New.Text ?? ""))
                 return false;
@@ -79,6 +80,7 @@ namespace IXRATOR
         {
             string name = (m_User.Text ?? "").Trim();
             if (!Check(name.Length > 0 && name.Length <= 32, "Please input a user name of 1 to 32 characters.")) return false;
+            if (!Check((m_Password.Text ?? "").Length > 0, "Please input the password.")) return false;
             if (!Check(m_Password.Text == m_Confirm.Text, "The passwords don't match.")) return false;
             foreach (CUser u in Client.DeviceUsers)
                 if (!Check(u.UserName != name, "User \"" + name + "\" exists already.")) return false;
@@ -106,6 +108,7 @@ namespace IXRATOR
 
         protected override bool Apply()
         {
+            if (!Check((m_Password.Text ?? "").Length > 0, "Please input the password.")) return false;
             if (!Check(m_Password.Text == m_Confirm.Text, "The passwords don't match.")) return false;
             return RunProgress(Client, EnumProgressCmd.ResetPwd, "Reset password", User.UserName, m_Password.Text ?? "", Client.LoginUser.Password);
         }
