@@ -174,7 +174,7 @@ namespace Device
                                     send(0x16, new byte[] { 1 });
                                     break;
                                 case 0x30: // RS-232 test: port count, pass bitmask
-                                    send(0x30, new byte[] { 1, 1, 0, 0, 0 });
+                                    send(0x30, Rs232Reply());
                                     break;
                                 case 0x42: // screen test level
                                     send(0x42, new byte[] { d[0], 1 });
