@@ -92,12 +92,13 @@ namespace Tests.Galrelor
             return preset;
         }
 
-        static void Link(ControlDesignView view, CModule from, CModule to)
+        static CLink Link(ControlDesignView view, CModule from, CModule to)
         {
             CLink link = new CPolygonLink();
             link.FromPort = from.Node.RightPorts[0];
             link.ToPort = to.Node.LeftPorts[0];
             view.Document.Add(link);
+            return link;
         }
 
         static string SaveToFile(ControlDesignView view)
@@ -154,6 +155,44 @@ namespace Tests.Galrelor
             Assert.False(Data.Field<bool[]>(rec.PresetCoreData, "Mask_Level_dB")[1]);
         }
 
+        /// <summary>
+        /// The device has no pass-through modules: its links zone (what CDesignLoad reads without
+        /// the virtual modules) joins the level straight to the mute that a pass-through pair feeds;
+        /// opened as a design, the pair, its group and both links stay.
+        /// </summary>
+        [Fact]
+        public void LinksThroughPassThroughsReachTheDevice()
+        {
+            ControlDesignView view = new ControlDesignView();
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            CModule ptIn = new CModule(EnumModuleType.PassThrough_Audio_In);
+            CModule ptOut = new CModule(EnumModuleType.PassThrough_Audio_Out);
+            CModule mute = new CModule(EnumModuleType.Control_Mute);
+            Assert.True(view.AddModule(level, new PointF(50, 50)));
+            Assert.True(view.AddModule(ptIn, new PointF(250, 50)));
+            Assert.True(view.AddModule(ptOut, new PointF(50, 250)));
+            Assert.True(view.AddModule(mute, new PointF(250, 250)));
+            ModuleGroup group = new ModuleGroup { Modules = new[] { ptIn, ptOut } };
+            ptIn.Group = ptOut.Group = group;
+            view.Groups.Add(group);
+            Link(view, level, ptIn);
+            Link(view, ptOut, mute);
+            CDesignCompile.CompileView(view, false);
+
+            ControlDesignView device = new ControlDesignView();
+            Assert.True(CDesignLoad.LoadDesign(device, view.CompileResult.DesignData, 0, false));
+            Assert.Equal(new[] { "Control_Level", "Control_Mute" }, device.GetModules().Select(m => m.ModuleProto.ModuleType.ToString()).OrderBy(s => s));
+            CLink link = Assert.Single(device.GetAllLinks());
+            Assert.Equal(level.ID, ((CModuleNode)link.FromNode).Module.ID);
+            Assert.Equal(mute.ID, ((CModuleNode)link.ToNode).Module.ID);
+
+            ControlDesignView opened = new ControlDesignView();
+            Assert.True(CDesignLoad.LoadDesign(opened, view.CompileResult.DesignData, 0, true));
+            Assert.Equal(new[] { level.ID, mute.ID, ptIn.ID, ptOut.ID }, opened.GetModules().Select(m => m.ID).OrderBy(id => id));
+            Assert.Equal(new[] { ptIn.ID, ptOut.ID }, Assert.Single(opened.Groups).Modules.Select(m => m.ID));
+            Assert.Equal(2, opened.GetAllLinks().Count);
+        }
+
         [Fact]
         public void DamagedDesignFileIsRefused()
         {
@@ -193,6 +232,30 @@ namespace Tests.Galrelor
             Assert.Equal(CompileState.Success, view.CompileResult.State);
             Assert.Contains("MIPS " + mips.ToString("0.0") + "%", view.CompileResult.Description);
             Assert.Contains("3 modules, 2 links, 1 presets", view.CompileResult.Description);
+        }
+
+        /// <summary>Options ▸ "Ports Align to Top/Left", then OK: the open design's ports move to the top of their side or back to its middle, and the links follow.</summary>
+        [Fact]
+        public void PortsAlignTopLeftOptionLaysThePortsOut()
+        {
+            ControlDesignView view = Main().ActiveDesignView;
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            CModule delay = new CModule(EnumModuleType.Module_Delay);
+            Assert.True(view.AddModule(level, new PointF(100, 450)));
+            Assert.True(view.AddModule(delay, new PointF(300, 450)));
+            CLink link = Link(view, level, delay);
+            bool aligned = COptions.Current.PortsAlignTopLeft;
+            foreach (bool align in new[] { !aligned, aligned })
+            {
+                using (FormOptions options = new FormOptions())
+                {
+                    Data.Field<DevExpress.XtraEditors.CheckEdit>(options, "checkPortsAlignTopLeft").Checked = align;
+                    typeof(FormOptions).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(options, new object[] { null, EventArgs.Empty });
+                }
+                UnitNodePort port = delay.Node.LeftPorts[0];
+                Assert.Equal(delay.Node.IconTop + (align ? UnitNode.PortSpacing / 2 : delay.Node.IconHeight / 2), port.Center.Y, 3);
+                Assert.Equal(port.GetToLinkPoint(link), link.GetPoint(link.PointsCount - 1));
+            }
         }
 
         [Fact]
