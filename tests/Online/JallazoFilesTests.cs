@@ -13,10 +13,10 @@ using Xunit;
 namespace Tests.Online
 {
     /// <summary>
-    /// The JALLAZO audio player's file manager against stubs/Device: a design holding an audio
-    /// player runs bound to the connected device, as an opened device design does, and the file
-    /// manager page's own methods push, list and pull (the methods its menu items call once the
-    /// file and folder pickers have answered).
+    /// The JALLAZO audio player's file manager and the calendar's device clock against stubs/Device:
+    /// a design holding the module runs bound to the connected device, as an opened device design
+    /// does. Rename, delete and the clock go through their menu items and buttons; push and pull
+    /// through the methods their menu items call once the file and folder pickers have answered.
     /// </summary>
     public class JallazoFilesTests : IDisposable
     {
@@ -78,6 +78,19 @@ namespace Tests.Online
             return Application.OpenForms.OfType<T>().Last();
         }
 
+        static void Push(TControlMusicDirAndFiles files, string path)
+        {
+            TMpdFileList push = new TMpdFileList();
+            push.AddFileNames(new[] { path });
+            Call(files, "SendPushFiles", files.CurrentClient, push);
+        }
+
+        static string[] Listed(TControlMusicDirAndFiles files)
+        {
+            files.ActiveMe(null);
+            return ((TMpdItemBindingList)files.gridDetail.DataSource).Select(item => item.Title).ToArray();
+        }
+
         [Fact]
         public void AFilePushedToTheDeviceIsListedAndPulledBackEqual()
         {
@@ -87,9 +100,7 @@ namespace Tests.Online
             new Random(14).NextBytes(song);
             File.WriteAllBytes(Path.Combine(dir, "song.mp3"), song);
 
-            TMpdFileList push = new TMpdFileList();
-            push.AddFileNames(new[] { Path.Combine(dir, "song.mp3") });
-            Call(files, "SendPushFiles", files.CurrentClient, push);
+            Push(files, Path.Combine(dir, "song.mp3"));
 
             // Choosing the File Manager page lists the device's top directory.
             ((DevExpress.XtraTab.XtraTabControl)Field(player, "xtraTabControl1")).SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Field(player, "tabPageFileManager");
@@ -100,6 +111,60 @@ namespace Tests.Online
             Call(files, "SendPullFiles", files.CurrentClient, pull);
             Assert.Equal(song, File.ReadAllBytes(Path.Combine(dir, "pulled", "song.mp3")));
             player.Close();
+        }
+    
+        [Fact]
+        public void AFileOnTheDeviceIsRenamedAndDeletedFromItsMenu()
+        {
+            FormAudioPlayer player = OpenOnDevice<FormAudioPlayer>(EnumModuleType.AudioPlayer);
+            TControlMusicDirAndFiles files = (TControlMusicDirAndFiles)Field(player, "controlFileManager");
+            ((DevExpress.XtraTab.XtraTabControl)Field(player, "xtraTabControl1")).SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)Field(player, "tabPageFileManager");
+            File.WriteAllBytes(Path.Combine(dir, "a.mp3"), new byte[] { 1, 2, 3 });
+            Push(files, Path.Combine(dir, "a.mp3"));
+            Assert.Equal(new[] { "a.mp3" }, Listed(files));
+
+            Online.RunModal(() => ((DevExpress.XtraBars.BarItem)Field(player, "file_RenameFile")).PerformClick(), 15000, () =>
+            {
+                TFormRename rename = Online.Open<TFormRename>();
+                if (rename != null)
+                    ((Control)Field(rename, "textName")).Text = "b.mp3";
+                return Online.Press(rename, "OK");
+            });
+            Assert.Equal(new[] { "b.mp3" }, Listed(files));
+
+            ((DevExpress.XtraBars.BarItem)Field(player, "file_DelFile")).PerformClick();
+            Assert.Empty(Listed(files));
+            player.Close();
+        }
+
+        [Fact]
+        public void TheDeviceClockSetFromTheCalendarIsReadBack()
+        {
+            FormCalendar calendar = OpenOnDevice<FormCalendar>(EnumModuleType.Calendar);
+            DateTime time = new DateTime(2031, 5, 6, 7, 8, 9);
+            Online.RunModal(() => Call(calendar, "btnSetDateTime_Click", null, EventArgs.Empty), 20000, () =>
+            {
+                TFormSetDateTime setter = Online.Open<TFormSetDateTime>();
+                if (setter == null)
+                    return false;
+                // Typed and confirmed at once, before the next device time shown could replace it.
+                setter.BeginInvoke(new Action(() =>
+                {
+                    ((DevExpress.XtraEditors.TimeEdit)Field(setter, "txtNowTime")).EditValue = time;
+                    ((Button)Field(setter, "btnOK")).PerformClick();
+                }));
+                return true;
+            }, () => Online.Answer("Set device datetime succeed.", "OK"));
+
+            // Opened again, the dialog shows the time the device answers.
+            calendar.CurrentClient.DeviceDateTime = DateTime.MinValue;
+            Online.RunModal(() => Call(calendar, "btnSetDateTime_Click", null, EventArgs.Empty), 20000, () =>
+            {
+                TFormSetDateTime getter = Online.Open<TFormSetDateTime>();
+                object shown = getter == null ? null : ((DevExpress.XtraEditors.TimeEdit)Field(getter, "txtNowTime")).EditValue;
+                return shown is DateTime && (DateTime)shown >= time && (DateTime)shown < time.AddMinutes(1) && Online.Press(getter, "Cancel");
+            });
+            calendar.Close();
         }
     }
 }

@@ -61,14 +61,14 @@ namespace RENRITIA.JALLAZO.Extends {
         }
 
         /// <summary>
-        /// Can be raised off the UI thread, hence the BeginInvoke; BeginInvoke does not block the
-        /// reply thread while the form is busy.
+        /// Raised on the reply thread, also while Load still runs (when Mono reports no
+        /// InvokeRequired yet), hence always the BeginInvoke; BeginInvoke does not block the reply
+        /// thread while the form is busy.
         /// </summary>
         protected void OnCommonReply(object sender, MyProcessID processID, MyReplyStatus status, string msg, int value) {
             if (processID != MyProcessID.GetDeviceInfoExtend) return;
             if (m_KeyPressed) return;
-            if (this.InvokeRequired) this.BeginInvoke(new MethodInvoker(UpdateControlTime));
-            else UpdateControlTime();
+            this.BeginInvoke(new MethodInvoker(UpdateControlTime));
         }
 
         /// <summary>
