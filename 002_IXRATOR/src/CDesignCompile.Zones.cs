@@ -13,6 +13,28 @@ namespace IXRATOR
     /// <summary>The zones both designers' design files write alike.</summary>
     public partial class CDesignCompile
     {
+        /// <summary>Logs the counts and the cost, and fails a design that needs more than the device has.</summary>
+        private static void CheckCost(CCompileResult result, List<CCost> costs, int presetsCount, System.Text.StringBuilder log)
+        {
+            double mips = 0, dm = 0, pm = 0;
+            foreach (CCost cost in costs)
+            {
+                mips += cost.Mips; dm += cost.DmMemory; pm += cost.PmMemory;
+            }
+            log.Append("\r\n" + result.ModulesCount + " modules, " + result.LinksCount + " links, " + presetsCount + " presets.");
+            log.Append("\r\nCost: MIPS " + mips.ToString("0.0") + "%, DM memory " + dm.ToString("0.0") + "%, PM memory " + pm.ToString("0.0") + "%.");
+            if (mips > 100 || dm > 100 || pm > 100)
+            {
+                result.State = CompileState.Fail;
+                log.Append("\r\nError: the design needs more than the device has.");
+            }
+            else
+            {
+                result.State = CompileState.Success;
+                log.Append("\r\nCompile succeed, design size " + result.DesignData.Length + " bytes.");
+            }
+        }
+
         private static bool IsModuleLink(CLink l)
         {
             return l.FromNode is CModuleNode && l.ToNode is CModuleNode && l.FromPort is UnitNodePort && l.ToPort is UnitNodePort;

@@ -53,23 +53,7 @@ namespace RENRITIA.JALLAZO
                 foreach (CPresetRec preset in view.ListPreset)
                     result.ListPresetData.Add(PackPreset(preset));
 
-                double mips = 0, dm = 0, pm = 0;
-                foreach (CCost cost in CalcModulesCost(view))
-                {
-                    mips += cost.Mips; dm += cost.DmMemory; pm += cost.PmMemory;
-                }
-                log.Append("\r\n" + result.ModulesCount + " modules, " + result.LinksCount + " links, " + view.ListPreset.Count + " presets.");
-                log.Append("\r\nCost: MIPS " + mips.ToString("0.0") + "%, DM memory " + dm.ToString("0.0") + "%, PM memory " + pm.ToString("0.0") + "%.");
-                if (mips > 100 || dm > 100 || pm > 100)
-                {
-                    result.State = CompileState.Fail;
-                    log.Append("\r\nError: the design needs more than the device has.");
-                }
-                else
-                {
-                    result.State = CompileState.Success;
-                    log.Append("\r\nCompile succeed, design size " + result.DesignData.Length + " bytes.");
-                }
+                CheckCost(result, CalcModulesCost(view), view.ListPreset.Count, log);
             }
             catch (Exception ex)
             {
