@@ -329,6 +329,7 @@ namespace RENRITIA.JALLAZO
             {
                 FormTestLED f = new FormTestLED();
                 f.Client = Client;
+                f.RunTest = AutoTestLed;
                 DialogResult result = f.ShowDialog();
                 // Only DialogResult.Yes counts as a pass. Closing the dialog any other way marks
                 // the page failed and unchecks the box.
@@ -355,6 +356,7 @@ namespace RENRITIA.JALLAZO
             {
                 FormTestGpioOutput f = new FormTestGpioOutput();
                 f.Client = Client;
+                f.RunTest = AutoTestGpioOutput;
                 DialogResult result = f.ShowDialog();
                 if (result == DialogResult.Yes)
                 {

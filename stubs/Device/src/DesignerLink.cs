@@ -564,6 +564,8 @@ namespace Device
                     case 0x63: // RS-232 loop test
                         Send(0x80, 0x63, new byte[] { 1, s.Rs232PassMask });
                         break;
+                    case 0x64: SetGpioOutput(d); break;
+                    case 0x66: SetLed(d); break;
                     case 0x65: // GPIO input test
                         Send(0x80, 0x65, new byte[] { 0, s.GpioInputPassMask, 0, 0, 0 });
                         break;

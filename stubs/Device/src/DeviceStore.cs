@@ -18,7 +18,7 @@ namespace Device
     public partial class DeviceStore
     {
         public bool IsJallazo;
-        public int DeviceType { get { return IsJallazo ? 4 : 1; } }
+        public int DeviceType { get { return IsPanel ? 3 : IsJallazo ? 4 : 1; } }
         public string Name = "Stand-in device";
         public string Description = "";
         public string ID = "";

@@ -1,14 +1,15 @@
 // stubs/Device: a stand-in for one GALRELOR (DM8000, dialect A) or JALLAZO (DM8500, dialect B) matrix
-// device, a host this machine lacks, on loopback only; it also answers the upgrade tool (dialect C).
+// device, a host this machine lacks, on loopback only; it also answers the upgrade tool (dialect C), to
+// which it can play a CPE8000 wall panel instead.
 // It keeps what it is sent and answers from that. Frame layouts: shared/gaps/protocol.md.
 //
-//   mono Device.exe --model galrelor|jallazo [--pc 127.0.0.1] [--udp-port N] [--tcp-port N]
+//   mono Device.exe --model galrelor|jallazo|cpe8000 [--pc 127.0.0.1] [--udp-port N] [--tcp-port N]
 //        [--upgrade-udp-port N] [--upgrade-tcp-port N] [--name S] [--id S] [--sn S] [--firmware a.b.c.d]
 //        [--rs232-mask N] [--gpio-in-mask N]
 //
 // Lines on standard input: "attr <module type> <instance> <attribute> <hex value>" pushes a change made
-// on the device, "recall <preset ID>" a preset recalled on the device, "hang" stops all its traffic,
-// "quit" ends it.
+// on the device, "recall <preset ID>" a preset recalled on the device, "key <n>" a key pressed on the
+// CPE8000 panel, "hang" stops all its traffic, "quit" ends it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,6 +36,7 @@ namespace Device
 
             DeviceStore store = new DeviceStore();
             store.IsJallazo = option("model", "galrelor").ToLowerInvariant() == "jallazo";
+            store.IsPanel = option("model", "galrelor").ToLowerInvariant() == "cpe8000";
             IPAddress pc = IPAddress.Parse(option("pc", "127.0.0.1"));
             if (!IPAddress.IsLoopback(pc))
             {
@@ -58,7 +60,8 @@ namespace Device
             UpgradeLink upgrade = new UpgradeLink(store, pc,
                 int.Parse(option("upgrade-udp-port", "10000")),
                 int.Parse(option("upgrade-tcp-port", store.IsJallazo ? "10000" : "10001")));
-            designer.Start();
+            if (!store.IsPanel)
+                designer.Start();
             try
             {
                 upgrade.Start();
@@ -84,6 +87,8 @@ namespace Device
                     }
                     else if (words[0] == "recall" && words.Length == 2)
                         designer.PushRecall(short.Parse(words[1]));
+                    else if (words[0] == "key" && words.Length == 2)
+                        upgrade.PressKey(byte.Parse(words[1]));
                     else if (words[0] == "hang")
                         designer.Talking = false;
                     else if (words[0] == "quit")

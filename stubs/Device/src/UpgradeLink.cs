@@ -176,9 +176,7 @@ namespace Device
                                 case 0x30: // RS-232 test: port count, pass bitmask
                                     send(0x30, Rs232Reply());
                                     break;
-                                case 0x42: // screen test level
-                                    send(0x42, new byte[] { d[0], 1 });
-                                    break;
+                                case 0x40: case 0x41: case 0x42: PanelTest(f.Code1, d, send); break;
                             }
                         }
                     }
