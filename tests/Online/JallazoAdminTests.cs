@@ -176,5 +176,32 @@ namespace Tests.Online
                 () => Online.Open<FormSetName>() == null);
             Assert.Equal("Named by admin", client.DeviceInfo.DeviceName);
         }
+
+        [Fact]
+        public void FactoryGpioOutputAutoTestDrivesEachOutputHighAndLow()
+        {
+            // What iFactoryTest opens on the connected design's device.
+            FormTest test = new FormTest();
+            test.Client = client;
+            Online.RunModal(() => test.ShowDialog(), 60000,
+                () =>
+                {
+                    if (!test.Visible) return false;
+                    var tabs = (DevExpress.XtraTab.XtraTabControl)typeof(FormTest).GetField("tabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
+                    tabs.SelectedTabPage = (DevExpress.XtraTab.XtraTabPage)typeof(FormTest).GetField("pageGpioOutput", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
+                    return Online.Press(test, "Auto Test GPIO Output");
+                },
+                () => Online.Press(Online.Open<FormTestGpioOutput>(), "Pass"),
+                () =>
+                {
+                    if (Online.Open<FormTestGpioOutput>() != null) return false;
+                    test.Close();
+                    return true;
+                });
+            test.Dispose();
+            for (int gpio = 1; gpio <= 6; gpio++)
+                Assert.True(Online.DeviceLogged("gpio output " + gpio + " high"));
+            Assert.True(Online.DeviceLogged("gpio output 6 low, high mask 0"));
+        }
     }
 }
