@@ -176,5 +176,37 @@ namespace Tests.Online
                 () => Online.Open<FormSetName>() == null);
             Assert.Equal("Named by admin", client.DeviceInfo.DeviceName);
         }
+
+        [Fact]
+        public void PresetSavedOnTheDeviceIsRecalled()
+        {
+            ControlDesignView view = JallazoOnlineTests.BuildDesign(form);
+            using (Online.PressOnDialogs("OK", "Download"))
+                form.DoDownload();
+            Assert.True(view.RunMode);
+            object levels = view.FindModule(EnumModuleType.Control_Level)[0].CoreData;
+            levels = levels.GetType().GetField("Level_dB", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(levels);
+            Action<decimal> setLevel = value => levels.GetType().GetProperty("Item").SetValue(levels, value, new object[] { 0 });
+            MenuItem("iPresetManager").PerformClick();
+            FormPresetManager manager = view.PresetManagerForm;
+            Online.RunModal(() => Online.Press(manager, "New"), 20000,
+                () => Online.Press(Online.Open<FormNewPreset>(), "OK"),
+                () => Online.Open<FormNewPreset>() == null && Online.Press(manager, "Add All >>"),
+                () => view.ListPreset.Any(p => p.Editing && p.ListModule.Count > 0));
+            CPresetRec preset = view.ListPreset.Single(p => p.Editing);
+            setLevel(-3);
+            // Saved as a preset the device adds; a later change is discarded by the recall.
+            Online.RunModal(() => Online.Press(manager, "Save"), 20000, () => !preset.IsNewAdding && !preset.Changed);
+            setLevel(-20);
+            Online.RunModal(() => Online.Press(manager, "Recall"), 20000,
+                () => Online.Answer("There is unsaved preset", "No"),
+                () => (decimal)JallazoOnlineTests.Level(view) == -3);
+
+            // A recall made on the device.
+            setLevel(-20);
+            device.StandardInput.WriteLine("recall " + preset.NPresetID);
+            Online.PumpUntil(() => (decimal)JallazoOnlineTests.Level(view) == -3, 10000);
+            manager.Close();
+        }
     }
 }
