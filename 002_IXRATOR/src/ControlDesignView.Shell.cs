@@ -168,6 +168,8 @@ namespace IXRATOR
                 }
                 if (name == "AEC N" || name == "AEC")
                     moduleType = EnumModuleType.DM_AEC;
+                else if (name == "PassThrough In" || name == "PassThrough Out")
+                    moduleType = name == "PassThrough In" ? EnumModuleType.PassThrough_Audio_In : EnumModuleType.PassThrough_Audio_Out;
                 else
                     return false;
             }
@@ -185,6 +187,7 @@ namespace IXRATOR
                 proto = proto.Clone();
 
             CModule module = NewModule(proto);
+            module.View = this; // a pass-through out's dialog lists the ins of this design
             if (proto.ModuleType == EnumModuleType.DM_AEC)
             {
                 int ch = 8 - CalcAECChannelsCount();
@@ -201,7 +204,12 @@ namespace IXRATOR
                 if (!ModuleParameters.ShowParameterDialog(module, true))
                     return false;
             }
-            return AddModule(module, location);
+            if (!AddModule(module, location))
+                return false;
+            // A new pass-through in starts its group with the next pass-through ID, which its outs choose.
+            if (UtilView.IsPassThroughInNode(module.Node))
+                DataPassThrough.AssignNewPassThroughIDForPaste(new Dictionary<int, List<CModuleNode>> { { 0, new List<CModuleNode> { module.Node } } });
+            return true;
         }
 
         private static CModule NewModule(CModuleProto proto)

@@ -193,6 +193,37 @@ namespace Tests.Galrelor
             Assert.Equal(2, opened.GetAllLinks().Count);
         }
 
+        /// <summary>
+        /// File ▸ New, then Insert ▸ PassThrough In and Insert ▸ PassThrough Out, each placed by a
+        /// click on the sheet and confirmed: the out takes the in's pass-through ID and joins its
+        /// group, and the saved design opens again with that group.
+        /// </summary>
+        [Fact]
+        public void PassThroughOutInsertedFromTheMenuJoinsTheIn()
+        {
+            FormMain main = Main();
+            typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
+            ControlDesignView view = main.ActiveDesignView;
+            using (Timer ok = Tests.Online.Online.PressOnDialogs("OK"))
+                foreach (string item in new[] { "iPassThroughIn", "iPassThroughOut" })
+                {
+                    Data.Field<DevExpress.XtraBars.BarButtonItem>(main, item).PerformClick();
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0) });
+                }
+            CModule ptIn = Assert.Single(view.FindModule(EnumModuleType.PassThrough_Audio_In));
+            CModule ptOut = Assert.Single(view.FindModule(EnumModuleType.PassThrough_Audio_Out));
+            Assert.Equal(1, Data.Field<int>(ptIn.CoreData, "PassThroughID"));
+            Assert.Equal(1, Data.Field<int>(ptOut.CoreData, "PassThroughID"));
+            Assert.Equal(new[] { ptIn, ptOut }, Assert.Single(view.Groups).Modules);
+
+            using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))   // the saved tab holds the file: reload it
+                Open(SaveToFile(view));
+            ControlDesignView opened = Main().ActiveDesignView;
+            Assert.NotSame(view, opened);
+            Assert.Equal(new[] { ptIn.ID, ptOut.ID }, Assert.Single(opened.Groups).Modules.Select(m => m.ID));
+            Assert.Equal(1, Data.Field<int>(opened.FindModuleById(ptOut.ID).CoreData, "PassThroughID"));
+        }
+
         [Fact]
         public void DamagedDesignFileIsRefused()
         {
