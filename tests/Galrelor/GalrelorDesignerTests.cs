@@ -202,6 +202,7 @@ namespace Tests.Galrelor
         public void PassThroughOutInsertedFromTheMenuJoinsTheIn()
         {
             FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
             typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
             ControlDesignView view = main.ActiveDesignView;
             using (Timer ok = Tests.Online.Online.PressOnDialogs("OK"))
@@ -222,6 +223,8 @@ namespace Tests.Galrelor
             Assert.NotSame(view, opened);
             Assert.Equal(new[] { ptIn.ID, ptOut.ID }, Assert.Single(opened.Groups).Modules.Select(m => m.ID));
             Assert.Equal(1, Data.Field<int>(opened.FindModuleById(ptOut.ID).CoreData, "PassThroughID"));
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
         }
 
         [Fact]
