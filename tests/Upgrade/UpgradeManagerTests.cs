@@ -147,13 +147,14 @@ namespace Tests.Upgrade
 
         void AnswerMessageBox()
         {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Namespace != typeof(FormUpgradeManager).Namespace);
+            // Only Mono's message box form: a window that another test left open is not a box to answer.
+            FieldInfo text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic).GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && text.DeclaringType.IsInstanceOfType(f));
             if (box == null) return;
             List<Control> controls = new List<Control>();
             for (int i = 0; i < controls.Count || i == 0; i++)
                 controls.AddRange((i == 0 ? box : controls[i - 1]).Controls.Cast<Control>());
-            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)) + text?.GetValue(box));
+            messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)) + text.GetValue(box));
             Control button = controls.FirstOrDefault(c => c is ButtonBase && c.Text.Replace("&", "") == "Yes") ?? controls.First(c => c is ButtonBase && c.Text.Replace("&", "") == "OK");
             Click(button);
         }
