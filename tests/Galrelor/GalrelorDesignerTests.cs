@@ -194,9 +194,9 @@ namespace Tests.Galrelor
         }
 
         /// <summary>
-        /// File ▸ New, then Insert ▸ PassThrough In and Insert ▸ PassThrough Out, each placed by a
-        /// click on the sheet and confirmed: the out takes the in's pass-through ID and joins its
-        /// group, and the saved design opens again with that group.
+        /// File ▸ New, a PassThrough In dropped from the palette, then Insert ▸ PassThrough Out placed
+        /// by a click on the sheet, each confirmed: the in gets a new pass-through ID and group, the
+        /// out takes that ID and joins the group, and the saved design opens again with that group.
         /// </summary>
         [Fact]
         public void PassThroughOutInsertedFromTheMenuJoinsTheIn()
@@ -206,11 +206,13 @@ namespace Tests.Galrelor
             typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
             ControlDesignView view = main.ActiveDesignView;
             using (Timer ok = Tests.Online.Online.PressOnDialogs("OK"))
-                foreach (string item in new[] { "iPassThroughIn", "iPassThroughOut" })
-                {
-                    Data.Field<DevExpress.XtraBars.BarButtonItem>(main, item).PerformClick();
-                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0) });
-                }
+            {
+                ListItem paletteIn = Data.Field<List<ListItem>>(main, "specialityList").First(i => i.Text == "PassThrough In");
+                Point drop = view.PointToScreen(new Point(100, 100));
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new DragEventArgs(new DataObject(paletteIn), 0, drop.X, drop.Y, DragDropEffects.All, DragDropEffects.Copy) });
+                Data.Field<DevExpress.XtraBars.BarButtonItem>(main, "iPassThroughOut").PerformClick();
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0) });
+            }
             CModule ptIn = Assert.Single(view.FindModule(EnumModuleType.PassThrough_Audio_In));
             CModule ptOut = Assert.Single(view.FindModule(EnumModuleType.PassThrough_Audio_Out));
             Assert.Equal(1, Data.Field<int>(ptIn.CoreData, "PassThroughID"));
