@@ -465,37 +465,15 @@ namespace IXRATOR
             if (PersistentSignalPathIdentMode == PersistentSignalPathIdentMode.Invisible) return;
             CLink start = Selection.Primary as CLink;
             if (start == null) return;
-            Queue<CLink> queue = new Queue<CLink>();
-            queue.Enqueue(start);
-            while (queue.Count > 0)
+            List<ILink> path = new List<ILink>();
+            UtilView.PickSignalLinksToRight(this, start, path);
+            UtilView.PickSignalLinksToLeft(this, start, path);
+            foreach (CLink link in path)
             {
-                CLink link = queue.Dequeue();
-                if (m_SignalLinks.Contains(link)) continue;
                 m_SignalLinks.Add(link);
                 link.HighlightPen = s_SignalPen;
-                foreach (CLink next in LinksOf(link.ToNode as UnitNode, true))
-                    queue.Enqueue(next);
-                foreach (CLink prev in LinksOf(link.FromNode as UnitNode, false))
-                    if (link == start) MarkUpstream(prev);
             }
             Invalidate();
-        }
-
-        private void MarkUpstream(CLink link)
-        {
-            if (m_SignalLinks.Contains(link)) return;
-            m_SignalLinks.Add(link);
-            link.HighlightPen = s_SignalPen;
-            foreach (CLink prev in LinksOf(link.FromNode as UnitNode, false))
-                MarkUpstream(prev);
-        }
-
-        private IEnumerable<CLink> LinksOf(UnitNode node, bool outgoing)
-        {
-            if (node == null) yield break;
-            foreach (CLink link in GetAllLinks())
-                if ((outgoing ? link.FromNode : link.ToNode) == node)
-                    yield return link;
         }
 
         public void RemoveLinkSignals(ControlDesignView view)

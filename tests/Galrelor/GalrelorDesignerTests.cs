@@ -229,6 +229,27 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Activate(before);
         }
 
+        /// <summary>
+        /// The signal path of the selected level-to-mute link stops at the muted channel, and goes
+        /// on to the delay once the channel is unmuted and the path traced again.
+        /// </summary>
+        [Fact]
+        public void SignalPathStopsAtAMutedChannel()
+        {
+            ControlDesignView view = NewDesign();
+            List<CLink> links = view.GetAllLinks();
+            CLink toMute = links.First(l => ((CModuleNode)l.ToNode).Module.ModuleProto.ModuleType == EnumModuleType.Control_Mute);
+            CLink toDelay = links.First(l => l != toMute);
+            view.Selection.Select(toMute);
+            view.CurrentLinkChanged();
+            Assert.NotNull(toMute.HighlightPen);
+            Assert.Null(toDelay.HighlightPen);
+
+            Data.Field<Bools>(((CModuleNode)toMute.ToNode).Module.CoreData, "Muted")[0] = false;
+            view.UpdateLinkSignal();
+            Assert.NotNull(toDelay.HighlightPen);
+        }
+
         [Fact]
         public void DamagedDesignFileIsRefused()
         {
