@@ -36,6 +36,7 @@ namespace Tests.Online
 
             public void Dispose()
             {
+                GalrelorOnlineTests.StopMonitor(Main);
                 NetService.Instance.StopService();
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
                     f.Dispose();

@@ -35,8 +35,23 @@ namespace Tests.Online
 
             public void Dispose()
             {
+                StopMonitor(Main);
                 Main.Dispose();
             }
+        }
+
+        /// <summary>
+        /// Ends the sender thread of the window's client manager. It runs until its window exits, and would
+        /// otherwise take the static AttrChanged flag, and with it the attribute commands, from the next manager's.
+        /// </summary>
+        internal static void StopMonitor(FormMain main)
+        {
+            System.Threading.Thread sender = Galrelor.Data.Field<System.Threading.Thread>(NetService.ClientManager, "threadPeriodic");
+            if (sender == null)
+                return;
+            main.Exiting = true;
+            CClientManager.ValueChangedEvent.Set();
+            sender.Join();
         }
 
         readonly FormMain m_Form;
@@ -46,16 +61,19 @@ namespace Tests.Online
             m_Form = window.Main;
         }
 
-        /// <summary>Runs a test with the stand-in started under this ID, then stops the service and the stand-in.</summary>
+        /// <summary>Runs a test with the stand-in started under this ID, then closes the dialogs it left open, stops the service and the stand-in.</summary>
         void WithDevice(string id, Action<FormMain, Process> test)
         {
             Process device = Online.StartDevice("--model galrelor --id " + id);
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
             try
             {
                 test(m_Form, device);
             }
             finally
             {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
+                    dialog.Dispose();
                 m_Form.StopService();
                 device.Kill();
             }
