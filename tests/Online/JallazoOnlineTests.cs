@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Drawing;
 using System.Windows.Forms;
 using Node;
+using RENRITIA.DrawLib.GraphControls;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO;
 using Xunit;
@@ -38,6 +39,13 @@ namespace Tests.Online
             // FormMain windows of earlier tests stay subscribed to the shared client manager, and
             // raising its events on their released handles fails; this window gets its own.
             NetService.ClientManager = new CClientManager();
+            // The monitor threads of earlier windows' managers run until FormMain.Instance exits,
+            // and the first of them to wake would take the static flag of this window's attribute sends.
+            if (FormMain.Instance != null)
+            {
+                FormMain.Instance.Exiting = true;
+                System.Threading.Thread.Sleep(2 * AppSettings.VALUE_SEND_INTERVAL);
+            }
             DesignerSwitcher switcher = new DesignerSwitcher();
             Global.DesignerSwitcher = switcher;
             m_Form = new FormMain();
@@ -158,6 +166,55 @@ namespace Tests.Online
             }
             finally
             {
+                Close();
+            }
+        }
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        static string Hex(float value)
+        {
+            return BitConverter.ToString(BitConverter.GetBytes(value)).Replace("-", "");
+        }
+
+        [Fact]
+        public void RunModeDialogsSendAndShowParametersAndMeters()
+        {
+            Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+            try
+            {
+                CClient client = Connect();
+                ControlDesignView view = BuildDesign();
+                m_Form.DoDownload();
+                Assert.Same(view, client.DesignView);
+
+                CModule level = view.FindModule(EnumModuleType.Control_Level)[0];
+                level.Node.ShowControlDlg();
+                DevExpress.XtraEditors.SpinEdit spin = Field<DevExpress.XtraEditors.SpinEdit[]>(level.ControlDlg, "spinLevels")[0];
+                spin.Value = -3;
+                int type = (int)EnumModuleType.Control_Level, attr = (int)EnumAttrType.Level_dB;
+                Online.PumpUntil(() => Online.DeviceLogged("attr type=" + type + " id=" + level.ID + " attr=" + attr + " value=" + Hex(-3f)), 5000);
+
+                m_Device.StandardInput.WriteLine("attr " + type + " " + level.ID + " " + attr + " " + Hex(-20f));
+                Online.PumpUntil(() => spin.Value == -20, 5000);
+
+                CModule peak = view.FindModule(EnumModuleType.Meter_Peak)[0];
+                peak.Node.ShowControlDlg();
+                Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 30"), 5000);
+                ControlVolumeBar bar = Field<ControlVolumeBar[]>(peak.ControlDlg, "status")[0];
+                Online.PumpUntil(() => bar.Value > -100, 5000);
+                float first = bar.Value;
+                Online.PumpUntil(() => bar.Value != first, 5000);
+                peak.ControlDlg.Close();
+                Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 31"), 5000);
+            }
+            finally
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Except(before).Where(f => f != m_Form).ToList())
+                    dialog.Dispose();
                 Close();
             }
         }
