@@ -168,6 +168,8 @@ namespace IXRATOR
                 }
                 if (name == "AEC N" || name == "AEC")
                     moduleType = EnumModuleType.DM_AEC;
+                else if (name == "PassThrough In" || name == "PassThrough Out")
+                    moduleType = name == "PassThrough In" ? EnumModuleType.PassThrough_Audio_In : EnumModuleType.PassThrough_Audio_Out;
                 else
                     return false;
             }
@@ -185,6 +187,7 @@ namespace IXRATOR
                 proto = proto.Clone();
 
             CModule module = NewModule(proto);
+            module.View = this; // a pass-through out's dialog lists the ins of this design
             if (proto.ModuleType == EnumModuleType.DM_AEC)
             {
                 int ch = 8 - CalcAECChannelsCount();
@@ -201,7 +204,12 @@ namespace IXRATOR
                 if (!ModuleParameters.ShowParameterDialog(module, true))
                     return false;
             }
-            return AddModule(module, location);
+            if (!AddModule(module, location))
+                return false;
+            // A new pass-through in starts its group with the next pass-through ID, which its outs choose.
+            if (UtilView.IsPassThroughInNode(module.Node))
+                DataPassThrough.AssignNewPassThroughIDForPaste(new Dictionary<int, List<CModuleNode>> { { 0, new List<CModuleNode> { module.Node } } });
+            return true;
         }
 
         private static CModule NewModule(CModuleProto proto)
@@ -457,37 +465,15 @@ namespace IXRATOR
             if (PersistentSignalPathIdentMode == PersistentSignalPathIdentMode.Invisible) return;
             CLink start = Selection.Primary as CLink;
             if (start == null) return;
-            Queue<CLink> queue = new Queue<CLink>();
-            queue.Enqueue(start);
-            while (queue.Count > 0)
+            List<ILink> path = new List<ILink>();
+            UtilView.PickSignalLinksToRight(this, start, path);
+            UtilView.PickSignalLinksToLeft(this, start, path);
+            foreach (CLink link in path)
             {
-                CLink link = queue.Dequeue();
-                if (m_SignalLinks.Contains(link)) continue;
                 m_SignalLinks.Add(link);
                 link.HighlightPen = s_SignalPen;
-                foreach (CLink next in LinksOf(link.ToNode as UnitNode, true))
-                    queue.Enqueue(next);
-                foreach (CLink prev in LinksOf(link.FromNode as UnitNode, false))
-                    if (link == start) MarkUpstream(prev);
             }
             Invalidate();
-        }
-
-        private void MarkUpstream(CLink link)
-        {
-            if (m_SignalLinks.Contains(link)) return;
-            m_SignalLinks.Add(link);
-            link.HighlightPen = s_SignalPen;
-            foreach (CLink prev in LinksOf(link.FromNode as UnitNode, false))
-                MarkUpstream(prev);
-        }
-
-        private IEnumerable<CLink> LinksOf(UnitNode node, bool outgoing)
-        {
-            if (node == null) yield break;
-            foreach (CLink link in GetAllLinks())
-                if ((outgoing ? link.FromNode : link.ToNode) == node)
-                    yield return link;
         }
 
         public void RemoveLinkSignals(ControlDesignView view)
