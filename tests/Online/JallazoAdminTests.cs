@@ -180,33 +180,47 @@ namespace Tests.Online
         [Fact]
         public void PresetSavedOnTheDeviceIsRecalled()
         {
-            ControlDesignView view = JallazoOnlineTests.BuildDesign(form);
+            // The live tests' design (a level, a meter, a preset), built in this window.
+            JallazoOnlineTests live = new JallazoOnlineTests();
+            typeof(JallazoOnlineTests).GetField("m_Form", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(live, form);
+            ControlDesignView view;
             using (Online.PressOnDialogs("OK", "Download"))
+            {
+                view = (ControlDesignView)typeof(JallazoOnlineTests).GetMethod("BuildDesign", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(live, null);
                 form.DoDownload();
+            }
             Assert.True(view.RunMode);
             object levels = view.FindModule(EnumModuleType.Control_Level)[0].CoreData;
             levels = levels.GetType().GetField("Level_dB", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(levels);
-            Action<decimal> setLevel = value => levels.GetType().GetProperty("Item").SetValue(levels, value, new object[] { 0 });
+            PropertyInfo item = levels.GetType().GetProperty("Item");
+            Action<decimal> setLevel = value => item.SetValue(levels, value, new object[] { 0 });
+            Func<bool> recalled = () => (decimal)item.GetValue(levels, new object[] { 0 }) == -3;
             MenuItem("iPresetManager").PerformClick();
             FormPresetManager manager = view.PresetManagerForm;
-            Online.RunModal(() => Online.Press(manager, "New"), 20000,
-                () => Online.Press(Online.Open<FormNewPreset>(), "OK"),
-                () => Online.Open<FormNewPreset>() == null && Online.Press(manager, "Add All >>"),
-                () => view.ListPreset.Any(p => p.Editing && p.ListModule.Count > 0));
-            CPresetRec preset = view.ListPreset.Single(p => p.Editing);
-            setLevel(-3);
-            // Saved as a preset the device adds; a later change is discarded by the recall.
-            Online.RunModal(() => Online.Press(manager, "Save"), 20000, () => !preset.IsNewAdding && !preset.Changed);
-            setLevel(-20);
-            Online.RunModal(() => Online.Press(manager, "Recall"), 20000,
-                () => Online.Answer("There is unsaved preset", "No"),
-                () => (decimal)JallazoOnlineTests.Level(view) == -3);
+            try
+            {
+                Online.RunModal(() => Online.Press(manager, "New"), 20000,
+                    () => Online.Press(Online.Open<FormNewPreset>(), "OK"),
+                    () => Online.Open<FormNewPreset>() == null && Online.Press(manager, "Add All >>"),
+                    () => view.ListPreset.Any(p => p.Editing && p.ListModule.Count > 0));
+                CPresetRec preset = view.ListPreset.Single(p => p.Editing);
+                setLevel(-3);
+                // Saved as a preset the device adds; a later change is discarded by the recall.
+                Online.RunModal(() => Online.Press(manager, "Save"), 20000, () => !preset.IsNewAdding && !preset.Changed);
+                setLevel(-20);
+                Online.RunModal(() => Online.Press(manager, "Recall"), 20000,
+                    () => Online.Answer("There is unsaved preset", "No"),
+                    recalled);
 
-            // A recall made on the device.
-            setLevel(-20);
-            device.StandardInput.WriteLine("recall " + preset.NPresetID);
-            Online.PumpUntil(() => (decimal)JallazoOnlineTests.Level(view) == -3, 10000);
-            manager.Close();
+                // A recall made on the device.
+                setLevel(-20);
+                device.StandardInput.WriteLine("recall " + preset.NPresetID);
+                Online.PumpUntil(recalled, 10000);
+            }
+            finally
+            {
+                manager.Dispose();
+            }
         }
     }
 }

@@ -25,7 +25,7 @@ namespace Tests.Online
         Process m_Device;
         Timer m_Answerer;
 
-        internal static object Call(object target, string method, params object[] args)
+        static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 .First(m => m.Name == method && m.GetParameters().Length == args.Length
@@ -106,7 +106,7 @@ namespace Tests.Online
             return view.GetModules().Last();
         }
 
-        internal static object Level(ControlDesignView view)
+        static object Level(ControlDesignView view)
         {
             object data = view.FindModule(EnumModuleType.Control_Level)[0].CoreData;
             object levels = data.GetType().GetField("Level_dB", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(data);
@@ -120,9 +120,9 @@ namespace Tests.Online
         }
 
         /// <summary>A level block linked to a peak meter, the level at -12.5 dB, one preset holding it, in the window's first tab.</summary>
-        internal static ControlDesignView BuildDesign(FormMain form)
+        ControlDesignView BuildDesign()
         {
-            ControlDesignView view = form.ActiveDesignView;
+            ControlDesignView view = m_Form.ActiveDesignView;
             CModule level = Insert(view, EnumModuleType.Control_Level, 0);
             CModule meter = Insert(view, EnumModuleType.Meter_Peak, 300);
             CLink link = new CPolygonLink();
@@ -131,7 +131,7 @@ namespace Tests.Online
             view.Document.Add(link);
             object levels = level.CoreData.GetType().GetField("Level_dB", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(level.CoreData);
             levels.GetType().GetProperty("Item").SetValue(levels, -12.5m, new object[] { 0 });
-            Call(form, "iPresetManager_ItemClick", null, null);
+            Call(m_Form, "iPresetManager_ItemClick", null, null);
             Call(view.PresetManagerForm, "btnNew_Click", null, EventArgs.Empty);
             Call(view.PresetManagerForm, "btnAddAll_Click", null, EventArgs.Empty);
             Call(view.PresetManagerForm, "btnSave_Click", null, EventArgs.Empty);
@@ -144,7 +144,7 @@ namespace Tests.Online
             try
             {
                 CClient client = Connect();
-                ControlDesignView view = BuildDesign(m_Form);
+                ControlDesignView view = BuildDesign();
                 string sent = Describe(view);
 
                 // iDownloadDesign: compile, the device chosen in the download dialog, the progress dialog.
