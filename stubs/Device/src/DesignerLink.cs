@@ -558,8 +558,8 @@ namespace Device
                     case 0x1B: // UPGRADE_PART
                         HandleUpgradePart(d);
                         break;
-                    case 0x62: // DSP/FPGA test: the stand-in has no chips to fail
-                        Send(0x80, 0x62, m_IsDM8500 ? new byte[] { 1, 0xFF, 0xFF, 1 } : new byte[] { 1 });
+                    case 0x62: // DSP/FPGA test
+                        Send(0x80, 0x62, m_IsDM8500 ? new byte[] { 1, 3, s.DspPassMask, 1 } : new byte[] { s.DspPassMask });
                         break;
                     case 0x63: // RS-232 loop test
                         Send(0x80, 0x63, new byte[] { 1, s.Rs232PassMask });

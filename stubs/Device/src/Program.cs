@@ -4,7 +4,7 @@
 //
 //   mono Device.exe --model galrelor|jallazo [--pc 127.0.0.1] [--udp-port N] [--tcp-port N]
 //        [--upgrade-udp-port N] [--upgrade-tcp-port N] [--name S] [--id S] [--sn S] [--firmware a.b.c.d]
-//        [--rs232-mask N] [--gpio-in-mask N]
+//        [--rs232-mask N] [--gpio-in-mask N] [--dsp-mask N]
 //
 // Lines on standard input: "attr <module type> <instance> <attribute> <hex value>" pushes a change made
 // on the device, "recall <preset ID>" a preset recalled on the device, "hang" stops all its traffic,
@@ -50,6 +50,7 @@ namespace Device
             Array.Copy(store.FirmwareVersion, store.DesignVersion, 4);
             store.Rs232PassMask = byte.Parse(option("rs232-mask", "1"));
             store.GpioInputPassMask = byte.Parse(option("gpio-in-mask", "63"));
+            store.DspPassMask = byte.Parse(option("dsp-mask", "63"));
             store.Mac = new byte[] { 0x02, 0, 0, 0, 0, (byte)(store.IsJallazo ? 4 : 1) };
 
             DesignerLink designer = new DesignerLink(store, pc,
