@@ -193,6 +193,63 @@ namespace Tests.Galrelor
             Assert.Equal(2, opened.GetAllLinks().Count);
         }
 
+        /// <summary>
+        /// File ▸ New, a PassThrough In dropped from the palette, then Insert ▸ PassThrough Out placed
+        /// by a click on the sheet, each confirmed: the in gets a new pass-through ID and group, the
+        /// out takes that ID and joins the group, and the saved design opens again with that group.
+        /// </summary>
+        [Fact]
+        public void PassThroughOutInsertedFromTheMenuJoinsTheIn()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
+            ControlDesignView view = main.ActiveDesignView;
+            using (Timer ok = Tests.Online.Online.PressOnDialogs("OK"))
+            {
+                ListItem paletteIn = Data.Field<List<ListItem>>(main, "specialityList").First(i => i.Text == "PassThrough In");
+                Point drop = view.PointToScreen(new Point(100, 100));
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new DragEventArgs(new DataObject(paletteIn), 0, drop.X, drop.Y, DragDropEffects.All, DragDropEffects.Copy) });
+                Data.Field<DevExpress.XtraBars.BarButtonItem>(main, "iPassThroughOut").PerformClick();
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0) });
+            }
+            CModule ptIn = Assert.Single(view.FindModule(EnumModuleType.PassThrough_Audio_In));
+            CModule ptOut = Assert.Single(view.FindModule(EnumModuleType.PassThrough_Audio_Out));
+            Assert.Equal(1, Data.Field<int>(ptIn.CoreData, "PassThroughID"));
+            Assert.Equal(1, Data.Field<int>(ptOut.CoreData, "PassThroughID"));
+            Assert.Equal(new[] { ptIn, ptOut }, Assert.Single(view.Groups).Modules);
+
+            using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))   // the saved tab holds the file: reload it
+                Open(SaveToFile(view));
+            ControlDesignView opened = Main().ActiveDesignView;
+            Assert.NotSame(view, opened);
+            Assert.Equal(new[] { ptIn.ID, ptOut.ID }, Assert.Single(opened.Groups).Modules.Select(m => m.ID));
+            Assert.Equal(1, Data.Field<int>(opened.FindModuleById(ptOut.ID).CoreData, "PassThroughID"));
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
+        /// <summary>
+        /// The signal path of the selected level-to-mute link stops at the muted channel, and goes
+        /// on to the delay once the channel is unmuted and the path traced again.
+        /// </summary>
+        [Fact]
+        public void SignalPathStopsAtAMutedChannel()
+        {
+            ControlDesignView view = NewDesign();
+            List<CLink> links = view.GetAllLinks();
+            CLink toMute = links.First(l => ((CModuleNode)l.ToNode).Module.ModuleProto.ModuleType == EnumModuleType.Control_Mute);
+            CLink toDelay = links.First(l => l != toMute);
+            view.Selection.Select(toMute);
+            view.CurrentLinkChanged();
+            Assert.NotNull(toMute.HighlightPen);
+            Assert.Null(toDelay.HighlightPen);
+
+            Data.Field<Bools>(((CModuleNode)toMute.ToNode).Module.CoreData, "Muted")[0] = false;
+            view.UpdateLinkSignal();
+            Assert.NotNull(toDelay.HighlightPen);
+        }
+
         [Fact]
         public void DamagedDesignFileIsRefused()
         {
