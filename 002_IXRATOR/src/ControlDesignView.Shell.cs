@@ -326,12 +326,14 @@ namespace IXRATOR
             Selection.Clear();
             RunMode = true;
             BackColor = AppCfg.Current.Design_runmode_backcolor;
-            if (Doc != null) FormMain.Instance.SetDocmentToRunMode(Doc);
+            if (Doc != null) { FormMain.Instance.SetDocmentToRunMode(Doc); FormMain.Instance.UpdateDesignMenus(); }
             Invalidate();
         }
 
         public void ToEditMode()
         {
+            // The tab leaves run mode while the device is still bound, so its open meters are closed on the device.
+            if (Doc != null) FormMain.Instance.SetDocmentToEditMode(Doc);
             if (ConnetedClient != null)
             {
                 ConnetedClient.RunningMode = false;
@@ -340,7 +342,7 @@ namespace IXRATOR
             }
             RunMode = false;
             BackColor = AppCfg.Current.Design_editmode_backcolor;
-            if (Doc != null) FormMain.Instance.SetDocmentToEditMode(Doc);
+            if (Doc != null) FormMain.Instance.UpdateDesignMenus();
             Invalidate();
         }
         #endregion

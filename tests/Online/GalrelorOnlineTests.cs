@@ -201,7 +201,7 @@ namespace Tests.Online
 
         /// <summary>
         /// A design without presets downloaded; in run mode the level dialog's spin becomes SEND_ATTR on the device, a change the device pushes
-        /// shows in the dialog; the peak meter's dialog opens its status stream, its meter moves, closing stops it.
+        /// shows in the dialog; the peak meter's dialog opens its status stream, its meter moves, edit mode stops it.
         /// </summary>
         [Fact]
         public void RunModeDialogsSendAndShowParametersAndMeters()
@@ -229,8 +229,10 @@ namespace Tests.Online
                 Online.PumpUntil(() => status[0] > -100, 5000);
                 float first = status[0];
                 Online.PumpUntil(() => status[0] != first, 5000);
-                peak.ControlDlg.Close();
+                // System > Enter Editing Mode with the meter open: its stream is closed, the Modules items are back.
+                Menu(form, "iEditMode_ItemClick");
                 Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 31"), 5000);
+                Assert.True(Galrelor.Data.Field<DevExpress.XtraBars.BarButtonItem>(form, "iLevel").Enabled);
             });
         }
     
