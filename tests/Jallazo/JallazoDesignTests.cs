@@ -15,7 +15,7 @@ namespace Tests.Jallazo
 {
     /// <summary>
     /// The JALLAZO window's offline design jobs, run through its own menu handlers: a new design
-    /// saved and opened again, a damaged file, compile and cost.
+    /// saved and opened again, a damaged file, compile and cost, a palette item dropped on the sheet.
     /// </summary>
     public class JallazoDesignTests : IDisposable
     {
@@ -208,6 +208,39 @@ namespace Tests.Jallazo
             Click(presets, "btnRecall_Click");
 
             Assert.Equal(-12.5m, GetItem(Get(view.FindModule(EnumModuleType.Control_Level)[0].CoreData, "Level_dB"), 0));
+        }
+
+        /// <summary>
+        /// A click on the Module Library's Input Output caption opens the group with its items drawn,
+        /// and USB Input pressed there and dropped on a new sheet places a USB Input module with the
+        /// palette's two outputs.
+        /// </summary>
+        [Fact]
+        public void PaletteItemDroppedOnTheSheetPlacesItsModule()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            DevExpress.XtraNavBar.NavBarControl library = (DevExpress.XtraNavBar.NavBarControl)Get(form, "libNavBar");
+            Assert.Equal("Input Output", library.CalcHitInfo(new Point(20, 10)).Group.Caption);
+            MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", Any);
+            mouseDown.Invoke(library, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0) });
+            PumpUntil(() => ((Control)Get(form, "ioGrid")).Visible);
+
+            var items = (DevExpress.XtraGrid.Views.WinExplorer.WinExplorerView)Get(form, "ioView");
+            Control tiles = items.GridControl.Controls[0];
+            Bitmap drawn = new Bitmap(tiles.Width, tiles.Height);
+            tiles.DrawToBitmap(drawn, new Rectangle(Point.Empty, tiles.Size));
+            Point usb = Enumerable.Range(0, tiles.Width * tiles.Height / 25).Select(i => new Point(i % (tiles.Width / 5) * 5, i / (tiles.Width / 5) * 5))
+                .First(p => (items.CalcHitInfo(p).ItemInfo?.Row.RowKey as ListItem)?.Text == "USB Input");
+            Assert.Contains(Enumerable.Range(0, 60 * 70), i => drawn.GetPixel(Math.Min(tiles.Width - 1, usb.X + i % 60), Math.Min(tiles.Height - 1, usb.Y + i / 60)).GetBrightness() < 0.5f);
+
+            mouseDown.Invoke(tiles, new object[] { new MouseEventArgs(MouseButtons.Left, 1, usb.X, usb.Y, 0) });
+            object pressed = ((DevExpress.XtraGrid.Views.WinExplorer.ViewInfo.WinExplorerViewHitInfo)Get(form, "downHitInfo")).ItemInfo.Row.RowKey;
+            Point drop = view.PointToScreen(new Point(100, 100));
+            typeof(Control).GetMethod("OnDragDrop", Any).Invoke(view, new object[] { new DragEventArgs(new DataObject(pressed), 0, drop.X, drop.Y, DragDropEffects.All, DragDropEffects.Copy) });
+
+            CModule placed = Assert.Single(view.FindModule(EnumModuleType.USB_Input));
+            Assert.Equal(2, placed.Node.RightPorts.Count);
         }
     }
 }

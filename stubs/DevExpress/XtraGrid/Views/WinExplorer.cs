@@ -115,6 +115,7 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
                 this.view = view;
                 DoubleBuffered = true;
                 BackColor = SystemColors.Window;
+                ForeColor = SystemColors.WindowText;
                 SetStyle(ControlStyles.Selectable | ControlStyles.ResizeRedraw, true);
             }
 
@@ -148,8 +149,8 @@ namespace DevExpress.XtraGrid.Views.WinExplorer
             internal void Relayout()
             {
                 int lines = (view.RowCount + Columns - 1) / Columns;
-                AutoScroll = view.OptionsView.ScrollVisibility != ScrollVisibility.Never;
                 AutoScrollMinSize = new Size(0, view.StyleOptions.VerticalIndent + lines * (TileSize.Height + view.StyleOptions.VerticalIndent));
+                AutoScroll = view.OptionsView.ScrollVisibility != ScrollVisibility.Never;
                 Invalidate();
             }
             protected override void OnResize(EventArgs e) { base.OnResize(e); Relayout(); }
