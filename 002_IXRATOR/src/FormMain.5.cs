@@ -482,6 +482,7 @@ namespace IXRATOR
 
         private void DesignView_SelectionFinished(object sender, EventArgs e)
         {
+            SelectObjectForPropertyGrid(((ControlDesignView)sender).Selection);
         }
 
 		/// <summary>

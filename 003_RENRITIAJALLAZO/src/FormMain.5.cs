@@ -282,7 +282,7 @@ namespace RENRITIA.JALLAZO
 
         void DesignView_SelectionFinished(object sender, EventArgs e)
         {
-
+            SelectObjectForPropertyGrid(((ControlDesignView)sender).Selection);
         }
 
         /// <summary>

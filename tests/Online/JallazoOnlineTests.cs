@@ -201,6 +201,12 @@ namespace Tests.Online
                 m_Device.StandardInput.WriteLine("attr " + type + " " + level.ID + " " + attr + " " + Hex(-20f));
                 Online.PumpUntil(() => spin.Value == -20, 5000);
 
+                // The module picked on the sheet shows in the property grid, whose edits go out too.
+                view.Selection.Select(level.Node);
+                Assert.Same(level, m_Form.propertyGrid.SelectedObject);
+                System.ComponentModel.TypeDescriptor.GetProperties(level)["Level (dB)"].SetValue(level, -6m);
+                Online.PumpUntil(() => Online.DeviceLogged("attr type=" + type + " id=" + level.ID + " attr=" + attr + " value=" + Hex(-6f)), 5000);
+
                 CModule peak = view.FindModule(EnumModuleType.Meter_Peak)[0];
                 peak.Node.ShowControlDlg();
                 Online.PumpUntil(() => Online.DeviceLogged("tcp recv 00 30"), 5000);
