@@ -14,8 +14,8 @@ namespace IXRATOR
     {
         public ControlDesignView View;
         public short NPresetID;
-        public string PresetName = "";
-        public string PresetDescription = "";
+        public string PresetName { get; set; } = "";
+        public string PresetDescription { get; set; } = "";
         /// <summary>Shown in the preset list: "Editing" while the preset is being edited.</summary>
         public string Status { get; set; }
         public bool Changed;
