@@ -40,11 +40,17 @@ namespace IXRATOR
         private DevExpress.XtraEditors.VScrollBar vScrollBar1;
 
         public FormMatrix(CModule module)
+            : this(module, module.ModuleProto.nIn, module.ModuleProto.nOut)
+        {
+        }
+
+        /// <summary>A matrix dialog of n inputs (rows) and m outputs (columns).</summary>
+        protected FormMatrix(CModule module, int n, int m)
             : base(module)
         {
             Matrix = (IMatrixModuleData)module.CoreData;
-            N = module.ModuleProto.nIn;
-            M = module.ModuleProto.nOut;
+            N = n;
+            M = m;
             InitializeComponent();
             Load += delegate { SetFormBounds(); };
             InitUI();
@@ -64,6 +70,26 @@ namespace IXRATOR
         protected virtual string Title
         {
             get { return Module.ModuleProto.FullName; }
+        }
+
+        /// <summary>Width of the input grid's column of the layout.</summary>
+        protected virtual float InputsWidth
+        {
+            get { return 150F; }
+        }
+
+        /// <summary>The input grid: mute, level and identifier columns.</summary>
+        protected virtual CDevGridOpBase NewInputGrid(CDevGridOpManager manager, GridControl grid)
+        {
+            return new CDevGridOpLeft(manager, grid, 3, N, 0);
+        }
+
+        /// <summary>Shows input r in the input grid.</summary>
+        protected virtual void ShowInput(int r)
+        {
+            m_LeftMuteLevelIn.SetRowCellValue(r, 0, Matrix.GetInput_I(r));
+            m_LeftMuteLevelIn.SetRowCellValue(r, 1, Matrix.GetInput_I_Level_dB(r));
+            m_LeftMuteLevelIn.SetRowCellValue(r, 2, Matrix.GetInput_I_Identifier(r));
         }
 
         private static GridControl NewGrid()
@@ -100,7 +126,7 @@ namespace IXRATOR
             Label labelHead = new Label { Dock = DockStyle.Fill, Text = "Inputs \\ Outputs", TextAlign = ContentAlignment.BottomLeft };
 
             tlpMain = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 2 };
-            tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 150F));
+            tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, InputsWidth));
             tlpMain.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             tlpMain.RowStyles.Add(new RowStyle(SizeType.Absolute, 70F));
             tlpMain.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
@@ -138,7 +164,7 @@ namespace IXRATOR
 
             m_TopAboveMuteOuts = new CDevGridOpTopAbove(m_GridOpManager, gridMuteOuts, M, 1);
             m_TopLevelOuts = new CDevGridOpTop(m_GridOpManager, gridLevelOuts, M, 2);
-            m_LeftMuteLevelIn = new CDevGridOpLeft(m_GridOpManager, gridMuteLevelIn, 3, N, 0);
+            m_LeftMuteLevelIn = NewInputGrid(m_GridOpManager, gridMuteLevelIn);
             m_MainChecks = HasCrosspointLevels
                 ? (CDevGridOpBase)new CDevGridOpMainWithLabel(m_GridOpManager, gridMain, M, N)
                 : new CDevGridOpMain(m_GridOpManager, gridMain, M, N);
@@ -166,11 +192,7 @@ namespace IXRATOR
             FireByCode = true;
             m_GridOpManager.BeginUpdate();
             for (int r = 0; r < N; r++)
-            {
-                m_LeftMuteLevelIn.SetRowCellValue(r, 0, Matrix.GetInput_I(r));
-                m_LeftMuteLevelIn.SetRowCellValue(r, 1, Matrix.GetInput_I_Level_dB(r));
-                m_LeftMuteLevelIn.SetRowCellValue(r, 2, Matrix.GetInput_I_Identifier(r));
-            }
+                ShowInput(r);
             for (int c = 0; c < M; c++)
             {
                 m_TopAboveMuteOuts.SetRowCellValue(0, c, Matrix.GetOutput_I(c));
@@ -256,7 +278,7 @@ namespace IXRATOR
             ShowPopupMenu(e.MouseLocationOnScreen, e);
         }
 
-        private void m_GridOpManager_GridEditValueChanged(object sender, CGridEditValueChangedArgs e)
+        protected virtual void m_GridOpManager_GridEditValueChanged(object sender, CGridEditValueChangedArgs e)
         {
             if (FireByCode)
                 return;
