@@ -222,26 +222,7 @@ namespace RENRITIA.JALLAZO
                     value = MpdItemss;
                     break;
             }
-            if (value != null)
-            {
-                TModuleAttrChangedArgsJALLAZO e = new TModuleAttrChangedArgsJALLAZO(this, (int)eAttrType, eAttrType.ToString(), value, -1, -1);
-                e.SenderType = MySenderTypeJALLAZO.SenderType_UnpackAttr;
-                e.Direction = MyMessageDirectionJALLAZO.FromNetwork;
-                App.EventManager.RaiseModuleAttrChanged(this, e);
-            }
-            IncreaseTickCount();
-            return 0;
-        }
-
-        /// <summary>
-        /// A number the device sends as a byte, short or int record.
-        /// </summary>
-        private int GetAttrNumber(byte[] data, int attrInfoOffset)
-        {
-            short len = BitConverter.ToInt16(data, attrInfoOffset);
-            if (len == 4 + 1) return GetAttrByteValue(data, attrInfoOffset);
-            if (len == 4 + 2) return GetAttrShortValue(data, attrInfoOffset);
-            return GetAttrIntValue(data, attrInfoOffset);
+            return OnAttrUnpacked(eAttrType, value);
         }
 
         #endregion

@@ -289,6 +289,34 @@ namespace RENRITIA.JALLAZO.Extends
             return result;
         }
 
+        /// <summary>
+        /// A number the device sends as a byte, short or int record.
+        /// </summary>
+        protected int GetAttrNumber(byte[] data, int attrInfoOffset)
+        {
+            short len = BitConverter.ToInt16(data, attrInfoOffset);
+            if (len == 4 + 1) return GetAttrByteValue(data, attrInfoOffset);
+            if (len == 4 + 2) return GetAttrShortValue(data, attrInfoOffset);
+            return GetAttrIntValue(data, attrInfoOffset);
+        }
+
+        /// <summary>
+        /// Ends UnpackAttr: an attribute that gave a value is raised as changed from the network,
+        /// and every attribute counts a tick.
+        /// </summary>
+        protected int OnAttrUnpacked(EnumAttrType eAttrType, object value)
+        {
+            if (value != null)
+            {
+                TModuleAttrChangedArgsJALLAZO e = new TModuleAttrChangedArgsJALLAZO(this, (int)eAttrType, eAttrType.ToString(), value, -1, -1);
+                e.SenderType = MySenderTypeJALLAZO.SenderType_UnpackAttr;
+                e.Direction = MyMessageDirectionJALLAZO.FromNetwork;
+                App.EventManager.RaiseModuleAttrChanged(this, e);
+            }
+            IncreaseTickCount();
+            return 0;
+        }
+
         ////////////////////////////////////////////////////////////////////////
         //同时开始批量接收
         public void BeginUpdate()
