@@ -36,7 +36,7 @@ namespace Tests.Online
 
             public void Dispose()
             {
-                GalrelorOnlineTests.StopMonitor(Main);
+                Online.StopMonitor(NetService.ClientManager);
                 NetService.Instance.StopService();
                 foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList())
                     f.Dispose();

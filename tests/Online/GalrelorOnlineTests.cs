@@ -35,23 +35,9 @@ namespace Tests.Online
 
             public void Dispose()
             {
-                StopMonitor(Main);
+                Online.StopMonitor(NetService.ClientManager);
                 Main.Dispose();
             }
-        }
-
-        /// <summary>
-        /// Ends the sender thread of the window's client manager. It runs until its window exits, and would
-        /// otherwise take the static AttrChanged flag, and with it the attribute commands, from the next manager's.
-        /// </summary>
-        internal static void StopMonitor(FormMain main)
-        {
-            System.Threading.Thread sender = Galrelor.Data.Field<System.Threading.Thread>(NetService.ClientManager, "threadPeriodic");
-            if (sender == null)
-                return;
-            main.Exiting = true;
-            CClientManager.ValueChangedEvent.Set();
-            sender.Join();
         }
 
         readonly FormMain m_Form;

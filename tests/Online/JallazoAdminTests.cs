@@ -45,6 +45,7 @@ namespace Tests.Online
         public void Dispose()
         {
             NetService.Instance.StopService();
+            Online.StopMonitor(NetService.ClientManager);
             device.Kill();
             answerer.Dispose();
             form.Dispose();

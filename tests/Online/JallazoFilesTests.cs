@@ -40,6 +40,7 @@ namespace Tests.Online
         public void Dispose()
         {
             NetService.Instance.StopService();
+            Online.StopMonitor(NetService.ClientManager);
             if (device != null)
                 device.Kill();
             answerer.Dispose();

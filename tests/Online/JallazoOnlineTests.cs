@@ -39,13 +39,6 @@ namespace Tests.Online
             // FormMain windows of earlier tests stay subscribed to the shared client manager, and
             // raising its events on their released handles fails; this window gets its own.
             NetService.ClientManager = new CClientManager();
-            // The monitor threads of earlier windows' managers run until FormMain.Instance exits,
-            // and the first of them to wake would take the static flag of this window's attribute sends.
-            if (FormMain.Instance != null)
-            {
-                FormMain.Instance.Exiting = true;
-                System.Threading.Thread.Sleep(2 * AppSettings.VALUE_SEND_INTERVAL);
-            }
             DesignerSwitcher switcher = new DesignerSwitcher();
             Global.DesignerSwitcher = switcher;
             m_Form = new FormMain();
@@ -69,6 +62,7 @@ namespace Tests.Online
         {
             if (m_Form != null)
                 m_Form.StopService();
+            Online.StopMonitor(NetService.ClientManager);
             if (m_Device != null)
                 m_Device.Kill();
             if (m_Answerer != null)

@@ -32,6 +32,25 @@ namespace Tests.Online
             }
         }
 
+        /// <summary>
+        /// Ends the sender thread of a window's client manager (either designer's). It runs until the
+        /// designer's FormMain.Instance exits, and would otherwise take the static AttrChanged flag, and with
+        /// it the attribute commands, from the next window's manager. Exiting is given back as it was.
+        /// </summary>
+        public static void StopMonitor(object manager)
+        {
+            Type type = manager.GetType();
+            System.Threading.Thread sender = (System.Threading.Thread)type.GetField("threadPeriodic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+            if (sender == null)
+                return;
+            object main = type.Assembly.GetType(type.Namespace + ".FormMain").GetProperty("Instance").GetValue(null);
+            FieldInfo exiting = main.GetType().GetField("Exiting");
+            exiting.SetValue(main, true);
+            ((System.Threading.AutoResetEvent)type.GetField("ValueChangedEvent").GetValue(null)).Set();
+            sender.Join();
+            exiting.SetValue(main, false);
+        }
+
         /// <summary>Starts stubs/Device with these arguments; its standard input takes the stand-in's commands.</summary>
         public static Process StartDevice(string arguments)
         {
@@ -65,7 +84,9 @@ namespace Tests.Online
 
         /// <summary>
         /// Runs open, which shows modal dialogs, while a timer plays the steps in order inside their
-        /// loops (a step returns false until it can run). Dialogs left open after a failure are disposed.
+        /// loops (a step returns false until it can run). After a failure the timer hides the dialogs that
+        /// show, which ends their loops (under Mono the loop of a disposed modal dialog never ends), and
+        /// they are disposed once open has returned.
         /// </summary>
         public static void RunModal(Action open, int ms, params Func<bool>[] steps)
         {
@@ -77,27 +98,32 @@ namespace Tests.Online
             {
                 stepper.Tick += (s, e) =>
                 {
-                    try
-                    {
-                        if (watch.ElapsedMilliseconds > ms)
-                            throw new TimeoutException(queue.Count + " steps left");
-                        if (queue.Count > 0 && queue.Peek()())
-                            queue.Dequeue();
-                    }
-                    catch (Exception ex)
-                    {
-                        error = error ?? ex;
-                        stepper.Stop();
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
-                            f.Dispose();
-                    }
+                    if (error == null)
+                        try
+                        {
+                            if (watch.ElapsedMilliseconds > ms)
+                                throw new TimeoutException(queue.Count + " steps left");
+                            if (queue.Count > 0 && queue.Peek()())
+                                queue.Dequeue();
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                    if (error != null)
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Visible).Reverse().ToList())
+                            f.Hide();
                 };
                 stepper.Start();
                 open();
                 PumpUntil(() => queue.Count == 0 || error != null, ms);
             }
             if (error != null)
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
+                    f.Dispose();
                 throw error;
+            }
         }
 
         /// <summary>The visible form of this type that opened last, or null.</summary>

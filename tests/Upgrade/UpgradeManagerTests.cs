@@ -24,6 +24,7 @@ namespace Tests.Upgrade
         readonly LoopbackDevice device;
         readonly FormUpgradeManager form;
         readonly List<string> messages = new List<string>();
+        readonly Form[] earlier = Application.OpenForms.Cast<Form>().ToArray();
         // Answers every message box (Yes or OK) and keeps its text, so no box of the code blocks a test.
         readonly System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 50 };
 
@@ -128,7 +129,8 @@ namespace Tests.Upgrade
                     error = error ?? ex;
                     stepper.Stop();
                     answerer.Tick -= fail;
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).Reverse().ToList()) f.Dispose();
+                    // Hidden, which ends their modal loops; disposed from inside a nested loop, an outer one would never end.
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).Reverse().ToList()) f.Hide();
                 };
                 fail = (s, e) => { if (watch.ElapsedMilliseconds > 20000) stop(new TimeoutException(queue.Count + " steps left")); };
                 stepper.Tick += (s, e) =>
@@ -141,15 +143,19 @@ namespace Tests.Upgrade
                 open();
                 answerer.Tick -= fail;
             }
-            if (error != null) throw error;
+            if (error != null)
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).Reverse().ToList()) f.Dispose();
+                throw error;
+            }
             Assert.Empty(queue);
         }
 
         void AnswerMessageBox()
         {
-            // Only Mono's message box form: a window that another test left open is not a box to answer.
+            // Only Mono's message box form, opened in this test: a window that another test left open is not a box to answer.
             FieldInfo text = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic).GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && text.DeclaringType.IsInstanceOfType(f));
+            Form box = Application.OpenForms.Cast<Form>().Except(earlier).FirstOrDefault(f => f.Visible && text.DeclaringType.IsInstanceOfType(f));
             if (box == null) return;
             List<Control> controls = new List<Control>();
             for (int i = 0; i < controls.Count || i == 0; i++)
