@@ -20,7 +20,6 @@ namespace IXRATOR
     public partial class CDesignCompile
     {
         public const uint DesignFormatVersion = 0x01070000;
-        private static readonly byte[] FileHeader = new byte[] { (byte)'D', (byte)'M', 1, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
 
         #region Compile
         /// <summary>
@@ -106,7 +105,7 @@ namespace IXRATOR
         {
             if (view.CompileResult == null || view.CompileResult.DesignData == null)
                 CompileView(view, false);
-            byte[] file = PackDesignFile(view);
+            byte[] file = PackDesignFile(view.CompileResult);
             try
             {
                 File.WriteAllBytes(view.FilePath, file);
@@ -118,34 +117,6 @@ namespace IXRATOR
             }
             view.IsDocumentChanged = false;
             return true;
-        }
-
-        public static byte[] PackDesignFile(ControlDesignView view)
-        {
-            byte[] design = view.CompileResult.DesignData;
-            byte[] presets = PackPresetsZone(view.CompileResult.ListPresetData);
-            byte[] file = new byte[16 + design.Length + presets.Length + 4];
-            Array.Copy(FileHeader, file, 16);
-            Array.Copy(design, 0, file, 16, design.Length);
-            Array.Copy(presets, 0, file, 16 + design.Length, presets.Length);
-            uint crc = CRC.CRC32Mcu(file, 0, file.Length - 4);
-            Array.Copy(BitConverter.GetBytes(crc), 0, file, file.Length - 4, 4);
-            return file;
-        }
-
-        /// <summary>int32 zone length, int16 preset count, the preset records.</summary>
-        private static byte[] PackPresetsZone(List<byte[]> presets)
-        {
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter wt = new BinaryWriter(ms);
-            wt.Write(0);
-            wt.Write((short)(presets != null ? presets.Count : 0));
-            if (presets != null)
-                foreach (byte[] p in presets) wt.Write(p);
-            wt.Flush();
-            byte[] zone = ms.ToArray();
-            Array.Copy(BitConverter.GetBytes(zone.Length), zone, 4);
-            return zone;
         }
         #endregion
 
@@ -249,7 +220,7 @@ namespace IXRATOR
             if (!isPreset)
             {
                 CAttrWriter pv = new CAttrWriter(false);
-                PackAppearance(module.Node, pv);
+                PackAppearance(module.Node.Appearance, pv);
                 if (data != null) PackAttrs(data, pv, true);
                 pv.WriteZone(wt, 4);
                 wt.Write((byte)(module.HasEmbedForm ? 1 : 0));
@@ -263,31 +234,6 @@ namespace IXRATOR
             byte[] rec = ms.ToArray();
             Array.Copy(BitConverter.GetBytes(rec.Length), rec, 4);
             return rec;
-        }
-
-        private static void PackAppearance(CModuleNode node, CAttrWriter w)
-        {
-            NodeAppearance a = node.Appearance;
-            w.Float(EnumAttrType.Left, a.Left);
-            w.Float(EnumAttrType.Top, a.Top);
-            w.Float(EnumAttrType.Width, a.Width);
-            w.Float(EnumAttrType.Height, a.Height);
-            w.String(EnumAttrType.Text, a.Text);
-            if (a.Font != null)
-            {
-                w.String(EnumAttrType.FontName, a.Font.Name);
-                w.Float(EnumAttrType.FontSize, a.Font.Size);
-                w.Byte(EnumAttrType.FontUnit, (byte)a.Font.Unit);
-                w.Byte(EnumAttrType.FontGdiCharSet, a.Font.GdiCharSet);
-                w.Bool(EnumAttrType.FontGdiVerticalFont, a.Font.GdiVerticalFont, true);
-                w.Byte(EnumAttrType.FontStyle, (byte)a.Font.Style);
-            }
-            w.Int(EnumAttrType.BackColor, a.BackColor.ToArgb());
-            w.Int(EnumAttrType.ForeColor, a.ForeColor.ToArgb());
-            w.Int(EnumAttrType.TextColor, a.TextColor.ToArgb());
-            w.Int(EnumAttrType.BorderColor, a.BorderColor.ToArgb());
-            w.Float(EnumAttrType.BorderWidth, a.BorderWidth);
-            w.Int(EnumAttrType.TextAlignment, a.InnerTextAlignment);
         }
 
         /// <summary>
@@ -362,9 +308,9 @@ namespace IXRATOR
             else if (moduleType == EnumModuleType.Dynamic_Noise_Gate)
                 PackAttrNoiseGate(coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.Dynamic_ANC)
-                PackAttrAnc(coreData, w, isPrivate);
+                PackAttrAnc((DataAnc)coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.Dynamic_AGC)
-                PackAttrAgc(coreData, w, isPrivate);
+                PackAttrAgc((DataAgc)coreData, w, isPrivate);
 
             else if (moduleType == EnumModuleType.Module_Router)
                 PackAttrRouter(coreData, w, isPrivate);
@@ -390,7 +336,7 @@ namespace IXRATOR
                 )
                 PackAttrMute(coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.Control_Preset_Button)
-                PackAttrPresetBtn(coreData, w, isPrivate);
+                PackAttrPresetBtn((DataPresetBtn)coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.Control_Logic_NOT
                 || moduleType == EnumModuleType.Control_Logic_AND
                 || moduleType == EnumModuleType.Control_Logic_NAND
@@ -410,7 +356,7 @@ namespace IXRATOR
             else if (moduleType == EnumModuleType.GPIO_Logic_Output)
                 PackAttrGpioLogicOutput(coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.CP8000)
-                PackAttrCP8000(coreData, w, isPrivate);
+                PackAttrCP8000((DataCP8000)coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.CPE8000)
                 PackAttrCPE8000(coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.CommandString)
@@ -425,7 +371,7 @@ namespace IXRATOR
                 PackAttrLogicMeter(coreData, w, isPrivate);
 
             else if (moduleType == EnumModuleType.Generator_Tone)
-                PackAttrTone(coreData, w, isPrivate);
+                PackAttrTone((DataTone)coreData, w, isPrivate);
             else if (moduleType == EnumModuleType.Generator_Pink
                 || moduleType == EnumModuleType.Generator_White)
                 PackAttrNoise(coreData, w, isPrivate);
@@ -688,37 +634,17 @@ namespace IXRATOR
             }
         }
 
+        /// <summary>The matrix's records, then its delays.</summary>
         private static void PackAttrMatrixDelay(CDataBase coreData, CAttrWriter w, bool isPrivate)
         {
+            PackAttrMatrix(coreData, w, isPrivate);
+            if (isPrivate) return;
             DataMatrix dataMatrix = (DataMatrix)coreData;
-            if (!isPrivate)
-            {
-                for (int i = 0; i < dataMatrix.N; i++)
-                    w.Bool(EnumAttrType.Input + i, dataMatrix.Input_I[i], dataMatrix.Mask_Input_I[i]);
-                for (int i = 0; i < dataMatrix.N; i++)
-                    w.Float(EnumAttrType.Input_Level_dB + i, (float)dataMatrix.Input_I_Level_dB[i], dataMatrix.Mask_Input_I_Level_dB[i]);
-                for (int i = 0; i < dataMatrix.M; i++)
-                    w.Bool(EnumAttrType.Output + i, dataMatrix.Output_I[i], dataMatrix.Mask_Output_I[i]);
-                for (int i = 0; i < dataMatrix.M; i++)
-                    w.Float(EnumAttrType.Output_1_Level_dB + i, (float)dataMatrix.Output_I_Level_dB[i], dataMatrix.Mask_Output_I_Level_dB[i]);
-                for (int i = 0; i < dataMatrix.N; i++)
-                    w.Int(EnumAttrType.Channel_1_Level_State + i, Flags(dataMatrix.M, j => dataMatrix.Level_State[i, j]));
-                for (int i = 0; i < dataMatrix.N; i++)
-                    for (int j = 0; j < dataMatrix.M; j++)
-                        w.Float(EnumAttrType.Channel_1_Level_dB + i * 24 + j, (float)dataMatrix.Level_dB[i, j], dataMatrix.Mask_Level_dB[i][j]);
-                for (int i = 0; i < dataMatrix.N; i++)
-                    w.Int(EnumAttrType.Channel_1_Delay_State + i, Flags(dataMatrix.M, j => dataMatrix.Delay_State[i, j]));
-                for (int i = 0; i < dataMatrix.N; i++)
-                    for (int j = 0; j < dataMatrix.M; j++)
-                        w.Float(EnumAttrType.Channel_1_Delay + i * 24 + j, (float)dataMatrix.Delay[i, j], dataMatrix.Mask_Delay[i][j]);
-            }
-            else
-            {
-                for (int i = 0; i < 32 && i < Len(dataMatrix.Input_I_Identifier); i++)
-                    w.String(EnumAttrType.Input_Identifier + i, dataMatrix.Input_I_Identifier[i]);
-                for (int i = 0; i < 32 && i < Len(dataMatrix.Output_I_Identifier); i++)
-                    w.String(EnumAttrType.Output_Identifier + i, dataMatrix.Output_I_Identifier[i]);
-            }
+            for (int i = 0; i < dataMatrix.N; i++)
+                w.Int(EnumAttrType.Channel_1_Delay_State + i, Flags(dataMatrix.M, j => dataMatrix.Delay_State[i, j]));
+            for (int i = 0; i < dataMatrix.N; i++)
+                for (int j = 0; j < dataMatrix.M; j++)
+                    w.Float(EnumAttrType.Channel_1_Delay + i * 24 + j, (float)dataMatrix.Delay[i, j], dataMatrix.Mask_Delay[i][j]);
         }
 
         private static void PackAttrRoomCombiner(CDataBase coreData, CAttrWriter w, bool isPrivate)
@@ -1002,58 +928,6 @@ namespace IXRATOR
             }
         }
 
-        private static void PackAttrAnc(CDataBase coreData, CAttrWriter w, bool isPrivate)
-        {
-            DataAnc dataAnc = (DataAnc)coreData;
-            if (!isPrivate)
-            {
-                w.Bool(EnumAttrType.Program_Mute, dataAnc.Program_Mute, dataAnc.Mask_Program_Mute[0]);
-                w.Float(EnumAttrType.Program_Level, (float)dataAnc.Program_Level, dataAnc.Mask_Program_Level[0]);
-                w.Bool(EnumAttrType.Ambient_Mute, dataAnc.Ambient_Mute, dataAnc.Mask_Ambient_Mute[0]);
-                w.Float(EnumAttrType.Ambient_Level, (float)dataAnc.Ambient_Level, dataAnc.Mask_Ambient_Level[0]);
-                w.Float(EnumAttrType.Ambient_Threshold, (float)dataAnc.Ambient_Threshold, dataAnc.Mask_Ambient_Threshold[0]);
-                w.Float(EnumAttrType.Ambient_Response_Time, (float)dataAnc.Ambient_Response_Time, dataAnc.Mask_Ambient_Response_Time[0]);
-                w.Float(EnumAttrType.Minimum_Gain, (float)dataAnc.Minimum_Gain, dataAnc.Mask_Minimum_Gain[0]);
-                w.Float(EnumAttrType.Maximum_Gain, (float)dataAnc.Maximum_Gain, dataAnc.Mask_Maximum_Gain[0]);
-                w.Float(EnumAttrType.Gain_Ratio, (float)dataAnc.Gain_Ratio, dataAnc.Mask_Gain_Ratio[0]);
-                w.Float(EnumAttrType.Time, (float)dataAnc.Time, dataAnc.Mask_Time[0]);
-                w.Bool(EnumAttrType.Bypass, dataAnc.Bypass, dataAnc.Mask_Bypass[0]);
-            }
-            else
-            {
-                w.String(EnumAttrType.Program_Label, dataAnc.Program_Label);
-                w.String(EnumAttrType.Program_Identifier, dataAnc.Program_Identifier);
-                w.String(EnumAttrType.Ambient_Label, dataAnc.Ambient_Label);
-                w.String(EnumAttrType.Ambient_Identifier, dataAnc.Ambient_Identifier);
-                w.String(EnumAttrType.Gain_Label, dataAnc.Gain_Label);
-                w.String(EnumAttrType.Output_Identifier, dataAnc.Output_Identifier);
-            }
-        }
-
-        private static void PackAttrAgc(CDataBase coreData, CAttrWriter w, bool isPrivate)
-        {
-            DataAgc dataAgc = (DataAgc)coreData;
-            if (!isPrivate)
-            {
-                w.Float(EnumAttrType.AGC_Target_Level, (float)dataAgc.Target_Level, dataAgc.Mask_Target_Level[0]);
-                w.Float(EnumAttrType.AGC_Minimum_Threshold, (float)dataAgc.Minimum_Threshold, dataAgc.Mask_Minimum_Threshold[0]);
-                w.Int(EnumAttrType.AGC_Hold_Time, (int)dataAgc.Hold_Time, dataAgc.Mask_Hold_Time[0]);
-                w.Float(EnumAttrType.AGC_Maximum_Attenuation, (float)dataAgc.Maximum_Attenuation, dataAgc.Mask_Maximum_Attenuation[0]);
-                w.Float(EnumAttrType.AGC_Maximum_Gain, (float)dataAgc.Maximum_Gain, dataAgc.Mask_Maximum_Gain[0]);
-                w.Float(EnumAttrType.AGC_Maximum_Gain_Adjustment_Rate, (float)dataAgc.Maximum_Gain_Adjustment_Rate, dataAgc.Mask_Maximum_Gain_Adjustment_Rate[0]);
-                w.Bool(EnumAttrType.AGC_Limiter, dataAgc.Limiter, dataAgc.Mask_Limiter[0]);
-                w.Bool(EnumAttrType.Bypass, dataAgc.Bypass, dataAgc.Mask_Bypass[0]);
-                w.Bool(EnumAttrType.AGC_Speech, dataAgc.Speech, dataAgc.Mask_Speech[0]);
-                w.Float(EnumAttrType.AGC_Minimum_SNR, (float)dataAgc.Minimum_SNR, dataAgc.Mask_Minimum_SNR[0]);
-            }
-            else
-            {
-                w.String(EnumAttrType.Input_Identifier, dataAgc.Input_Identifier);
-                w.String(EnumAttrType.AGC_SideChain_Identifier, dataAgc.SideChain_Identifier);
-                w.String(EnumAttrType.Output_Identifier, dataAgc.Output_Identifier);
-            }
-        }
-
         private static void PackAttrRouter(CDataBase coreData, CAttrWriter w, bool isPrivate)
         {
             DataRouter dataRt = (DataRouter)coreData;
@@ -1166,21 +1040,6 @@ namespace IXRATOR
             }
         }
 
-        private static void PackAttrPresetBtn(CDataBase coreData, CAttrWriter w, bool isPrivate)
-        {
-            DataPresetBtn dataPresetBtn = (DataPresetBtn)coreData;
-            if (!isPrivate)
-            {
-                for (int i = 0; i < dataPresetBtn.N; i++)
-                    w.Short(EnumAttrType.Preset_Button + i, dataPresetBtn.GetPresetID(i));
-            }
-            else
-            {
-                for (int i = 0; i < dataPresetBtn.N; i++)
-                    w.String(EnumAttrType.Ctrl_In_Identifier + i, dataPresetBtn.Ctrl_In_Identifier[i]);
-            }
-        }
-
         private static void PackAttrLogicGate(CDataBase coreData, CAttrWriter w, bool isPrivate)
         {
             DataLogicGate dataLg = (DataLogicGate)coreData;
@@ -1252,20 +1111,6 @@ namespace IXRATOR
                 for (int i = 0; i < dt.N; i++)
                     w.String(EnumAttrType.Ctrl_In_Identifier + i, dt.Ctrl_In_Identifier[i]);
             }
-        }
-
-        private static void PackAttrCP8000(CDataBase coreData, CAttrWriter w, bool isPrivate)
-        {
-            DataCP8000 dt = (DataCP8000)coreData;
-            if (isPrivate) return;
-            w.Byte(EnumAttrType.GPIO_ID, (byte)dt.SelectGpioID);
-            w.Byte(EnumAttrType.GPIO_ID + 1, (byte)dt.VolumeGpioID);
-            for (int i = 0; i < 6 && i < Len(dt.Instance_IDs); i++)
-                w.Byte(EnumAttrType.CP8000_InstanceID + i, (byte)dt.Instance_IDs[i]);
-            for (int i = 0; i < 6 && i < Len(dt.ChannelAttrTypes); i++)
-                w.Short(EnumAttrType.CP8000_AttrType + i, (short)dt.ChannelAttrTypes[i]);
-            w.Byte(EnumAttrType.CP8000_Select, (byte)dt.Select);
-            w.Bool(EnumAttrType.CP8000_MuteAfterStart, dt.MuteAfterStart);
         }
 
         private static void PackAttrCPE8000(CDataBase coreData, CAttrWriter w, bool isPrivate)
@@ -1377,26 +1222,6 @@ namespace IXRATOR
                 w.String(EnumAttrType.Label + i, dataLogicMeter.Channel_Identifier[i]);
         }
 
-        private static void PackAttrTone(CDataBase coreData, CAttrWriter w, bool isPrivate)
-        {
-            DataTone dataTone = (DataTone)coreData;
-            if (!isPrivate)
-            {
-                w.Bool(EnumAttrType.Mute, dataTone.Mute, dataTone.Mask_Mute[0]);
-                w.Float(EnumAttrType.Level_dBu, (float)dataTone.Level_dBu, dataTone.Mask_Level_dBu[0]);
-                w.Float(EnumAttrType.Frequency_HZ, (float)dataTone.Frequency_HZ, dataTone.Mask_Frequency_HZ[0]);
-                w.Bool(EnumAttrType.Sweep, dataTone.Sweep, dataTone.Mask_Sweep[0]);
-                w.Float(EnumAttrType.Start_Frequency_HZ, (float)dataTone.Start_Frequency_HZ, dataTone.Mask_Frequency_HZ[0]);
-                w.Float(EnumAttrType.Stop_Frequency_HZ, (float)dataTone.Stop_Frequency_HZ, dataTone.Mask_Frequency_HZ[0]);
-                w.Byte(EnumAttrType.Sweep_Interval, (byte)CRepositoryLib.Instance.IndexOfEnum(dataTone.Sweep_Interval, DT._enum_Sweep_Interval), dataTone.Mask_Sweep_Interval[0]);
-                w.Float(EnumAttrType.Time_Interval, (float)dataTone.Time_Interval, dataTone.Mask_Time_Interval[0]);
-            }
-            else
-            {
-                w.String(EnumAttrType.Output_Identifier, dataTone.Output_Identifier);
-            }
-        }
-
         private static void PackAttrNoise(CDataBase coreData, CAttrWriter w, bool isPrivate)
         {
             DataNoise dataNoise = (DataNoise)coreData;
@@ -1427,114 +1252,14 @@ namespace IXRATOR
             return flags;
         }
 
-        /// <summary>The room cells: 256 room IDs, then per cell 4 walls of (ID, type in the high nibble, active in the low).</summary>
-        private static byte[] PackCells(DataRoomCombiner rc)
+        private partial class CAttrWriter
         {
-            byte[] cells = new byte[256 + 256 * 8];
-            Array.Copy(rc.CellRoomID, cells, 256);
-            for (int y = 0; y < 256; y++)
-                for (int i = 0; i < 4; i++)
-                {
-                    int offset = 256 + y * 8 + i * 2;
-                    cells[offset] = rc.CellWallID[y, i];
-                    cells[offset + 1] = (byte)((rc.CellWallType[y, i] << 4) | (rc.CellWallIsActive[y, i] ? 1 : 0));
-                }
-            return cells;
-        }
-
-        /// <summary>
-        /// Collects attribute records: int16 record length (value + 4), int16 attribute, value.
-        /// For a preset a value is written only where its mask is set.
-        /// </summary>
-        private class CAttrWriter
-        {
-            private readonly bool m_IsPreset;
-            private readonly MemoryStream m_Stream = new MemoryStream();
-            private readonly BinaryWriter m_Writer;
-            private short m_Count;
-
-            public CAttrWriter(bool isPreset)
-            {
-                m_IsPreset = isPreset;
-                m_Writer = new BinaryWriter(m_Stream);
-            }
-
-            private bool Begin(EnumAttrType attr, int valueBytes, bool mask)
-            {
-                if (m_IsPreset && !mask) return false;
-                m_Writer.Write((short)(valueBytes + 4));
-                m_Writer.Write((short)attr);
-                m_Count++;
-                return true;
-            }
-
-            public void Float(EnumAttrType attr, float v, bool mask = true) { if (Begin(attr, Config.DesignValTypeBytes_Float, mask)) m_Writer.Write(v); }
-            public void Int(EnumAttrType attr, int v, bool mask = true) { if (Begin(attr, Config.DesignValTypeBytes_Int, mask)) m_Writer.Write(v); }
-            public void Short(EnumAttrType attr, short v, bool mask = true) { if (Begin(attr, Config.DesignValTypeBytes_Int16, mask)) m_Writer.Write(v); }
-            public void Bool(EnumAttrType attr, bool v, bool mask = true) { if (Begin(attr, Config.DesignValTypeBytes_Bool, mask)) m_Writer.Write(v); }
-            public void Byte(EnumAttrType attr, byte v, bool mask = true) { if (Begin(attr, Config.DesignValTypeBytes_Bool, mask)) m_Writer.Write(v); }
-            public void String(EnumAttrType attr, string v, bool mask = true)
-            {
-                byte[] b = Encoding.UTF8.GetBytes(v ?? "");
-                if (Begin(attr, b.Length, mask)) m_Writer.Write(b);
-            }
-
             /// <summary>A string after a 4-byte header, as the command attributes hold it.</summary>
             public void HeaderString(EnumAttrType attr, string v, bool mask = true)
             {
                 byte[] b = Encoding.UTF8.GetBytes(v ?? "");
                 if (Begin(attr, 4 + b.Length, mask)) { m_Writer.Write(0); m_Writer.Write(b); }
             }
-
-            public void Bytes(EnumAttrType attr, byte[] v, bool mask = true)
-            {
-                if (Begin(attr, v.Length, mask)) m_Writer.Write(v);
-            }
-
-            /// <summary>
-            /// The zone: 'skip' zero bytes, int16 size (4 + records, counted from after the skip),
-            /// int16 record count, the records.
-            /// </summary>
-            public void WriteZone(BinaryWriter wt, int skip)
-            {
-                m_Writer.Flush();
-                byte[] recs = m_Stream.ToArray();
-                wt.Write(new byte[skip]);
-                wt.Write((short)(4 + recs.Length));
-                wt.Write(m_Count);
-                wt.Write(recs);
-            }
-        }
-        #endregion
-
-        #region Presets
-        /// <summary>
-        /// A preset record: int32 length, 4 reserved, head (int16 head length, int16 ID, int16 +
-        /// UTF-8 name, int16 + UTF-8 description), 12 reserved, then the modules zone with the
-        /// masked values of each module it stores.
-        /// </summary>
-        public static byte[] PackPreset(CPresetRec preset)
-        {
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter wt = new BinaryWriter(ms);
-            wt.Write(0);
-            wt.Write(0);
-            byte[] name = Encoding.UTF8.GetBytes(preset.PresetName ?? "");
-            byte[] desc = Encoding.UTF8.GetBytes(preset.PresetDescription ?? "");
-            wt.Write((short)(8 + name.Length + desc.Length));
-            wt.Write(preset.NPresetID);
-            wt.Write((short)name.Length); wt.Write(name);
-            wt.Write((short)desc.Length); wt.Write(desc);
-            wt.Write(new byte[12]);
-            long zone = BeginZone(wt);
-            wt.Write((short)preset.ListModule.Count);
-            foreach (CPresetModuleRec rec in preset.ListModule)
-                wt.Write(PackModule(rec.Module, true, rec.PresetCoreData));
-            EndZone(wt, zone);
-            wt.Flush();
-            byte[] buf = ms.ToArray();
-            Array.Copy(BitConverter.GetBytes(buf.Length), buf, 4);
-            return buf;
         }
         #endregion
     }
