@@ -21,12 +21,26 @@ namespace Tests.Online
                 return DeviceLog.Any(line => line.Contains(text));
         }
 
+        /// <summary>
+        /// Pumps the window until done. The client managers change their lists of clients on their own
+        /// threads and read them without a lock, so a read that meets a change fails and is made again.
+        /// </summary>
         public static void PumpUntil(Func<bool> done, int ms)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
+            Exception missed = null;
+            while (true)
             {
-                Assert.True(watch.ElapsedMilliseconds < ms, "timed out");
+                try
+                {
+                    if (done())
+                        return;
+                }
+                catch (Exception ex) when (ex.StackTrace != null && ex.StackTrace.Contains("CClientManager."))
+                {
+                    missed = ex;
+                }
+                Assert.True(watch.ElapsedMilliseconds < ms, "timed out" + (missed == null ? "" : " (last read: " + missed.Message + ")"));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
@@ -51,9 +65,20 @@ namespace Tests.Online
             exiting.SetValue(main, false);
         }
 
-        /// <summary>Starts stubs/Device with these arguments; its standard input takes the stand-in's commands.</summary>
+        static Process s_Device;
+
+        /// <summary>
+        /// Starts stubs/Device with these arguments; its standard input takes the stand-in's commands. The
+        /// stand-in started before is ended first, its last lines read: it held the upgrade link's fixed port.
+        /// </summary>
         public static Process StartDevice(string arguments)
         {
+            if (s_Device != null)
+            {
+                if (!s_Device.HasExited)
+                    s_Device.Kill();
+                s_Device.WaitForExit();
+            }
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/Device/bin/Debug/net48/Device.exe");
             Process device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
@@ -61,7 +86,7 @@ namespace Tests.Online
                 DeviceLog.Clear();
             device.OutputDataReceived += (s, e) => { if (e.Data != null) lock (DeviceLog) DeviceLog.Add(e.Data); };
             device.BeginOutputReadLine();
-            return device;
+            return s_Device = device;
         }
 
         /// <summary>A timer that presses, once, each button with one of these texts on the modal dialogs that show.</summary>
