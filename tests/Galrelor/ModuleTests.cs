@@ -1,13 +1,11 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using IXRATOR;
 using Node;
+using Tests.Protocol;
 using Xunit;
 
 namespace Tests.Galrelor
@@ -16,30 +14,18 @@ namespace Tests.Galrelor
     /// The GALRELOR module side: modules placed on a design view connected (on loopback) to a
     /// device, edited as the property grid and the control dialogs edit them.
     /// </summary>
-    public class ModuleTests : IDisposable
+    public class ModuleTests : LoopbackModuleTests
     {
-        private readonly TcpListener listener;
-        private readonly TcpClient tcp;
         private readonly CClient client;
         private readonly ControlDesignView view;
 
         public ModuleTests()
         {
-            listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            tcp = new TcpClient();
-            tcp.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
             client = new CClient(tcp) { RunningMode = true };
             // The network service's send thread waits on this event; here nothing sends.
             if (CClientManager.ValueChangedEvent == null)
                 CClientManager.ValueChangedEvent = new System.Threading.AutoResetEvent(false);
             view = new ControlDesignView { ConnetedClient = client };
-        }
-
-        public void Dispose()
-        {
-            tcp.Close();
-            listener.Stop();
         }
 
         /// <summary>A module of the type placed on the sheet, as the designer's drop and design load do.</summary>
@@ -49,14 +35,6 @@ namespace Tests.Galrelor
             view.Document.Add(module.Node);
             module.View = view;
             return module;
-        }
-
-        /// <summary>An edit in the property grid: the module's row takes the value.</summary>
-        private static void EditProperty(CModule module, string name, object value)
-        {
-            PropertyDescriptor pd = TypeDescriptor.GetProperties(module)[name];
-            Assert.NotNull(pd);
-            pd.SetValue(module, value);
         }
 
         private CCmd QueuedCommand(EnumAttrType attr)

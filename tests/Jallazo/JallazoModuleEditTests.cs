@@ -1,11 +1,9 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Node;
 using RENRITIA.JALLAZO;
+using Tests.Protocol;
 using Xunit;
 
 namespace Tests.Jallazo
@@ -14,29 +12,17 @@ namespace Tests.Jallazo
     /// The JALLAZO module side edited as the property grid edits it, on a design view connected
     /// (on loopback) to a device; copy with settings and DSP write/read of JALLAZO-only data.
     /// </summary>
-    public class JallazoModuleEditTests : IDisposable
+    public class JallazoModuleEditTests : LoopbackModuleTests
     {
-        private readonly TcpListener listener;
-        private readonly TcpClient tcp;
         private readonly CClient client;
         private readonly ControlDesignView view;
 
         public JallazoModuleEditTests()
         {
-            listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            tcp = new TcpClient();
-            tcp.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
             client = new CClient(tcp) { RunningMode = true };
             if (CClientManager.ValueChangedEvent == null)
                 CClientManager.ValueChangedEvent = new System.Threading.AutoResetEvent(false);
             view = new ControlDesignView { ConnetedClient = client };
-        }
-
-        public void Dispose()
-        {
-            tcp.Close();
-            listener.Stop();
         }
 
         private CModule Place(EnumModuleType type)
@@ -45,13 +31,6 @@ namespace Tests.Jallazo
             view.Document.Add(module.Node);
             module.View = view;
             return module;
-        }
-
-        private static void EditProperty(CModule module, string name, object value)
-        {
-            PropertyDescriptor pd = TypeDescriptor.GetProperties(module)[name];
-            Assert.NotNull(pd);
-            pd.SetValue(module, value);
         }
 
         [Fact]
