@@ -21,20 +21,64 @@ namespace Tests.Online
                 return DeviceLog.Any(line => line.Contains(text));
         }
 
+        /// <summary>
+        /// Pumps the window until done. The client managers change their lists of clients on their own
+        /// threads and read them without a lock, so a read that meets a change fails and is made again.
+        /// </summary>
         public static void PumpUntil(Func<bool> done, int ms)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
+            Exception missed = null;
+            while (true)
             {
-                Assert.True(watch.ElapsedMilliseconds < ms, "timed out");
+                try
+                {
+                    if (done())
+                        return;
+                }
+                catch (Exception ex) when (ex.StackTrace != null && ex.StackTrace.Contains("CClientManager."))
+                {
+                    missed = ex;
+                }
+                Assert.True(watch.ElapsedMilliseconds < ms, "timed out" + (missed == null ? "" : " (last read: " + missed.Message + ")"));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
         }
 
-        /// <summary>Starts stubs/Device with these arguments; its standard input takes the stand-in's commands.</summary>
+        /// <summary>
+        /// Ends the sender thread of a window's client manager (either designer's). It runs until the
+        /// designer's FormMain.Instance exits, and would otherwise take the static AttrChanged flag, and with
+        /// it the attribute commands, from the next window's manager. Exiting is given back as it was.
+        /// </summary>
+        public static void StopMonitor(object manager)
+        {
+            Type type = manager.GetType();
+            System.Threading.Thread sender = (System.Threading.Thread)type.GetField("threadPeriodic", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
+            if (sender == null)
+                return;
+            object main = type.Assembly.GetType(type.Namespace + ".FormMain").GetProperty("Instance").GetValue(null);
+            FieldInfo exiting = main.GetType().GetField("Exiting");
+            exiting.SetValue(main, true);
+            ((System.Threading.AutoResetEvent)type.GetField("ValueChangedEvent").GetValue(null)).Set();
+            sender.Join();
+            exiting.SetValue(main, false);
+        }
+
+        static Process s_Device;
+
+        /// <summary>
+        /// Starts stubs/Device with these arguments; its standard input takes the stand-in's commands. The
+        /// stand-in started before is ended first, its last lines read: it held the upgrade link's fixed port.
+        /// </summary>
         public static Process StartDevice(string arguments)
         {
+            if (s_Device != null)
+            {
+                if (!s_Device.HasExited)
+                    s_Device.Kill();
+                s_Device.WaitForExit();
+            }
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/Device/bin/Debug/net48/Device.exe");
             Process device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
@@ -42,7 +86,7 @@ namespace Tests.Online
                 DeviceLog.Clear();
             device.OutputDataReceived += (s, e) => { if (e.Data != null) lock (DeviceLog) DeviceLog.Add(e.Data); };
             device.BeginOutputReadLine();
-            return device;
+            return s_Device = device;
         }
 
         /// <summary>A timer that presses, once, each button with one of these texts on the modal dialogs that show.</summary>
@@ -65,7 +109,9 @@ namespace Tests.Online
 
         /// <summary>
         /// Runs open, which shows modal dialogs, while a timer plays the steps in order inside their
-        /// loops (a step returns false until it can run). Dialogs left open after a failure are disposed.
+        /// loops (a step returns false until it can run). After a failure the timer hides the dialogs that
+        /// show, which ends their loops (under Mono the loop of a disposed modal dialog never ends), and
+        /// they are disposed once open has returned.
         /// </summary>
         public static void RunModal(Action open, int ms, params Func<bool>[] steps)
         {
@@ -77,27 +123,32 @@ namespace Tests.Online
             {
                 stepper.Tick += (s, e) =>
                 {
-                    try
-                    {
-                        if (watch.ElapsedMilliseconds > ms)
-                            throw new TimeoutException(queue.Count + " steps left");
-                        if (queue.Count > 0 && queue.Peek()())
-                            queue.Dequeue();
-                    }
-                    catch (Exception ex)
-                    {
-                        error = error ?? ex;
-                        stepper.Stop();
-                        foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
-                            f.Dispose();
-                    }
+                    if (error == null)
+                        try
+                        {
+                            if (watch.ElapsedMilliseconds > ms)
+                                throw new TimeoutException(queue.Count + " steps left");
+                            if (queue.Count > 0 && queue.Peek()())
+                                queue.Dequeue();
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                        }
+                    if (error != null)
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Where(f => f.Visible).Reverse().ToList())
+                            f.Hide();
                 };
                 stepper.Start();
                 open();
                 PumpUntil(() => queue.Count == 0 || error != null, ms);
             }
             if (error != null)
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
+                    f.Dispose();
                 throw error;
+            }
         }
 
         /// <summary>The visible form of this type that opened last, or null.</summary>
