@@ -50,8 +50,7 @@ namespace IXRATOR
         /// </summary>
         public static byte[] PackPreset(CPresetRec preset)
         {
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter wt = new BinaryWriter(ms);
+            BinaryWriter wt = new BinaryWriter(new MemoryStream());
             wt.Write(0);
             wt.Write(0);
             byte[] name = Encoding.UTF8.GetBytes(preset.PresetName ?? "");
@@ -66,10 +65,35 @@ namespace IXRATOR
             foreach (CPresetModuleRec rec in preset.ListModule)
                 wt.Write(PackModule(rec.Module, true, rec.PresetCoreData));
             EndZone(wt, zone);
+            return WithLength(wt);
+        }
+
+        /// <summary>What wt wrote to its MemoryStream, its length in the int32 at the start.</summary>
+        private static byte[] WithLength(BinaryWriter wt)
+        {
             wt.Flush();
-            byte[] buf = ms.ToArray();
-            Array.Copy(BitConverter.GetBytes(buf.Length), buf, 4);
-            return buf;
+            byte[] rec = ((MemoryStream)wt.BaseStream).ToArray();
+            Array.Copy(BitConverter.GetBytes(rec.Length), rec, 4);
+            return rec;
+        }
+
+        /// <summary>The design blob: its length, then its CRC32Mcu over [8..length).</summary>
+        private static byte[] SealBlob(BinaryWriter wt)
+        {
+            byte[] blob = WithLength(wt);
+            Array.Copy(BitConverter.GetBytes(CRC.CRC32Mcu(blob, 8, blob.Length - 8)), 0, blob, 4, 4);
+            return blob;
+        }
+
+        /// <summary>A module record's embedded-editor flag, and the editor's place when it has one.</summary>
+        private static void PackEmbedForm(BinaryWriter wt, CModule module)
+        {
+            wt.Write((byte)(module.HasEmbedForm ? 1 : 0));
+            if (module.HasEmbedForm)
+            {
+                wt.Write(module.PointFOnView.X);
+                wt.Write(module.PointFOnView.Y);
+            }
         }
 
         /// <summary>Logs the counts and the cost, and fails a design that needs more than the device has.</summary>

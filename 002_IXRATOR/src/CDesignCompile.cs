@@ -128,8 +128,7 @@ namespace IXRATOR
                 (m.ID >= ControlDesignView.PassThroughIDStarts ? passThroughs : modules).Add(m);
             List<CLink> links = view.GetAllLinks();
 
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter wt = new BinaryWriter(ms);
+            BinaryWriter wt = new BinaryWriter(new MemoryStream());
             wt.Write(0);                                   // length
             wt.Write(0u);                                  // CRC
             wt.Write(new byte[] { 1, 7, 0, 0 });             // DesignFormatVersion
@@ -162,11 +161,7 @@ namespace IXRATOR
             wt.Write(buf, 0, size);
             EndZone(wt, zone);
 
-            wt.Flush();
-            byte[] blob = ms.ToArray();
-            Array.Copy(BitConverter.GetBytes(blob.Length), blob, 4);
-            Array.Copy(BitConverter.GetBytes(CRC.CRC32Mcu(blob, 8, blob.Length - 8)), 0, blob, 4, 4);
-            return blob;
+            return SealBlob(wt);
         }
         #endregion
 
@@ -198,8 +193,7 @@ namespace IXRATOR
         private static byte[] PackModule(CModule module, bool isPreset, CDataBase data)
         {
             CModuleProto proto = module.ModuleProto;
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter wt = new BinaryWriter(ms);
+            BinaryWriter wt = new BinaryWriter(new MemoryStream());
             wt.Write(0);
             wt.Write((byte)proto.ModuleType);
             int id = module.ID >= ControlDesignView.PassThroughIDStarts ? module.ID - ControlDesignView.PassThroughIDStarts : module.ID;
@@ -223,17 +217,9 @@ namespace IXRATOR
                 PackAppearance(module.Node.Appearance, pv);
                 if (data != null) PackAttrs(data, pv, true);
                 pv.WriteZone(wt, 4);
-                wt.Write((byte)(module.HasEmbedForm ? 1 : 0));
-                if (module.HasEmbedForm)
-                {
-                    wt.Write(module.PointFOnView.X);
-                    wt.Write(module.PointFOnView.Y);
-                }
+                PackEmbedForm(wt, module);
             }
-            wt.Flush();
-            byte[] rec = ms.ToArray();
-            Array.Copy(BitConverter.GetBytes(rec.Length), rec, 4);
-            return rec;
+            return WithLength(wt);
         }
 
         /// <summary>

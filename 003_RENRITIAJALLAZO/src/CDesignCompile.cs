@@ -136,8 +136,7 @@ namespace RENRITIA.JALLAZO
             }
             List<CLink> links = view.GetAllLinks().FindAll(IsModuleLink);
 
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter wt = new BinaryWriter(ms);
+            BinaryWriter wt = new BinaryWriter(new MemoryStream());
             wt.Write(0);                                    // length
             wt.Write(0u);                                   // CRC
             wt.Write(new byte[] { 1, 8 });                  // DesignFormatVersion 1.8
@@ -171,11 +170,7 @@ namespace RENRITIA.JALLAZO
             foreach (CObject obj in order) wt.Write((short)obj.LayerIndex);
             EndZone(wt, zone);
 
-            wt.Flush();
-            byte[] blob = ms.ToArray();
-            Array.Copy(BitConverter.GetBytes(blob.Length), blob, 4);
-            Array.Copy(BitConverter.GetBytes(CRC.CRC32Mcu(blob, 8, blob.Length - 8)), 0, blob, 4, 4);
-            return blob;
+            return SealBlob(wt);
         }
 
         private static CModule ModuleOf(INode node)
@@ -236,8 +231,7 @@ namespace RENRITIA.JALLAZO
         private static byte[] PackModule(CModule module, bool isPreset, CDataBase data)
         {
             CModuleProto proto = module.ModuleProto;
-            MemoryStream ms = new MemoryStream();
-            BinaryWriter wt = new BinaryWriter(ms);
+            BinaryWriter wt = new BinaryWriter(new MemoryStream());
             wt.Write(0);
             wt.Write((byte)proto.ModuleType);
             wt.Write((byte)(module.ID >= PassThroughIDStarts ? module.ID - PassThroughIDStarts : module.ID));
@@ -266,17 +260,9 @@ namespace RENRITIA.JALLAZO
             if (!isPreset)
             {
                 pv.WriteZone(wt, 4);
-                wt.Write((byte)(module.HasEmbedForm ? 1 : 0));
-                if (module.HasEmbedForm)
-                {
-                    wt.Write(module.PointFOnView.X);
-                    wt.Write(module.PointFOnView.Y);
-                }
+                PackEmbedForm(wt, module);
             }
-            wt.Flush();
-            byte[] rec = ms.ToArray();
-            Array.Copy(BitConverter.GetBytes(rec.Length), rec, 4);
-            return rec;
+            return WithLength(wt);
         }
 
         /// <summary>
