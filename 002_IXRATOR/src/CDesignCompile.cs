@@ -516,9 +516,9 @@ namespace IXRATOR
                     w.Float(EnumAttrType.Channel_1_Off_Attenuation_dB + i, (float)dataAuto.Off_Attenuation_dB[i]);
                 for (int i = 0; i < dataAuto.N; i++)
                     w.Float(EnumAttrType.Channel_1_Gate_Hold_Time_ms + i, (float)dataAuto.Gate_Hold_Time[i]);
-                for (int i = 0; i < dataAuto.N; i++)
+                for (int i = 0; i < dataAuto.LogicOutCount; i++)
                     w.Byte(EnumAttrType.Logic_1 + i, (byte)CRepositoryLib.Instance.IndexOfEnum(dataAuto.Logic_Output[i], DT._enum_Logic));
-                for (int i = 0; i < dataAuto.N; i++)
+                for (int i = 0; i < dataAuto.LogicOutCount; i++)
                     w.Bool(EnumAttrType.Invert_Logic_Out + i, dataAuto.Inverted[i]);
             }
             else
@@ -970,22 +970,22 @@ namespace IXRATOR
             DataLevel dataLvl = (DataLevel)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < dataLvl.N; i++)
+                for (int i = 0; i < dataLvl.ArrLen; i++)
                     w.Bool(EnumAttrType.Muted + i, dataLvl.Muted[i], dataLvl.Mask_Muted[i]);
-                for (int i = 0; i < dataLvl.N; i++)
+                for (int i = 0; i < dataLvl.ArrLen; i++)
                     w.Float(EnumAttrType.Level_dB + i, (float)dataLvl.Level_dB[i], dataLvl.Mask_Level_dB[i]);
-                for (int i = 0; i < dataLvl.N; i++)
+                for (int i = 0; i < dataLvl.ArrLen; i++)
                     w.Float(EnumAttrType.Maximum + i, (float)dataLvl.Maximum[i], dataLvl.Mask_Level_dB[i]);
-                for (int i = 0; i < dataLvl.N; i++)
+                for (int i = 0; i < dataLvl.ArrLen; i++)
                     w.Float(EnumAttrType.Minimum + i, (float)dataLvl.Minimum[i], dataLvl.Mask_Level_dB[i]);
-                for (int i = 0; i < dataLvl.N; i++)
+                for (int i = 0; i < dataLvl.ArrLen; i++)
                     w.Float(EnumAttrType.Level_Inc_Dec_dB + i, (float)dataLvl.Level_Inc_Dec_dB[i], dataLvl.Mask_Level_Inc_Dec_dB[i]);
-                for (int i = 0; i < dataLvl.N; i++)
+                for (int i = 0; i < dataLvl.ArrLen; i++)
                     w.Short(EnumAttrType.Ramp_Rate_ms + i, (short)dataLvl.Ramp_Rate[i], dataLvl.Mask_Ramp_Rate[i]);
             }
             else
             {
-                for (int i = 0; i < dataLvl.N; i++)
+                for (int i = 0; i < dataLvl.ArrLen; i++)
                     w.String(EnumAttrType.Level_Label + i, dataLvl.Level_Label[i]);
                 for (int i = 0; i < dataLvl.N; i++)
                     w.String(EnumAttrType.Label + i, dataLvl.Channel_Identifier[i]);
@@ -997,12 +997,12 @@ namespace IXRATOR
             DataInvert dataIv = (DataInvert)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < dataIv.N; i++)
+                for (int i = 0; i < dataIv.ArrLen; i++)
                     w.Bool(EnumAttrType.Invert + i, dataIv.Invert[i], dataIv.Mask_Invert[i]);
             }
             else
             {
-                for (int i = 0; i < dataIv.N; i++)
+                for (int i = 0; i < dataIv.ArrLen; i++)
                     w.String(EnumAttrType.Invert_Label + i, dataIv.Invert_Label[i]);
                 for (int i = 0; i < dataIv.N; i++)
                     w.String(EnumAttrType.Label + i, dataIv.Channel_Identifier[i]);
@@ -1014,12 +1014,12 @@ namespace IXRATOR
             DataMute dataMt = (DataMute)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < dataMt.N; i++)
+                for (int i = 0; i < dataMt.ArrLen; i++)
                     w.Bool(EnumAttrType.Muted + i, dataMt.Muted[i], dataMt.Mask_Muted[i]);
             }
             else
             {
-                for (int i = 0; i < dataMt.N; i++)
+                for (int i = 0; i < dataMt.ArrLen; i++)
                     w.String(EnumAttrType.Mute_Label + i, dataMt.Mute_Label[i]);
                 for (int i = 0; i < dataMt.N; i++)
                     w.String(EnumAttrType.Label + i, dataMt.Channel_Identifier[i]);
@@ -1031,12 +1031,12 @@ namespace IXRATOR
             DataLogicGate dataLg = (DataLogicGate)coreData;
             if (!isPrivate)
             {
-                for (int i = 0; i < dataLg.N; i++)
+                for (int i = 0; i < Len(dataLg.Channel_State); i++)
                     w.Bool(EnumAttrType.Channel_1_State + i, dataLg.Channel_State[i], dataLg.Mask_Channel_State[i]);
             }
             else
             {
-                for (int i = 0; i < dataLg.N; i++)
+                for (int i = 0; i < dataLg.Channel_Label.Length; i++)
                     w.String(EnumAttrType.Channel_Label + i, dataLg.Channel_Label[i]);
                 w.String(EnumAttrType.Ctrl_Out_Identifier, dataLg.Ctrl_Out_Identifier);
             }

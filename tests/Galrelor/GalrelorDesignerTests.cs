@@ -132,6 +132,16 @@ namespace Tests.Galrelor
         public void SavedDesignOpensAsTheSameDesign()
         {
             ControlDesignView saved = NewDesign();
+            CModuleProto autoProto = CModuleProtoLib.Clone(EnumModuleType.Mixer_Auto);
+            autoProto.nBottom = 2;                                              // 4 channels, 2 logic outs
+            CModule auto = new CModule(autoProto);
+            CModule ganged = new CModule(EnumModuleType.Control_Level_ganged);
+            Assert.True(saved.AddModule(auto, new PointF(50, 250)));
+            Assert.True(saved.AddModule(ganged, new PointF(250, 250)));
+            Assert.True(saved.AddModule(new CModule(EnumModuleType.Control_Logic_AND), new PointF(450, 250)));
+            Data.Field<Bools>(auto.CoreData, "Inverted")[1] = true;
+            Data.Field<Bools>(auto.CoreData, "Manual")[3] = true;
+            Data.Field<Decimals>(ganged.CoreData, "Level_dB")[0] = -12;
             Open(SaveToFile(saved));
             ControlDesignView opened = Main().ActiveDesignView;
             Assert.Equal(saved.FilePath, opened.FilePath);
@@ -143,6 +153,11 @@ namespace Tests.Galrelor
             Assert.True(Data.Field<Bools>(opened.FindModule(EnumModuleType.Control_Mute)[0].CoreData, "Muted")[0]);
             Assert.Equal(2.5m, Data.Field<decimal>(opened.FindModule(EnumModuleType.Module_Delay)[0].CoreData, "Delay_Value"));
             Assert.Equal(saved.GetModules()[0].Node.Location, level.Node.Location);
+            CDataBase opAuto = opened.FindModuleById(auto.ID).CoreData;
+            Assert.Equal(new[] { false, true }, Data.Field<Bools>(opAuto, "Inverted").ToArray());
+            Assert.True(Data.Field<Bools>(opAuto, "Manual")[3]);
+            Assert.Equal(-12m, Assert.Single(Data.Field<Decimals>(opened.FindModuleById(ganged.ID).CoreData, "Level_dB").ToArray()));
+            Assert.Single(opened.FindModule(EnumModuleType.Control_Logic_AND));
             Assert.Equal(new[] { "Control_Level>Control_Mute", "Control_Mute>Module_Delay" },
                 opened.GetAllLinks().Select(l => ((CModuleNode)l.FromNode).Module.ModuleProto.ModuleType + ">" + ((CModuleNode)l.ToNode).Module.ModuleProto.ModuleType).OrderBy(s => s));
 
