@@ -118,6 +118,7 @@ namespace IXRATOR
         {
             CClient device = AddDevice(tcp);
             device.DeviceState.ToConnecting();
+            device.DeviceState.LastActiveTime = Environment.TickCount;
             device.TcpProcessor.BeginRead();
             return device;
         }

@@ -119,6 +119,7 @@ namespace RENRITIA.JALLAZO
         {
             CClient newClient = AddDevice(tcp);
             newClient.DeviceState.ToConnecting();
+            newClient.DeviceState.LastActiveTime = Environment.TickCount;
 
             //  start listen protection status from client
             newClient.TcpProcessor.BeginRead();
