@@ -105,10 +105,14 @@ namespace IXRATOR
         {
             if (view.CompileResult == null || view.CompileResult.DesignData == null)
                 CompileView(view, false);
-            byte[] file = PackDesignFile(view.CompileResult);
+            if (view.CompileResult.State == CompileState.Fail)
+            {
+                CMsgBox.MsgBoxErr(view.CompileResult.Description, "Fail");
+                return false;
+            }
             try
             {
-                File.WriteAllBytes(view.FilePath, file);
+                File.WriteAllBytes(view.FilePath, PackDesignFile(view.CompileResult));
             }
             catch (Exception ex)
             {
