@@ -147,7 +147,7 @@ namespace Tests.Online
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Except(before).Reverse().ToList())
                     f.Dispose();
-                throw error;
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
             }
         }
 
