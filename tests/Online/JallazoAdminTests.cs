@@ -25,11 +25,7 @@ namespace Tests.Online
 
         public JallazoAdminTests()
         {
-            NetService.ClientManager = new CClientManager();
-            DesignerSwitcher switcher = new DesignerSwitcher();
-            Global.DesignerSwitcher = switcher;
-            form = new FormMain();
-            switcher.Add(DesignerType.JALLAZO, form);
+            form = Online.OpenJallazoWindow();
             answerer = Online.PressOnDialogs("JALLAZO");
             device = Online.StartDevice("--model jallazo --id " + ID);
             form.Show();

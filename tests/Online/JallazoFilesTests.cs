@@ -29,12 +29,7 @@ namespace Tests.Online
         public JallazoFilesTests()
         {
             Directory.CreateDirectory(dir);
-            // Windows of earlier tests stay subscribed to the shared client manager: this one gets its own.
-            NetService.ClientManager = new CClientManager();
-            DesignerSwitcher switcher = new DesignerSwitcher();
-            Global.DesignerSwitcher = switcher;
-            form = new FormMain();
-            switcher.Add(DesignerType.JALLAZO, form);
+            form = Online.OpenJallazoWindow();
         }
 
         public void Dispose()

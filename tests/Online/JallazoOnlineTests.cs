@@ -36,13 +36,7 @@ namespace Tests.Online
         /// <summary>Opens the window, starts the stand-in and the service, and connects the device as iConnect does.</summary>
         CClient Connect()
         {
-            // FormMain windows of earlier tests stay subscribed to the shared client manager, and
-            // raising its events on their released handles fails; this window gets its own.
-            NetService.ClientManager = new CClientManager();
-            DesignerSwitcher switcher = new DesignerSwitcher();
-            Global.DesignerSwitcher = switcher;
-            m_Form = new FormMain();
-            switcher.Add(DesignerType.JALLAZO, m_Form);
+            m_Form = Online.OpenJallazoWindow();
             m_Answerer = Online.PressOnDialogs("JALLAZO", "OK", "Download");
             m_Device = Online.StartDevice("--model jallazo --id " + ID);
             m_Form.Show();

@@ -65,6 +65,20 @@ namespace Tests.Online
             exiting.SetValue(main, false);
         }
 
+        /// <summary>
+        /// A JALLAZO window registered with a designer switcher as the start does, with a client manager of its own:
+        /// windows of earlier tests stay subscribed to the shared one.
+        /// </summary>
+        public static RENRITIA.JALLAZO.FormMain OpenJallazoWindow()
+        {
+            RENRITIA.JALLAZO.NetService.ClientManager = new RENRITIA.JALLAZO.CClientManager();
+            RENRITIA.JALLAZO.DesignerSwitcher switcher = new RENRITIA.JALLAZO.DesignerSwitcher();
+            RENRITIA.Interfaces.Global.DesignerSwitcher = switcher;
+            RENRITIA.JALLAZO.FormMain form = new RENRITIA.JALLAZO.FormMain();
+            switcher.Add(RENRITIA.Interfaces.DesignerType.JALLAZO, form);
+            return form;
+        }
+
         static Process s_Device;
 
         /// <summary>
