@@ -247,6 +247,7 @@ namespace IXRATOR
 				db.ChannelIndex = Int32.Parse(((string)pd.Value).Substring("Channel ".Length)) - 1;
 				int ch = db.ChannelIndex;
 				SetPropertyValue("Input Muted", db.InputMuted[ch] ? "Muted" : "Unmuted");
+				SetPropertyValue("Input Identifier", db.Input_Identifier[ch]);
 				SetPropertyValue("State", db.State[ch] ? "ON" : "OFF");
 				// Direct-output rows exist only when direct outputs are enabled, so they are
 				// reloaded only in that case.

@@ -61,6 +61,18 @@ namespace IXRATOR
             Module.RaiseModulePropertyChanged();
         }
 
+        /// <summary>
+        /// A single cell edit rebuilds the property grid too: its rows are "Input N Muted" and
+        /// "State N", not the matrix rows the shared edit handler writes.
+        /// </summary>
+        protected override void m_GridOpManager_GridEditValueChanged(object sender, CGridEditValueChangedArgs e)
+        {
+            base.m_GridOpManager_GridEditValueChanged(sender, e);
+            if (!FireByCode)
+                UpdateBatchForPropertyGrid(e.GridPosition == DevGridPosition.Main
+                    ? CDevGridMatrixFormFuncs.EnumBatchDataType.State : CDevGridMatrixFormFuncs.EnumBatchDataType.Input);
+        }
+
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             if (m_FormDirectOutput != null && !m_FormDirectOutput.IsDisposed)

@@ -619,6 +619,7 @@ namespace RENRITIA.JALLAZO
 
                 int j = coreData.ChannelIndex;
                 this.SetPropertyValue("Input Muted", coreData.InputMuted[j] ? "Muted" : "Unmuted");
+                this.SetPropertyValue("Input Identifier", coreData.Input_Identifier[j]);
                 this.SetPropertyValue("State", coreData.State[j] ? "ON" : "OFF");
                 // Direct output rows are only reloaded when direct outputs are enabled.
                 if (coreData.EnableDirectOutputs == true)

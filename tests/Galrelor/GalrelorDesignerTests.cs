@@ -244,6 +244,45 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Activate(before);
         }
 
+        /// <summary>A press on a cell of one of a matrix dialog's grids, as a click on it.</summary>
+        static void PressCell(Form dialog, string grid, int row, int column)
+        {
+            Control control = (Control)typeof(FormMatrix).GetField(grid, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            DataGridView cells = control.Controls.OfType<DataGridView>().First();
+            typeof(DataGridView).GetMethod("OnCellMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(cells,
+                new object[] { new DataGridViewCellMouseEventArgs(column, row, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)) });
+        }
+
+        /// <summary>
+        /// A Gain Sharing mixer dropped from the palette and selected: Mute ticked on input 1 and Mix
+        /// unticked on input 2 in its control dialog show at once in its property grid rows; in
+        /// Channel view, Channel 2 shows input 2's identifier.
+        /// </summary>
+        [Fact]
+        public void GainSharingDialogEditsShowInThePropertyGrid()
+        {
+            FormMain main = Main();
+            ControlDesignView view = main.ActiveDesignView;
+            ListItem palette = Data.Field<List<ListItem>>(main, "mixersList").First(i => i.Tag.ModuleType == EnumModuleType.Mixer_Auto_GainSharing);
+            Point drop = view.PointToScreen(new Point(100, 600));
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new DragEventArgs(new DataObject(palette), 0, drop.X, drop.Y, DragDropEffects.All, DragDropEffects.Copy) });
+            CModule mixer = view.FindModule(EnumModuleType.Mixer_Auto_GainSharing).Last();
+            view.Selection.Select(mixer.Node);
+            main.SelectObjectForPropertyGrid(view.Selection);
+            typeof(FormMain).GetMethod("iControlDialog_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
+            Form dialog = mixer.ControlDlg;
+
+            PressCell(dialog, "gridMuteLevelIn", 0, 0);
+            PressCell(dialog, "gridMain", 1, 0);
+            Assert.Equal("Muted", mixer.GetPropertyValue("Input 1 Muted"));
+            Assert.Equal("OFF", mixer.GetPropertyValue("State 2"));
+
+            dialog.Close();
+            foreach (string[] edit in new[] { new[] { "Index By", "Channel" }, new[] { "Channel", "Channel 2" } })
+                System.ComponentModel.TypeDescriptor.GetProperties(mixer)[edit[0]].SetValue(mixer, edit[1]);
+            Assert.Equal("2", mixer.GetPropertyValue("Input Identifier"));
+        }
+
         /// <summary>
         /// The signal path of the selected level-to-mute link stops at the muted channel, and goes
         /// on to the delay once the channel is unmuted and the path traced again.
