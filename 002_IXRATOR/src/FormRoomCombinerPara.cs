@@ -16,8 +16,9 @@ namespace IXRATOR
         private readonly CheckEdit checkWallLogic;
         private readonly CheckEdit checkSourceLogic;
 
+        /// <summary>A combiner without rooms (as the palette places it) is confirmed as a new one.</summary>
         public FormRoomCombinerPara(CModule module, bool inserting)
-            : base(module, inserting, "Room Combiner", "Room", new[] { 2, 3, 4, 6, 8, 12, 16 }, 2, 16, module.ModuleProto.nOut > 0 ? module.ModuleProto.nOut : 2)
+            : base(module, inserting || module.ModuleProto.nOut == 0, "Room Combiner", "Room", new[] { 2, 3, 4, 6, 8, 12, 16 }, 2, 16, module.ModuleProto.nOut > 0 ? module.ModuleProto.nOut : 2)
         {
             DataRoomCombiner data = (DataRoomCombiner)module.CoreData;
             checkWallLogic = AddOption("Wall Logic", data.WallLogic);

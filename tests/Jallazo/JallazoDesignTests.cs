@@ -61,7 +61,9 @@ namespace Tests.Jallazo
             messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)) + text?.GetValue(box));
             Control button = controls.FirstOrDefault(c => c is ButtonBase && new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
             if (button != null && button.Text == "JALLAZO") designerChosen = true;
-            if (button is IButtonControl) ((IButtonControl)button).PerformClick();
+            // A parameters dialog keeps OK off until something changes: then it is cancelled.
+            if (button != null && !button.Enabled) box.DialogResult = DialogResult.Cancel;
+            else if (button is IButtonControl) ((IButtonControl)button).PerformClick();
         }
 
         static void PumpUntil(Func<bool> done)
@@ -241,6 +243,43 @@ namespace Tests.Jallazo
 
             CModule placed = Assert.Single(view.FindModule(EnumModuleType.USB_Input));
             Assert.Equal(2, placed.Node.RightPorts.Count);
+        }
+
+        /// <summary>A new sheet holding the palette's item of this type, selected.</summary>
+        CModule DropFromPalette(string list, EnumModuleType type)
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            ListItem item = ((List<ListItem>)Get(form, list)).First(i => i.Tag.ModuleType == type);
+            Point drop = view.PointToScreen(new Point(100, 100));
+            typeof(Control).GetMethod("OnDragDrop", Any).Invoke(view, new object[] { new DragEventArgs(new DataObject(item), 0, drop.X, drop.Y, DragDropEffects.All, DragDropEffects.Copy) });
+            CModule placed = Assert.Single(view.FindModule(type));
+            view.Selection.Select(placed.Node);
+            return placed;
+        }
+
+        void ModulesParameters()
+        {
+            typeof(FormMain).GetMethod("iParameters_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+        }
+
+        /// <summary>
+        /// A Room Combiner dropped from the Mixers palette has no rooms yet; Modules > Parameters,
+        /// confirmed, gives it two, with their ports and their rows in its control dialog.
+        /// </summary>
+        [Fact]
+        public void RoomCombinerFromThePaletteIsGivenItsRooms()
+        {
+            CModule combiner = DropFromPalette("mixersList", EnumModuleType.Mixer_Room_Combiner);
+            Assert.Equal(0, combiner.Node.RightPorts.Count);
+
+            ModulesParameters();
+
+            Assert.Equal(2 + 4, combiner.Node.LeftPorts.Count);
+            Assert.Equal(2, combiner.Node.RightPorts.Count);
+            typeof(FormMain).GetMethod("iControlDialog_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+            Assert.Equal(2 * 6, ((Control)Get(combiner.ControlDlg, "panelRooms")).Controls.Count);
+            combiner.ControlDlg.Close();
         }
     }
 }
