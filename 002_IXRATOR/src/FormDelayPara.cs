@@ -10,7 +10,7 @@ namespace IXRATOR
     public class FormDelayPara : FormCountPara
     {
         public FormDelayPara(CModule module, bool inserting)
-            : base(module, inserting, "Delay", "ms", new[] { 5, 10, 20, 50, 100, 250, 500, 1000, 2000 }, 1, 2000, module.ModuleProto.nPara)
+            : base(module, inserting, "Delay", "{0} ms", new[] { 5, 10, 20, 50, 100, 250, 500, 1000, 2000 }, 1, 2000, module.ModuleProto.nPara)
         {
         }
 

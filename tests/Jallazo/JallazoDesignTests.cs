@@ -281,5 +281,15 @@ namespace Tests.Jallazo
             Assert.Equal(2 * 6, ((Control)Get(combiner.ControlDlg, "panelRooms")).Controls.Count);
             combiner.ControlDlg.Close();
         }
+
+        /// <summary>The delay's Modules > Parameters lists its maximum delays in ms.</summary>
+        [Fact]
+        public void DelayParametersReadInMilliseconds()
+        {
+            DropFromPalette("delaysList", EnumModuleType.Module_Delay);
+            ModulesParameters();
+            Assert.Contains(messages, m => m.Contains("5 ms"));
+            Assert.DoesNotContain(messages, m => m.Contains("mss"));
+        }
     }
 }
