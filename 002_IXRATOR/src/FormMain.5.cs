@@ -482,7 +482,11 @@ namespace IXRATOR
 
         private void DesignView_SelectionFinished(object sender, EventArgs e)
         {
-            SelectObjectForPropertyGrid(((ControlDesignView)sender).Selection);
+            ControlDesignView view = (ControlDesignView)sender;
+            SelectObjectForPropertyGrid(view.Selection);
+            UpdateFormatBar(view.Selection);
+            view.SettingsEnable();
+            UpdateDesignMenus();
         }
 
 		/// <summary>

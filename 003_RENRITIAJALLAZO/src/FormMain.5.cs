@@ -282,7 +282,11 @@ namespace RENRITIA.JALLAZO
 
         void DesignView_SelectionFinished(object sender, EventArgs e)
         {
-            SelectObjectForPropertyGrid(((ControlDesignView)sender).Selection);
+            ControlDesignView view = (ControlDesignView)sender;
+            SelectObjectForPropertyGrid(view.Selection);
+            UpdateFormatBar(view.Selection);
+            view.SettingsEnable();
+            UpdateDesignMenus();
         }
 
         /// <summary>

@@ -346,6 +346,41 @@ namespace Tests.Galrelor
             Assert.Equal(-20m, levels[0]);
             Assert.Equal(0m, levels[1]);
         }
+
+        /// <summary>File ▸ New, and a level put on the new (active) sheet at a point.</summary>
+        static CModule LevelOnANewSheet(FormMain main, PointF at)
+        {
+            typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            Assert.True(main.ActiveDesignView.AddModule(level, at));
+            return level;
+        }
+
+        /// <summary>
+        /// A level picked on a new sheet shows its font on the format bar; Bold there makes its label
+        /// bold, and the saved design opens with the label still bold.
+        /// </summary>
+        [Fact]
+        public void BoldOnTheFormatBarIsKeptBySaveAndOpen()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            CModule level = LevelOnANewSheet(main, new PointF(100, 100));
+            ControlDesignView view = main.ActiveDesignView;
+            view.Selection.Select(level.Node);
+            Assert.Equal(level.Node.Label.Font.Name, main.iFont.EditValue);
+            Assert.Equal(level.Node.Label.Font.Size, main.iFontSize.EditValue);
+
+            main.iBold.PerformClick();
+            Assert.True(level.Node.Label.Bold);
+            using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))
+                Open(SaveToFile(view));
+            ControlDesignView opened = Main().ActiveDesignView;
+            Assert.NotSame(view, opened);
+            Assert.True(opened.FindModuleById(level.ID).Node.Label.Bold);
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
     }
 
     /// <summary>The module data classes are internal to the designer: their fields are reached by name.</summary>

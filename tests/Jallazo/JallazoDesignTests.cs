@@ -242,5 +242,41 @@ namespace Tests.Jallazo
             CModule placed = Assert.Single(view.FindModule(EnumModuleType.USB_Input));
             Assert.Equal(2, placed.Node.RightPorts.Count);
         }
+
+        void Press(string item) { ((DevExpress.XtraBars.BarItem)Get(form, item)).PerformClick(); }
+
+        /// <summary>
+        /// A level picked on the sheet shows its font on the format bar; Bold there makes its label
+        /// bold, and the saved design opens with the label still bold.
+        /// </summary>
+        [Fact]
+        public void BoldOnTheFormatBarIsKeptBySaveAndOpen()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            view.Selection.Select(level.Node);
+            Assert.Equal(level.Node.Label.Font.Name, form.iFont.EditValue);
+            Assert.Equal(level.Node.Label.Font.Size, form.iFontSize.EditValue);
+
+            Press("iBold");
+            Assert.True(level.Node.Label.Bold);
+            Call("OpenDesignFile", Save(view, "bold.dmd"));
+            Assert.NotSame(view, form.ActiveDesignView);
+            Assert.True(form.ActiveDesignView.FindModuleById(level.ID).Node.Label.Bold);
+        }
+
+        /// <summary>Two modules selected on the sheet: Layout ▸ Align Left is enabled at once and lines up their left edges.</summary>
+        [Fact]
+        public void AlignLeftLinesUpTheSelectedModules()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            CModule mute = Insert(view, EnumModuleType.Control_Mute, 300);
+            view.SelectAll();
+            Press("iAlignLeft");
+            Assert.Equal(level.Node.IconLeft, mute.Node.IconLeft);
+        }
     }
 }
