@@ -381,6 +381,26 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Close(opened.Doc);
             main.TabbedMdiManager.Activate(before);
         }
+
+        /// <summary>With Layout ▸ Snap to Grid on (as the window starts), a level dragged 14 px right and 3 px down lands on the nearest grid point.</summary>
+        [Fact]
+        public void DraggedModuleLandsOnTheGridWithSnapOn()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            CModule level = LevelOnANewSheet(main, new PointF(400, 300));
+            ControlDesignView view = main.ActiveDesignView;
+            PointF start = level.Node.Location;
+            Assert.True(main.iSnapToGrid.Checked);
+
+            Point from = view.ConvertDocToView(level.Node.Icon.Center);
+            foreach (var e in new[] { Tuple.Create("OnMouseDown", 0, 0), Tuple.Create("OnMouseMove", 4, 0), Tuple.Create("OnMouseMove", 14, 3), Tuple.Create("OnMouseUp", 14, 3) })
+                typeof(Control).GetMethod(e.Item1, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, from.X + e.Item2, from.Y + e.Item3, 0) });
+            Assert.Equal(view.Grid.FindNearestGridPoint(new PointF(start.X + 14, start.Y + 3)), level.Node.Location);
+            using (Timer discard = Tests.Online.Online.PressOnDialogs("No"))
+                main.TabbedMdiManager.Close(view.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
     }
 
     /// <summary>The module data classes are internal to the designer: their fields are reached by name.</summary>

@@ -545,9 +545,20 @@ namespace Node {
     public virtual void Undo() { DoCancelMouse(); Selection.Clear(); myDocument.Undo(); }
     public virtual void Redo() { DoCancelMouse(); Selection.Clear(); myDocument.Redo(); }
 
-    /// <summary>Moves the movable objects of coll by offset; their links follow their ports.</summary>
+    /// <summary>
+    /// Moves the movable objects of coll by offset; their links follow their ports. A finishing
+    /// move snaps the first movable non-link object, as the dragging tool does, and the rest keep
+    /// their places to it.
+    /// </summary>
     public virtual void MoveSelection(IEnumerable coll, SizeF offset, bool finishing, bool routeNow) {
       if (coll == null || offset.Width == 0 && offset.Height == 0) return;
+      foreach (object item in coll) {
+        CObject o = item as CObject;
+        if (!finishing || o == null || o is ILink || !o.CanMove()) continue;
+        PointF snapped = SnapPoint(new PointF(o.Location.X + offset.Width, o.Location.Y + offset.Height), o);
+        offset = new SizeF(snapped.X - o.Location.X, snapped.Y - o.Location.Y);
+        break;
+      }
       foreach (object item in coll) {
         CObject o = item as CObject;
         if (o == null || !o.CanMove()) continue;
