@@ -684,6 +684,8 @@ namespace RENRITIA.JALLAZO
         // The DSP settings are copied after the new module exists, because the copy writes into
         // onew.Module.
         CopyHelper.CopyDSPTo( Module, onew.Module, lbeRWType.BackUp, env.View );
+        // The rows were built before the values came over.
+        onew.Module.RebuildProperties();
       }
       return onew;
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -245,6 +246,13 @@ namespace Tests.Jallazo
 
         void Press(string item) { ((DevExpress.XtraBars.BarItem)Get(form, item)).PerformClick(); }
 
+        /// <summary>Opens the Edit menu (its items' states are refreshed then) and clicks one of them.</summary>
+        void Edit(string item)
+        {
+            typeof(FormMain).GetMethod("menuEdit_Popup", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+            Press(item);
+        }
+
         /// <summary>
         /// A level picked on the sheet shows its font on the format bar; Bold there makes its label
         /// bold, and the saved design opens with the label still bold.
@@ -277,6 +285,33 @@ namespace Tests.Jallazo
             view.SelectAll();
             Press("iAlignLeft");
             Assert.Equal(level.Node.IconLeft, mute.Node.IconLeft);
+        }
+
+        static object Shown(object module, string row) { return TypeDescriptor.GetProperties(module)[row].GetValue(module); }
+
+        /// <summary>
+        /// An EQ band set to 1000 Hz / -3 dB, then Copy and Paste, then Duplicate: each copy's
+        /// property grid shows 1000 Hz / -3 dB.
+        /// </summary>
+        [Fact]
+        public void CopiesOfAnEqShowItsValuesInThePropertyGrid()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule eq = Insert(view, EnumModuleType.Equalizer_Band_Parametric, 0);
+            TypeDescriptor.GetProperties(eq)["Center Frequence (Hz)"].SetValue(eq, 1000m);
+            TypeDescriptor.GetProperties(eq)["Filter Gain (dB)"].SetValue(eq, -3m);
+            view.Selection.Select(eq.Node);
+            Edit("iCopy");
+            Edit("iPaste");
+            Edit("iDuplicate");
+
+            Assert.Equal(3, view.GetModules().Count);
+            foreach (CModule copy in view.GetModules())
+            {
+                Assert.Equal(1000m, Convert.ToDecimal(Shown(copy, "Center Frequence (Hz)")));
+                Assert.Equal(-3m, Convert.ToDecimal(Shown(copy, "Filter Gain (dB)")));
+            }
         }
     }
 }
