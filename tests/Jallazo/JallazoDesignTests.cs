@@ -313,5 +313,22 @@ namespace Tests.Jallazo
                 Assert.Equal(-3m, Convert.ToDecimal(Shown(copy, "Filter Gain (dB)")));
             }
         }
+
+        /// <summary>Edit ▸ Cut takes a level off the sheet, and Edit ▸ Paste puts it back with its values.</summary>
+        [Fact]
+        public void CutModuleIsPastedBack()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            SetItem(Get(level.CoreData, "Level_dB"), 0, -12.5m);
+            view.Selection.Select(level.Node);
+            Edit("iCut");
+            Assert.Empty(view.GetModules());
+
+            Edit("iPaste");
+            CModule pasted = Assert.Single(view.GetModules());
+            Assert.Equal(-12.5m, GetItem(Get(pasted.CoreData, "Level_dB"), 0));
+        }
     }
 }

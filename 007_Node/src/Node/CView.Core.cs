@@ -568,9 +568,12 @@ namespace Node {
         o.Position = new PointF(p.X + offset.Width, p.Y + offset.Height);
       }
     }
-    /// <summary>Copies the objects of coll into the document, moved by offset, and selects the copies.</summary>
+    /// <summary>
+    /// Copies the objects of coll into the document, moved by offset, and selects the copies. The
+    /// callers that copy this view's own objects check CanCopyObjects; a paste only inserts.
+    /// </summary>
     public virtual CCopyDictionary CopySelection(IEnumerable coll, SizeF offset, bool selectCopies) {
-      if (coll == null || !CanCopyObjects() || !CanInsertObjects()) return null;
+      if (coll == null || !CanInsertObjects()) return null;
       List<CObject> objs = new List<CObject>();
       foreach (object o in coll) if (o is CObject) objs.Add((CObject)o);
       StartTransaction();
@@ -600,7 +603,7 @@ namespace Node {
     }
     public void EditDelete() { DeleteSelection(Selection); }
     /// <summary>Copies the selection next to itself.</summary>
-    public void EditDuplicate() { CopySelection(Selection, new SizeF(10, 10), true); }
+    public void EditDuplicate() { if (CanCopyObjects()) CopySelection(Selection, new SizeF(10, 10), true); }
 
     /// <summary>
     /// The objects last copied, kept in a document of their own; the system clipboard holds the
