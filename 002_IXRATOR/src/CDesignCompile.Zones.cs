@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 using Node;
 using RENRITIA.Compile.GALRELOR;
 using RENRITIA.Utils;
@@ -15,6 +16,116 @@ namespace IXRATOR
     /// <summary>The zones, preset records and module attribute records both designers' design files write alike.</summary>
     public partial class CDesignCompile
     {
+        #region Compile and files
+        // 002 calls these on the class, 003 through CDesignCompile.Instance.
+        /// <summary>
+        /// Fills view.CompileResult: State, a readable log with the counts and the cost in
+        /// Description, the blob and one record per preset. A design that needs more than the
+        /// device has, or a module that can't be packed, fails.
+        /// </summary>
+#if JALLAZO
+        public void CompileView(ControlDesignView view, bool showLog)
+#else
+        public static void CompileView(ControlDesignView view, bool showLog)
+#endif
+        {
+            CCompileResult result = new CCompileResult();
+            StringBuilder log = new StringBuilder("Compiling " + view.Caption + " ...");
+            try
+            {
+                result.ModulesCount = view.GetModules().Count;
+                result.LinksCount = view.GetAllLinks().Count;
+                result.DesignData = PackDesign(view);
+                result.ListPresetData = new List<byte[]>();
+                foreach (CPresetRec preset in view.ListPreset)
+                    result.ListPresetData.Add(PackPreset(preset));
+
+                CheckCost(result, CalcModulesCost(view), view.ListPreset.Count, log);
+            }
+            catch (Exception ex)
+            {
+                result.State = CompileState.Fail;
+                log.Append("\r\nError: " + ex.Message);
+            }
+            result.Description = log.ToString();
+            view.CompileResult = result;
+        }
+
+#if JALLAZO
+        public List<CCost> CalcModulesCost(ControlDesignView view)
+#else
+        public static List<CCost> CalcModulesCost(ControlDesignView view)
+#endif
+        {
+            List<CCost> costs = new List<CCost>();
+            foreach (CModule module in view.GetModules())
+                costs.Add(new CCost(module));
+            return costs;
+        }
+
+        /// <summary>Saves to the view's file, asking for one when it has none.</summary>
+#if JALLAZO
+        public bool SaveDesignToFile(ControlDesignView view)
+#else
+        public static bool SaveDesignToFile(ControlDesignView view)
+#endif
+        {
+            if (view == null) return false;
+            if (string.IsNullOrEmpty(view.FilePath))
+                return SaveAsDesignToFile(view);
+            CompileView(view, false);
+            return Save(view);
+        }
+
+#if JALLAZO
+        public bool SaveAsDesignToFile(ControlDesignView view)
+#else
+        public static bool SaveAsDesignToFile(ControlDesignView view)
+#endif
+        {
+            if (view == null) return false;
+            using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+                dlg.Filter = DesignFileFilter;
+                dlg.DefaultExt = "dmd";
+                if (dlg.ShowDialog() != DialogResult.OK) return false;
+                view.FilePath = dlg.FileName;
+            }
+            CompileView(view, false);
+            if (!Save(view)) return false;
+            view.Caption = Path.GetFileName(view.FilePath);
+            if (view.Doc != null) view.Doc.Caption = view.Caption;
+            return true;
+        }
+
+        /// <summary>Writes the compiled design and its presets to view.FilePath.</summary>
+#if JALLAZO
+        public bool Save(ControlDesignView view)
+#else
+        public static bool Save(ControlDesignView view)
+#endif
+        {
+            if (view.CompileResult == null || view.CompileResult.DesignData == null)
+                CompileView(view, false);
+            if (view.CompileResult.State == CompileState.Fail)
+            {
+                CMsgBox.MsgBoxErr(view.CompileResult.Description, "Fail");
+                return false;
+            }
+            try
+            {
+                File.WriteAllBytes(view.FilePath, PackDesignFile(view.CompileResult));
+            }
+            catch (Exception ex)
+            {
+                CMsgBox.MsgBoxErr("Save design fail:\r\n" + ex.Message, "Fail");
+                return false;
+            }
+            view.IsDocumentChanged = false;
+            return true;
+        }
+        #endregion
+
         private static readonly byte[] FileHeader = new byte[] { (byte)'D', (byte)'M', 1, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
 
         public static byte[] PackDesignFile(CCompileResult compiled)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 using Node;
 using RENRITIA.Compile.GALRELOR;
 using RENRITIA.Utils;
@@ -21,46 +20,7 @@ namespace IXRATOR
     {
         public const uint DesignFormatVersion = 0x01070000;
 
-        #region Compile
-        /// <summary>
-        /// Fills view.CompileResult: State, a readable log in Description (counts and the cost),
-        /// the blob and one byte array per preset. A design that needs more than the device has,
-        /// or a module that can't be packed, fails.
-        /// </summary>
-        public static void CompileView(ControlDesignView view, bool showLog)
-        {
-            CCompileResult result = new CCompileResult();
-            StringBuilder log = new StringBuilder();
-            log.Append("Compiling " + view.Caption + " ...");
-            try
-            {
-                List<CModule> modules = view.GetModules();
-                result.ModulesCount = modules.Count;
-                result.LinksCount = view.GetAllLinks().Count;
-                view.NetLinkBitsCompiled = CalcNetLinkBits(view);
-                result.DesignData = PackDesign(view);
-                result.ListPresetData = new List<byte[]>();
-                foreach (CPresetRec preset in view.ListPreset)
-                    result.ListPresetData.Add(PackPreset(preset));
-
-                CheckCost(result, CalcModulesCost(view), view.ListPreset.Count, log);
-            }
-            catch (Exception ex)
-            {
-                result.State = CompileState.Fail;
-                log.Append("\r\nError: " + ex.Message);
-            }
-            result.Description = log.ToString();
-            view.CompileResult = result;
-        }
-
-        public static List<CCost> CalcModulesCost(ControlDesignView view)
-        {
-            List<CCost> costs = new List<CCost>();
-            foreach (CModule module in view.GetModules())
-                costs.Add(new CCost(module));
-            return costs;
-        }
+        private const string DesignFileFilter = "Design files (*.dmd)|*.dmd";
 
         /// <summary>Bit 0: the design uses UltraNet, bit 1: Dante.</summary>
         private static int CalcNetLinkBits(ControlDesignView view)
@@ -70,59 +30,6 @@ namespace IXRATOR
             if (view.FindModule(EnumModuleType.Dante_In).Length > 0 || view.FindModule(EnumModuleType.Dante_Out).Length > 0) bits |= 2;
             return bits;
         }
-        #endregion
-
-        #region Files
-        /// <summary>Saves to the view's file, asking for one when it has none.</summary>
-        public static bool SaveDesignToFile(ControlDesignView view)
-        {
-            if (view == null) return false;
-            CompileView(view, false);
-            if (string.IsNullOrEmpty(view.FilePath))
-                return SaveAsDesignToFile(view);
-            return Save(view);
-        }
-
-        public static bool SaveAsDesignToFile(ControlDesignView view)
-        {
-            if (view == null) return false;
-            using (SaveFileDialog dlg = new SaveFileDialog())
-            {
-                dlg.Filter = "Design files (*.dmd)|*.dmd";
-                dlg.DefaultExt = "dmd";
-                if (dlg.ShowDialog() != DialogResult.OK) return false;
-                view.FilePath = dlg.FileName;
-            }
-            CompileView(view, false);
-            if (!Save(view)) return false;
-            view.Caption = Path.GetFileName(view.FilePath);
-            if (view.Doc != null) view.Doc.Caption = view.Caption;
-            return true;
-        }
-
-        /// <summary>Writes the compiled design and its presets to view.FilePath.</summary>
-        public static bool Save(ControlDesignView view)
-        {
-            if (view.CompileResult == null || view.CompileResult.DesignData == null)
-                CompileView(view, false);
-            if (view.CompileResult.State == CompileState.Fail)
-            {
-                CMsgBox.MsgBoxErr(view.CompileResult.Description, "Fail");
-                return false;
-            }
-            try
-            {
-                File.WriteAllBytes(view.FilePath, PackDesignFile(view.CompileResult));
-            }
-            catch (Exception ex)
-            {
-                CMsgBox.MsgBoxErr("Save design fail:\r\n" + ex.Message, "Fail");
-                return false;
-            }
-            view.IsDocumentChanged = false;
-            return true;
-        }
-        #endregion
 
         #region Design blob
         public static byte[] PackDesign(ControlDesignView view)
@@ -131,6 +38,7 @@ namespace IXRATOR
             foreach (CModule m in view.GetModules())
                 (m.ID >= ControlDesignView.PassThroughIDStarts ? passThroughs : modules).Add(m);
             List<CLink> links = view.GetAllLinks();
+            view.NetLinkBitsCompiled = CalcNetLinkBits(view);
 
             BinaryWriter wt = new BinaryWriter(new MemoryStream());
             wt.Write(0);                                   // length

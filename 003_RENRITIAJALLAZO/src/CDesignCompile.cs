@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 using Node;
 using RENRITIA.Compile;
 using RENRITIA.Utils;
@@ -34,95 +33,7 @@ namespace RENRITIA.JALLAZO
             }
         }
 
-        #region Compile
-        /// <summary>
-        /// Fills view.CompileResult: State, a readable log with the cost in Description, the blob
-        /// and one record per preset. A design past the device's power fails.
-        /// </summary>
-        public void CompileView(ControlDesignView view, bool showLog)
-        {
-            CCompileResult result = new CCompileResult();
-            StringBuilder log = new StringBuilder("Compiling " + view.Caption + " ...");
-            try
-            {
-                result.ModulesCount = view.GetModules().Count;
-                result.LinksCount = view.GetAllLinks().Count;
-                result.DesignData = PackDesign(view);
-                result.ListPresetData = new List<byte[]>();
-                foreach (CPresetRec preset in view.ListPreset)
-                    result.ListPresetData.Add(PackPreset(preset));
-
-                CheckCost(result, CalcModulesCost(view), view.ListPreset.Count, log);
-            }
-            catch (Exception ex)
-            {
-                result.State = CompileState.Fail;
-                log.Append("\r\nError: " + ex.Message);
-            }
-            result.Description = log.ToString();
-            view.CompileResult = result;
-        }
-
-        public List<CCost> CalcModulesCost(ControlDesignView view)
-        {
-            List<CCost> costs = new List<CCost>();
-            foreach (CModule module in view.GetModules())
-                costs.Add(new CCost(module));
-            return costs;
-        }
-        #endregion
-
-        #region Files
-        /// <summary>Saves to the view's file, asking for one when it has none.</summary>
-        public bool SaveDesignToFile(ControlDesignView view)
-        {
-            if (view == null) return false;
-            if (string.IsNullOrEmpty(view.FilePath))
-                return SaveAsDesignToFile(view);
-            CompileView(view, false);
-            return Save(view);
-        }
-
-        public bool SaveAsDesignToFile(ControlDesignView view)
-        {
-            if (view == null) return false;
-            using (SaveFileDialog dlg = new SaveFileDialog())
-            {
-                dlg.Filter = "RENRITIA design files (*.dmd)|*.dmd";
-                dlg.DefaultExt = "dmd";
-                if (dlg.ShowDialog() != DialogResult.OK) return false;
-                view.FilePath = dlg.FileName;
-            }
-            CompileView(view, false);
-            if (!Save(view)) return false;
-            view.Caption = Path.GetFileName(view.FilePath);
-            if (view.Doc != null) view.Doc.Caption = view.Caption;
-            return true;
-        }
-
-        /// <summary>Writes the compiled design and its presets to view.FilePath.</summary>
-        public bool Save(ControlDesignView view)
-        {
-            if (view.CompileResult == null || view.CompileResult.DesignData == null)
-                CompileView(view, false);
-            if (view.CompileResult.State == CompileState.Fail)
-            {
-                CMsgBox.MsgBoxErr(view.CompileResult.Description, "Fail");
-                return false;
-            }
-            try
-            {
-                File.WriteAllBytes(view.FilePath, PackDesignFile(view.CompileResult));
-            }
-            catch (Exception ex)
-            {
-                CMsgBox.MsgBoxErr("Save design fail:\r\n" + ex.Message, "Fail");
-                return false;
-            }
-            view.IsDocumentChanged = false;
-            return true;
-        }
-        #endregion
+        private const string DesignFileFilter = "RENRITIA design files (*.dmd)|*.dmd";
 
         #region Design blob
         public static byte[] PackDesign(ControlDesignView view)
