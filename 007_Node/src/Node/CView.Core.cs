@@ -537,7 +537,7 @@ namespace Node {
     #endregion
 
     #region Editing: move, copy, delete, links, undo
-    public void StartTransaction() { if (myDocument != null) myDocument.StartTransaction(); }
+    public bool StartTransaction() { if (myDocument == null) return false; myDocument.StartTransaction(); return true; }
     public bool FinishTransaction(string name) { return myDocument != null && myDocument.FinishTransaction(name); }
     public void AbortTransaction() { if (myDocument != null) myDocument.AbortTransaction(); }
     public bool CanUndo() { return myDocument != null && myDocument.CanUndo(); }

@@ -181,7 +181,7 @@ namespace Node.Draw
     ///  unrelated modifications at once.
     /// </remarks>
     public bool StartTransaction()
-    { if (View == null) return false; View.StartTransaction(); return true; }
+    { return View != null ? View.StartTransaction() : false; }
 
     /// <summary>Finishes the undo transaction that was started with StartTransaction</summary>
     /// <param name="tname">The name to display in the Edit-&gt;Undo menu</param>
