@@ -324,11 +324,6 @@ namespace IXRATOR
 		/// every "Bus 1" property, this one included. Any other Index_By value updates the data
 		/// only.
 		/// </summary>
-#if JALLAZO
-		public void SetCheckLabelOfMainGrid(int r, int c, decimal dValue)
-		{
-		}
-#endif
 		public void SetCheckOfMainGrid(int r, int c, bool bChecked, bool bStopRefreshPropertyGrid)
 		{
 			// This is kept in a field rather than passed along, so ChangeChannelIndex sees it as
@@ -358,6 +353,11 @@ namespace IXRATOR
 			// The module is told about the change whether or not the property grid was refreshed.
 			Module.RaiseModulePropertyChanged();
 		}
+#if JALLAZO
+		public void SetCheckLabelOfMainGrid(int r, int c, decimal dValue)
+		{
+		}
+#endif
 						
     /// <summary>
     /// The Level action on a row opens the channel popup instead of running the shared popup
