@@ -275,7 +275,7 @@ namespace IXRATOR
             EndZone(wt, zone);
         }
 
-        /// <summary>The first commit's packer of the private zones; CDesignCompile writes what it packs.</summary>
+        /// <summary>003's DM8000 packer of the private zones; CDesignCompile writes what it packs.</summary>
         private static readonly DM8000DesignCompiler Compiler = new DM8000DesignCompiler();
 
         /// <summary>The tag zone (one record per module) and the compatibility zone, packed by Compiler.</summary>

@@ -17,8 +17,8 @@ namespace RENRITIA.JALLAZO
     {
         /// <summary>Input grid columns.</summary>
         private const int C_ColMute = 0, C_ColLevel = 1, C_ColPan = 2, C_ColIdentifier = 3;
-        /// <summary>Pan range of the input grid (whole steps, "Left n" .. "Right n"). No range is
-        /// known from the device: this one is a placeholder.</summary>
+        /// <summary>Pan range of the input grid (whole steps, "Left n" .. "Right n"). The device's
+        /// range is not in the tree; -100..100 is used.</summary>
         private const int C_PanMin = -100, C_PanMax = 100;
 
         private CDevGridOpLeft m_LeftMuteLevelPanIn;

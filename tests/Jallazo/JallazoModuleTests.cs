@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.Jallazo
 {
     /// <summary>
-    /// Issue 10's jobs on the module side of the JALLAZO designer, through 003's own CModule:
+    /// The jobs on the module side of the JALLAZO designer, through 003's own CModule:
     /// a module of each family placed in a design, every module type's control and parameters
     /// dialogs opened, a filter's channel count changed, a calendar trigger and a command
     /// sequence packed and unpacked, an audio player action turned into its command, a Dante

@@ -1,5 +1,5 @@
 // Part of stubs/Device, the stand-in for a JALLAZO matrix device: the extended commands of dialect B
-// (protocol.md section 4) for the audio player's storage (list, create, rename and delete directories
+// for the audio player's storage (list, create, rename and delete directories
 // and files, push and pull files package by package, copy) and the reading of the device clock,
 // answered from what DeviceStore keeps. Strings are 250-byte fields; replies carry status, message 100
 // and an int32 unless noted.

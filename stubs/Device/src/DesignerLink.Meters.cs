@@ -1,5 +1,5 @@
 // Part of stubs/Device, the stand-in for a GALRELOR/JALLAZO matrix device: the levels its status
-// stream (STATUS_UPDATE) carries, as the designers' status parsers read them (protocol.md section 4).
+// stream (STATUS_UPDATE) carries, as the designers' status parsers read them.
 using System;
 
 namespace Device

@@ -1,5 +1,5 @@
 // Part of stubs/Device, the stand-in for a GALRELOR/JALLAZO matrix device: the keep-alive as the
-// device checks it (the PC echoes each TICK's tag, protocol.md section 3).
+// device checks it (the PC echoes each TICK's tag).
 using System;
 
 namespace Device

@@ -1,7 +1,7 @@
 // Part of stubs/Device, the stand-in for a GALRELOR (dialect A, "[DM8" frames) or JALLAZO (dialect B,
 // DM8500 frames) matrix device: it announces itself to the designer over UDP on loopback, opens the TCP
-// link when the designer connects, ticks, and answers every command from what DeviceStore keeps
-// (shared/gaps/protocol.md sections 3 to 5). It sends to loopback only.
+// link when the designer connects, ticks, and answers every command from what DeviceStore keeps.
+// It sends to loopback only.
 using System;
 using System.Collections.Generic;
 using System.IO;

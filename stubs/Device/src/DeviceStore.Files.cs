@@ -1,6 +1,6 @@
 // Part of stubs/Device, the stand-in for a JALLAZO matrix device: the files on its audio player's
-// storage (by directory, "" being the top one) and the transfers under way (protocol.md section 4,
-// the extended file commands).
+// storage (by directory, "" being the top one) and the transfers under way (the extended
+// file commands).
 using System;
 using System.Collections.Generic;
 using System.IO;

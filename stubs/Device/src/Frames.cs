@@ -1,5 +1,5 @@
 // Part of stubs/Device, the stand-in for a GALRELOR/JALLAZO matrix device: the device's side of the two
-// wire frames (shared/gaps/protocol.md section 1), written here and not taken from the designers' code.
+// wire frames, written here and not taken from the designers' code.
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,7 +1,7 @@
 // stubs/Device: a stand-in for one GALRELOR (DM8000, dialect A) or JALLAZO (DM8500, dialect B) matrix
 // device, a host this machine lacks, on loopback only; it also answers the upgrade tool (dialect C), to
 // which it can play a CPE8000 wall panel instead.
-// It keeps what it is sent and answers from that. Frame layouts: shared/gaps/protocol.md.
+// It keeps what it is sent and answers from that. Frame layouts: Frames.cs.
 //
 //   mono Device.exe --model galrelor|jallazo|cpe8000 [--pc 127.0.0.1] [--udp-port N] [--tcp-port N]
 //        [--upgrade-udp-port N] [--upgrade-tcp-port N] [--name S] [--id S] [--sn S] [--firmware a.b.c.d]

@@ -1,5 +1,5 @@
 // Part of stubs/Device, the stand-in for a GALRELOR/JALLAZO matrix device: its side of the upgrade
-// tool's dialect C (shared/gaps/protocol.md section 6). Loopback has no broadcast, so the device
+// tool's dialect C. Loopback has no broadcast, so the device
 // announces itself to the tool's UDP port instead of answering the tool's broadcast, and listens for
 // the tool's TCP connection on its own port.
 using System;
