@@ -38,7 +38,6 @@ namespace RENRITIA.JALLAZO
         public sbyte FileFormat { get { return m_FileFormat; } set { if (m_FileFormat != value) OnInnerFireCmd((int)EnumAttrType.MusicPlr_FileFormat, DT._sbyte, m_FileFormat = value); } }
         public int BitRate { get { return m_BitRate; } set { if (m_BitRate != value) OnInnerFireCmd((int)EnumAttrType.MusicPlr_BitRate, DT._int, m_BitRate = value); } }
         public int SampleRate { get { return m_SampleRate; } set { if (m_SampleRate != value) OnInnerFireCmd((int)EnumAttrType.MusicPlr_SampleRate, DT._int, m_SampleRate = value); } }
-        public int RecordTime { get { return m_RecordTime; } set { if (m_RecordTime != value) OnInnerFireCmd((int)EnumAttrType.MusicPlr_RecordTime, DT._int, m_RecordTime = value); } }
         public int TotalSizeLimit { get { return m_TotalSizeLimit; } set { if (m_TotalSizeLimit != value) OnInnerFireCmd((int)EnumAttrType.MusicPlr_TotalSizeLimit, DT._int, m_TotalSizeLimit = value); } }
         public int SequenceNumber { get { return m_SequenceNumber; } set { if (m_SequenceNumber != value) OnInnerFireCmd((int)EnumAttrType.MusicPlr_SequenceNumber, DT._int, m_SequenceNumber = value); } }
         public string Prefix { get { return m_Prefix; } set { if (m_Prefix != value) OnInnerFireCmd((int)EnumAttrType.MusicPlr_Prefix, DT._string, m_Prefix = value ?? ""); } }

@@ -298,7 +298,6 @@ namespace Node {
       if (myChanged != null) myChanged(this, e);
     }
 
-    public bool IsInTransaction { get { return myTransactionLevel > 0; } }
     public void StartTransaction() {
       if (myTransactionLevel++ == 0) myCurrent = new List<CChangedEventArgs>();
     }
@@ -323,10 +322,8 @@ namespace Node {
     }
     public bool CanUndo() { return myTransactionLevel == 0 && myUndoIndex > 0; }
     public bool CanRedo() { return myTransactionLevel == 0 && myUndoIndex < myEdits.Count; }
-    public string UndoEditName { get { return CanUndo() ? myEditNames[myUndoIndex - 1] : null; } }
     public void Undo() { if (CanUndo()) Apply(myEdits[--myUndoIndex], true); }
     public void Redo() { if (CanRedo()) Apply(myEdits[myUndoIndex++], false); }
-    public void ClearUndo() { myEdits.Clear(); myEditNames.Clear(); myUndoIndex = 0; }
 
     private void Apply(List<CChangedEventArgs> edit, bool undo) {
       myUndoing = true;

@@ -17,11 +17,9 @@ namespace Node {
     public const int BottomRight = 8;
     public const int BottomLeft = 16;
     public const int Top = 32;
-    public const int MiddleTop = Top;
     public const int Right = 64;
     public const int MiddleRight = Right;
     public const int Bottom = 128;
-    public const int MiddleBottom = Bottom;
     public const int Left = 256;
     public const int MiddleLeft = Left;
   }

@@ -37,7 +37,6 @@ namespace Node {
     }
     public void SetPoints(PointF[] pts) { PointsChanging(); myPoints = new List<PointF>(pts); PointsChanged(); }
     public int AddPoint(PointF p) { PointsChanging(); myPoints.Add(p); PointsChanged(); return myPoints.Count - 1; }
-    public void InsertPoint(int i, PointF p) { PointsChanging(); myPoints.Insert(i, p); PointsChanged(); }
     public void RemovePoint(int i) { if (i < 0 || i >= myPoints.Count) return; PointsChanging(); myPoints.RemoveAt(i); PointsChanged(); }
     public void ClearPoints() { if (myPoints.Count == 0) return; PointsChanging(); myPoints.Clear(); PointsChanged(); }
 

@@ -116,7 +116,6 @@ namespace Node {
     public bool IsValidFrom { get { return myValidFrom; } set { myValidFrom = value; } }
     public bool IsValidTo { get { return myValidTo; } set { myValidTo = value; } }
     public bool IsValidSingleLink { get { return myValidSingleLink; } set { myValidSingleLink = value; } }
-    public bool IsValidDuplicateLinks { get { return false; } }
 
     /// <summary>Whether a link may go from this port to toPort.</summary>
     public virtual bool IsValidLink(IPort toPort) {

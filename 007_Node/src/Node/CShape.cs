@@ -279,7 +279,6 @@ namespace Node {
     private CFigure myFigure;
     public CDrawing() {}
     public CDrawing(CFigure figure) { myFigure = figure; }
-    public CFigure Figure { get { return myFigure; } set { myFigure = value; ResetPath(); } }
     public override GraphicsPath MakePath() {
       GraphicsPath p = new GraphicsPath();
       if (myFigure == CFigure.Circle) p.AddEllipse(Bounds); else p.AddRectangle(Bounds);

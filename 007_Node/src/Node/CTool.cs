@@ -105,7 +105,6 @@ namespace Node {
     public CToolResizing(CView view) : base(view) {}
     public SizeF MinimumSize = new SizeF(1, 1), MaximumSize = new SizeF(1e9f, 1e9f);
     public int HandleID { get { return myHandleID; } }
-    public RectangleF OriginalBounds { get { return myOriginalBounds; } }
 
     public override bool CanStart() {
       if (FirstInput.IsContextButton || View.RunMode || !View.CanResizeObjects()) return false;

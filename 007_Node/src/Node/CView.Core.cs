@@ -167,7 +167,6 @@ namespace Node {
     public bool AllowDelete { get { return myAllowDelete; } set { myAllowDelete = value; } }
     public bool AllowInsert { get { return myAllowInsert; } set { myAllowInsert = value; } }
     public bool AllowLink { get { return myAllowLink; } set { myAllowLink = value; } }
-    public bool AllowRelink { get { return myAllowRelink; } set { myAllowRelink = value; } }
     public bool AllowEdit { get { return myAllowEdit; } set { myAllowEdit = value; } }
     public bool AllowResize { get { return myAllowResize; } set { myAllowResize = value; } }
     public bool AllowSelect { get { return myAllowSelect; } set { myAllowSelect = value; } }

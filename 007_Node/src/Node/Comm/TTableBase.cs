@@ -15,7 +15,6 @@ namespace Node.Comm
         }
         public string TableName { get { return m_TableName; } }
         public TFieldList Fields { get { return m_Fields; } }
-        public TRecordBase NewRecord() { return OnNewRecord(); }
         protected abstract TRecordBase OnNewRecord();
         public abstract TTableBase NewTable();
     }
