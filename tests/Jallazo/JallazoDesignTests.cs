@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -37,7 +36,7 @@ namespace Tests.Jallazo
             answerer.Start();
             form.Show();
             // The window asks for the designer 1 s after it loads; the test starts once that is answered.
-            PumpUntil(() => form.ActiveDesignView != null && designerChosen);
+            Tests.Online.Online.PumpUntil(() => form.ActiveDesignView != null && designerChosen, 15000);
         }
 
         public void Dispose()
@@ -62,17 +61,6 @@ namespace Tests.Jallazo
             Control button = controls.FirstOrDefault(c => c is ButtonBase && new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
             if (button != null && button.Text == "JALLAZO") designerChosen = true;
             if (button is IButtonControl) ((IButtonControl)button).PerformClick();
-        }
-
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
         }
 
         void Call(string method, params object[] args)
@@ -224,7 +212,7 @@ namespace Tests.Jallazo
             Assert.Equal("Input Output", library.CalcHitInfo(new Point(20, 10)).Group.Caption);
             MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", Any);
             mouseDown.Invoke(library, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0) });
-            PumpUntil(() => ((Control)Get(form, "ioGrid")).Visible);
+            Tests.Online.Online.PumpUntil(() => ((Control)Get(form, "ioGrid")).Visible, 15000);
 
             var items = (DevExpress.XtraGrid.Views.WinExplorer.WinExplorerView)Get(form, "ioView");
             Control tiles = items.GridControl.Controls[0];

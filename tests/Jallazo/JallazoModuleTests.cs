@@ -60,17 +60,6 @@ namespace Tests.Jallazo
             }
         }
 
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         /// <summary>A new design view (as File > New gives) holding one module of the type.</summary>
         CModule Insert(EnumModuleType type)
         {

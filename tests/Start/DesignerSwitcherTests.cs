@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,17 +10,6 @@ namespace Tests.Start
 {
     public class DesignerSwitcherTests
     {
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 20000, "timed out");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
         static bool ClickInDialog(string text)
         {
             Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
@@ -71,7 +59,7 @@ namespace Tests.Start
                 answerer.Start();
                 jallazo.Show();
                 // Each window opens its first design from a thread after it is shown; that is awaited too.
-                PumpUntil(() => galrelor.Visible && galrelor.ActiveDesignView != null && jallazo.ActiveDesignView != null);
+                Tests.Online.Online.PumpUntil(() => galrelor.Visible && galrelor.ActiveDesignView != null && jallazo.ActiveDesignView != null, 20000);
                 Assert.False(jallazo.Visible);
 
                 typeof(IXRATOR.FormMain).GetMethod("menuitemDM8500Designer_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance)
