@@ -199,7 +199,10 @@ namespace Tests.Online
             return true;
         }
 
-        /// <summary>A GALRELOR firmware file: four images (AEC, DSP, FPGA, MCU), odd lengths among them.</summary>
+        /// <summary>
+        /// A GALRELOR firmware file: four images (AEC, DSP, FPGA, MCU), odd lengths among them; the FPGA image,
+        /// last in part 1, is of even length and ends in a non-zero byte.
+        /// </summary>
         static string MakeFirmwareFile(byte[] version)
         {
             CFirmwareFile firmware = new CFirmwareFile();
@@ -210,7 +213,7 @@ namespace Tests.Online
                 CImageInfo image = new CImageInfo();
                 image.ImageType = (short)i;
                 image.SetImageVersion(version[0], version[1], version[2], (byte)(version[3] + i));
-                image.ImageData = Enumerable.Range(0, 1001 + i * 500).Select(k => (byte)(k * (i + 3))).ToArray();
+                image.ImageData = Enumerable.Range(0, 1000 + i * 501).Select(k => (byte)(k * (i + 3))).ToArray();
                 image.ImageLength = image.ImageData.Length;
                 firmware.ImageInfoList[i] = image;
             }

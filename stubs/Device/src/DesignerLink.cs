@@ -656,15 +656,16 @@ namespace Device
         }
 
         /// <summary>
-        /// Part 1: byte 1, int32 length, CRC32Mcu over [9..], header (device type, firmware version, ...),
+        /// Part 1: byte 1, int32 length, CRC32Mcu over [9..length), header (device type, firmware version, ...),
         /// images. Part 2: byte 2, int32 length, CRC32Mcu of the MCU image, image.
         /// </summary>
         void HandleUpgradePart(byte[] d)
         {
             byte part = d[0];
             uint crc = BitConverter.ToUInt32(d, 5);
-            // Part 2 pads the image to an even length; zero padding leaves this CRC unchanged.
-            bool ok = crc == FrameCodec.Crc32Mcu(d, 9, d.Length - 9);
+            // Part 1 is one byte longer than its length, and that last byte is outside its CRC.
+            // Part 2 pads the image to an even length; zero padding leaves its CRC unchanged.
+            bool ok = crc == FrameCodec.Crc32Mcu(d, 9, part == 1 ? BitConverter.ToInt32(d, 1) - 9 : d.Length - 9);
             Send(0x80, 0x1B, new byte[] { part, (byte)(ok ? 1 : 2) });
             if (!ok)
                 return;
