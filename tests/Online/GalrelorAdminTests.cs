@@ -260,6 +260,19 @@ namespace Tests.Online
         }
 
         [Fact]
+        public void DeviceStatusMarksNoFirmwareAndShowsHardwareError()
+        {
+            WithDevice("ADMIN-STATUS", "", client =>
+            {
+                Online.RunModal(() => m_Device.StandardInput.WriteLine("status 0"), 20000,
+                    () => Online.Answer("Device \"ADMIN-STATUS\" has no firmware.", "OK"));
+                Assert.Equal("No firmware.", m_Main.ListDevice.Single(r => r.DeviceID == "ADMIN-STATUS").Status);
+                Online.RunModal(() => m_Device.StandardInput.WriteLine("status 2"), 20000,
+                    () => Online.Answer("Hardware error.", "OK"));
+            });
+        }
+
+        [Fact]
         public void PresetSavedOnTheDeviceIsRecalled()
         {
             WithDevice("ADMIN-PRESETS", "", client =>

@@ -131,6 +131,27 @@ namespace Tests.Online
             info.Close();
         }
 
+        [Fact]
+        public void DeviceStatusMarksNoFirmwareWarnsOnceAndShowsHardwareError()
+        {
+            CDeviceRec row = form.ListDevice.Single(r => r.DeviceID == ID);
+            Online.RunModal(() => device.StandardInput.WriteLine("status 0"), 20000,
+                () => Online.Answer("Device \"" + ID + "\" has no firmware.", "OK"));
+            Assert.True(row.IsWarning);
+            Assert.Equal("No firmware.", row.WarningString);
+
+            // Within 5 minutes a second report marks the row without a warning: the next box is the hardware error's.
+            row.WarningString = null;
+            Online.RunModal(() => device.StandardInput.WriteLine("status 0"), 20000,
+                () =>
+                {
+                    if (row.WarningString != "No firmware.") return false;
+                    device.StandardInput.WriteLine("status 2");
+                    return true;
+                },
+                () => Online.Answer("Hardware error.", "OK"));
+        }
+
         static bool Fill<T>(params string[] texts) where T : Form
         {
             T dialog = Online.Open<T>();

@@ -262,6 +262,11 @@ namespace Device
             Send(0x80, 0x44, BitConverter.GetBytes(presetID));
         }
 
+        public void PushStatus(byte status)
+        {
+            Send(0x80, 0x1C, new byte[] { status });
+        }
+
         static byte[] AttrRecord(byte type, byte id, short attr, byte[] value)
         {
             byte[] data = new byte[10 + value.Length];

@@ -88,6 +88,8 @@ namespace Device
                     }
                     else if (words[0] == "recall" && words.Length == 2)
                         designer.PushRecall(short.Parse(words[1]));
+                    else if (words[0] == "status" && words.Length == 2) // DEVICE_STATUS: 0 no firmware, 1 ok, 2 hardware error
+                        designer.PushStatus(byte.Parse(words[1]));
                     else if (words[0] == "key" && words.Length == 2)
                         upgrade.PressKey(byte.Parse(words[1]));
                     else if (words[0] == "hang")
