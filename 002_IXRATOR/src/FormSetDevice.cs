@@ -89,12 +89,18 @@ namespace IXRATOR
         }
     }
 
-    /// <summary>Sets the serial port's baud rate and what it is used for.</summary>
+    /// <summary>
+    /// Sets the serial port's baud rate and what it is used for; on a JALLAZO device also switches
+    /// third-party access by Telnet and SSH.
+    /// </summary>
     public class FormSetPort : FormInputDialog
     {
         private static readonly int[] BaudRates = { 2400, 4800, 9600, 19200, 38400, 57600, 115200 };
         private readonly CClient Client;
         private readonly ComboBoxEdit m_Baud, m_Usage;
+#if JALLAZO
+        private readonly CheckEdit m_Telnet, m_Ssh;
+#endif
 
         public FormSetPort(CClient client)
         {
@@ -106,6 +112,12 @@ namespace IXRATOR
             foreach (EnumSerialPortUsage u in Enum.GetValues(typeof(EnumSerialPortUsage))) m_Usage.Properties.Items.Add(u);
             m_Baud.SelectedItem = client.SerialPortBaudRate > 0 ? (object)client.SerialPortBaudRate : 9600;
             m_Usage.SelectedItem = client.SerialPortUsage;
+#if JALLAZO
+            m_Telnet = AddRow("Telnet:", new CheckEdit());
+            m_Ssh = AddRow("SSH:", new CheckEdit());
+            m_Telnet.Checked = client.Telnet_3rd_Party_State;
+            m_Ssh.Checked = client.SSH_3rd_Party_State;
+#endif
         }
 
         protected override bool Apply()
@@ -115,6 +127,18 @@ namespace IXRATOR
             if (!RunProgress(Client, EnumProgressCmd.SetPortInfo, "Set serial port", baud, usage)) return false;
             Client.SerialPortBaudRate = baud;
             Client.SerialPortUsage = usage;
+#if JALLAZO
+            if (m_Telnet.Checked != Client.Telnet_3rd_Party_State)
+            {
+                if (!RunProgress(Client, EnumProgressCmd.Set_Telnet_3rd_Party, "Set Telnet", m_Telnet.Checked)) return false;
+                Client.Telnet_3rd_Party_State = m_Telnet.Checked;
+            }
+            if (m_Ssh.Checked != Client.SSH_3rd_Party_State)
+            {
+                if (!RunProgress(Client, EnumProgressCmd.Set_SSH_3rd_Party, "Set SSH", m_Ssh.Checked)) return false;
+                Client.SSH_3rd_Party_State = m_Ssh.Checked;
+            }
+#endif
             return true;
         }
     }

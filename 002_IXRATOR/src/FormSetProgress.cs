@@ -60,6 +60,10 @@ namespace IXRATOR
                 case EnumProgressCmd.ResetPwd: Client.CmdProcessor.SendResetPwd((string)a[0], (string)a[1], (string)a[2]); break;
                 case EnumProgressCmd.ChangeUserPrivilege: Client.CmdProcessor.SendChangePrivilege((string)a[0], Convert.ToByte(a[1]), (string)a[2]); break;
                 case EnumProgressCmd.ValidateUser: Client.CmdProcessor.SendValidateUser((string)a[0], (string)a[1]); break;
+#if JALLAZO
+                case EnumProgressCmd.Set_Telnet_3rd_Party: Client.CmdSender.Set_Telnet_3rd_Party((bool)a[0]); break;
+                case EnumProgressCmd.Set_SSH_3rd_Party: Client.CmdSender.Set_SSH_3rd_Party((bool)a[0]); break;
+#endif
                 default: Result = EnumProgressCmdResult.Fail; Close(); break;
             }
         }

@@ -132,6 +132,33 @@ namespace Tests.Online
         }
 
         [Fact]
+        public void ThirdPartySettingsSwitchTheDevicesSshAndShowItReadBack()
+        {
+            Func<bool, bool, bool> setPort = (ssh, press) =>
+            {
+                FormSetPort dialog = Online.Open<FormSetPort>();
+                if (dialog == null) return false;
+                CheckEdit[] switches = dialog.Controls.OfType<CheckEdit>().ToArray();
+                Assert.Equal(new[] { false, ssh }, switches.Select(c => c.Checked));
+                switches[1].Checked = !ssh;
+                return Online.Press(dialog, press ? "OK" : "Cancel");
+            };
+            Online.RunModal(() => MenuItem("pSetSerialPort").PerformClick(), 20000,
+                () => setPort(false, true),
+                () => Online.Open<FormSetPort>() == null);
+            Assert.True(Online.DeviceLogged("tcp recv 00 6B"));
+
+            // Read again from the device as the connect reads it, and shown.
+            client.SSH_3rd_Party_State = false;
+            client.CmdSender.SendGet_3rd_Configs_Info();
+            Online.PumpUntil(() => client.SSH_3rd_Party_State, 5000);
+            Online.RunModal(() => MenuItem("pSetSerialPort").PerformClick(), 20000,
+                () => setPort(true, false),
+                () => Online.Open<FormSetPort>() == null);
+            Assert.False(Online.DeviceLogged("tcp recv 00 6A"));
+        }
+
+        [Fact]
         public void DeviceStatusMarksNoFirmwareWarnsOnceAndShowsHardwareError()
         {
             CDeviceRec row = form.ListDevice.Single(r => r.DeviceID == ID);
