@@ -92,7 +92,19 @@ namespace Tests.Online
             System.IO.Directory.CreateDirectory(folder);
             string path = System.IO.Path.Combine(folder, "jallazo-admin.bin");
             System.IO.File.WriteAllBytes(path, file);
+            // The same file with one byte changed after its CRC was taken.
+            file[200] ^= 0xFF;
+            System.IO.File.WriteAllBytes(path + ".bad.bin", file);
             RENRITIA.Upgrade.JALLAZO.FormUpgradeManager manager = null;
+            Func<string, bool> upgrade = name =>
+            {
+                var dialog = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>();
+                if (dialog == null) return false;
+                var tree = (DevExpress.XtraTreeList.TreeList)dialog.Controls.Find("treeFile", true)[0];
+                var files = (System.Collections.IList)tree.DataSource;
+                tree.FocusedNode = tree.Nodes[files.Cast<object>().ToList().FindIndex(f => (string)f.GetType().GetProperty("FileName").GetValue(f) == name)];
+                return Online.Press(dialog, "Upgrade");
+            };
             try
             {
                 Online.RunModal(() => MenuItem("iUpgradeManager").PerformClick(), 40000,
@@ -102,16 +114,9 @@ namespace Tests.Online
                         return manager != null && manager.Manager.ListDevice.Count == 1 && Online.Press(manager, "Connect");
                     },
                     () => manager.Manager.ListDevice[0].Status == "Connected" && Online.Press(manager, "Upgrade Firmware"),
-                    () =>
-                    {
-                        var dialog = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>();
-                        if (dialog == null) return false;
-                        var tree = (DevExpress.XtraTreeList.TreeList)dialog.Controls.Find("treeFile", true)[0];
-                        var files = (System.Collections.IList)tree.DataSource;
-                        int index = files.Cast<object>().ToList().FindIndex(f => (string)f.GetType().GetProperty("FileName").GetValue(f) == "jallazo-admin.bin");
-                        tree.FocusedNode = tree.Nodes[index];
-                        return Online.Press(dialog, "Upgrade");
-                    },
+                    () => upgrade("jallazo-admin.bin.bad.bin"),
+                    () => Online.Answer("Invalid firmware file", "OK"),
+                    () => upgrade("jallazo-admin.bin"),
                     () => Online.Answer("Do you really want to upgrade firmware", "Yes"),
                     () => Online.Answer("Firmware upgrade succeed", "OK"),
                     () => {
@@ -123,6 +128,7 @@ namespace Tests.Online
             finally
             {
                 System.IO.File.Delete(path);
+                System.IO.File.Delete(path + ".bad.bin");
             }
             MenuItem("iGetDeviceInfo").PerformClick();
             FormDeviceInfo8500 info = null;

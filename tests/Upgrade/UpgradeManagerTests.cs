@@ -1,38 +1,34 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using RENRITIA.Upgrade.JALLAZO;
 using RENRITIA.Upgrade.JALLAZO.Properties;
-using RENRITIA.Utils;
 using Xunit;
 
 namespace Tests.Upgrade
 {
     /// <summary>
-    /// The upgrade manager as 003 opens it, against a loopback device: discovery, connect, firmware
-    /// upgrade and the RS-232 test.
+    /// The upgrade manager as 003 opens it, against stubs/Device on loopback: discovery, connect,
+    /// device name and factory info, the RS-232 and CPE8000 panel tests.
     /// </summary>
     public class UpgradeManagerTests : IDisposable
     {
         const string SN = "SN-LOOP-0001";
-        readonly LoopbackDevice device;
+        Process device;
         readonly FormUpgradeManager form;
-        readonly List<string> messages = new List<string>();
         readonly Form[] earlier = Application.OpenForms.Cast<Form>().ToArray();
-        // Answers every message box (Yes or OK) and keeps its text, so no box of the code blocks a test.
+        // Answers every message box (Yes or OK), so no box of the code blocks a test.
         readonly System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 50 };
 
         public UpgradeManagerTests()
         {
             WaitForFreePorts();
             Settings.Default.BroadcastAddress = "127.0.0.1";
-            device = new LoopbackDevice((int)EnumDeviceType.JALLAZO, SN, "Loopback JALLAZO", 10000);
+            device = Online.Online.StartDevice("--model jallazo --sn " + SN + " --rs232-mask 5");
             answerer.Tick += (s, e) => AnswerMessageBox();
             answerer.Start();
             form = new FormUpgradeManager();
@@ -71,7 +67,7 @@ namespace Tests.Upgrade
             answerer.Dispose();
             form.Close();
             form.Dispose();
-            device.Dispose();
+            device.Kill();
         }
 
         CDeviceRec Row()
@@ -160,7 +156,6 @@ namespace Tests.Upgrade
             List<Control> controls = new List<Control>();
             for (int i = 0; i < controls.Count || i == 0; i++)
                 controls.AddRange((i == 0 ? box : controls[i - 1]).Controls.Cast<Control>());
-            messages.Add(string.Join(" ", controls.Where(c => !(c is ButtonBase)).Select(c => c.Text)) + text.GetValue(box));
             Control button = controls.FirstOrDefault(c => c is ButtonBase && c.Text.Replace("&", "") == "Yes") ?? controls.First(c => c is ButtonBase && c.Text.Replace("&", "") == "OK");
             Click(button);
         }
@@ -169,7 +164,7 @@ namespace Tests.Upgrade
         public void DiscoveryListsTheDeviceBySnAndName()
         {
             PumpUntil(() => Row() != null);
-            Assert.Equal("Loopback JALLAZO", Row().DeviceName);
+            Assert.Equal("JALLAZO stand-in", Row().DeviceName);
             Assert.Equal("127.0.0.1", Row().IP);
             Assert.Equal("Not Connected", Row().Status);
         }
@@ -179,62 +174,9 @@ namespace Tests.Upgrade
         {
             Connect();
             // CONNECT sent, CONNECT_OK handled.
-            PumpUntil(() => device.Payload(0x02) != null && form.Manager.Server.Clients.Any(c => c.ConnectCmdSent));
+            PumpUntil(() => Online.Online.DeviceLogged("upgrade recv 01 02") && form.Manager.Server.Clients.Any(c => c.ConnectCmdSent));
             form.Manager.Disconnect();
             PumpUntil(() => Row() == null || Row().Status == "Not Connected");
-        }
-
-        static byte[] FirmwareFile(byte[] payload)
-        {
-            byte[] file = new byte[144 + payload.Length];
-            BitConverter.GetBytes(file.Length).CopyTo(file, 0);
-            BitConverter.GetBytes((int)EnumDeviceType.JALLAZO).CopyTo(file, 8);
-            new byte[] { 1, 0, 2, 0 }.CopyTo(file, 12);
-            Encoding.UTF8.GetBytes("test image").CopyTo(file, 16);
-            payload.CopyTo(file, 144);
-            BitConverter.GetBytes(CRC.CRC32Mcu(file, 8, file.Length - 8)).CopyTo(file, 4);
-            return file;
-        }
-
-        [Fact]
-        public void FirmwareIsCheckedAndSentUntilTheDeviceReportsOk()
-        {
-            Connect();
-            byte[] payload = Enumerable.Range(0, 5000).Select(i => (byte)(i * 7)).ToArray();
-            byte[] good = FirmwareFile(payload);
-            byte[] bad = (byte[])good.Clone();
-            bad[200] ^= 0xFF;
-            string folder = Path.Combine(Application.StartupPath, "FirmwareFiles");
-            Directory.CreateDirectory(folder);
-            File.WriteAllBytes(Path.Combine(folder, "loopback-bad.bin"), bad);
-            File.WriteAllBytes(Path.Combine(folder, "loopback-good.bin"), good);
-            try
-            {
-                RunModal(form.Manager.UpdateFirmware,
-                    () => Open<FormUpdateFirmware>() != null && device.Payload(0x03) != null,
-                    () => Upgrade("loopback-bad.bin"),
-                    () => messages.Any(m => m.Contains("Invalid firmware file")),
-                    () => Upgrade("loopback-good.bin"));
-            }
-            finally
-            {
-                File.Delete(Path.Combine(folder, "loopback-bad.bin"));
-                File.Delete(Path.Combine(folder, "loopback-good.bin"));
-            }
-            Assert.Contains(messages, m => m.Contains("Do you really want to upgrade firmware"));
-            Assert.Contains(messages, m => m.Contains("Firmware upgrade succeed"));
-            Assert.Equal(new byte[] { 0, 1 }.Concat(payload), device.Payload(0x11));
-        }
-
-        bool Upgrade(string fileName)
-        {
-            FormUpdateFirmware dialog = Open<FormUpdateFirmware>();
-            DevExpress.XtraTreeList.TreeList tree = (DevExpress.XtraTreeList.TreeList)Find(dialog, "treeFile");
-            var files = (System.Collections.IList)typeof(FormUpdateFirmware).GetField("_FirmwareFiles", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-            int index = files.Cast<object>().ToList().FindIndex(f => (string)f.GetType().GetProperty("FileName").GetValue(f) == fileName);
-            tree.FocusedNode = tree.Nodes[index];
-            Click(Find(dialog, "btnUpdate"));
-            return true;
         }
 
         [Fact]
@@ -276,6 +218,8 @@ namespace Tests.Upgrade
         public void FactoryInfoWritesSnAndMac()
         {
             Connect();
+            CClient client = null;
+            PumpUntil(() => (client = form.Manager.Server.Clients.FirstOrDefault(c => c.ConnectCmdSent)) != null);
             RunModal(form.Manager.SetFactoryInfo, () =>
             {
                 FormWriteFactoryInfo dialog = Open<FormWriteFactoryInfo>();
@@ -285,41 +229,37 @@ namespace Tests.Upgrade
                 Click(Find(dialog, "btnWrite"));
                 return true;
             });
-            byte[] expected = new byte[26];
-            Encoding.ASCII.GetBytes("SN-NEW-7").CopyTo(expected, 0);
-            new byte[] { 0, 0x1A, 0x2B, 0x3C, 0x4D, 0x5F }.CopyTo(expected, 20);
-            Assert.Equal(expected, device.Payload(0x15));
+            // Read back from the device.
+            client.SendGetDeviceInfo();
+            PumpUntil(() => client.DeviceInfo != null && client.DeviceInfo.DeviceSN == "SN-NEW-7" && client.DeviceInfo.DeviceMAC == "00-1A-2B-3C-4D-5F");
         }
 
         [Fact]
         public void Cpe8000ScreenAndKeyTestRunInTestMode()
         {
-            using (LoopbackDevice panel = new LoopbackDevice((int)EnumDeviceType.CPE8000, "SN-PANEL-1", "Loopback panel", 10001))
-            {
-                PumpUntil(() => Row() != null);
-                ((DevExpress.XtraEditors.ComboBoxEdit)Find(form, "comboDeviceType")).SelectedIndex = 1;
-                PumpUntil(() => form.Manager.ListDevice.Count == 1 && form.Manager.ListDevice[0].DeviceSN == "SN-PANEL-1");
-                form.Manager.Connect();
-                PumpUntil(() => form.Manager.ListDevice[0].Status == "Connected");
-                string level = null, key = null;
-                RunModal(form.Manager.Test,
-                    () => Open<FormTestCPE8000>() != null && panel.Payload(0x40) != null,
-                    () => { Click(Find(Open<FormTestCPE8000>(), "btnBrightness5")); return true; },
-                    () => Find(Open<FormTestCPE8000>(), "bulbBrightness5").Visible,
-                    () => { panel.Send(LoopbackDevice.Frame(0x81, 0x43, new byte[] { 3 })); return true; },
-                    () =>
-                    {
-                        FormTestCPE8000 test = Open<FormTestCPE8000>();
-                        key = ((RENRITIA.DrawLib.GraphControls.ControlBulb)Find(test, "bulbLeft")).Caption;
-                        if (key == "Left") return false;
-                        level = ((RENRITIA.DrawLib.GraphControls.ControlBulb)Find(test, "bulbBrightness5")).Caption;
-                        test.Close();
-                        return true;
-                    });
-                Assert.Equal("Level 5 OK Test OK.", level);
-                Assert.Equal("Left Pressed Test OK.", key);
-                PumpUntil(() => panel.Payload(0x41) != null);
-            }
+            device = Online.Online.StartDevice("--model cpe8000 --sn SN-PANEL-1");
+            ((DevExpress.XtraEditors.ComboBoxEdit)Find(form, "comboDeviceType")).SelectedIndex = 1;
+            PumpUntil(() => form.Manager.ListDevice.Count == 1 && form.Manager.ListDevice[0].DeviceSN == "SN-PANEL-1");
+            form.Manager.Connect();
+            PumpUntil(() => form.Manager.ListDevice[0].Status == "Connected");
+            string level = null, key = null;
+            RunModal(form.Manager.Test,
+                () => Open<FormTestCPE8000>() != null && Online.Online.DeviceLogged("upgrade recv 01 40"),
+                () => { Click(Find(Open<FormTestCPE8000>(), "btnBrightness5")); return true; },
+                () => Find(Open<FormTestCPE8000>(), "bulbBrightness5").Visible,
+                () => { device.StandardInput.WriteLine("key 3"); return true; },
+                () =>
+                {
+                    FormTestCPE8000 test = Open<FormTestCPE8000>();
+                    key = ((RENRITIA.DrawLib.GraphControls.ControlBulb)Find(test, "bulbLeft")).Caption;
+                    if (key == "Left") return false;
+                    level = ((RENRITIA.DrawLib.GraphControls.ControlBulb)Find(test, "bulbBrightness5")).Caption;
+                    test.Close();
+                    return true;
+                });
+            Assert.Equal("Level 5 OK Test OK.", level);
+            Assert.Equal("Left Pressed Test OK.", key);
+            PumpUntil(() => Online.Online.DeviceLogged("upgrade recv 01 41"));
         }
     }
 }
