@@ -92,7 +92,19 @@ namespace Tests.Online
             System.IO.Directory.CreateDirectory(folder);
             string path = System.IO.Path.Combine(folder, "jallazo-admin.bin");
             System.IO.File.WriteAllBytes(path, file);
+            // The same file with one byte changed after its CRC was taken.
+            file[200] ^= 0xFF;
+            System.IO.File.WriteAllBytes(path + ".bad.bin", file);
             RENRITIA.Upgrade.JALLAZO.FormUpgradeManager manager = null;
+            Func<string, bool> upgrade = name =>
+            {
+                var dialog = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>();
+                if (dialog == null) return false;
+                var tree = (DevExpress.XtraTreeList.TreeList)dialog.Controls.Find("treeFile", true)[0];
+                var files = (System.Collections.IList)tree.DataSource;
+                tree.FocusedNode = tree.Nodes[files.Cast<object>().ToList().FindIndex(f => (string)f.GetType().GetProperty("FileName").GetValue(f) == name)];
+                return Online.Press(dialog, "Upgrade");
+            };
             try
             {
                 Online.RunModal(() => MenuItem("iUpgradeManager").PerformClick(), 40000,
@@ -102,16 +114,9 @@ namespace Tests.Online
                         return manager != null && manager.Manager.ListDevice.Count == 1 && Online.Press(manager, "Connect");
                     },
                     () => manager.Manager.ListDevice[0].Status == "Connected" && Online.Press(manager, "Upgrade Firmware"),
-                    () =>
-                    {
-                        var dialog = Online.Open<RENRITIA.Upgrade.JALLAZO.FormUpdateFirmware>();
-                        if (dialog == null) return false;
-                        var tree = (DevExpress.XtraTreeList.TreeList)dialog.Controls.Find("treeFile", true)[0];
-                        var files = (System.Collections.IList)tree.DataSource;
-                        int index = files.Cast<object>().ToList().FindIndex(f => (string)f.GetType().GetProperty("FileName").GetValue(f) == "jallazo-admin.bin");
-                        tree.FocusedNode = tree.Nodes[index];
-                        return Online.Press(dialog, "Upgrade");
-                    },
+                    () => upgrade("jallazo-admin.bin.bad.bin"),
+                    () => Online.Answer("Invalid firmware file", "OK"),
+                    () => upgrade("jallazo-admin.bin"),
                     () => Online.Answer("Do you really want to upgrade firmware", "Yes"),
                     () => Online.Answer("Firmware upgrade succeed", "OK"),
                     () => {
@@ -123,12 +128,61 @@ namespace Tests.Online
             finally
             {
                 System.IO.File.Delete(path);
+                System.IO.File.Delete(path + ".bad.bin");
             }
             MenuItem("iGetDeviceInfo").PerformClick();
             FormDeviceInfo8500 info = null;
             Online.PumpUntil(() => (info = Online.Open<FormDeviceInfo8500>()) != null, 10000);
             Assert.Equal("3.2.1.7", info.labelFirmwareVer.Text);
             info.Close();
+        }
+
+        [Fact]
+        public void ThirdPartySettingsSwitchTheDevicesSshAndShowItReadBack()
+        {
+            Func<bool, bool, bool> setPort = (ssh, press) =>
+            {
+                FormSetPort dialog = Online.Open<FormSetPort>();
+                if (dialog == null) return false;
+                CheckEdit[] switches = dialog.Controls.OfType<CheckEdit>().ToArray();
+                Assert.Equal(new[] { false, ssh }, switches.Select(c => c.Checked));
+                switches[1].Checked = !ssh;
+                return Online.Press(dialog, press ? "OK" : "Cancel");
+            };
+            Online.RunModal(() => MenuItem("pSetSerialPort").PerformClick(), 20000,
+                () => setPort(false, true),
+                () => Online.Open<FormSetPort>() == null);
+            Assert.True(Online.DeviceLogged("tcp recv 00 6B"));
+
+            // Read again from the device as the connect reads it, and shown.
+            client.SSH_3rd_Party_State = false;
+            client.CmdSender.SendGet_3rd_Configs_Info();
+            Online.PumpUntil(() => client.SSH_3rd_Party_State, 5000);
+            Online.RunModal(() => MenuItem("pSetSerialPort").PerformClick(), 20000,
+                () => setPort(true, false),
+                () => Online.Open<FormSetPort>() == null);
+            Assert.False(Online.DeviceLogged("tcp recv 00 6A"));
+        }
+
+        [Fact]
+        public void DeviceStatusMarksNoFirmwareWarnsOnceAndShowsHardwareError()
+        {
+            CDeviceRec row = form.ListDevice.Single(r => r.DeviceID == ID);
+            Online.RunModal(() => device.StandardInput.WriteLine("status 0"), 20000,
+                () => Online.Answer("Device \"" + ID + "\" has no firmware.", "OK"));
+            Assert.True(row.IsWarning);
+            Assert.Equal("No firmware.", row.WarningString);
+
+            // Within 5 minutes a second report marks the row without a warning: the next box is the hardware error's.
+            row.WarningString = null;
+            Online.RunModal(() => device.StandardInput.WriteLine("status 0"), 20000,
+                () =>
+                {
+                    if (row.WarningString != "No firmware.") return false;
+                    device.StandardInput.WriteLine("status 2");
+                    return true;
+                },
+                () => Online.Answer("Hardware error.", "OK"));
         }
 
         static bool Fill<T>(params string[] texts) where T : Form
