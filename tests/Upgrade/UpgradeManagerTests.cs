@@ -77,13 +77,7 @@ namespace Tests.Upgrade
 
         static void PumpUntil(Func<bool> done)
         {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 10000, "timed out");
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            Online.Online.PumpUntil(done, 10000);
         }
 
         void Connect()

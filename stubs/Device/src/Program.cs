@@ -8,7 +8,7 @@
 //        [--rs232-mask N] [--gpio-in-mask N] [--dsp-mask N]
 //
 // Lines on standard input: "attr <module type> <instance> <attribute> <hex value>" pushes a change made
-// on the device, "recall <preset ID>" a preset recalled on the device, "key <n>" a key pressed on the
+// on the device, "recall <preset ID>" a preset recalled on the device, "status <n>" sends DEVICE_STATUS n, "key <n>" a key pressed on the
 // CPE8000 panel, "hang" stops all its traffic, "quit" ends it.
 using System;
 using System.Collections.Generic;
