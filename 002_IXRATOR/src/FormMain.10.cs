@@ -34,6 +34,7 @@ namespace IXRATOR
             new DevExpress.XtraBars.LinkPersistInfo(this.iGpioSelect),
             new DevExpress.XtraBars.LinkPersistInfo(this.iGpioLogicOutput),
             new DevExpress.XtraBars.LinkPersistInfo(this.iCP8000),
+            new DevExpress.XtraBars.LinkPersistInfo(this.iCPE8000),
             new DevExpress.XtraBars.LinkPersistInfo(this.iCommandString)});
 			this.mControls.Name = "mControls";
 			this.mControls.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionInMenu;
@@ -92,6 +93,11 @@ namespace IXRATOR
 			this.iCP8000.Id = 331;
 			this.iCP8000.Name = "iCP8000";
 			this.iCP8000.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.iCP8000_ItemClick);
+			this.iCPE8000.Caption = "CPE8000";
+			this.iCPE8000.CategoryGuid = new System.Guid("89b55a6e-de82-4124-92d5-2f70937ec63c");
+			this.iCPE8000.Id = 363;
+			this.iCPE8000.Name = "iCPE8000";
+			this.iCPE8000.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.iCPE8000_ItemClick);
 			this.iCommandString.Caption = "Command String";
 			this.iCommandString.CategoryGuid = new System.Guid("89b55a6e-de82-4124-92d5-2f70937ec63c");
 			this.iCommandString.Id = 345;

@@ -128,6 +128,7 @@ namespace IXRATOR
             iGpioLogicOutput.Enabled = hasActiveChildNotInRunMode;
 
             iCP8000.Enabled = hasActiveChildNotInRunMode;
+            iCPE8000.Enabled = hasActiveChildNotInRunMode;
 
             iSignalPresent.Enabled = hasActiveChildNotInRunMode;
             iPeak.Enabled = hasActiveChildNotInRunMode;

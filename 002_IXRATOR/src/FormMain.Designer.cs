@@ -129,6 +129,7 @@ namespace IXRATOR
             this.iGpioSelect = new DevExpress.XtraBars.BarButtonItem();
             this.iGpioLogicOutput = new DevExpress.XtraBars.BarButtonItem();
             this.iCP8000 = new DevExpress.XtraBars.BarButtonItem();
+            this.iCPE8000 = new DevExpress.XtraBars.BarButtonItem();
             this.iCommandString = new DevExpress.XtraBars.BarButtonItem();
             this.mMeters = new DevExpress.XtraBars.BarSubItem();
             this.iSignalPresent = new DevExpress.XtraBars.BarButtonItem();
@@ -709,6 +710,7 @@ namespace IXRATOR
             this.iGpioSelect,
             this.iGpioLogicOutput,
             this.iCP8000,
+            this.iCPE8000,
             this.iCommandString,
             this.mMeters,
             this.iSignalPresent,
@@ -768,7 +770,7 @@ namespace IXRATOR
             this.iConnect,
             this.iDisconnect});
             this.barManager.MainMenu = this.menuBar;
-            this.barManager.MaxItemId = 363;
+            this.barManager.MaxItemId = 364;
             this.barManager.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.repositoryItemComboBox1,
             this.repositoryItemFontEdit1,

@@ -89,6 +89,7 @@ namespace RENRITIA.JALLAZO
             new DevExpress.XtraBars.LinkPersistInfo(this.iGpioSelect), 
             new DevExpress.XtraBars.LinkPersistInfo(this.iGpioLogicOutput), 
             new DevExpress.XtraBars.LinkPersistInfo(this.iCP8000), 
+            new DevExpress.XtraBars.LinkPersistInfo(this.iCPE8000), 
             new DevExpress.XtraBars.LinkPersistInfo(this.iCalendar), 
 			new DevExpress.XtraBars.LinkPersistInfo(this.iCommandString) });
 			this.mControls.Name = "mControls";
@@ -182,6 +183,14 @@ namespace RENRITIA.JALLAZO
 			this.iCP8000.Id = 331;
 			this.iCP8000.Name = "iCP8000";
 			this.iCP8000.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.iCP8000_ItemClick);
+			// 
+			// iCPE8000
+			// 
+			this.iCPE8000.Caption = "CPE8000";
+			this.iCPE8000.CategoryGuid = new System.Guid("89b55a6e-de82-4124-92d5-2f70937ec63c");
+			this.iCPE8000.Id = 376;
+			this.iCPE8000.Name = "iCPE8000";
+			this.iCPE8000.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.iCPE8000_ItemClick);
 			// 
 			// iCalendar
 			// 

@@ -141,6 +141,7 @@ namespace RENRITIA.JALLAZO
             iGpioSelect.Enabled = bDesignMode;
             iGpioLogicOutput.Enabled = bDesignMode;
             iCP8000.Enabled = bDesignMode;
+            iCPE8000.Enabled = bDesignMode;
 
             iSignalPresent.Enabled = bDesignMode;
             iPeak.Enabled = bDesignMode;

@@ -536,6 +536,7 @@ namespace RENRITIA.JALLAZO
         private DevExpress.XtraBars.BarButtonItem iDanteIn;
         private DevExpress.XtraBars.BarButtonItem iDanteOut;
         private DevExpress.XtraBars.BarButtonItem iCP8000;
+        private DevExpress.XtraBars.BarButtonItem iCPE8000;
         private DevExpress.XtraBars.BarButtonItem iRoomCombiner;
         public DevExpress.XtraBars.BarButtonItem iSignalPathIdentifier;
         public DevExpress.XtraBars.BarSubItem mnuPersistentSignalPathIdentifier;

@@ -159,6 +159,7 @@ namespace RENRITIA.JALLAZO
             iGpioSelect = new DevExpress.XtraBars.BarButtonItem();
             iGpioLogicOutput = new DevExpress.XtraBars.BarButtonItem();
             iCP8000 = new DevExpress.XtraBars.BarButtonItem();
+            iCPE8000 = new DevExpress.XtraBars.BarButtonItem();
             iCalendar = new DevExpress.XtraBars.BarButtonItem();
             iCommandString = new DevExpress.XtraBars.BarButtonItem();
             mMeters = new DevExpress.XtraBars.BarSubItem();
@@ -586,7 +587,7 @@ namespace RENRITIA.JALLAZO
                 iHighShelf, iLowShelf, iAllPass, mCrossovers, i2Way24, i2Way48, i3Way24, i3Way48, i4Way24, i4Way48,
                 mDynamics, iLeveler, iCompLimiter, iDucker, iNoiseGate, iANC, iAgc, mRouters, iRouter, iSourceSelection,
                 mDelays, iDelay5, iDelay10, iDelay50, iDelay100, iDelay500, iDelay1000, iDelay2000, mControls, iLevel,
-                iLevelIncDec, iInvert, iMute, iLogicGate, iLogicDelay, iPresetBtn, iGpioVolume, iGpioSelect, iGpioLogicOutput, iCP8000,
+                iLevelIncDec, iInvert, iMute, iLogicGate, iLogicDelay, iPresetBtn, iGpioVolume, iGpioSelect, iGpioLogicOutput, iCP8000, iCPE8000,
                 iCommandString, mMeters, iSignalPresent, iPeak, iRMS, iLogicMeter, mGenerators, iTone, iPink, iWhite,
                 iFont, iFontSize, iBold, iItalic, iUnderline, iLeft, iCenter, iRight, iBackgroundColor, iForeColor,
                 iTextColor, iBorderColor, mPreset, iPresetManager, iUpgradeManager, iOpenDesign, iGetDeviceInfo, iSetDeviceName, iSetInternalIP, pSetSerialPort,
@@ -595,7 +596,7 @@ namespace RENRITIA.JALLAZO
                 iSignalPathNormalMode, iSignalPathLockedMode, iSignalPathOff, mSpeciality, iPassThroughIn, iPassThroughOut, iConnect, iDisconnect, menuitemDanteConfig, mAmplifier,
                 iDSeriesLake, iAudioPlayer, iAudioRecorder, iCalendar});
             barManager.MainMenu = menuBar;
-            barManager.MaxItemId = 376;
+            barManager.MaxItemId = 377;
             barManager.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
                 repositoryItemComboBox1,
                 repositoryItemFontEdit1,
