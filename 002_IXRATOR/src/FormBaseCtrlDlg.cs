@@ -107,6 +107,20 @@ namespace IXRATOR
             base.OnMinimumSizeChanged(e);
         }
 
+        /// <summary>
+        /// Shown small in the view (CEmbedFormManager), the dialog gives its module its place on the
+        /// sheet, which the design keeps; back in a window of its own or closed, the module has none.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Module == null)
+                return;
+            Module.HasEmbedForm = Parent != null;
+            if (Parent != null)
+                Module.PointFOnView = Module.View.ConvertViewToDoc(Location);
+        }
+
         protected override void WndProc(ref Message m)
         {
             // WM_SYSCOMMAND / SC_MINIMIZE: an embedded dialog hides and tells its listeners.

@@ -244,6 +244,53 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Activate(before);
         }
 
+        static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// A noise gate's dialog, opened by a double click and minimised, shows small on the sheet; its
+        /// right click opens Restore/Close; the saved design opens with it there, and Restore brings
+        /// back the full dialog.
+        /// </summary>
+        [Fact]
+        public void MinimisedNoiseGateDialogStaysOnTheSheet()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            Invoke(main, "iNew_ItemClick", null, null);
+            ControlDesignView view = main.ActiveDesignView;
+            CModule gate = new CModule(EnumModuleType.Dynamic_Noise_Gate);
+            Assert.True(view.AddModule(gate, new PointF(100, 100)));
+            view.DoDoubleClick(new CInputEventArgs(), gate.Node);
+            FormBaseCtrlDlg dialog = gate.ControlDlg;
+            Size full = dialog.Size;
+            Invoke(dialog, "WndProc", Message.Create(dialog.Handle, 0x112, (IntPtr)0xF020, IntPtr.Zero));   // the minimise button
+            Assert.Same(view, dialog.Parent);
+            Assert.True(dialog.Visible && dialog.Width < full.Width && gate.HasEmbedForm);
+
+            using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))
+                Open(SaveToFile(view));
+            ControlDesignView opened = Main().ActiveDesignView;
+            CModule openedGate = opened.FindModule(EnumModuleType.Dynamic_Noise_Gate)[0];
+            Assert.Same(opened, openedGate.ControlDlg.Parent);
+            Assert.Equal(gate.PointFOnView, openedGate.PointFOnView);
+
+            DevExpress.XtraBars.PopupMenu popup = Data.Field<DevExpress.XtraBars.PopupMenu>(main, "popupMiniWindow");
+            bool shown = false;
+            popup.Popup += (s, e) => shown = true;
+            Invoke(openedGate.ControlDlg, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            popup.HidePopup();
+            Assert.True(shown);
+            Data.Field<DevExpress.XtraBars.BarButtonItem>(main, "iMiniRestore").PerformClick();
+            Assert.True(openedGate.ControlDlg.TopLevel && openedGate.ControlDlg.Visible && !openedGate.HasEmbedForm);
+            Assert.Equal(full, openedGate.ControlDlg.Size);
+            openedGate.ControlDlg.Close();
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
         /// <summary>
         /// The signal path of the selected level-to-mute link stops at the muted channel, and goes
         /// on to the delay once the channel is unmuted and the path traced again.

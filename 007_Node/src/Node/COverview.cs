@@ -10,7 +10,12 @@ namespace Node {
     void NormalizeForm();
   }
 
-  /// <summary>Keeps the tool forms embedded in a view and shows them minimized or at full size.</summary>
+  /// <summary>
+  /// Keeps the tool forms of a view. A form minimized by its user, or placed by a loaded design,
+  /// shows small inside the view at its place on the document and follows scrolling and zoom; a
+  /// right click on it opens MenuManager's popup (Restore, Close). Restore brings it back to full
+  /// size in a window of its own.
+  /// </summary>
   public class CEmbedFormManager {
     /// <summary>Where on the view a form was minimized.</summary>
     public class CMinimumEventArgs : EventArgs {
@@ -20,7 +25,16 @@ namespace Node {
 
     private CView myView;
     private List<IEmbedForm> myForms = new List<IEmbedForm>();
-    public CEmbedFormManager(CView view) { myView = view; }
+    // The document point of each form shown in the view, and the border it has in a window.
+    private Dictionary<Form, PointF> myPlaces = new Dictionary<Form, PointF>();
+    private Dictionary<Form, FormBorderStyle> myBorders = new Dictionary<Form, FormBorderStyle>();
+    public CEmbedFormManager(CView view) {
+      myView = view;
+      view.PropertyChanged += delegate(object sender, System.ComponentModel.PropertyChangedEventArgs e) {
+        if (e.PropertyName == "DocPosition" || e.PropertyName == "DocScale")
+          foreach (KeyValuePair<Form, PointF> place in myPlaces) place.Key.Location = myView.ConvertDocToView(place.Value);
+      };
+    }
     public CView View { get { return myView; } }
     public CMenuManagerBase MenuManager { get; set; }
     public int Count { get { return myForms.Count; } }
@@ -29,7 +43,10 @@ namespace Node {
       if (form == null || myForms.Contains(form)) return;
       myForms.Add(form);
       Form f = form as Form;
-      if (f != null) f.FormClosed += delegate { myForms.Remove(form); };
+      if (f == null) return;
+      f.MinimumSizeChanged += OnFormMinimized;
+      HookRightClick(f);
+      f.FormClosed += delegate { myForms.Remove(form); myPlaces.Remove(f); myBorders.Remove(f); };
     }
     /// <summary>Shows the form again where it was.</summary>
     public void EnVisibleEmbedForm(Form form) {
@@ -42,6 +59,14 @@ namespace Node {
       IEmbedForm ef = form as IEmbedForm;
       if (ef == null) return;
       AddEmbedForm(ef);
+      if (myPlaces.Remove(form)) {
+        Point screen = form.Parent.PointToScreen(form.Location);
+        form.Visible = false;
+        myView.Controls.Remove(form);
+        form.TopLevel = true;
+        form.FormBorderStyle = myBorders[form];
+        form.Location = screen;
+      }
       ef.NormalizeForm();
       EnVisibleEmbedForm(form);
     }
@@ -50,6 +75,37 @@ namespace Node {
       if (ef == null) return;
       AddEmbedForm(ef);
       ef.MinimizeForm();
+    }
+
+    /// <summary>
+    /// The form was minimized: it is shown small in the view, at the point the event names (a
+    /// loaded design) or else where its window was.
+    /// </summary>
+    private void OnFormMinimized(object sender, EventArgs e) {
+      Form form = (Form)sender;
+      if (myPlaces.ContainsKey(form)) return;
+      CMinimumEventArgs at = e as CMinimumEventArgs;
+      PointF place = at != null ? new PointF(at.X, at.Y) : myView.ConvertViewToDoc(myView.PointToClient(form.Location));
+      myBorders[form] = form.FormBorderStyle;
+      myPlaces[form] = place;
+      form.Visible = false;
+      form.TopLevel = false;
+      form.FormBorderStyle = FormBorderStyle.None;
+      form.Location = myView.ConvertDocToView(place);
+      myView.Controls.Add(form);
+      MinimizeForm(form);
+      EnVisibleEmbedForm(form);
+    }
+
+    private void HookRightClick(Control control) {
+      control.MouseUp += OnEmbeddedMouseUp;
+      foreach (Control child in control.Controls) HookRightClick(child);
+    }
+    private void OnEmbeddedMouseUp(object sender, MouseEventArgs e) {
+      Control control = (Control)sender;
+      Form form = control.FindForm();
+      if (e.Button == MouseButtons.Right && MenuManager != null && form != null && myPlaces.ContainsKey(form))
+        MenuManager.ShowPopup(myView, form, control, e.Location);
     }
   }
 
