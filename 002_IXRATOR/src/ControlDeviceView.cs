@@ -10,7 +10,8 @@ namespace IXRATOR
 {
     /// <summary>
     /// The network map: one device box per device the network service sees, laid out in rows.
-    /// A double click on a box opens that device's design (CDeviceNode).
+    /// A double click on a box opens that device's design (CDeviceNode); a right click opens the
+    /// box's menu, or the map's own menu on the background.
     /// </summary>
     public class ControlDeviceView : ControlDrawView
     {
@@ -66,6 +67,17 @@ namespace IXRATOR
                     break;
             }
             Invalidate();
+        }
+
+        public override void DoContextClick(CInputEventArgs evt, CObject obj)
+        {
+            base.DoContextClick(evt, obj);
+            Point screenPoint = PointToScreen(evt.ViewPoint);
+            CDeviceNode deviceNode = obj != null ? obj.TopLevelObject as CDeviceNode : null;
+            if (deviceNode != null)
+                FormMain.Instance.ShowDeviceNodePopup(deviceNode, screenPoint);
+            else if (obj == null)
+                FormMain.Instance.popupDeviceBackground.ShowPopup(screenPoint);
         }
     }
 }
