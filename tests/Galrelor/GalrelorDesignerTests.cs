@@ -291,6 +291,53 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Activate(before);
         }
 
+        static bool Shows(DevExpress.XtraBars.PopupMenu popup, Action action)
+        {
+            bool shown = false;
+            EventHandler opened = (s, e) => shown = true;
+            popup.Popup += opened;
+            action();
+            popup.Popup -= opened;
+            popup.HidePopup();
+            return shown;
+        }
+
+        static void RightClick(Control control, Point at)
+        {
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+            Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+        }
+
+        /// <summary>A right click on a device box of the network map opens the device's menu; on the background, the map's menu.</summary>
+        [Fact]
+        public void NetworkMapRightClickOpensItsPopups()
+        {
+            FormMain main = Main();
+            main.DevicesView.OnDeviceChanged(new DeviceChangedArgs { ChangedType = EnumChangedType.DeviceAdded, DeviceRec = new CDeviceRec { DeviceID = "map-test" } });
+            CObject box = main.DevicesView.Document.DefaultLayer.Last();
+            Point onBox = main.DevicesView.ConvertDocToView(box.Center);
+            Assert.True(Shows(main.popupDeviceNode, () => RightClick(main.DevicesView, onBox)));
+            Assert.Equal("map-test", main.popupDeviceNode.ItemLinks[0].Item.Tag);
+            Assert.True(Shows(main.popupDeviceBackground, () => RightClick(main.DevicesView, new Point(onBox.X, onBox.Y + 200))));
+            main.DevicesView.OnDeviceChanged(new DeviceChangedArgs { ChangedType = EnumChangedType.DeviceRemoved, DeviceRec = new CDeviceRec { DeviceID = "map-test" } });
+        }
+
+        /// <summary>Insert ▸ Controls ▸ CPE8000, then a click on the sheet, places a CPE8000 wall panel.</summary>
+        [Fact]
+        public void CPE8000InsertedFromTheMenuIsPlaced()
+        {
+            ControlDesignView view = Main().ActiveDesignView;
+            DevExpress.XtraBars.BarButtonItem item = Data.Field<DevExpress.XtraBars.BarButtonItem>(s_Main, "iCPE8000");
+            Assert.Contains(Data.Field<DevExpress.XtraBars.BarSubItem>(s_Main, "mControls").ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>(), l => l.Item == item);
+            int placed = view.FindModule(EnumModuleType.CPE8000).Length;
+            using (Timer ok = Tests.Online.Online.PressOnDialogs("OK"))
+            {
+                item.PerformClick();
+                Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 300, 0));
+            }
+            Assert.Equal(placed + 1, view.FindModule(EnumModuleType.CPE8000).Length);
+        }
+
         /// <summary>
         /// The signal path of the selected level-to-mute link stops at the muted channel, and goes
         /// on to the delay once the channel is unmuted and the path traced again.
