@@ -210,6 +210,49 @@ namespace Tests.Jallazo
             Assert.Equal(-12.5m, GetItem(Get(view.FindModule(EnumModuleType.Control_Level)[0].CoreData, "Level_dB"), 0));
         }
 
+        static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, Any).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// A noise gate's dialog, minimised, shows small on the sheet; the saved design opens with it
+        /// there, its right click opens Restore/Close, and Restore brings back the full dialog.
+        /// </summary>
+        [Fact]
+        public void MinimisedNoiseGateDialogOpensOnTheSheetAgain()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule gate = Insert(view, EnumModuleType.Dynamic_Noise_Gate, 100);
+            view.DoDoubleClick(new CInputEventArgs(), gate.Node);
+            Size full = gate.ControlDlg.Size;
+            Invoke(gate.ControlDlg, "WndProc", Message.Create(gate.ControlDlg.Handle, 0x112, (IntPtr)0xF020, IntPtr.Zero));   // the minimise button
+            Assert.Same(view, gate.ControlDlg.Parent);
+
+            Call("OpenDesignFile", Save(view, "embedded.dmd"));
+            CModule opened = form.ActiveDesignView.FindModule(EnumModuleType.Dynamic_Noise_Gate)[0];
+            Assert.Same(form.ActiveDesignView, opened.ControlDlg.Parent);
+            Invoke(opened.ControlDlg, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            ((DevExpress.XtraBars.PopupMenu)Get(form, "popupMiniWindow")).HidePopup();
+            ((DevExpress.XtraBars.BarButtonItem)Get(form, "iMiniRestore")).PerformClick();
+            Assert.True(opened.ControlDlg.TopLevel && opened.ControlDlg.Visible && !opened.HasEmbedForm);
+            Assert.Equal(full, opened.ControlDlg.Size);
+        }
+
+        /// <summary>Insert ▸ Controls ▸ CPE8000, then a click on the sheet, places a CPE8000 wall panel.</summary>
+        [Fact]
+        public void CPE8000InsertedFromTheMenuIsPlaced()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            DevExpress.XtraBars.BarButtonItem item = (DevExpress.XtraBars.BarButtonItem)Get(form, "iCPE8000");
+            Assert.Contains(((DevExpress.XtraBars.BarSubItem)Get(form, "mControls")).ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>(), l => l.Item == item);
+            item.PerformClick();
+            Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0));
+            Assert.Single(view.FindModule(EnumModuleType.CPE8000));
+        }
+
         /// <summary>
         /// A click on the Module Library's Input Output caption opens the group with its items drawn,
         /// and USB Input pressed there and dropped on a new sheet places a USB Input module with the
