@@ -266,8 +266,10 @@ namespace Tests.Galrelor
             view.DoDoubleClick(new CInputEventArgs(), gate.Node);
             FormBaseCtrlDlg dialog = gate.ControlDlg;
             Size full = dialog.Size;
+            dialog.Location = view.PointToScreen(new Point(200, 250));
             Invoke(dialog, "WndProc", Message.Create(dialog.Handle, 0x112, (IntPtr)0xF020, IntPtr.Zero));   // the minimise button
             Assert.Same(view, dialog.Parent);
+            Assert.Equal(new Point(200, 250), dialog.Location);
             Assert.True(dialog.Visible && dialog.Width < full.Width && gate.HasEmbedForm);
 
             using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))

@@ -64,6 +64,10 @@ namespace Node {
         form.Visible = false;
         myView.Controls.Remove(form);
         form.TopLevel = true;
+        // Mono leaves the window of a form taken out of a control under its hidden parking
+        // window; ShowInTaskbar makes the window again, at the top level.
+        form.ShowInTaskbar = !form.ShowInTaskbar;
+        form.ShowInTaskbar = !form.ShowInTaskbar;
         form.FormBorderStyle = myBorders[form];
         form.Location = screen;
       }
