@@ -244,6 +244,102 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Activate(before);
         }
 
+        static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// A noise gate's dialog, opened by a double click and minimised, shows small on the sheet; its
+        /// right click opens Restore/Close; the saved design opens with it there, and Restore brings
+        /// back the full dialog.
+        /// </summary>
+        [Fact]
+        public void MinimisedNoiseGateDialogStaysOnTheSheet()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            Invoke(main, "iNew_ItemClick", null, null);
+            ControlDesignView view = main.ActiveDesignView;
+            CModule gate = new CModule(EnumModuleType.Dynamic_Noise_Gate);
+            Assert.True(view.AddModule(gate, new PointF(100, 100)));
+            view.DoDoubleClick(new CInputEventArgs(), gate.Node);
+            FormBaseCtrlDlg dialog = gate.ControlDlg;
+            Size full = dialog.Size;
+            dialog.Location = view.PointToScreen(new Point(200, 250));
+            Invoke(dialog, "WndProc", Message.Create(dialog.Handle, 0x112, (IntPtr)0xF020, IntPtr.Zero));   // the minimise button
+            Assert.Same(view, dialog.Parent);
+            Assert.Equal(new Point(200, 250), dialog.Location);
+            Assert.True(dialog.Visible && dialog.Width < full.Width && gate.HasEmbedForm);
+
+            using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))
+                Open(SaveToFile(view));
+            ControlDesignView opened = Main().ActiveDesignView;
+            CModule openedGate = opened.FindModule(EnumModuleType.Dynamic_Noise_Gate)[0];
+            Assert.Same(opened, openedGate.ControlDlg.Parent);
+            Assert.Equal(gate.PointFOnView, openedGate.PointFOnView);
+
+            DevExpress.XtraBars.PopupMenu popup = Data.Field<DevExpress.XtraBars.PopupMenu>(main, "popupMiniWindow");
+            bool shown = false;
+            popup.Popup += (s, e) => shown = true;
+            Invoke(openedGate.ControlDlg, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            popup.HidePopup();
+            Assert.True(shown);
+            Data.Field<DevExpress.XtraBars.BarButtonItem>(main, "iMiniRestore").PerformClick();
+            Assert.True(openedGate.ControlDlg.TopLevel && openedGate.ControlDlg.Visible && !openedGate.HasEmbedForm);
+            Assert.Equal(full, openedGate.ControlDlg.Size);
+            openedGate.ControlDlg.Close();
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
+        static bool Shows(DevExpress.XtraBars.PopupMenu popup, Action action)
+        {
+            bool shown = false;
+            EventHandler opened = (s, e) => shown = true;
+            popup.Popup += opened;
+            action();
+            popup.Popup -= opened;
+            popup.HidePopup();
+            return shown;
+        }
+
+        static void RightClick(Control control, Point at)
+        {
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+            Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+        }
+
+        /// <summary>A right click on a device box of the network map opens the device's menu; on the background, the map's menu.</summary>
+        [Fact]
+        public void NetworkMapRightClickOpensItsPopups()
+        {
+            FormMain main = Main();
+            main.DevicesView.OnDeviceChanged(new DeviceChangedArgs { ChangedType = EnumChangedType.DeviceAdded, DeviceRec = new CDeviceRec { DeviceID = "map-test" } });
+            CObject box = main.DevicesView.Document.DefaultLayer.Last();
+            Point onBox = main.DevicesView.ConvertDocToView(box.Center);
+            Assert.True(Shows(main.popupDeviceNode, () => RightClick(main.DevicesView, onBox)));
+            Assert.Equal("map-test", main.popupDeviceNode.ItemLinks[0].Item.Tag);
+            Assert.True(Shows(main.popupDeviceBackground, () => RightClick(main.DevicesView, new Point(onBox.X, onBox.Y + 200))));
+            main.DevicesView.OnDeviceChanged(new DeviceChangedArgs { ChangedType = EnumChangedType.DeviceRemoved, DeviceRec = new CDeviceRec { DeviceID = "map-test" } });
+        }
+
+        /// <summary>Insert ▸ Controls ▸ CPE8000, then a click on the sheet, places a CPE8000 wall panel.</summary>
+        [Fact]
+        public void CPE8000InsertedFromTheMenuIsPlaced()
+        {
+            ControlDesignView view = Main().ActiveDesignView;
+            DevExpress.XtraBars.BarButtonItem item = Data.Field<DevExpress.XtraBars.BarButtonItem>(s_Main, "iCPE8000");
+            Assert.Contains(Data.Field<DevExpress.XtraBars.BarSubItem>(s_Main, "mControls").ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>(), l => l.Item == item);
+            int placed = view.FindModule(EnumModuleType.CPE8000).Length;
+            using (Timer ok = Tests.Online.Online.PressOnDialogs("OK"))
+            {
+                item.PerformClick();
+                Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 300, 0));
+            }
+            Assert.Equal(placed + 1, view.FindModule(EnumModuleType.CPE8000).Length);
+        }
+
         /// <summary>
         /// The signal path of the selected level-to-mute link stops at the muted channel, and goes
         /// on to the delay once the channel is unmuted and the path traced again.
