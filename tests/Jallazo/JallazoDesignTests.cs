@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -38,7 +37,7 @@ namespace Tests.Jallazo
             answerer.Start();
             form.Show();
             // The window asks for the designer 1 s after it loads; the test starts once that is answered.
-            PumpUntil(() => form.ActiveDesignView != null && designerChosen);
+            Tests.Online.Online.PumpUntil(() => form.ActiveDesignView != null && designerChosen, 15000);
         }
 
         public void Dispose()
@@ -63,17 +62,6 @@ namespace Tests.Jallazo
             Control button = controls.FirstOrDefault(c => c is ButtonBase && new[] { "JALLAZO", "Yes", "OK" }.Contains(c.Text.Replace("&", "")));
             if (button != null && button.Text == "JALLAZO") designerChosen = true;
             if (button is IButtonControl) ((IButtonControl)button).PerformClick();
-        }
-
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
         }
 
         void Call(string method, params object[] args)
@@ -211,6 +199,49 @@ namespace Tests.Jallazo
             Assert.Equal(-12.5m, GetItem(Get(view.FindModule(EnumModuleType.Control_Level)[0].CoreData, "Level_dB"), 0));
         }
 
+        static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, Any).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// A noise gate's dialog, minimised, shows small on the sheet; the saved design opens with it
+        /// there, its right click opens Restore/Close, and Restore brings back the full dialog.
+        /// </summary>
+        [Fact]
+        public void MinimisedNoiseGateDialogOpensOnTheSheetAgain()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule gate = Insert(view, EnumModuleType.Dynamic_Noise_Gate, 100);
+            view.DoDoubleClick(new CInputEventArgs(), gate.Node);
+            Size full = gate.ControlDlg.Size;
+            Invoke(gate.ControlDlg, "WndProc", Message.Create(gate.ControlDlg.Handle, 0x112, (IntPtr)0xF020, IntPtr.Zero));   // the minimise button
+            Assert.Same(view, gate.ControlDlg.Parent);
+
+            Call("OpenDesignFile", Save(view, "embedded.dmd"));
+            CModule opened = form.ActiveDesignView.FindModule(EnumModuleType.Dynamic_Noise_Gate)[0];
+            Assert.Same(form.ActiveDesignView, opened.ControlDlg.Parent);
+            Invoke(opened.ControlDlg, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            ((DevExpress.XtraBars.PopupMenu)Get(form, "popupMiniWindow")).HidePopup();
+            ((DevExpress.XtraBars.BarButtonItem)Get(form, "iMiniRestore")).PerformClick();
+            Assert.True(opened.ControlDlg.TopLevel && opened.ControlDlg.Visible && !opened.HasEmbedForm);
+            Assert.Equal(full, opened.ControlDlg.Size);
+        }
+
+        /// <summary>Insert ▸ Controls ▸ CPE8000, then a click on the sheet, places a CPE8000 wall panel.</summary>
+        [Fact]
+        public void CPE8000InsertedFromTheMenuIsPlaced()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            DevExpress.XtraBars.BarButtonItem item = (DevExpress.XtraBars.BarButtonItem)Get(form, "iCPE8000");
+            Assert.Contains(((DevExpress.XtraBars.BarSubItem)Get(form, "mControls")).ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>(), l => l.Item == item);
+            item.PerformClick();
+            Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0));
+            Assert.Single(view.FindModule(EnumModuleType.CPE8000));
+        }
+
         /// <summary>
         /// A click on the Module Library's Input Output caption opens the group with its items drawn,
         /// and USB Input pressed there and dropped on a new sheet places a USB Input module with the
@@ -225,7 +256,7 @@ namespace Tests.Jallazo
             Assert.Equal("Input Output", library.CalcHitInfo(new Point(20, 10)).Group.Caption);
             MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", Any);
             mouseDown.Invoke(library, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0) });
-            PumpUntil(() => ((Control)Get(form, "ioGrid")).Visible);
+            Tests.Online.Online.PumpUntil(() => ((Control)Get(form, "ioGrid")).Visible, 15000);
 
             var items = (DevExpress.XtraGrid.Views.WinExplorer.WinExplorerView)Get(form, "ioView");
             Control tiles = items.GridControl.Controls[0];

@@ -167,7 +167,6 @@ namespace Node {
     public bool AllowDelete { get { return myAllowDelete; } set { myAllowDelete = value; } }
     public bool AllowInsert { get { return myAllowInsert; } set { myAllowInsert = value; } }
     public bool AllowLink { get { return myAllowLink; } set { myAllowLink = value; } }
-    public bool AllowRelink { get { return myAllowRelink; } set { myAllowRelink = value; } }
     public bool AllowEdit { get { return myAllowEdit; } set { myAllowEdit = value; } }
     public bool AllowResize { get { return myAllowResize; } set { myAllowResize = value; } }
     public bool AllowSelect { get { return myAllowSelect; } set { myAllowSelect = value; } }
@@ -537,7 +536,7 @@ namespace Node {
     #endregion
 
     #region Editing: move, copy, delete, links, undo
-    public void StartTransaction() { if (myDocument != null) myDocument.StartTransaction(); }
+    public bool StartTransaction() { if (myDocument == null) return false; myDocument.StartTransaction(); return true; }
     public bool FinishTransaction(string name) { return myDocument != null && myDocument.FinishTransaction(name); }
     public void AbortTransaction() { if (myDocument != null) myDocument.AbortTransaction(); }
     public bool CanUndo() { return myDocument != null && myDocument.CanUndo(); }

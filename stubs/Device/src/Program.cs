@@ -1,14 +1,14 @@
 // stubs/Device: a stand-in for one GALRELOR (DM8000, dialect A) or JALLAZO (DM8500, dialect B) matrix
 // device, a host this machine lacks, on loopback only; it also answers the upgrade tool (dialect C), to
 // which it can play a CPE8000 wall panel instead.
-// It keeps what it is sent and answers from that. Frame layouts: shared/gaps/protocol.md.
+// It keeps what it is sent and answers from that. Frame layouts: Frames.cs.
 //
 //   mono Device.exe --model galrelor|jallazo|cpe8000 [--pc 127.0.0.1] [--udp-port N] [--tcp-port N]
 //        [--upgrade-udp-port N] [--upgrade-tcp-port N] [--name S] [--id S] [--sn S] [--firmware a.b.c.d]
 //        [--rs232-mask N] [--gpio-in-mask N] [--dsp-mask N]
 //
 // Lines on standard input: "attr <module type> <instance> <attribute> <hex value>" pushes a change made
-// on the device, "recall <preset ID>" a preset recalled on the device, "key <n>" a key pressed on the
+// on the device, "recall <preset ID>" a preset recalled on the device, "status <n>" sends DEVICE_STATUS n, "key <n>" a key pressed on the
 // CPE8000 panel, "hang" stops all its traffic, "quit" ends it.
 using System;
 using System.Collections.Generic;
@@ -88,6 +88,8 @@ namespace Device
                     }
                     else if (words[0] == "recall" && words.Length == 2)
                         designer.PushRecall(short.Parse(words[1]));
+                    else if (words[0] == "status" && words.Length == 2) // DEVICE_STATUS: 0 no firmware, 1 ok, 2 hardware error
+                        designer.PushStatus(byte.Parse(words[1]));
                     else if (words[0] == "key" && words.Length == 2)
                         upgrade.PressKey(byte.Parse(words[1]));
                     else if (words[0] == "hang")
