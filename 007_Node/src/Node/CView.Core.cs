@@ -775,7 +775,7 @@ namespace Node {
       }
       if (!CanMoveObjects() || Selection.IsEmpty) return;
       StartTransaction();
-      MoveSelection(Selection, off, true, true);
+      MoveSelection(Selection, off, false, true);
       FinishTransaction("Move Selection");
       RaiseSelectionMoved();
     }
