@@ -402,6 +402,7 @@ namespace IXRATOR
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(DesignView_SelectionChangedEvent);
 			diagram.DesignView.SelectionDeleted += new EventHandler(this.DesignView_SelectionDeleted);
             diagram.DesignView.SelectionFinished += new EventHandler(DesignView_SelectionFinished);
+            diagram.DesignView.ClipboardCopied += delegate { UpdatePasteMenu(); };
             diagram.DesignView.FileDragDropped += new CFileDragDroppedHandler(DesignView_FileDragDropped);
             // Set after the skin, style and handlers are applied, so the setup itself does not
             // count as an unsaved change.
@@ -470,6 +471,7 @@ namespace IXRATOR
 			diagram.DesignView.SelectionChangedEvent += new EventHandler(this.DesignView_SelectionChangedEvent);
 			diagram.DesignView.SelectionDeleted += new EventHandler(this.DesignView_SelectionDeleted);
 			diagram.DesignView.SelectionFinished += new EventHandler(this.DesignView_SelectionFinished);
+            diagram.DesignView.ClipboardCopied += delegate { UpdatePasteMenu(); };
             diagram.DesignView.IsDocumentChanged = false;
             diagram.DesignView.EmbedFormManager.MenuManager = this.m_MemuManager;
 

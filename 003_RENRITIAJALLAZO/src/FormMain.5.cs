@@ -205,6 +205,7 @@ namespace RENRITIA.JALLAZO
             ((Node.CView)newDesign.DesignView).SelectionChangedEvent += new EventHandler(DesignView_SelectionChangedEvent);
             ((Node.CView)newDesign.DesignView).SelectionDeleted += new EventHandler(DesignView_SelectionDeleted);
             ((Node.CView)newDesign.DesignView).SelectionFinished += new EventHandler(DesignView_SelectionFinished);
+            ((Node.CView)newDesign.DesignView).ClipboardCopied += delegate { UpdatePasteMenu(); };
             ((Node.CView)newDesign.DesignView).FileDragDropped += new CFileDragDroppedHandler(DesignView_FileDragDropped);
             ((Node.CView)newDesign.DesignView).IsDocumentChanged = false;
 
@@ -269,6 +270,7 @@ namespace RENRITIA.JALLAZO
             ((Node.CView)newDesign.DesignView).SelectionChangedEvent += new System.EventHandler(DesignView_SelectionChangedEvent);
             ((Node.CView)newDesign.DesignView).SelectionDeleted += new System.EventHandler(DesignView_SelectionDeleted);
             ((Node.CView)newDesign.DesignView).SelectionFinished += new System.EventHandler(DesignView_SelectionFinished);
+            ((Node.CView)newDesign.DesignView).ClipboardCopied += delegate { UpdatePasteMenu(); };
             ((Node.CView)newDesign.DesignView).IsDocumentChanged = false;
 
             ((Node.CView)newDesign.DesignView).EmbedFormManager.MenuManager = m_MemuManager;

@@ -322,7 +322,7 @@ namespace Tests.Jallazo
 
         /// <summary>
         /// An EQ band set to 1000 Hz / -3 dB, then Copy and Paste, then Duplicate: each copy's
-        /// property grid shows 1000 Hz / -3 dB.
+        /// property grid shows 1000 Hz / -3 dB. The toolbar's Paste is enabled as soon as Copy has run.
         /// </summary>
         [Fact]
         public void CopiesOfAnEqShowItsValuesInThePropertyGrid()
@@ -333,8 +333,9 @@ namespace Tests.Jallazo
             TypeDescriptor.GetProperties(eq)["Center Frequence (Hz)"].SetValue(eq, 1000m);
             TypeDescriptor.GetProperties(eq)["Filter Gain (dB)"].SetValue(eq, -3m);
             view.Selection.Select(eq.Node);
+            Clipboard.Clear();
             Edit("iCopy");
-            Edit("iPaste");
+            Press("iPaste");
             Edit("iDuplicate");
 
             Assert.Equal(3, view.GetModules().Count);
