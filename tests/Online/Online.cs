@@ -89,9 +89,11 @@ namespace Tests.Online
         {
             if (s_Device != null)
             {
-                // Mono's Kill throws for a process that ended since HasExited was read (the test's own Kill).
+                // Mono's Kill throws (Win32Exception or InvalidOperationException) for a process that ended since
+                // HasExited was read (the test's own Kill).
                 try { if (!s_Device.HasExited) s_Device.Kill(); }
                 catch (System.ComponentModel.Win32Exception) { }
+                catch (InvalidOperationException) { }
                 s_Device.WaitForExit();
             }
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/Device/bin/Debug/net48/Device.exe");
