@@ -393,6 +393,8 @@ namespace DevExpress.XtraEditors
 
         public int ItemCount => Items.Count;
         public int CheckedItemsCount => CheckedIndices.Count;
+        /// <summary>The text an item shows, by its index.</summary>
+        public string GetItemText(int index) { return GetItemText(Items[index]); }
         public new event Controls.ItemCheckEventHandler ItemCheck;
 
         /// <summary>Checks or unchecks an item from code; ItemCheck fires at once.</summary>
