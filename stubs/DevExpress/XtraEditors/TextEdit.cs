@@ -373,7 +373,8 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemLookUpEdit(); }
         protected override Control CreateInnerControl()
         {
-            var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, IntegralHeight = false, FlatStyle = FlatStyle.Flat };
+            // FormattingEnabled: the list raises Format, which shows each row's display member.
+            var combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, IntegralHeight = false, FlatStyle = FlatStyle.Flat, FormattingEnabled = true };
             combo.SelectedIndexChanged += (s, e) =>
             {
                 if (updatingInner) return;
