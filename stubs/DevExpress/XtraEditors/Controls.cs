@@ -142,10 +142,17 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonCollection : CollectionBase
     {
         internal Action Changed;
+        /// <summary>The button the editor starts with, until buttons are added.</summary>
+        internal EditorButton Default;
         public EditorButton this[int index] => (EditorButton)List[index];
-        public int Add(EditorButton button) { return List.Add(button); }
-        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) List.Add(b); }
-        public void Insert(int index, EditorButton button) { List.Insert(index, button); }
+        public int Add(EditorButton button) { DropDefault(); return List.Add(button); }
+        public void AddRange(EditorButton[] buttons) { foreach (var b in buttons) Add(b); }
+        public void Insert(int index, EditorButton button) { DropDefault(); List.Insert(index, button); }
+        void DropDefault()
+        {
+            if (Default != null && List.Contains(Default)) List.Remove(Default);
+            Default = null;
+        }
         public int IndexOf(EditorButton button) { return List.IndexOf(button); }
         protected override void OnInsertComplete(int index, object value) { Changed?.Invoke(); }
         protected override void OnRemoveComplete(int index, object value) { Changed?.Invoke(); }

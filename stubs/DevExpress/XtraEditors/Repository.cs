@@ -164,7 +164,12 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemButtonEdit : RepositoryItemTextEdit
     {
         TextEditStyles textEditStyle;
-        public RepositoryItemButtonEdit() { Buttons.Changed = OnPropertiesChanged; }
+        public RepositoryItemButtonEdit()
+        {
+            Buttons.Changed = OnPropertiesChanged;
+            // A button edit starts with one ellipsis button; the first buttons added replace it.
+            if (GetType() == typeof(RepositoryItemButtonEdit)) Buttons.Default = Buttons[Buttons.Add(new EditorButton())];
+        }
         protected override Type EditorType => typeof(ButtonEdit);
         public EditorButtonCollection Buttons { get; } = new EditorButtonCollection();
         public BorderStyles ButtonsStyle { get; set; }

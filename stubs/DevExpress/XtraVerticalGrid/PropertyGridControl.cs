@@ -11,6 +11,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Design;
 using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
@@ -461,7 +462,13 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public override Type ComponentType => inner.ComponentType;
         public override Type PropertyType => inner.PropertyType;
         public override TypeConverter Converter => new RowConverter(row, inner.Converter);
-        public override object GetEditor(Type editorBaseType) { return row.Properties.RowEdit is RepositoryItemComboBox ? null : inner.GetEditor(editorBaseType); }
+        public override object GetEditor(Type editorBaseType)
+        {
+            if (row.Properties.RowEdit is RepositoryItemComboBox) return null;
+            if (row.Properties.RowEdit?.GetType() == typeof(RepositoryItemButtonEdit) && editorBaseType == typeof(UITypeEditor))
+                return new RowButtonEditor(row, (RepositoryItemButtonEdit)row.Properties.RowEdit);
+            return inner.GetEditor(editorBaseType);
+        }
         static object Target(object component) { return component is PropertyGridControl.RowsView view ? view.target : component; }
         public override bool CanResetValue(object component) { return !IsReadOnly && inner.CanResetValue(Target(component)); }
         public override object GetValue(object component) { return inner.GetValue(Target(component)); }
@@ -482,6 +489,22 @@ namespace DevExpress.XtraVerticalGrid.Rows
                 catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException) { }
             }
             inner.SetValue(Target(component), value);
+        }
+    }
+
+    /// <summary>A button edit row's "..." button: a click raises the editor's ButtonClick for its first button.</summary>
+    class RowButtonEditor : UITypeEditor
+    {
+        readonly BaseRow row;
+        readonly RepositoryItemButtonEdit edit;
+        public RowButtonEditor(BaseRow row, RepositoryItemButtonEdit edit) { this.row = row; this.edit = edit; }
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) { return UITypeEditorEditStyle.Modal; }
+
+        /// <summary>Gives back the value the click's handler left in the property.</summary>
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            if (edit.Buttons.Count > 0) edit.RaiseButtonClick(row.Grid, new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(edit.Buttons[0]));
+            return context?.PropertyDescriptor != null && context.Instance != null ? context.PropertyDescriptor.GetValue(context.Instance) : value;
         }
     }
 

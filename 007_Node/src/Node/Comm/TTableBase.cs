@@ -75,7 +75,7 @@ namespace Node.Comm
     {
         TNone, et1_Null = TNone, TTextBox, et2_Spin,
         et3_Combo, ComboBox = et3_Combo, Combo = et3_Combo, combo = et3_Combo, ComboBoxEdit = et3_Combo, ComboBoxListIndex = et3_Combo,
-        et4_ButtonEdit, et5_MaskEdit, et6_ColorEdit, et7_FontEdit, Seq, Spin_Four
+        et4_ButtonEdit, Seq = et4_ButtonEdit, et5_MaskEdit, et6_ColorEdit, et7_FontEdit, Spin_Four
     }
     public enum MyMaskType { None, RegEx }
     public enum MyAutoCompleteType { Default, Custom }
