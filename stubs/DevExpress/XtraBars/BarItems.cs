@@ -502,8 +502,20 @@ namespace DevExpress.XtraBars
             editor.Width = Width > 0 ? Width : EditWidth;
             editor.EditValue = editValue;
             editor.EditValueChanged += (s, e) => EditValue = editor.EditValue;
-            var host = new ToolStripControlHost(editor) { AutoSize = false, Width = editor.Width, Height = Math.Max(editor.Height, 20) };
+            var host = new EditHost(editor) { AutoSize = false, Width = editor.Width, Height = Math.Max(editor.Height, 20) };
             yield return host;
+        }
+
+        /// <summary>
+        /// Holds the editor at the size it is given: Mono's ToolStrip lays an item out at its preferred size, which
+        /// for a hosted panel is next to nothing. Mono's host also disposes its control when it is finalized; the
+        /// editor is disposed only by code on the window's thread.
+        /// </summary>
+        class EditHost : ToolStripControlHost
+        {
+            public EditHost(Control editor) : base(editor) { }
+            public override Size GetPreferredSize(Size constrainingSize) { return Size; }
+            protected override void Dispose(bool disposing) { if (disposing) base.Dispose(disposing); }
         }
 
         internal override void UpdateToolStripItem(ToolStripItem t, BarItemLink link)
