@@ -146,7 +146,7 @@ namespace Tests.Online
                 // Typed and confirmed at once, before the next device time shown could replace it.
                 setter.BeginInvoke(new Action(() =>
                 {
-                    ((DevExpress.XtraEditors.TimeEdit)Field(setter, "txtNowTime")).EditValue = time;
+                    ((DevExpress.XtraEditors.TimeEdit)Field(setter, "txtNowTime")).MaskBox.Text = "2031/05/06 07:08:09";
                     ((Button)Field(setter, "btnOK")).PerformClick();
                 }));
                 return true;

@@ -182,9 +182,10 @@ namespace DevExpress.XtraEditors
         {
             if (DateTime.TryParseExact(text, Format, CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime t))
             {
-                DateTime old = Time;
+                // A format that holds the date takes the typed date; a time alone keeps the date held.
+                DateTime typed = Format.IndexOfAny(new[] { 'y', 'M', 'd' }) >= 0 ? t : Time.Date + t.TimeOfDay;
                 int start = SelectionStart;
-                SetEditValue(old.Date + t.TimeOfDay, false);
+                SetEditValue(typed, false);
                 SelectionStart = start;
             }
         }
