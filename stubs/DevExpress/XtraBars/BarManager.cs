@@ -120,7 +120,6 @@ namespace DevExpress.XtraBars
         readonly BarManager manager;
         internal BarItems(BarManager manager) { this.manager = manager; }
         public BarItem this[int index] => (BarItem)List[index];
-        public BarItem this[string name] { get { foreach (BarItem i in List) if (i.Name == name) return i; return null; } }
         public int Add(BarItem item) { return List.Contains(item) ? List.IndexOf(item) : List.Add(item); }
         public void AddRange(BarItem[] items) { foreach (var i in items) Add(i); }
         public bool Contains(BarItem item) { return List.Contains(item); }
@@ -353,15 +352,14 @@ namespace DevExpress.XtraBars
         void IDXMenuManager.ShowPopupMenu(DXPopupMenu menu, Control control, Point pos) { menu.ShowPopup(control, pos); }
 
 
-        // Layout: bars (visibility, side, row, column), item visibility and the dock panels of DockManager.
+        // Layout: bars (visibility, side, row, column) and the dock panels of DockManager. Which items show is the
+        // code's (factory mode shows an item that a normal run hides), so the layout keeps no item.
         XElement SaveLayout()
         {
             var root = new XElement("Layout");
             foreach (Bar b in Bars)
                 root.Add(new XElement("Bar", new XAttribute("Name", b.BarName), new XAttribute("Visible", b.Visible),
                     new XAttribute("Dock", b.DockStyle), new XAttribute("Row", b.DockRow), new XAttribute("Col", b.DockCol)));
-            foreach (BarItem i in Items)
-                if (!string.IsNullOrEmpty(i.Name)) root.Add(new XElement("Item", new XAttribute("Name", i.Name), new XAttribute("Visibility", i.Visibility)));
             if (DockManager != null) root.Add(DockManager.SaveLayout());
             return root;
         }
@@ -381,11 +379,6 @@ namespace DevExpress.XtraBars
                 b.DockStyle = (BarDockStyle)Enum.Parse(typeof(BarDockStyle), (string)x.Attribute("Dock"));
                 b.DockRow = (int)x.Attribute("Row");
                 b.DockCol = (int)x.Attribute("Col");
-            }
-            foreach (var x in root.Elements("Item"))
-            {
-                BarItem i = Items[(string)x.Attribute("Name")];
-                if (i != null) i.Visibility = (BarItemVisibility)Enum.Parse(typeof(BarItemVisibility), (string)x.Attribute("Visibility"));
             }
             initCount = was;
             if (DockManager != null && root.Element("Docking") != null) DockManager.RestoreLayout(root.Element("Docking"));
@@ -408,6 +401,8 @@ namespace DevExpress.XtraBars
             using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegistryPath))
             {
                 if (key?.GetValue("BarLayout") is string xml) RestoreLayout(XElement.Parse(xml));
+                // BeforeLoadLayout comes also when nothing was saved: the window keeps its default layout then.
+                else BeforeLoadLayout?.Invoke(this, new LayoutAllowEventArgs(""));
             }
         }
     }
