@@ -1,0 +1,203 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Microsoft.Win32;
+using RENRITIA.JALLAZO;
+using Tests.Online;
+using Xunit;
+
+namespace Tests.Stubs
+{
+    /// <summary>
+    /// The JALLAZO window's jobs that rest on its editors, lists, bars and grids: a Dante module's
+    /// channels ticked in its parameters dialog, the GPIO volume's module list, the command string's
+    /// sequence row, the zoom box on the bar, the default and factory layouts, the preset manager's
+    /// module rows, and the window's editors left to the finalizer.
+    /// </summary>
+    public class EditorJobsTests : IDisposable
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        readonly Timer answerer = Online.Online.PressOnDialogs("JALLAZO");
+        FormMain form;
+
+        public void Dispose()
+        {
+            answerer.Dispose();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                f.Dispose();
+            form?.Dispose();
+        }
+
+        static object Field(object owner, string name)
+        {
+            Type type = owner.GetType();
+            while (type.GetField(name, Any) == null)
+                type = type.BaseType;
+            return type.GetField(name, Any).GetValue(owner);
+        }
+
+        ControlDesignView OpenWindow()
+        {
+            form = Online.Online.OpenJallazoWindow();
+            form.Show();
+            // The window asks for the designer once, 1 s after it loads.
+            Online.Online.PumpUntil(() => form.ActiveDesignView != null && !((Timer)Field(form, "_ChooseDesignerTimer")).Enabled, 20000);
+            return form.ActiveDesignView;
+        }
+
+        static CModule Insert(ControlDesignView view, EnumModuleType type, float x)
+        {
+            Assert.True(view.InsertModule(type, CModuleProtoLib.Clone(type).nPara, new PointF(x, 100)));
+            return view.GetModules().Last();
+        }
+
+        [Fact]
+        public void DanteChannelsTickedInItsDialogAreTheInsertedModulesChannels()
+        {
+            ControlDesignView view = OpenWindow();
+            Online.Online.RunModal(() => view.InsertModule(EnumModuleType.Dante_In, null, new PointF(100, 100)), 20000, () =>
+            {
+                FormDanteInPara dialog = Online.Online.Open<FormDanteInPara>();
+                if (dialog == null)
+                    return false;
+                // As clicks tick them: through the list box itself.
+                CheckedListBox channels = (CheckedListBox)Field(dialog, "listBoxChannels");
+                for (int i = 0; i < channels.Items.Count; i++)
+                    channels.SetItemChecked(i, i == 0 || i == 2 || i == 4);
+                return true;
+            }, () => ((Label)Field(Online.Online.Open<FormDanteInPara>(), "labelCount")).Text == "3 Channels selected"
+                && Online.Online.Press(Online.Online.Open<FormDanteInPara>(), "OK"));
+
+            CModule dante = view.FindModule(EnumModuleType.Dante_In).Single();
+            Assert.Equal(new[] { 1, 3, 5 }, ((DataDante)dante.CoreData).ChannelNumbers);
+        }
+
+        [Fact]
+        public void GpioVolumeListsTheLevelModulesByTheirText()
+        {
+            ControlDesignView view = OpenWindow();
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            CModule gpio = Insert(view, EnumModuleType.GPIO_Volume, 300);
+            ((CModuleNode)gpio.Node).ShowControlDlg();
+            ComboBox list = (ComboBox)((Control)Field(gpio.ControlDlg, "lookUpModule")).Controls.OfType<ComboBox>().Single();
+            Assert.Equal(level.Node.Text, list.GetItemText(list.Items[0]));
+        }
+
+        [Fact]
+        public void ConnectionSequenceRowOpensTheSequenceEditor()
+        {
+            ControlDesignView view = OpenWindow();
+            CModule command = Insert(view, EnumModuleType.CommandStringExtend, 0);
+            view.Selection.Select(command.Node);
+            // The connection's rows show for a network destination.
+            TypeDescriptor.GetProperties(command)["Destination"].SetValue(command, DataCommandExtend.EnumDestination.Network);
+            PropertyGrid grid = ((Control)Field(form, "propertyGrid")).Controls.OfType<PropertyGrid>().Single();
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            GridItem row = root.GridItems.Cast<GridItem>().Single(g => g.Label == "Connection Sequence");
+            UITypeEditor editor = (UITypeEditor)row.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+            Assert.Equal(UITypeEditorEditStyle.Modal, editor.GetEditStyle((ITypeDescriptorContext)row));
+            Online.Online.RunModal(() => editor.EditValue((ITypeDescriptorContext)row, (IServiceProvider)row, row.Value), 20000,
+                () => Online.Online.Press(Online.Online.Open<FormCommandExtend_Seq>(), "Cancel"));
+        }
+
+        /// <summary>The item of the window's bar that hosts the zoom box.</summary>
+        ToolStripControlHost ZoomHost()
+        {
+            BarEditItem zoom = form.tComboZoom;
+            Control editor = zoom.GetEditor(zoom.Links[0]);
+            return ((ToolStrip)editor.Parent).Items.OfType<ToolStripControlHost>().Single(h => h.Control == editor);
+        }
+
+        [Fact]
+        public void ZoomBoxOnTheBarKeepsItsWidth()
+        {
+            OpenWindow();
+            ToolStripControlHost host = ZoomHost();
+            Assert.Equal(70, host.Width);
+            Assert.Equal(70, host.Control.Width);
+        }
+
+        [Fact]
+        public void ABarEditorIsNotDisposedByItsHostsFinalizer()
+        {
+            OpenWindow();
+            ToolStripControlHost host = ZoomHost();
+            // What the finalizer thread runs for a host that nothing disposed.
+            System.Threading.Thread finalizer = new System.Threading.Thread(() =>
+                typeof(ToolStripItem).GetMethod("Dispose", Any, null, new[] { typeof(bool) }, null).Invoke(host, new object[] { false }));
+            finalizer.Start();
+            finalizer.Join();
+            Assert.False(host.Control.IsDisposed);
+        }
+
+        /// <summary>Runs the job with no bar layout saved by an earlier run; the one saved before is put back.</summary>
+        static void WithNoSavedLayout(Action job)
+        {
+            object saved = SetSavedLayout(null);
+            AppSettings.OldLayoutStream = null;
+            try
+            {
+                job();
+            }
+            finally
+            {
+                SetSavedLayout(saved);
+            }
+        }
+
+        /// <summary>Puts a saved bar layout (none for null) where the window keeps it, and gives the one that was there.</summary>
+        static object SetSavedLayout(object layout)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(CRegistryHelper.GetVersionSectionName("Layouts")))
+            {
+                object was = key.GetValue("BarLayout");
+                if (layout != null)
+                    key.SetValue("BarLayout", layout);
+                else
+                    key.DeleteValue("BarLayout", false);
+                return was;
+            }
+        }
+
+        [Fact]
+        public void DefaultLayoutIsRestoredInASessionThatStartedWithoutASavedOne()
+        {
+            WithNoSavedLayout(() =>
+            {
+                OpenWindow();
+                Bar format = (Bar)Field(form, "bar1");
+                format.Visible = false;
+                typeof(FormMain).GetMethod("iRestoreDefaultLayout_ItemClick", Any).Invoke(form, new object[] { null, null });
+                Assert.True(format.Visible);
+            });
+        }
+
+        [Fact]
+        public void FactoryModeShowsItsItemWhateverTheLastRunSaved()
+        {
+            WithNoSavedLayout(() =>
+            {
+                OpenWindow();
+                typeof(FormMain).GetMethod("SaveLoadDockState", Any).Invoke(form, new object[] { true });
+                form.Dispose();
+                AppSettings.IsFactoryMode = true;
+                try
+                {
+                    OpenWindow();
+                }
+                finally
+                {
+                    AppSettings.IsFactoryMode = false;
+                }
+                Assert.Equal(BarItemVisibility.Always, ((BarItem)Field(form, "iFactoryTest")).Visibility);
+            });
+        }
+    }
+}
