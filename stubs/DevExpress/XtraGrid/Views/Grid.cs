@@ -378,6 +378,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             var app = new AppearanceObject();
             app.Assign(Appearance.Row);
             Merge(app, column.AppearanceCell);
+            // Rows given light text and no background of their own are drawn dark, as the designers' dark skin does.
+            if (app.GetBackColor().IsEmpty && app.Options.UseForeColor && app.ForeColor.GetBrightness() > 0.8f) app.BackColor = SystemColors.ControlDarkDark;
             bool isFocusedRow = row == focusedRow && (dgv.ContainsFocus || !OptionsSelection.EnableAppearanceHideSelection);
             focusedCell = row == focusedRow && column == focusedColumn && FocusRectStyle == DrawFocusRectStyle.CellFocus;
             bool selected = OptionsSelection.MultiSelect && IsRowSelected(row) && row != focusedRow;
