@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using Microsoft.Win32;
 using RENRITIA.JALLAZO;
-using Tests.Online;
 using Xunit;
+using static Tests.Online.Online;
 
 namespace Tests.Stubs
 {
@@ -22,7 +22,7 @@ namespace Tests.Stubs
     public class EditorJobsTests : IDisposable
     {
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-        readonly Timer answerer = Online.Online.PressOnDialogs("JALLAZO");
+        readonly Timer answerer = PressOnDialogs("JALLAZO");
         FormMain form;
 
         public void Dispose()
@@ -43,10 +43,10 @@ namespace Tests.Stubs
 
         ControlDesignView OpenWindow()
         {
-            form = Online.Online.OpenJallazoWindow();
+            form = OpenJallazoWindow();
             form.Show();
             // The window asks for the designer once, 1 s after it loads.
-            Online.Online.PumpUntil(() => form.ActiveDesignView != null && !((Timer)Field(form, "_ChooseDesignerTimer")).Enabled, 20000);
+            PumpUntil(() => form.ActiveDesignView != null && !((Timer)Field(form, "_ChooseDesignerTimer")).Enabled, 20000);
             return form.ActiveDesignView;
         }
 
@@ -60,9 +60,9 @@ namespace Tests.Stubs
         public void DanteChannelsTickedInItsDialogAreTheInsertedModulesChannels()
         {
             ControlDesignView view = OpenWindow();
-            Online.Online.RunModal(() => view.InsertModule(EnumModuleType.Dante_In, null, new PointF(100, 100)), 20000, () =>
+            RunModal(() => view.InsertModule(EnumModuleType.Dante_In, null, new PointF(100, 100)), 20000, () =>
             {
-                FormDanteInPara dialog = Online.Online.Open<FormDanteInPara>();
+                FormDanteInPara dialog = Open<FormDanteInPara>();
                 if (dialog == null)
                     return false;
                 // As clicks tick them: through the list box itself.
@@ -70,8 +70,8 @@ namespace Tests.Stubs
                 for (int i = 0; i < channels.Items.Count; i++)
                     channels.SetItemChecked(i, i == 0 || i == 2 || i == 4);
                 return true;
-            }, () => ((Label)Field(Online.Online.Open<FormDanteInPara>(), "labelCount")).Text == "3 Channels selected"
-                && Online.Online.Press(Online.Online.Open<FormDanteInPara>(), "OK"));
+            }, () => ((Label)Field(Open<FormDanteInPara>(), "labelCount")).Text == "3 Channels selected"
+                && Press(Open<FormDanteInPara>(), "OK"));
 
             CModule dante = view.FindModule(EnumModuleType.Dante_In).Single();
             Assert.Equal(new[] { 1, 3, 5 }, ((DataDante)dante.CoreData).ChannelNumbers);
@@ -103,8 +103,8 @@ namespace Tests.Stubs
             GridItem row = root.GridItems.Cast<GridItem>().Single(g => g.Label == "Connection Sequence");
             UITypeEditor editor = (UITypeEditor)row.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
             Assert.Equal(UITypeEditorEditStyle.Modal, editor.GetEditStyle((ITypeDescriptorContext)row));
-            Online.Online.RunModal(() => editor.EditValue((ITypeDescriptorContext)row, (IServiceProvider)row, row.Value), 20000,
-                () => Online.Online.Press(Online.Online.Open<FormCommandExtend_Seq>(), "Cancel"));
+            RunModal(() => editor.EditValue((ITypeDescriptorContext)row, (IServiceProvider)row, row.Value), 20000,
+                () => Press(Open<FormCommandExtend_Seq>(), "Cancel"));
         }
 
         /// <summary>The item of the window's bar that hosts the zoom box.</summary>
@@ -198,6 +198,29 @@ namespace Tests.Stubs
                 }
                 Assert.Equal(BarItemVisibility.Always, ((BarItem)Field(form, "iFactoryTest")).Visibility);
             });
+        }
+
+        [Fact]
+        public void PresetBeingEditedListsItsModulesReadably()
+        {
+            ControlDesignView view = OpenWindow();
+            Insert(view, EnumModuleType.Control_Level, 0);
+            Insert(view, EnumModuleType.Control_Mute, 300);
+            typeof(FormMain).GetMethod("iPresetManager_ItemClick", Any).Invoke(form, new object[] { null, null });
+            FormPresetManager presets = view.PresetManagerForm;
+            using (PressOnDialogs("OK"))
+                typeof(FormPresetManager).GetMethod("btnNew_Click", Any).Invoke(presets, new object[] { null, EventArgs.Empty });
+            typeof(FormPresetManager).GetMethod("btnAddAll_Click", Any).Invoke(presets, new object[] { null, EventArgs.Empty });
+            DataGridView rows = ((Control)Field(presets, "gridInclude")).Controls.OfType<DataGridView>().Single();
+            PumpUntil(() => rows.RowCount == 2, 5000);
+
+            // The second row is neither focused nor selected: its label shows in the rows' own colours.
+            Rectangle label = Rectangle.Inflate(rows.GetCellDisplayRectangle(rows.ColumnCount - 1, 1, false), -3, -3);
+            Bitmap drawn = new Bitmap(rows.Width, rows.Height);
+            rows.DrawToBitmap(drawn, new Rectangle(Point.Empty, rows.Size));
+            float back = drawn.GetPixel(label.Right - 1, label.Top).GetBrightness();
+            Assert.Contains(Enumerable.Range(0, label.Width * label.Height),
+                i => Math.Abs(drawn.GetPixel(label.X + i % label.Width, label.Y + i / label.Width).GetBrightness() - back) > 0.4f);
         }
     }
 }
