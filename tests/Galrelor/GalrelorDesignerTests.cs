@@ -283,6 +283,102 @@ namespace Tests.Galrelor
             Assert.Equal("2", mixer.GetPropertyValue("Input Identifier"));
         }
 
+        static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// A noise gate's dialog, opened by a double click and minimised, shows small on the sheet; its
+        /// right click opens Restore/Close; the saved design opens with it there, and Restore brings
+        /// back the full dialog.
+        /// </summary>
+        [Fact]
+        public void MinimisedNoiseGateDialogStaysOnTheSheet()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            Invoke(main, "iNew_ItemClick", null, null);
+            ControlDesignView view = main.ActiveDesignView;
+            CModule gate = new CModule(EnumModuleType.Dynamic_Noise_Gate);
+            Assert.True(view.AddModule(gate, new PointF(100, 100)));
+            view.DoDoubleClick(new CInputEventArgs(), gate.Node);
+            FormBaseCtrlDlg dialog = gate.ControlDlg;
+            Size full = dialog.Size;
+            dialog.Location = view.PointToScreen(new Point(200, 250));
+            Invoke(dialog, "WndProc", Message.Create(dialog.Handle, 0x112, (IntPtr)0xF020, IntPtr.Zero));   // the minimise button
+            Assert.Same(view, dialog.Parent);
+            Assert.Equal(new Point(200, 250), dialog.Location);
+            Assert.True(dialog.Visible && dialog.Width < full.Width && gate.HasEmbedForm);
+
+            using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))
+                Open(SaveToFile(view));
+            ControlDesignView opened = Main().ActiveDesignView;
+            CModule openedGate = opened.FindModule(EnumModuleType.Dynamic_Noise_Gate)[0];
+            Assert.Same(opened, openedGate.ControlDlg.Parent);
+            Assert.Equal(gate.PointFOnView, openedGate.PointFOnView);
+
+            DevExpress.XtraBars.PopupMenu popup = Data.Field<DevExpress.XtraBars.PopupMenu>(main, "popupMiniWindow");
+            bool shown = false;
+            popup.Popup += (s, e) => shown = true;
+            Invoke(openedGate.ControlDlg, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            popup.HidePopup();
+            Assert.True(shown);
+            Data.Field<DevExpress.XtraBars.BarButtonItem>(main, "iMiniRestore").PerformClick();
+            Assert.True(openedGate.ControlDlg.TopLevel && openedGate.ControlDlg.Visible && !openedGate.HasEmbedForm);
+            Assert.Equal(full, openedGate.ControlDlg.Size);
+            openedGate.ControlDlg.Close();
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
+        static bool Shows(DevExpress.XtraBars.PopupMenu popup, Action action)
+        {
+            bool shown = false;
+            EventHandler opened = (s, e) => shown = true;
+            popup.Popup += opened;
+            action();
+            popup.Popup -= opened;
+            popup.HidePopup();
+            return shown;
+        }
+
+        static void RightClick(Control control, Point at)
+        {
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+            Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+        }
+
+        /// <summary>A right click on a device box of the network map opens the device's menu; on the background, the map's menu.</summary>
+        [Fact]
+        public void NetworkMapRightClickOpensItsPopups()
+        {
+            FormMain main = Main();
+            main.DevicesView.OnDeviceChanged(new DeviceChangedArgs { ChangedType = EnumChangedType.DeviceAdded, DeviceRec = new CDeviceRec { DeviceID = "map-test" } });
+            CObject box = main.DevicesView.Document.DefaultLayer.Last();
+            Point onBox = main.DevicesView.ConvertDocToView(box.Center);
+            Assert.True(Shows(main.popupDeviceNode, () => RightClick(main.DevicesView, onBox)));
+            Assert.Equal("map-test", main.popupDeviceNode.ItemLinks[0].Item.Tag);
+            Assert.True(Shows(main.popupDeviceBackground, () => RightClick(main.DevicesView, new Point(onBox.X, onBox.Y + 200))));
+            main.DevicesView.OnDeviceChanged(new DeviceChangedArgs { ChangedType = EnumChangedType.DeviceRemoved, DeviceRec = new CDeviceRec { DeviceID = "map-test" } });
+        }
+
+        /// <summary>Insert ▸ Controls ▸ CPE8000, then a click on the sheet, places a CPE8000 wall panel.</summary>
+        [Fact]
+        public void CPE8000InsertedFromTheMenuIsPlaced()
+        {
+            ControlDesignView view = Main().ActiveDesignView;
+            DevExpress.XtraBars.BarButtonItem item = Data.Field<DevExpress.XtraBars.BarButtonItem>(s_Main, "iCPE8000");
+            Assert.Contains(Data.Field<DevExpress.XtraBars.BarSubItem>(s_Main, "mControls").ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>(), l => l.Item == item);
+            int placed = view.FindModule(EnumModuleType.CPE8000).Length;
+            using (Timer ok = Tests.Online.Online.PressOnDialogs("OK"))
+            {
+                item.PerformClick();
+                Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 300, 0));
+            }
+            Assert.Equal(placed + 1, view.FindModule(EnumModuleType.CPE8000).Length);
+        }
+
         /// <summary>
         /// The signal path of the selected level-to-mute link stops at the muted channel, and goes
         /// on to the delay once the channel is unmuted and the path traced again.
@@ -384,6 +480,61 @@ namespace Tests.Galrelor
 
             Assert.Equal(-20m, levels[0]);
             Assert.Equal(0m, levels[1]);
+        }
+
+        /// <summary>File ▸ New, and a level put on the new (active) sheet at a point.</summary>
+        static CModule LevelOnANewSheet(FormMain main, PointF at)
+        {
+            typeof(FormMain).GetMethod("iNew_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
+            CModule level = new CModule(EnumModuleType.Control_Level);
+            Assert.True(main.ActiveDesignView.AddModule(level, at));
+            return level;
+        }
+
+        /// <summary>
+        /// A level picked on a new sheet shows its font on the format bar; Bold there makes its label
+        /// bold, and the saved design opens with the label still bold.
+        /// </summary>
+        [Fact]
+        public void BoldOnTheFormatBarIsKeptBySaveAndOpen()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            CModule level = LevelOnANewSheet(main, new PointF(100, 100));
+            ControlDesignView view = main.ActiveDesignView;
+            view.Selection.Select(level.Node);
+            Assert.Equal(level.Node.Label.Font.Name, main.iFont.EditValue);
+            Assert.Equal(level.Node.Label.Font.Size, main.iFontSize.EditValue);
+
+            main.iBold.PerformClick();
+            Assert.True(level.Node.Label.Bold);
+            using (Timer reload = Tests.Online.Online.PressOnDialogs("Yes"))
+                Open(SaveToFile(view));
+            ControlDesignView opened = Main().ActiveDesignView;
+            Assert.NotSame(view, opened);
+            Assert.True(opened.FindModuleById(level.ID).Node.Label.Bold);
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
+        /// <summary>With Layout ▸ Snap to Grid on (as the window starts), a level dragged 14 px right and 3 px down lands on the nearest grid point.</summary>
+        [Fact]
+        public void DraggedModuleLandsOnTheGridWithSnapOn()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            CModule level = LevelOnANewSheet(main, new PointF(400, 300));
+            ControlDesignView view = main.ActiveDesignView;
+            PointF start = level.Node.Location;
+            Assert.True(main.iSnapToGrid.Checked);
+
+            Point from = view.ConvertDocToView(level.Node.Icon.Center);
+            foreach (var e in new[] { Tuple.Create("OnMouseDown", 0, 0), Tuple.Create("OnMouseMove", 4, 0), Tuple.Create("OnMouseMove", 14, 3), Tuple.Create("OnMouseUp", 14, 3) })
+                typeof(Control).GetMethod(e.Item1, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Left, 1, from.X + e.Item2, from.Y + e.Item3, 0) });
+            Assert.Equal(view.Grid.FindNearestGridPoint(new PointF(start.X + 14, start.Y + 3)), level.Node.Location);
+            using (Timer discard = Tests.Online.Online.PressOnDialogs("No"))
+                main.TabbedMdiManager.Close(view.Doc);
+            main.TabbedMdiManager.Activate(before);
         }
     }
 

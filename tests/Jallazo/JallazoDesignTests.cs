@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -37,7 +37,7 @@ namespace Tests.Jallazo
             answerer.Start();
             form.Show();
             // The window asks for the designer 1 s after it loads; the test starts once that is answered.
-            PumpUntil(() => form.ActiveDesignView != null && designerChosen);
+            Tests.Online.Online.PumpUntil(() => form.ActiveDesignView != null && designerChosen, 15000);
         }
 
         public void Dispose()
@@ -64,17 +64,6 @@ namespace Tests.Jallazo
             // A parameters dialog keeps OK off until something changes: then it is cancelled.
             if (button != null && !button.Enabled) box.DialogResult = DialogResult.Cancel;
             else if (button is IButtonControl) ((IButtonControl)button).PerformClick();
-        }
-
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
         }
 
         void Call(string method, params object[] args)
@@ -212,6 +201,49 @@ namespace Tests.Jallazo
             Assert.Equal(-12.5m, GetItem(Get(view.FindModule(EnumModuleType.Control_Level)[0].CoreData, "Level_dB"), 0));
         }
 
+        static void Invoke(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, Any).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// A noise gate's dialog, minimised, shows small on the sheet; the saved design opens with it
+        /// there, its right click opens Restore/Close, and Restore brings back the full dialog.
+        /// </summary>
+        [Fact]
+        public void MinimisedNoiseGateDialogOpensOnTheSheetAgain()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule gate = Insert(view, EnumModuleType.Dynamic_Noise_Gate, 100);
+            view.DoDoubleClick(new CInputEventArgs(), gate.Node);
+            Size full = gate.ControlDlg.Size;
+            Invoke(gate.ControlDlg, "WndProc", Message.Create(gate.ControlDlg.Handle, 0x112, (IntPtr)0xF020, IntPtr.Zero));   // the minimise button
+            Assert.Same(view, gate.ControlDlg.Parent);
+
+            Call("OpenDesignFile", Save(view, "embedded.dmd"));
+            CModule opened = form.ActiveDesignView.FindModule(EnumModuleType.Dynamic_Noise_Gate)[0];
+            Assert.Same(form.ActiveDesignView, opened.ControlDlg.Parent);
+            Invoke(opened.ControlDlg, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+            ((DevExpress.XtraBars.PopupMenu)Get(form, "popupMiniWindow")).HidePopup();
+            ((DevExpress.XtraBars.BarButtonItem)Get(form, "iMiniRestore")).PerformClick();
+            Assert.True(opened.ControlDlg.TopLevel && opened.ControlDlg.Visible && !opened.HasEmbedForm);
+            Assert.Equal(full, opened.ControlDlg.Size);
+        }
+
+        /// <summary>Insert ▸ Controls ▸ CPE8000, then a click on the sheet, places a CPE8000 wall panel.</summary>
+        [Fact]
+        public void CPE8000InsertedFromTheMenuIsPlaced()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            DevExpress.XtraBars.BarButtonItem item = (DevExpress.XtraBars.BarButtonItem)Get(form, "iCPE8000");
+            Assert.Contains(((DevExpress.XtraBars.BarSubItem)Get(form, "mControls")).ItemLinks.Cast<DevExpress.XtraBars.BarItemLink>(), l => l.Item == item);
+            item.PerformClick();
+            Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0));
+            Assert.Single(view.FindModule(EnumModuleType.CPE8000));
+        }
+
         /// <summary>
         /// A click on the Module Library's Input Output caption opens the group with its items drawn,
         /// and USB Input pressed there and dropped on a new sheet places a USB Input module with the
@@ -226,7 +258,7 @@ namespace Tests.Jallazo
             Assert.Equal("Input Output", library.CalcHitInfo(new Point(20, 10)).Group.Caption);
             MethodInfo mouseDown = typeof(Control).GetMethod("OnMouseDown", Any);
             mouseDown.Invoke(library, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0) });
-            PumpUntil(() => ((Control)Get(form, "ioGrid")).Visible);
+            Tests.Online.Online.PumpUntil(() => ((Control)Get(form, "ioGrid")).Visible, 15000);
 
             var items = (DevExpress.XtraGrid.Views.WinExplorer.WinExplorerView)Get(form, "ioView");
             Control tiles = items.GridControl.Controls[0];
@@ -290,6 +322,94 @@ namespace Tests.Jallazo
             ModulesParameters();
             Assert.Contains(messages, m => m.Contains("5 ms"));
             Assert.DoesNotContain(messages, m => m.Contains("mss"));
+        }
+
+        void Press(string item) { ((DevExpress.XtraBars.BarItem)Get(form, item)).PerformClick(); }
+
+        /// <summary>Opens the Edit menu (its items' states are refreshed then) and clicks one of them.</summary>
+        void Edit(string item)
+        {
+            typeof(FormMain).GetMethod("menuEdit_Popup", Any).Invoke(form, new object[] { null, EventArgs.Empty });
+            Press(item);
+        }
+
+        /// <summary>
+        /// A level picked on the sheet shows its font on the format bar; Bold there makes its label
+        /// bold, and the saved design opens with the label still bold.
+        /// </summary>
+        [Fact]
+        public void BoldOnTheFormatBarIsKeptBySaveAndOpen()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            view.Selection.Select(level.Node);
+            Assert.Equal(level.Node.Label.Font.Name, form.iFont.EditValue);
+            Assert.Equal(level.Node.Label.Font.Size, form.iFontSize.EditValue);
+
+            Press("iBold");
+            Assert.True(level.Node.Label.Bold);
+            Call("OpenDesignFile", Save(view, "bold.dmd"));
+            Assert.NotSame(view, form.ActiveDesignView);
+            Assert.True(form.ActiveDesignView.FindModuleById(level.ID).Node.Label.Bold);
+        }
+
+        /// <summary>Two modules selected on the sheet: Layout ▸ Align Left is enabled at once and lines up their left edges.</summary>
+        [Fact]
+        public void AlignLeftLinesUpTheSelectedModules()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            CModule mute = Insert(view, EnumModuleType.Control_Mute, 300);
+            view.SelectAll();
+            Press("iAlignLeft");
+            Assert.Equal(level.Node.IconLeft, mute.Node.IconLeft);
+        }
+
+        static object Shown(object module, string row) { return TypeDescriptor.GetProperties(module)[row].GetValue(module); }
+
+        /// <summary>
+        /// An EQ band set to 1000 Hz / -3 dB, then Copy and Paste, then Duplicate: each copy's
+        /// property grid shows 1000 Hz / -3 dB. The toolbar's Paste is enabled as soon as Copy has run.
+        /// </summary>
+        [Fact]
+        public void CopiesOfAnEqShowItsValuesInThePropertyGrid()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule eq = Insert(view, EnumModuleType.Equalizer_Band_Parametric, 0);
+            TypeDescriptor.GetProperties(eq)["Center Frequence (Hz)"].SetValue(eq, 1000m);
+            TypeDescriptor.GetProperties(eq)["Filter Gain (dB)"].SetValue(eq, -3m);
+            view.Selection.Select(eq.Node);
+            Clipboard.Clear();
+            Edit("iCopy");
+            Press("iPaste");
+            Edit("iDuplicate");
+
+            Assert.Equal(3, view.GetModules().Count);
+            foreach (CModule copy in view.GetModules())
+            {
+                Assert.Equal(1000m, Convert.ToDecimal(Shown(copy, "Center Frequence (Hz)")));
+                Assert.Equal(-3m, Convert.ToDecimal(Shown(copy, "Filter Gain (dB)")));
+            }
+        }
+
+        /// <summary>Edit ▸ Cut takes a level off the sheet, and Edit ▸ Paste puts it back with its values.</summary>
+        [Fact]
+        public void CutModuleIsPastedBack()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            SetItem(Get(level.CoreData, "Level_dB"), 0, -12.5m);
+            view.Selection.Select(level.Node);
+            Edit("iCut");
+            Assert.Empty(view.GetModules());
+
+            Edit("iPaste");
+            CModule pasted = Assert.Single(view.GetModules());
+            Assert.Equal(-12.5m, GetItem(Get(pasted.CoreData, "Level_dB"), 0));
         }
     }
 }

@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.Jallazo
 {
     /// <summary>
-    /// Issue 10's jobs on the module side of the JALLAZO designer, through 003's own CModule:
+    /// The jobs on the module side of the JALLAZO designer, through 003's own CModule:
     /// a module of each family placed in a design, every module type's control and parameters
     /// dialogs opened, a filter's channel count changed, a calendar trigger and a command
     /// sequence packed and unpacked, an audio player action turned into its command, a Dante
@@ -57,17 +57,6 @@ namespace Tests.Jallazo
             {
                 yield return c;
                 foreach (Control d in AllControls(c)) yield return d;
-            }
-        }
-
-        static void PumpUntil(Func<bool> done)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(watch.ElapsedMilliseconds < 15000, "timed out");
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
             }
         }
 

@@ -199,7 +199,10 @@ namespace Tests.Online
             return true;
         }
 
-        /// <summary>A GALRELOR firmware file: four images (AEC, DSP, FPGA, MCU), odd lengths among them.</summary>
+        /// <summary>
+        /// A GALRELOR firmware file: four images (AEC, DSP, FPGA, MCU), odd lengths among them; the FPGA image,
+        /// last in part 1, is of even length and ends in a non-zero byte.
+        /// </summary>
         static string MakeFirmwareFile(byte[] version)
         {
             CFirmwareFile firmware = new CFirmwareFile();
@@ -210,7 +213,7 @@ namespace Tests.Online
                 CImageInfo image = new CImageInfo();
                 image.ImageType = (short)i;
                 image.SetImageVersion(version[0], version[1], version[2], (byte)(version[3] + i));
-                image.ImageData = Enumerable.Range(0, 1001 + i * 500).Select(k => (byte)(k * (i + 3))).ToArray();
+                image.ImageData = Enumerable.Range(0, 1000 + i * 501).Select(k => (byte)(k * (i + 3))).ToArray();
                 image.ImageLength = image.ImageData.Length;
                 firmware.ImageInfoList[i] = image;
             }
@@ -253,6 +256,19 @@ namespace Tests.Online
                     });
                 Assert.Equal(0x03010205u, NetService.ClientManager.GetInUseDeviceByID("ADMIN-FIRMWARE").FirmwareVersion);
                 System.IO.File.Delete(path);
+            });
+        }
+
+        [Fact]
+        public void DeviceStatusMarksNoFirmwareAndShowsHardwareError()
+        {
+            WithDevice("ADMIN-STATUS", "", client =>
+            {
+                Online.RunModal(() => m_Device.StandardInput.WriteLine("status 0"), 20000,
+                    () => Online.Answer("Device \"ADMIN-STATUS\" has no firmware.", "OK"));
+                Assert.Equal("No firmware.", m_Main.ListDevice.Single(r => r.DeviceID == "ADMIN-STATUS").Status);
+                Online.RunModal(() => m_Device.StandardInput.WriteLine("status 2"), 20000,
+                    () => Online.Answer("Hardware error.", "OK"));
             });
         }
 

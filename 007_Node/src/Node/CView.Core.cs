@@ -167,7 +167,6 @@ namespace Node {
     public bool AllowDelete { get { return myAllowDelete; } set { myAllowDelete = value; } }
     public bool AllowInsert { get { return myAllowInsert; } set { myAllowInsert = value; } }
     public bool AllowLink { get { return myAllowLink; } set { myAllowLink = value; } }
-    public bool AllowRelink { get { return myAllowRelink; } set { myAllowRelink = value; } }
     public bool AllowEdit { get { return myAllowEdit; } set { myAllowEdit = value; } }
     public bool AllowResize { get { return myAllowResize; } set { myAllowResize = value; } }
     public bool AllowSelect { get { return myAllowSelect; } set { myAllowSelect = value; } }
@@ -537,7 +536,7 @@ namespace Node {
     #endregion
 
     #region Editing: move, copy, delete, links, undo
-    public void StartTransaction() { if (myDocument != null) myDocument.StartTransaction(); }
+    public bool StartTransaction() { if (myDocument == null) return false; myDocument.StartTransaction(); return true; }
     public bool FinishTransaction(string name) { return myDocument != null && myDocument.FinishTransaction(name); }
     public void AbortTransaction() { if (myDocument != null) myDocument.AbortTransaction(); }
     public bool CanUndo() { return myDocument != null && myDocument.CanUndo(); }
@@ -545,9 +544,20 @@ namespace Node {
     public virtual void Undo() { DoCancelMouse(); Selection.Clear(); myDocument.Undo(); }
     public virtual void Redo() { DoCancelMouse(); Selection.Clear(); myDocument.Redo(); }
 
-    /// <summary>Moves the movable objects of coll by offset; their links follow their ports.</summary>
+    /// <summary>
+    /// Moves the movable objects of coll by offset; their links follow their ports. A finishing
+    /// move snaps the first movable non-link object, as the dragging tool does, and the rest keep
+    /// their places to it.
+    /// </summary>
     public virtual void MoveSelection(IEnumerable coll, SizeF offset, bool finishing, bool routeNow) {
       if (coll == null || offset.Width == 0 && offset.Height == 0) return;
+      foreach (object item in coll) {
+        CObject o = item as CObject;
+        if (!finishing || o == null || o is ILink || !o.CanMove()) continue;
+        PointF snapped = SnapPoint(new PointF(o.Location.X + offset.Width, o.Location.Y + offset.Height), o);
+        offset = new SizeF(snapped.X - o.Location.X, snapped.Y - o.Location.Y);
+        break;
+      }
       foreach (object item in coll) {
         CObject o = item as CObject;
         if (o == null || !o.CanMove()) continue;
@@ -557,9 +567,12 @@ namespace Node {
         o.Position = new PointF(p.X + offset.Width, p.Y + offset.Height);
       }
     }
-    /// <summary>Copies the objects of coll into the document, moved by offset, and selects the copies.</summary>
+    /// <summary>
+    /// Copies the objects of coll into the document, moved by offset, and selects the copies. The
+    /// callers that copy this view's own objects check CanCopyObjects; a paste only inserts.
+    /// </summary>
     public virtual CCopyDictionary CopySelection(IEnumerable coll, SizeF offset, bool selectCopies) {
-      if (coll == null || !CanCopyObjects() || !CanInsertObjects()) return null;
+      if (coll == null || !CanInsertObjects()) return null;
       List<CObject> objs = new List<CObject>();
       foreach (object o in coll) if (o is CObject) objs.Add((CObject)o);
       StartTransaction();
@@ -589,7 +602,7 @@ namespace Node {
     }
     public void EditDelete() { DeleteSelection(Selection); }
     /// <summary>Copies the selection next to itself.</summary>
-    public void EditDuplicate() { CopySelection(Selection, new SizeF(10, 10), true); }
+    public void EditDuplicate() { if (CanCopyObjects()) CopySelection(Selection, new SizeF(10, 10), true); }
 
     /// <summary>
     /// The objects last copied, kept in a document of their own; the system clipboard holds the
@@ -762,7 +775,7 @@ namespace Node {
       }
       if (!CanMoveObjects() || Selection.IsEmpty) return;
       StartTransaction();
-      MoveSelection(Selection, off, true, true);
+      MoveSelection(Selection, off, false, true);
       FinishTransaction("Move Selection");
       RaiseSelectionMoved();
     }
