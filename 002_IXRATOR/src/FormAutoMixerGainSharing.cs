@@ -110,11 +110,18 @@ namespace IXRATOR
                 level.Properties.MinValue = auto.DirectOutput_LevelMin[i];
                 level.Properties.MaxValue = auto.DirectOutput_LevelMax[i];
                 level.Value = auto.DirectOutput_Level[i];
-                mute.CheckedChanged += delegate { auto.DirectOutput_Muted[ch] = mute.Checked; m_Module.OnDocumentChanged(); };
-                level.EditValueChanged += delegate { auto.DirectOutput_Level[ch] = level.Value; m_Module.OnDocumentChanged(); };
+                mute.CheckedChanged += delegate { auto.DirectOutput_Muted[ch] = mute.Checked; Edited(); };
+                level.EditValueChanged += delegate { auto.DirectOutput_Level[ch] = level.Value; Edited(); };
                 Controls.Add(mute);
                 Controls.Add(level);
             }
+        }
+
+        /// <summary>An edit marks the design changed and rebuilds the property grid's "Direct Output N" rows.</summary>
+        private void Edited()
+        {
+            m_Module.OnDocumentChanged();
+            ParentFormAuto.UpdateBatchForPropertyGrid(CDevGridMatrixFormFuncs.EnumBatchDataType.DirectOutput);
         }
     }
 

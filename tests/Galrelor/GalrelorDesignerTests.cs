@@ -255,8 +255,9 @@ namespace Tests.Galrelor
 
         /// <summary>
         /// A Gain Sharing mixer dropped from the palette and selected: Mute ticked on input 1 and Mix
-        /// unticked on input 2 in its control dialog show at once in its property grid rows; in
-        /// Channel view, Channel 2 shows input 2's identifier.
+        /// unticked on input 2 in its control dialog, and direct output 1 muted and set to -6 dB in its
+        /// Direct Outputs window, show at once in its property grid rows; in Channel view, Channel 2
+        /// shows input 2's identifier.
         /// </summary>
         [Fact]
         public void GainSharingDialogEditsShowInThePropertyGrid()
@@ -267,6 +268,8 @@ namespace Tests.Galrelor
             Point drop = view.PointToScreen(new Point(100, 600));
             typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { new DragEventArgs(new DataObject(palette), 0, drop.X, drop.Y, DragDropEffects.All, DragDropEffects.Copy) });
             CModule mixer = view.FindModule(EnumModuleType.Mixer_Auto_GainSharing).Last();
+            // With direct outputs, as Modules > Parameters gives them.
+            mixer.ChangeInOutNum(4, 1 + 4);
             view.Selection.Select(mixer.Node);
             main.SelectObjectForPropertyGrid(view.Selection);
             typeof(FormMain).GetMethod("iControlDialog_ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
@@ -276,6 +279,12 @@ namespace Tests.Galrelor
             PressCell(dialog, "gridMain", 1, 0);
             Assert.Equal("Muted", mixer.GetPropertyValue("Input 1 Muted"));
             Assert.Equal("OFF", mixer.GetPropertyValue("State 2"));
+            ((Control)typeof(FormMatrix).GetField("panelButtons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Controls.OfType<Button>().First(b => b.Text == "Direct Outputs").PerformClick();
+            Form direct = Application.OpenForms.OfType<FormAutoMixerGainSharingDirectOutput>().Single();
+            direct.Controls.OfType<DevExpress.XtraEditors.CheckEdit>().First().Checked = true;
+            direct.Controls.OfType<DevExpress.XtraEditors.SpinEdit>().First().Value = -6;
+            Assert.Equal("Muted", mixer.GetPropertyValue("Direct Output 1 Muted"));
+            Assert.Equal(-6m, mixer.GetPropertyValue("Direct Output 1 Level(dB)"));
 
             dialog.Close();
             foreach (string[] edit in new[] { new[] { "Index By", "Channel" }, new[] { "Channel", "Channel 2" } })
