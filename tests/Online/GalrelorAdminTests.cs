@@ -264,6 +264,8 @@ namespace Tests.Online
         {
             WithDevice("ADMIN-STATUS", "", client =>
             {
+                // The warning comes at most once per 5 minutes, the first counted from TickCount 0: put the last one out of that window, whatever the uptime.
+                client.LastTimeNoFirmware = unchecked(Environment.TickCount - 300001);
                 Online.RunModal(() => m_Device.StandardInput.WriteLine("status 0"), 20000,
                     () => Online.Answer("Device \"ADMIN-STATUS\" has no firmware.", "OK"));
                 Assert.Equal("No firmware.", m_Main.ListDevice.Single(r => r.DeviceID == "ADMIN-STATUS").Status);

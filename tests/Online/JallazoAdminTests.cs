@@ -168,6 +168,8 @@ namespace Tests.Online
         public void DeviceStatusMarksNoFirmwareWarnsOnceAndShowsHardwareError()
         {
             CDeviceRec row = form.ListDevice.Single(r => r.DeviceID == ID);
+            // The warning comes at most once per 5 minutes, the first counted from TickCount 0: put the last one out of that window, whatever the uptime.
+            client.LastTimeNoFirmware = unchecked(Environment.TickCount - 300001);
             Online.RunModal(() => device.StandardInput.WriteLine("status 0"), 20000,
                 () => Online.Answer("Device \"" + ID + "\" has no firmware.", "OK"));
             Assert.True(row.IsWarning);
