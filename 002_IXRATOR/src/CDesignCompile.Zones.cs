@@ -95,6 +95,7 @@ namespace IXRATOR
             if (!Save(view)) return false;
             view.Caption = Path.GetFileName(view.FilePath);
             if (view.Doc != null) view.Doc.Caption = view.Caption;
+            FormMain.Instance.UpdateFormMainTitle();
             return true;
         }
 

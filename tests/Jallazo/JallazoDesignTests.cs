@@ -151,6 +151,19 @@ namespace Tests.Jallazo
             Assert.Equal((byte)1, Get(opened.FindModule(EnumModuleType.Calendar)[0].CoreData, "LogicOutState"));
         }
 
+        /// <summary>File ▸ Save As of a changed design ends as Save does: the window title shows the file's name without '*', and the design is no longer changed.</summary>
+        [Fact]
+        public void SaveAsShowsTheNewNameUnchanged()
+        {
+            ControlDesignView view = BuildDesign();
+            Assert.EndsWith("*", form.Text);
+            string path = Path.Combine(dir, "renamed.dmd");
+            using (Timer dialog = Tests.Galrelor.SaveFileDialogs.Answer(path))
+                ((DevExpress.XtraBars.BarButtonItem)Get(form, "iSaveAs")).PerformClick();
+            Assert.EndsWith("renamed.dmd", form.Text);
+            Assert.False(view.IsDocumentChanged);
+        }
+
         [Fact]
         public void DamagedDesignFileIsRefused()
         {

@@ -146,6 +146,7 @@ namespace Tests.Online
                 if (dialog == null) return false;
                 CheckEdit[] switches = dialog.Controls.OfType<CheckEdit>().ToArray();
                 Assert.Equal(new[] { false, ssh }, switches.Select(c => c.Checked));
+                Assert.Equal(new[] { "", "" }, switches.Select(c => c.Text));   // the row labels name them
                 switches[1].Checked = !ssh;
                 return Online.Press(dialog, press ? "OK" : "Cancel");
             };
