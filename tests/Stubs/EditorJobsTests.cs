@@ -17,7 +17,8 @@ namespace Tests.Stubs
     /// The JALLAZO window's jobs that rest on its editors, lists, bars and grids: a Dante module's
     /// channels ticked in its parameters dialog, the GPIO volume's module list, the command string's
     /// sequence row, the zoom box on the bar, the default and factory layouts, the preset manager's
-    /// module rows, and the window's editors left to the finalizer.
+    /// module rows, the window's editors left to the finalizer, a noise gate's float spin boxes, and
+    /// text typed into the bar's zoom and size boxes.
     /// </summary>
     public class EditorJobsTests : IDisposable
     {
@@ -135,6 +136,53 @@ namespace Tests.Stubs
             finalizer.Start();
             finalizer.Join();
             Assert.False(host.Control.IsDisposed);
+        }
+
+        [Fact]
+        public void NoiseGateDialogOpenedAndClosedKeepsItsAttackTime()
+        {
+            ControlDesignView view = OpenWindow();
+            CModule gate = Insert(view, EnumModuleType.Dynamic_Noise_Gate, 0);
+            view.DoDoubleClick(new global::Node.CInputEventArgs(), gate.Node);
+            Assert.Equal("0.5", ((Control)Field(gate.ControlDlg, "spinAttackTime")).Text);
+            typeof(Control).GetMethod("OnKeyDown", Any).Invoke(gate.ControlDlg, new object[] { new KeyEventArgs(Keys.Escape) });
+            Assert.Equal(0.5m, ((DataNoiseGate)gate.CoreData).Attack_Time_ms);
+        }
+
+        /// <summary>Types into the list box of a bar's edit item key by key, as the keyboard does.</summary>
+        static ComboBox TypeInto(BarEditItem item, string keys)
+        {
+            ComboBox box = item.GetEditor(item.Links[0]).Controls.OfType<ComboBox>().Single();
+            box.Focus();
+            // Mono's ComboBox types into a TextBox of its own; its Text setter would keep the item picked.
+            Control text = (Control)typeof(ComboBox).GetField("textbox_ctrl", Any).GetValue(box);
+            foreach (char key in keys)
+                typeof(Control).GetMethod("WndProc", Any).Invoke(text, new object[] { Message.Create(text.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });   // WM_CHAR
+            return box;
+        }
+
+        [Fact]
+        public void ZoomTypedInTheBoxAppliesOnceEnterIsPressed()
+        {
+            ControlDesignView view = OpenWindow();
+            ComboBox zoom = TypeInto(form.tComboZoom, "\b\b\b\b125");
+            Assert.Equal(1f, view.DocScale);
+            typeof(Control).GetMethod("OnKeyDown", Any).Invoke(zoom, new object[] { new KeyEventArgs(Keys.Enter) });
+            Assert.Equal(1.25f, view.DocScale);
+            Assert.Equal("125%", zoom.Text);
+        }
+
+        [Fact]
+        public void FontSizeTypedInTheBoxAppliesOnceTheBoxIsLeft()
+        {
+            ControlDesignView view = OpenWindow();
+            CModuleNode level = (CModuleNode)Insert(view, EnumModuleType.Control_Level, 0).Node;
+            view.Selection.Select(level);
+            float size = level.Appearance.Font.Size;
+            TypeInto(form.iFontSize, "\b\b\b\b16");
+            Assert.Equal(size, level.Appearance.Font.Size);
+            view.Focus();
+            Assert.Equal(16f, level.Appearance.Font.Size);
         }
 
         /// <summary>Runs the job with no bar layout saved by an earlier run; the one saved before is put back.</summary>

@@ -501,7 +501,10 @@ namespace DevExpress.XtraBars
             BaseEdit editor = edit.CreateEditor();
             editor.Width = Width > 0 ? Width : EditWidth;
             editor.EditValue = editValue;
-            editor.EditValueChanged += (s, e) => EditValue = editor.EditValue;
+            // Typed text is taken once committed (Enter, or leaving the box); a pick from a list at once.
+            editor.EditValueChanged += (s, e) => { if (!editor.Typing) EditValue = editor.EditValue; };
+            editor.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) EditValue = editor.EditValue; };
+            editor.LostFocus += (s, e) => EditValue = editor.EditValue;
             var host = new EditHost(editor) { AutoSize = false, Width = editor.Width, Height = Math.Max(editor.Height, 20) };
             yield return host;
         }

@@ -25,6 +25,8 @@ namespace DevExpress.XtraEditors
         protected Control inner;
         /// <summary>True while the inner control is being updated from EditValue (its events are not user input).</summary>
         protected bool updatingInner;
+        /// <summary>True while text typed into the inner control is being taken as the value (a bar takes it once committed).</summary>
+        internal bool Typing;
 
         public BaseEdit()
         {
@@ -98,6 +100,8 @@ namespace DevExpress.XtraEditors
             c.MouseWheel += (s, e) => OnMouseWheel(Translate(c, e));
             c.MouseEnter += (s, e) => OnMouseEnter(e);
             c.MouseLeave += (s, e) => OnMouseLeave(e);
+            // The editor loses the focus with its inner control (Mono raises no Leave on a bar's editor when the sheet takes the focus).
+            c.LostFocus += (s, e) => OnLostFocus(e);
             c.Click += (s, e) => { OnClick(e); properties.RaiseClick(this); };
             c.DoubleClick += (s, e) => { OnDoubleClick(e); properties.RaiseDoubleClick(this); };
         }

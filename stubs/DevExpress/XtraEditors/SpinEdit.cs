@@ -94,7 +94,6 @@ namespace DevExpress.XtraEditors
                     Box.Minimum = limited ? Properties.MinValue : decimal.MinValue;
                     Box.Maximum = limited ? Math.Max(Properties.MinValue, Properties.MaxValue) : decimal.MaxValue;
                     Box.Increment = Properties.Increment;
-                    Box.DecimalPlaces = Properties.IsFloatValue ? DecimalPlaces(Properties) : 0;
                     Box.TextAlign = Properties.Appearance.HAlignment == HorzAlignment.Center ? HorizontalAlignment.Center
                         : Properties.Appearance.HAlignment == HorzAlignment.Far ? HorizontalAlignment.Right : HorizontalAlignment.Left;
                     Box.InterceptArrowKeys = true;
@@ -111,9 +110,10 @@ namespace DevExpress.XtraEditors
             if (mask.Length > 1 && "fFnNpP".IndexOf(mask[0]) >= 0 && int.TryParse(mask.Substring(1), out int n)) return Math.Min(n, 10);
             int dot = mask.IndexOf('.');
             if (dot >= 0) return Math.Min(mask.Length - dot - 1, 10);
-            int places = BitConverter.GetBytes(decimal.GetBits(p.Increment)[3])[2];
-            return Math.Min(places, 10);
+            return Math.Min(Places(p.Increment), 10);
         }
+
+        static int Places(decimal d) { return BitConverter.GetBytes(decimal.GetBits(d)[3])[2]; }
 
         protected override void SetInnerReadOnly(bool readOnly) { if (Box != null) Box.ReadOnly = readOnly; }
 
@@ -130,6 +130,8 @@ namespace DevExpress.XtraEditors
         {
             if (Box == null) return;
             decimal d = value == null || value is DBNull ? 0m : Convert.ToDecimal(value);
+            // A float value shows all its places: the text is taken back as the value when the editor is left.
+            Box.DecimalPlaces = Properties.IsFloatValue ? Math.Max(DecimalPlaces(Properties), Places(d)) : 0;
             Box.Value = Math.Max(Box.Minimum, Math.Min(Box.Maximum, d));
             if (value == null) Box.Text = "";
         }

@@ -262,7 +262,10 @@ namespace DevExpress.XtraEditors
             combo.SelectedIndexChanged += (s, e) => OnComboSelectedIndexChanged();
             combo.TextChanged += (s, e) =>
             {
-                if (!updatingInner && combo.DropDownStyle != ComboBoxStyle.DropDownList && combo.SelectedIndex < 0) SetEditValue(combo.Text, false);
+                if (updatingInner || combo.DropDownStyle == ComboBoxStyle.DropDownList || combo.SelectedIndex >= 0) return;
+                Typing = true;
+                try { SetEditValue(combo.Text, false); }
+                finally { Typing = false; }
             };
             combo.DropDown += (s, e) =>
             {
