@@ -97,6 +97,16 @@ namespace IXRATOR
             __NoFire = false;
         }
 
+        /// <summary>
+        /// After loading, the slots' modules are found again by their stored instance ids; an id
+        /// of 0 means unbound.
+        /// </summary>
+        public override void PostUnpack()
+        {
+            for (int i = 0; i < 6; i++)
+                if (Instance_IDs[i] > 0) VolumeModules[i] = Module.View.FindModuleById(Instance_IDs[i]);
+        }
+
         #region ILevelModule
         public void OnLevelModuleAdded(CModule module)
         {

@@ -83,6 +83,15 @@ namespace IXRATOR
             __NoFire = false;
         }
 
+        /// <summary>
+        /// After loading, the module is found again by the stored instance id; an id of 0 means
+        /// unbound.
+        /// </summary>
+        public override void PostUnpack()
+        {
+            if (Instance_ID > 0) _VolumeModule = Module.View.FindModuleById(Instance_ID);
+        }
+
         public void OnLevelModuleAdded(CModule module)
         {
         }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using IXRATOR;
 using Node;
 using Xunit;
@@ -386,6 +387,46 @@ namespace Tests.Galrelor
                 Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 500, 300, 0));
             }
             Assert.Equal(placed + 1, view.FindModule(EnumModuleType.CPE8000).Length);
+        }
+
+        static Form ControlDialog(ControlDesignView view, CModule module)
+        {
+            view.DoDoubleClick(new CInputEventArgs(), module.Node);
+            return module.ControlDlg;
+        }
+
+        /// <summary>
+        /// A GPIO volume bound in its dialog to a level's channel 2 and a CP8000 row to its channel 1:
+        /// the saved design opens with both dialogs showing the level, and both channels in use.
+        /// </summary>
+        [Fact]
+        public void VolumeBindingsAreKeptBySaveAndOpen()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            CModule level = LevelOnANewSheet(main, new PointF(100, 100));
+            ControlDesignView view = main.ActiveDesignView;
+            CModule gpio = new CModule(EnumModuleType.GPIO_Volume), cp = new CModule(EnumModuleType.CP8000);
+            Assert.True(view.AddModule(gpio, new PointF(300, 100)) && view.AddModule(cp, new PointF(500, 100)));
+            Form dialog = ControlDialog(view, gpio);
+            Data.Field<LookUpEdit>(dialog, "lookUpModule").EditValue = level;
+            Data.Field<ComboBoxEdit>(dialog, "comboChannel").SelectedIndex = 1;
+            dialog.Close();
+            dialog = ControlDialog(view, cp);
+            Data.Field<LookUpEdit[]>(dialog, "LookUpModules")[0].EditValue = level;
+            dialog.Close();
+
+            string path = SaveToFile(view);
+            main.TabbedMdiManager.Close(view.Doc);
+            Open(path);
+            ControlDesignView opened = Main().ActiveDesignView;
+            CModule openedLevel = opened.FindModuleById(level.ID);
+            Assert.Same(openedLevel, Data.Field<LookUpEdit>(ControlDialog(opened, opened.FindModuleById(gpio.ID)), "lookUpModule").EditValue);
+            Assert.Same(openedLevel, Data.Field<LookUpEdit[]>(ControlDialog(opened, opened.FindModuleById(cp.ID)), "LookUpModules")[0].EditValue);
+            short[] channels = (short[])openedLevel.GetModuleLevels()[1];
+            Assert.Equal(new object[] { gpio.ID, cp.ID }, new[] { channels[1], channels[0] }.Select(c => opened.GetPeripheralModuleWhichUsingChannel(level.ID, c, 0)?[1]));
+            main.TabbedMdiManager.Close(opened.Doc);
+            main.TabbedMdiManager.Activate(before);
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using Node;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO;
@@ -242,6 +243,41 @@ namespace Tests.Jallazo
             item.PerformClick();
             Invoke(view, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, 100, 0));
             Assert.Single(view.FindModule(EnumModuleType.CPE8000));
+        }
+
+        /// <summary>The module picker of a GPIO Volume's control dialog (of a CP8000's, its first row), opened by a double click.</summary>
+        static LookUpEdit ModulePicker(ControlDesignView view, CModule module)
+        {
+            view.DoDoubleClick(new CInputEventArgs(), module.Node);
+            object picker = Get(module.ControlDlg, module.ModuleProto.ModuleType == EnumModuleType.CP8000 ? "LookUpModules" : "lookUpModule");
+            return (picker as LookUpEdit[])?[0] ?? (LookUpEdit)picker;
+        }
+
+        /// <summary>
+        /// A GPIO Volume bound in its dialog to a level's channel 2 and a CP8000 to its channel 1:
+        /// the saved design, closed and opened, shows the level in both dialogs and both channels in use.
+        /// </summary>
+        [Fact]
+        public void VolumeBindingsAreKeptBySaveAndOpen()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            CModule level = Insert(view, EnumModuleType.Control_Level, 0);
+            CModule gpio = Insert(view, EnumModuleType.GPIO_Volume, 300);
+            CModule cp = Insert(view, EnumModuleType.CP8000, 600);
+            ModulePicker(view, gpio).EditValue = level;
+            ((ComboBoxEdit)Get(gpio.ControlDlg, "comboChannel")).SelectedIndex = 1;
+            ModulePicker(view, cp).EditValue = level;
+            string path = Save(view, "volumes.dmd");
+            form.TabbedMdiManager.Close(view.Doc);
+
+            Call("OpenDesignFile", path);
+            ControlDesignView opened = form.ActiveDesignView;
+            CModule openedLevel = opened.FindModuleById(level.ID);
+            Assert.Same(openedLevel, ModulePicker(opened, opened.FindModuleById(gpio.ID)).EditValue);
+            Assert.Same(openedLevel, ModulePicker(opened, opened.FindModuleById(cp.ID)).EditValue);
+            short[] channels = (short[])openedLevel.GetModuleLevels()[1];
+            Assert.Equal(new object[] { gpio.ID, cp.ID }, new[] { channels[1], channels[0] }.Select(c => opened.GetPeripheralModuleWhichUsingChannel(level.ID, c, 0)?[1]));
         }
 
         /// <summary>
