@@ -177,13 +177,11 @@ namespace Tests.Galrelor
         {
             FormMain main = Main();
             XMdiTabPageDocument before = main.ActiveDesignView.Doc;
-            Invoke(main, "iNew_ItemClick", null, null);
+            LevelOnANewSheet(main, new PointF(100, 100));
             ControlDesignView view = main.ActiveDesignView;
-            Assert.True(view.AddModule(new CModule(EnumModuleType.Control_Mute), new PointF(100, 100)));
             Assert.EndsWith("*", main.Text);
             string path = Path.Combine(Path.GetTempPath(), "galrelor-" + Guid.NewGuid().ToString("N") + ".dmd");
-            using (Timer dialog = SaveFileDialogs.Answer(path))
-                Data.Field<DevExpress.XtraBars.BarButtonItem>(main, "iSaveAs").PerformClick();
+            Tests.Online.Online.RunModal(Data.Field<DevExpress.XtraBars.BarButtonItem>(main, "iSaveAs").PerformClick, 10000, () => Tests.Online.Online.SaveFileAs(path));
             Assert.EndsWith(Path.GetFileName(path), main.Text);
             Assert.False(view.IsDocumentChanged);
             main.TabbedMdiManager.Close(view.Doc);
@@ -619,25 +617,6 @@ namespace Tests.Galrelor
         public static void Set(object owner, string name, object value)
         {
             owner.GetType().GetProperty(name).SetValue(owner, value);
-        }
-    }
-
-    /// <summary>Answers File ▸ Save As's dialog with a path (Mono's file dialog is a form with a file name box and a Save button).</summary>
-    static class SaveFileDialogs
-    {
-        public static Timer Answer(string path)
-        {
-            Timer answerer = new Timer { Interval = 50 };
-            answerer.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == "Save"));
-                if (dialog == null) return;
-                answerer.Stop();
-                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            };
-            answerer.Start();
-            return answerer;
         }
     }
 

@@ -159,8 +159,7 @@ namespace Tests.Jallazo
             ControlDesignView view = BuildDesign();
             Assert.EndsWith("*", form.Text);
             string path = Path.Combine(dir, "renamed.dmd");
-            using (Timer dialog = Tests.Galrelor.SaveFileDialogs.Answer(path))
-                ((DevExpress.XtraBars.BarButtonItem)Get(form, "iSaveAs")).PerformClick();
+            Tests.Online.Online.RunModal(((DevExpress.XtraBars.BarButtonItem)Get(form, "iSaveAs")).PerformClick, 10000, () => Tests.Online.Online.SaveFileAs(path));
             Assert.EndsWith("renamed.dmd", form.Text);
             Assert.False(view.IsDocumentChanged);
         }
@@ -258,12 +257,11 @@ namespace Tests.Jallazo
             Assert.Single(view.FindModule(EnumModuleType.CPE8000));
         }
 
-        /// <summary>The module picker of a GPIO Volume's control dialog (of a CP8000's, its first row), opened by a double click.</summary>
-        static LookUpEdit ModulePicker(ControlDesignView view, CModule module)
+        /// <summary>The module's control dialog, opened by a double click.</summary>
+        static Form ControlDialog(ControlDesignView view, CModule module)
         {
             view.DoDoubleClick(new CInputEventArgs(), module.Node);
-            object picker = Get(module.ControlDlg, module.ModuleProto.ModuleType == EnumModuleType.CP8000 ? "LookUpModules" : "lookUpModule");
-            return (picker as LookUpEdit[])?[0] ?? (LookUpEdit)picker;
+            return module.ControlDlg;
         }
 
         /// <summary>
@@ -278,17 +276,17 @@ namespace Tests.Jallazo
             CModule level = Insert(view, EnumModuleType.Control_Level, 0);
             CModule gpio = Insert(view, EnumModuleType.GPIO_Volume, 300);
             CModule cp = Insert(view, EnumModuleType.CP8000, 600);
-            ModulePicker(view, gpio).EditValue = level;
+            ((LookUpEdit)Get(ControlDialog(view, gpio), "lookUpModule")).EditValue = level;
             ((ComboBoxEdit)Get(gpio.ControlDlg, "comboChannel")).SelectedIndex = 1;
-            ModulePicker(view, cp).EditValue = level;
+            ((LookUpEdit[])Get(ControlDialog(view, cp), "LookUpModules"))[0].EditValue = level;
             string path = Save(view, "volumes.dmd");
             form.TabbedMdiManager.Close(view.Doc);
 
             Call("OpenDesignFile", path);
             ControlDesignView opened = form.ActiveDesignView;
             CModule openedLevel = opened.FindModuleById(level.ID);
-            Assert.Same(openedLevel, ModulePicker(opened, opened.FindModuleById(gpio.ID)).EditValue);
-            Assert.Same(openedLevel, ModulePicker(opened, opened.FindModuleById(cp.ID)).EditValue);
+            Assert.Same(openedLevel, ((LookUpEdit)Get(ControlDialog(opened, opened.FindModuleById(gpio.ID)), "lookUpModule")).EditValue);
+            Assert.Same(openedLevel, ((LookUpEdit[])Get(ControlDialog(opened, opened.FindModuleById(cp.ID)), "LookUpModules"))[0].EditValue);
             short[] channels = (short[])openedLevel.GetModuleLevels()[1];
             Assert.Equal(new object[] { gpio.ID, cp.ID }, new[] { channels[1], channels[0] }.Select(c => opened.GetPeripheralModuleWhichUsingChannel(level.ID, c, 0)?[1]));
         }

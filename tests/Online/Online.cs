@@ -193,6 +193,17 @@ namespace Tests.Online
             return true;
         }
 
+        /// <summary>Types the path into the file dialog that shows (Mono's is a form with a file name box) and presses its Save.</summary>
+        public static bool SaveFileAs(string path)
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == "Save"));
+            ComboBox name = dialog?.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+            if (name == null)
+                return false;
+            name.Text = path;
+            return Press(dialog, "Save");
+        }
+
         /// <summary>Presses the button of the message box that says this, if one shows.</summary>
         public static bool Answer(string says, string button)
         {
