@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 
 #if JALLAZO
 namespace RENRITIA.JALLAZO
@@ -44,6 +45,8 @@ namespace IXRATOR
             label.Location = new Point(12, m_NextTop + 3);
             editor.Location = new Point(130, m_NextTop);
             editor.Width = 215;
+            ComboBoxEdit list = editor as ComboBoxEdit;
+            if (list != null) list.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;   // a pick from the list only
             Controls.Add(label);
             Controls.Add(editor);
             m_NextTop += editor.Height + 10;

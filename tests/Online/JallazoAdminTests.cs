@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using RENRITIA.Interfaces;
 using RENRITIA.JALLAZO;
 using RENRITIA.Utils;
@@ -144,6 +145,7 @@ namespace Tests.Online
             {
                 FormSetPort dialog = Online.Open<FormSetPort>();
                 if (dialog == null) return false;
+                Assert.All(dialog.Controls.OfType<ComboBoxEdit>(), c => Assert.Equal(TextEditStyles.DisableTextEditor, c.Properties.TextEditStyle));   // a typed baud rate would leave no pick
                 CheckEdit[] switches = dialog.Controls.OfType<CheckEdit>().ToArray();
                 Assert.Equal(new[] { false, ssh }, switches.Select(c => c.Checked));
                 Assert.Equal(new[] { "", "" }, switches.Select(c => c.Text));   // the row labels name them
