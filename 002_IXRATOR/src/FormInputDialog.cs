@@ -45,8 +45,11 @@ namespace IXRATOR
             label.Location = new Point(12, m_NextTop + 3);
             editor.Location = new Point(130, m_NextTop);
             editor.Width = 215;
+            // The row's label names the editor: a check box shows no caption of its own, a list takes a pick only.
+            CheckEdit check = editor as CheckEdit;
+            if (check != null) check.Properties.Caption = "";
             ComboBoxEdit list = editor as ComboBoxEdit;
-            if (list != null) list.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;   // a pick from the list only
+            if (list != null) list.Properties.TextEditStyle = TextEditStyles.DisableTextEditor;
             Controls.Add(label);
             Controls.Add(editor);
             m_NextTop += editor.Height + 10;

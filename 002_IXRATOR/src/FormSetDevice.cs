@@ -52,7 +52,6 @@ namespace IXRATOR
             Client = client;
             Text = "Set IP";
             m_Auto = AddRow("Obtain automatically:", new CheckEdit());
-            m_Auto.Properties.Caption = "";
             m_IP = AddRow("IP address:", new TextEdit());
             m_Mask = AddRow("Subnet mask:", new TextEdit());
             m_Gateway = AddRow("Gateway:", new TextEdit());
@@ -116,7 +115,6 @@ namespace IXRATOR
 #if JALLAZO
             m_Telnet = AddRow("Telnet:", new CheckEdit());
             m_Ssh = AddRow("SSH:", new CheckEdit());
-            m_Telnet.Properties.Caption = m_Ssh.Properties.Caption = "";
             m_Telnet.Checked = client.Telnet_3rd_Party_State;
             m_Ssh.Checked = client.SSH_3rd_Party_State;
 #endif
