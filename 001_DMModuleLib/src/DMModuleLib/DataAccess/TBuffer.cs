@@ -49,7 +49,7 @@ namespace DMModuleLib.DataAccess
                 // Capacity is trimmed to the source's size, not copied from the source's capacity.
                 m_BufferCapacity = m_BufferSize;
                 m_pBuffer = new byte[m_BufferCapacity];
-                BytesCopy(oSour.GetBuffer(), 0, ref m_pBuffer, 0, m_BufferSize);
+                if (m_BufferSize > 0) BytesCopy(oSour.GetBuffer(), 0, ref m_pBuffer, 0, m_BufferSize);
             }
             else
             {
