@@ -67,6 +67,8 @@ namespace Tests.Protocol
             BitConverter.GetBytes(-5).CopyTo(badLength, 6);
             var frames = Feed(new DM8000CmdBuf(), badTail.Concat(badLength).Concat(good8000).ToArray(), 1);
             Assert.Equal(good8000, Assert.Single(frames));
+            // A broken frame and a good one in the same read: the good one is parsed at once.
+            Assert.Equal(good8000, Assert.Single(Feed(new DM8000CmdBuf(), badTail.Concat(good8000).ToArray(), 64)));
 
             byte[] good8500 = new DM8500CmdPacker().Pack(Code, 3, Data);
             byte[] bad8500 = (byte[])good8500.Clone();

@@ -44,10 +44,11 @@ namespace JALLAZO.Net.Cmd
             List<byte[]> cmds = new List<byte[]>();
             while(true)
             {
+                int iStart = StartIndex;
                 byte[] cmd = ParseCmd();
                 if (cmd != null)
                     cmds.Add(cmd);
-                else
+                else if (StartIndex == iStart)
                      break;
             }
             //整理存储空间
@@ -169,7 +170,7 @@ namespace JALLAZO.Net.Cmd
             }
             else
             {
-                StartIndex = StartIndex + 1;
+                StartIndex = iHead + 1;
                 return null;
             }
         }
@@ -225,7 +226,7 @@ namespace JALLAZO.Net.Cmd
                 StartIndex = iHead + iCmdLen;
                 return bufCMD;
             }
-            StartIndex++;
+            StartIndex = iHead + 1;
             return null;
         }
     }
