@@ -104,12 +104,13 @@ namespace IXRATOR
             set
             {
                 _COL_STEPS = value;
-                // _XPoints is updated only by this setter, so XPoints stays 0 until COL_STEPS is
-                // assigned. _F is not rebuilt here, so a grid built earlier keeps its old length.
+                // _XPoints is updated by this setter and starts from the default COL_STEPS.
+                // _F is cleared here, so the next read of F rebuilds it with the new length.
                 _XPoints = 32 * _COL_STEPS + 1;
+                _F = null;
             }
         }
-        private static int _XPoints;
+        private static int _XPoints = 32 * _COL_STEPS + 1;
         /// <summary>
         /// 频点数量
         /// </summary>
@@ -137,8 +138,8 @@ namespace IXRATOR
         /// </summary>
         protected static void Init()
         {
-            // The grid is built once, at the first read of F, with whatever COL_STEPS holds at
-            // that time.
+            // The grid is built at the first read of F after COL_STEPS was last set, with its
+            // value at that time.
             _F = new double[XPoints];
             for (int i = 0; i < 32; i++)
             {
