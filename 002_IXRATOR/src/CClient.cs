@@ -295,6 +295,7 @@ namespace IXRATOR
         public void CheckConnectedState()
         {
             bool wasConnected = DeviceState.IsConnected;
+            bool wasReadyOrByOther = DeviceState.IsReady || DeviceState.IsConnectedByOther;
 
             DeviceState.UpdateConnectedState();
 
@@ -305,7 +306,7 @@ namespace IXRATOR
                 NetService.ClientManager.CleanDuplicationWhenConnected(this);
 
                 DeviceChangedArgs changed = new DeviceChangedArgs();
-                if (DeviceState.IsReady || DeviceState.IsConnectedByOther)
+                if (wasReadyOrByOther)
                     changed.ChangedType = EnumChangedType.DevicePropertiesChanged;
                 else
                     changed.ChangedType = EnumChangedType.DeviceAdded;
