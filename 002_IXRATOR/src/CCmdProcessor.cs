@@ -373,7 +373,7 @@ namespace IXRATOR
                     break;
                 }
 
-                if (buf.Length < cmdHeadStart + 10)
+                if (dataSize < cmdHeadStart + 10)
                 {
                     break;
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using JALLAZO.Net.Cmd;
 using RENRITIA.JALLAZO.Net.Cmd;
 using Xunit;
@@ -55,6 +56,23 @@ namespace Tests.Protocol
 
             raw = new DM8500CmdUnpacker().Unpack(new DM8500CmdPacker().Pack(Code, 7, Data));
             Assert.Equal(7, raw.ClientID);
+        }
+
+        [Fact]
+        public void GalrelorFrameCutBeforeItsLengthWaitsForTheRest()
+        {
+            byte[] frame = new DM8000CmdPacker().Pack(Code, 0, Data);
+            var client = new IXRATOR.CClient(null);
+            for (int i = 0; i < client.ReadBuf.Length; i++)
+                client.ReadBuf[i] = 0xFF;   // bytes left behind by earlier reads
+            Array.Copy(frame, 0, client.ReadBuf, 5, 8);
+            MethodInfo parse = typeof(IXRATOR.CCmdProcessor).GetMethod("ParseCmds", BindingFlags.NonPublic | BindingFlags.Instance);
+            object[] args = { client.ReadBuf, 13 };
+            Assert.Empty((List<byte[]>)parse.Invoke(client.CmdProcessor, args));
+            int size = (int)args[1];
+            Array.Copy(frame, 8, client.ReadBuf, size, frame.Length - 8);
+            args = new object[] { client.ReadBuf, size + frame.Length - 8 };
+            Assert.Equal(frame, Assert.Single((List<byte[]>)parse.Invoke(client.CmdProcessor, args)));
         }
 
         [Fact]
