@@ -84,6 +84,8 @@ namespace IXRATOR
             if (offset < 0 || data.Length - offset < 12)
             {
                 CMsgBox.MsgBoxErr("Invalid file!", "Fail");
+                FormMain.IsLoadingDesign = false;
+                CViewGlobalVars.gIsLoadingDesign = false;
                 return false;
             }
 
@@ -92,6 +94,8 @@ namespace IXRATOR
             if (nTotalLen < 12 || nTotalLen > data.Length - offset)
             {
                 CMsgBox.MsgBoxErr("Invalid file!", "Fail");
+                FormMain.IsLoadingDesign = false;
+                CViewGlobalVars.gIsLoadingDesign = false;
                 return false;
             }
             
@@ -99,6 +103,8 @@ namespace IXRATOR
             if (checkSum != nRealCrc)
             {
                 CMsgBox.MsgBoxErr("Invalid file!", "Fail");
+                FormMain.IsLoadingDesign = false;
+                CViewGlobalVars.gIsLoadingDesign = false;
                 return false;
             }
 
@@ -116,7 +122,11 @@ namespace IXRATOR
 
             int nPrivateOffset = BitConverter.ToInt32(data, nLinksOffset) + nLinksOffset;
             if (!UnpackPrivateZone(view, data, nPrivateOffset, showVirtualModules))
+            {
+                FormMain.IsLoadingDesign = false;
+                CViewGlobalVars.gIsLoadingDesign = false;
                 return false;
+            }
 
             // 加载之后按属性和ID关联起来
             PostUnpack(view);

@@ -490,6 +490,10 @@ namespace Tests.Galrelor
                 Assert.Contains(shown, s => s.Contains("Invalid file!"));
             }
             Assert.Equal(tabs, Main().TabbedMdiManager.Documents.Count);
+
+            // a design from the device that fails to load leaves no loading state behind
+            MessageBoxes.Answer(() => Assert.False(CDesignLoad.LoadDesign(new ControlDesignView(), design, 16)));
+            Assert.False(FormMain.IsLoadingDesign || CViewGlobalVars.gIsLoadingDesign);
         }
 
         static uint CRC(byte[] file)
