@@ -494,7 +494,7 @@ namespace IXRATOR
                 // GateIndex.
                 AddProperty("Gate", "Gate " + (d.GateIndex + 1));
                 AddProperty("Logic", d.Logic_Output[d.GateIndex]);
-                AddProperty("Inverted", (d.Inverted[d.ChannelIndex] == true) ? "ON" : "OFF");
+                AddProperty("Inverted", (d.Inverted[d.GateIndex] == true) ? "ON" : "OFF");
             }
         }
 
