@@ -555,7 +555,10 @@ namespace IXRATOR
         }
         public void SetPropsEditorAppearance()
         {
-            SetPropEditorCombo("TextAlignment", "combo_NOYES");
+            for (int i = 0; i < CoreData.DataTbl.Fields.Count; i++)
+            {
+                if (CoreData.DataTbl.Fields[i].Name == "TextAlignment") SetPropEditorCombo(CoreData.DataTbl.Fields[i]);
+            }
         }
         public void SetPropsEditorDmInput()
         {

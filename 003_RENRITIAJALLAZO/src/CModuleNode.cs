@@ -199,7 +199,7 @@ namespace RENRITIA.JALLAZO
 
         public void SetPropsEditorAppearance()
         {
-            SetPropEditorCombo("TextAlignment", "combo_NOYES");
+            SetPropEditorCombo(CoreData.DataTbl.Fields["TextAlignment"]);
         }
 
         #region GALRELOR
