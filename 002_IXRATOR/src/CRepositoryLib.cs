@@ -164,9 +164,9 @@ namespace IXRATOR
                     return 1;
                 if (s.StartsWith("Channel "))
                 {
-                    // Here "Channel 3" maps to 3 and not to 4.
+                    // Here too "Channel 3" maps to 4, after None (0) and Last Mic Hold (1).
                     int l = int.Parse(s.Substring("Channel ".Length));
-                    return l;
+                    return l + 1;
                 }
             }
             else
@@ -585,12 +585,12 @@ namespace IXRATOR
             return GetRepositoryItemSpin(name, spinIndex, isFloat, hasMinMax, min, max, fIncrement, 0);
         }
         /// <summary>
-        /// The cache key is name + spinIndex + decimalDigits. An existing item is changed in place,
+        /// The cache key joins name, spinIndex and decimalDigits with '|'. An existing item is changed in place,
         /// so every grid that shares it sees the new float mode, range and step.
         /// </summary>
         public RepositoryItemSpinEdit GetRepositoryItemSpin(string name, int spinIndex, bool isFloat, bool hasMinMax, decimal min, decimal max,decimal fIncrement, int decimalDigits)
         {
-            string itemName = name + spinIndex + decimalDigits;
+            string itemName = name + "|" + spinIndex + "|" + decimalDigits;
             RepositoryItemSpinEdit repositoryItemSpin = persistentRepository.Items[itemName] as RepositoryItemSpinEdit;
             if (repositoryItemSpin == null)
             {

@@ -569,9 +569,9 @@ namespace RENRITIA.JALLAZO
 
         public RepositoryItemSpinEdit GetRepositoryItemSpin(string name, int spinIndex, bool isFloat, bool hasMinMax, decimal min, decimal max, decimal fIncrement, int decimalDigits)
         {
-            // The key joins name, index and digits with no separator. "spin_f_0_10", index 2 and
-            // digits 0 give "spin_f_0_102".
-            string sRepositoryItemName = name + spinIndex.ToString() + decimalDigits.ToString();
+            // The key joins name, index and digits with '|'. "spin_f_0_10", index 2 and digits 0
+            // give "spin_f_0_10|2|0".
+            string sRepositoryItemName = name + "|" + spinIndex.ToString() + "|" + decimalDigits.ToString();
 
             //Detect
             RepositoryItemSpinEdit a = persistentRepository.Items[sRepositoryItemName] as RepositoryItemSpinEdit;
