@@ -33,8 +33,8 @@ namespace IXRATOR
         public bool Is48 = true;
         private int NFreqs = 2;
         private double[] CutoffFrequency;
-        private bool[] IsLR;
-        private int[] Orders;
+        private bool[] IsLR = new bool[2];
+        private int[] Orders = new int[2];
         public ControlCrossover()
         {
             Init();
@@ -64,9 +64,9 @@ namespace IXRATOR
         }
         public void CreateCurvesAndPoints()
         {
-            // Curves and DragPoints are created only once. After Ways changes they keep their old
-            // lengths.
-            if (Curves == null)
+            // Curves and DragPoints are created again whenever their lengths no longer match
+            // Ways.
+            if (Curves == null || Curves.Length != Ways)
             {
                 Curves = new FreqCurve[Ways];
                 for (int i = 0; i < Ways - 1; i++)
@@ -89,7 +89,7 @@ namespace IXRATOR
 
 
 
-            if (DragPoints == null)
+            if (DragPoints == null || DragPoints.Length != NFreqs)
             {
                 DragPoints = new FreqDragPoint[NFreqs];
                 for (int i = 0; i < NFreqs; i++)
