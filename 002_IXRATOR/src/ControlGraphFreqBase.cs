@@ -650,7 +650,7 @@ namespace IXRATOR {
                         }
                     } else if (Curves[k].Ys != null && Curves[k].Ys.Length > 0)//Y[]
                     {
-                        for (int i = 0; i < this.XPoints; i++) {
+                        for (int i = 0; i < Math.Min(this.XPoints, Curves[k].Ys.Length); i++) {
                             double dist = Math.Pow((Curves[k].Ys[i] - evt.Location.Y), 2) + Math.Pow((Xs[i] - evt.Location.X), 2);
                             if (dist <= 9) {
                                 OnCurveClicked(k);
