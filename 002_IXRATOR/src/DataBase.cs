@@ -641,6 +641,7 @@ namespace IXRATOR
                 return false;
 
             N = rd.ReadInt32();
+            Array.Resize(ref _Presets, N);
             NPresetIDs_Copy = ReadWriteHelper.ReadInt16Array(rd);
 
             if (e.RWType == lbeRWType.Read)
