@@ -136,11 +136,11 @@ namespace IXRATOR
                         int idx2 = UtilLevel.FindUnusedLevel(Module.View, VolumeModules[i].ID, lvlTypes, Module.ID);
                         if (idx2 >= 0)
                         {
-                            ChannelAttrTypes[i] = lvlTypes[idx2]; // 使用新 level
+                            SetChannelAttrType(i, lvlTypes[idx2]); // 使用新 level
                         }
                         else
                         {
-                            VolumeModules[i] = null; // 没有可用 level, 删掉原来绑定的 VolumeModules
+                            SetVolumeModule(i, null); // 没有可用 level, 删掉原来绑定的 VolumeModules
                         }
                     }
                 }
