@@ -162,14 +162,14 @@ namespace IXRATOR
 
         #region Read from/Write to DSP
         /// <summary>
-        /// The count comes from the stream, but arrays whose length differs from the current slot
-        /// count are ignored by the setters.
+        /// The count in the stream is read but the current slot count is kept, and arrays whose
+        /// length differs from it are ignored by the setters.
         /// </summary>
         public override bool ReadDSP(System.IO.BinaryReader rd, CReadArgs e)
         {
             if (!base.ReadDSP(rd, e)) return false;
 
-            N = rd.ReadInt32();
+            rd.ReadInt32();
             SetAllCommandIds(ReadWriteHelper.ReadStringArray(rd));
             SetAllCommandStrings(ReadWriteHelper.ReadStringArray(rd));
             if (e.RWType == lbeRWType.File)
