@@ -37,12 +37,9 @@ namespace IXRATOR {
         }
 
         public override void ResizeMask() {
-            if (ModuleType == EnumModuleType.Control_Flip_Flop || ModuleType == EnumModuleType.Control_Logic_State)
+            if (N != Mask_Channel_State.Length)
             {
-                if (N != Mask_Channel_State.Length)
-                {
-                    Util.ResizeTo(ref Mask_Channel_State, N, true);
-                }
+                Util.ResizeTo(ref Mask_Channel_State, N, true);
             }
         }
 
@@ -64,6 +61,7 @@ namespace IXRATOR {
 
         public override void RestoreMeToMain(CDataBase coredata) {
             DataLogicGate cd = (DataLogicGate)coredata;
+            if (!Channel_State_Exist()) return;
             for (int i = 0; i < N; i++) {
                 if (Mask_Channel_State[i]) cd.Channel_State[i] = Channel_State[i];
             }
