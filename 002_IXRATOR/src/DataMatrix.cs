@@ -271,9 +271,9 @@ namespace IXRATOR {
                 TField f;
                 //【バスレベル】
                 if (makeDelay) {
-                    // One field is added per index, numbered from 1: with _N = 3, the names run
+                    // One field is added per index, numbered from 1: with _M = 3, the names run
                     // "Bus 1" to "Bus 3".
-                    for (int i = 0; i < _N; i++) {
+                    for (int i = 0; i < _M; i++) {
                         f = DataTbl.Fields.AddNumericField("Bus " + (i + 1).ToString() + " Level (dB)", "", MyNumericDataType.Double, -100, 0);
                         f.SetDynamicField(true);
                     }

@@ -199,8 +199,8 @@ namespace RENRITIA.JALLAZO
 
         #region 动态字段
         /// <summary>
-        /// Adds one level field and one delay field per input on top of the fixed fields, so the
-        /// table tracks _InputCount; both loops run over inputs, not outputs.
+        /// Adds one bus level field per output and one delay field per input on top of the fixed
+        /// fields.
         /// </summary>
         protected override void OnCreateDynamicFields()
         {
@@ -213,7 +213,7 @@ namespace RENRITIA.JALLAZO
             int nCount = _InputCount;
             if (bAddDynamic)
             {
-                for (int i = 0; i < nCount; i++)
+                for (int i = 0; i < _OutputCount; i++)
                 {
                     field = ((TTableBase)DataTbl).Fields.AddNumericField("Bus " + (i + 1).ToString() + " Level (dB)", "", MyNumericDataType.Float, -100f, 0f);
                     ((TFieldBase)field).SetDynamicField(true);
