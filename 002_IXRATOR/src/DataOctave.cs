@@ -220,7 +220,7 @@ namespace IXRATOR {
 
         /// <summary>
         /// Runs only when the module's type has changed. All bands are rebuilt from scratch, so
-        /// gains and bypass flags reset to 0 dB and off. The masks are not resized here.
+        /// gains and bypass flags reset to 0 dB and off. The masks are rebuilt to N with every mask on.
         /// </summary>
         public override void ResizeCoreData() {
 
@@ -252,6 +252,7 @@ namespace IXRATOR {
                 Bypass_Band[n] = false;
             }
             BandIndex = 0;
+            InitMask();
         }
 
         #endregion

@@ -160,6 +160,16 @@ namespace Tests.Galrelor
         }
 
         [Fact]
+        public void OctaveTypeChangeResizesItsPresetMasks()
+        {
+            CModule octave = Place(EnumModuleType.Equalizer_Octave_1);
+            CModuleProto p = octave.ModuleProto;
+            octave.ChangeTypeAndNum(EnumModuleType.Equalizer_Octave_1_3, p.nIn, p.nOut, p.nTop, p.nBottom, p.nPara);
+            octave.CoreData.TurnAllMask(false);
+            octave.CoreData.ClonePresetFromMe().RestoreMeToMain(octave.CoreData);
+        }
+
+        [Fact]
         public void PresetMaskDialogClearsAField()
         {
             CModule agc = Place(EnumModuleType.Dynamic_AGC);
