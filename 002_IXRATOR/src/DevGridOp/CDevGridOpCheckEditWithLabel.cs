@@ -122,7 +122,7 @@ namespace IXRATOR.DevGridOp
             if (!m_DictOfCheckEdit.ContainsKey(id_cell))
             {
                 item_check_edit = new RepositoryItemCheckEdit();
-                item_check_edit.GlyphAlignment = HorzAlignment.Center;
+                item_check_edit.GlyphAlignment = HorzAlignment.Near;
                 item_check_edit.Caption = "";
 
                 item_check_edit.CheckedChanged += new EventHandler(this.OnRepositoryItemCheckEdit_CheckedChanged);
