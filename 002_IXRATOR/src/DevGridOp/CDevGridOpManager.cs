@@ -180,6 +180,8 @@ namespace IXRATOR.DevGridOp
         public void Add(CDevGridOpBase oGridOp)
         {
             m_List.Add(oGridOp);
+            if (m_PointedReadOnly)
+            { oGridOp.PointedReadOnly = true; }
             // Each grid takes the form's font so that row heights and text match across sections.
             if (m_ParentForm != null)
             { oGridOp.Grid.Font = m_ParentForm.Font; }
