@@ -111,7 +111,8 @@ namespace IXRATOR.DevGridOp
             for (int i = 0; i < m_TempList.Count; i++)
             {
                 oCell = m_TempList.Values[i];
-                FormatUnCheckedCell(oCell);
+                if (!m_List.ContainsKey(oCell.Key))
+                    FormatUnCheckedCell(oCell);
             }
             m_TempList.Clear();
         }
