@@ -51,7 +51,7 @@ namespace IXRATOR.DevGridOp
 
         private void m_GridControl_HScrollBarVisibleChanged(object sender, EventArgs e)
         {
-            if (m_GridControl != null)
+            if (m_HScrollBar != null)
             {
                 RENRITIA.DrawLib.GraphControls.RoomGrid.CRoomScrollBarProperties oProperty = m_GridControl.GetHScrollBarProperties();
                 m_HScrollBar.Minimum = oProperty.Minimum;
