@@ -138,7 +138,8 @@ namespace IXRATOR.DevGridOp
             }
 
             // The form is placed next to the module's node using the clipped size.
-            oParentView.ViewFunctions.PlaceNodePropertyForm(oForm, (UnitNode)oModule.Node, szMaxNode);
+            if (oParentView != null)
+                oParentView.ViewFunctions.PlaceNodePropertyForm(oForm, (UnitNode)oModule.Node, szMaxNode);
 
             //自动调整修改窗体大小的最小尺寸
             Size szMinFormSizeByGrid = new Size(nCorrectedWidth + nDefColWidth * 2 + nCorrectWidth,
@@ -366,7 +367,9 @@ namespace IXRATOR.DevGridOp
                         }
                     }
                     else if (eMouseAction == DevGridMouseAction.TurnAllOn
-                        || eMouseAction == DevGridMouseAction.TurnAllOff)
+                        || eMouseAction == DevGridMouseAction.TurnAllOff
+                        || eMouseAction == DevGridMouseAction.TurnColumnOn
+                        || eMouseAction == DevGridMouseAction.TurnColumnOff)
                     {
                         if (eMouseAction == DevGridMouseAction.TurnColumnOn
                             || eMouseAction == DevGridMouseAction.TurnAllOn)
@@ -428,7 +431,9 @@ namespace IXRATOR.DevGridOp
                         }
                     }
                     else if (eMouseAction == DevGridMouseAction.TurnAllOn
-                        || eMouseAction == DevGridMouseAction.TurnAllOff)
+                        || eMouseAction == DevGridMouseAction.TurnAllOff
+                        || eMouseAction == DevGridMouseAction.TurnRowOn
+                        || eMouseAction == DevGridMouseAction.TurnRowOff)
                     {
                         if (eMouseAction == DevGridMouseAction.TurnRowOn
                             || eMouseAction == DevGridMouseAction.TurnAllOn)
