@@ -246,8 +246,8 @@ namespace IXRATOR
                 {
                     trackMinThreshold.Value = decimal.ToInt32(agc.Minimum_Threshold * 10);
                     spinMinThreshold.Value = agc.Minimum_Threshold;
-                    spinMinThreshold.Properties.MaxValue = agc.Target_Level;
                 }
+                spinMinThreshold.Properties.MaxValue = agc.Target_Level;
             }
             else if (desc.Name == "Minimum Threshold(dBu)")
             {
@@ -312,8 +312,8 @@ namespace IXRATOR
                 agc.Minimum_Threshold = val;
                 trackMinThreshold.Value = decimal.ToInt32(val * 10);
                 spinMinThreshold.Value = val;
-                spinMinThreshold.Properties.MaxValue = val;
             }          
+            spinMinThreshold.Properties.MaxValue = val;
             Module.SetPropertyValue("Target Level(dBu)", agc.Target_Level);
             // The threshold is sent on every target change, whether or not it was lowered.
             Module.SetPropertyValueImmediately("Minimum Threshold(dBu)", agc.Minimum_Threshold);
@@ -336,8 +336,8 @@ namespace IXRATOR
                 agc.Minimum_Threshold = val;
                 trackMinThreshold.Value = decimal.ToInt32(val * 10);
                 spinMinThreshold.Value = val;
-                spinMinThreshold.Properties.MaxValue = val;
             }
+            spinMinThreshold.Properties.MaxValue = val;
             Module.SetPropertyValue("Target Level(dBu)", agc.Target_Level);
             Module.SetPropertyValueImmediately("Minimum Threshold(dBu)", agc.Minimum_Threshold);
 
