@@ -261,6 +261,7 @@ namespace IXRATOR
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
+            base.OnFormClosed(e);
             // Needs ParentFormAgc to be set before the dialog closes.
             ParentFormAgc.FormAdv = null;
             FormMain.Instance.BringToFront();
@@ -268,8 +269,9 @@ namespace IXRATOR
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
         {
-            // Read-only locks the trackbar and disables Reset.
+            // Read-only locks the trackbar and the spin editor and disables Reset.
             this.trackMinSNR.ReadOnly = readOnly;
+            this.spinMinSNR.Properties.ReadOnly = readOnly;
             this.btnReset.Enabled = !readOnly;
         }
 

@@ -245,6 +245,7 @@ namespace RENRITIA.JALLAZO
             // Empties this channel's slot in the parent.
             ParentFormAec.FormAdvs[ChannelIndex] = null;
             FormMain.Instance.BringToFront();
+            base.OnFormClosed(e);
         }
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
