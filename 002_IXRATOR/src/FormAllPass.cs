@@ -159,7 +159,7 @@ namespace IXRATOR
             Module.SetPropertyValue("Band", pass.Band[i]);
             Module.SetPropertyValue("Center Frequence (Hz)", pass.Center_Frequence_HZ[i]);
             Module.SetPropertyValue("Bandwidth (octaves)", pass.Bandwidth_octaves[i]);
-            Module.SetPropertyValue("Bypass Band", pass.Bypass_Band[i]);
+            Module.SetPropertyValue("Bypass Band", pass.Bypass_Band[i] ? "YES" : "NO");
             Module.propertyGrid.Refresh();
         }
 
