@@ -17,6 +17,7 @@ namespace IXRATOR
     public partial class FormAnc : FormStatusCtrlDlg, Node.IEmbedForm, IMode
     {
         DataAnc anc;
+        bool m_ReadOnly;
         Node.CControlStateManager m_ControlStateManager = new Node.CControlStateManager();
 
         public FormAnc(CModule module)
@@ -133,6 +134,11 @@ namespace IXRATOR
             spinRatio.EditValue = anc.Gain_Ratio;
             spinTime.EditValue = (decimal)anc.Time;
             textGainLabel.Text = anc.Gain_Label;
+            textProgramLabel.Text = anc.Program_Label;
+            textAmbLabel.Text = anc.Ambient_Label;
+            labelProg.Text = anc.Program_Label;
+            labelAmb.Text = anc.Ambient_Label;
+            labelGain.Text = anc.Gain_Label;
             checkBypass.Checked = anc.Bypass;
 
             FireByCode = false;
@@ -391,13 +397,14 @@ namespace IXRATOR
         {
             // Only the three label editors react to run mode. The other editors depend only on
             // privilege.
-            textProgramLabel.ReadOnly = Module.View.RunMode;
-            textGainLabel.ReadOnly = Module.View.RunMode;
-            textAmbLabel.ReadOnly = Module.View.RunMode;
+            textProgramLabel.ReadOnly = m_ReadOnly || Module.View.RunMode;
+            textGainLabel.ReadOnly = m_ReadOnly || Module.View.RunMode;
+            textAmbLabel.ReadOnly = m_ReadOnly || Module.View.RunMode;
         }
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
         {
+            m_ReadOnly = readOnly;
             checkProgramMute.ReadOnly = readOnly;
             spinProgramLevel.ReadOnly = readOnly;
             // A label editor stays read-only if either the privilege or run mode requires it. This
