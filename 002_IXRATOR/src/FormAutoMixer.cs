@@ -643,7 +643,7 @@ namespace IXRATOR
 
 
         fp = (Form)popContainer.Parent.Parent;
-        fp.Location = ptPopup;
+        fp.Location = PointToScreen(new Point(ptPopup.X, ptPopup.Y + popBtn.Height));
 			}
 			else
 			{
