@@ -106,13 +106,13 @@ namespace IXRATOR
                 spinInCount.Value = N;
             }
 
-            // Output and logic-out values are recalculated only when the input count differs from
-            // the module's current one. Reselecting the current size keeps the existing M and B.
+            // Output pins are one mixed output plus one direct output per input when direct
+            // output is enabled. Example: N = 8 with direct gives M = 9.
+            M = 1 + (checkDirectOutput.Checked ? N : 0);
+            // Logic-out values are recalculated only when the input count differs from
+            // the module's current one. Reselecting the current size keeps the existing B.
             if (N != Module.ModuleProto.nIn)
             {
-                // Output pins are one mixed output plus one direct output per input when direct
-                // output is enabled. Example: N = 8 with direct gives M = 9.
-                M = 1 + (checkDirectOutput.Checked ? N : 0);
                 // The logic-out count may not exceed the input count, so it is clamped before the
                 // new maximum is applied.
                 if (N < spinLogicOutCount.Value)
@@ -132,10 +132,9 @@ namespace IXRATOR
             if (FireByCode) return;
 
             N = decimal.ToInt32(spinInCount.Value);
+            M = 1 + (checkDirectOutput.Checked ? N : 0);
             if (N != Module.ModuleProto.nIn)
             {
-                M = 1 + (checkDirectOutput.Checked ? N : 0);
-
                 spinLogicOutCount.Properties.MaxValue = N;
                 spinLogicOutCount.Properties.MinValue = 0;
                 // Unlike a preset change, a typed custom count resets the logic-out count to 0

@@ -70,6 +70,22 @@ namespace Tests.Galrelor
         }
 
         [Fact]
+        public void MuteStatusFromTheDeviceIsNotSentBack()
+        {
+            CModule mute = Place(EnumModuleType.Control_Mute);
+            Bools muted = (Bools)mute.CoreData.GetType().GetField("Muted").GetValue(mute.CoreData);
+            object channel = mute.GetPropertyValue("Channel");
+            using (FormMute dlg = new FormMute(mute))
+            {
+                muted[1] = true;
+                int sent = client.Cmds.Count;
+                dlg.UpdateStatus();
+                Assert.Equal(sent, client.Cmds.Count);
+            }
+            Assert.Equal(channel, mute.GetPropertyValue("Channel"));
+        }
+
+        [Fact]
         public void LevelIsClampedToItsRangeAndSent()
         {
             CModule level = Place(EnumModuleType.Control_Level);
@@ -110,6 +126,16 @@ namespace Tests.Galrelor
             }
             Assert.NotNull(QueuedCommand((EnumAttrType)2060));
             Assert.NotNull(QueuedCommand((EnumAttrType)2092));
+        }
+
+        [Fact]
+        public void ACommandIdLongerThanItsFieldIsSentCutToTheField()
+        {
+            CModule command = Place(EnumModuleType.CommandString);
+            ((DataCommand)command.CoreData).SetCommandId(0, "PROJECTOR-POWER-ON-1");
+            byte[] sent = (byte[])QueuedCommand((EnumAttrType)2060).Value;
+            Assert.Equal(16 + 4, sent.Length);
+            Assert.Equal(16, BitConverter.ToInt16(sent, 0));
         }
 
         [Fact]
@@ -167,6 +193,51 @@ namespace Tests.Galrelor
             octave.ChangeTypeAndNum(EnumModuleType.Equalizer_Octave_1_3, p.nIn, p.nOut, p.nTop, p.nBottom, p.nPara);
             octave.CoreData.TurnAllMask(false);
             octave.CoreData.ClonePresetFromMe().RestoreMeToMain(octave.CoreData);
+        }
+
+        [Fact]
+        public void GpioLogicOutputTakesAllEightGpios()
+        {
+            CModule output = Place(EnumModuleType.GPIO_Logic_Output);
+            using (FormGpioLogicOutputPara dlg = new FormGpioLogicOutputPara(output, true))
+            {
+                dlg.Show();
+                Find<ComboBoxEdit>(dlg, c => c.Name == "comboCount").SelectedIndex = 7;     // 8 outputs
+                Find<SimpleButton>(dlg, b => b.Text == "OK").PerformClick();
+            }
+            Assert.Equal(8, output.Node.TopPortsCount);
+        }
+
+        [Fact]
+        public void GpioSelectOpensWhenEveryGpioIsTaken()
+        {
+            for (int i = 0; i <= 8; i++)
+                using (FormGpioSelectPara dlg = new FormGpioSelectPara(Place(EnumModuleType.GPIO_Select), true))
+                {
+                    dlg.Show();
+                    SimpleButton ok = Find<SimpleButton>(dlg, b => b.Text == "OK");
+                    Assert.Equal(i < 8, ok.Enabled);
+                    ok.PerformClick();
+                }
+        }
+
+        [Fact]
+        public void AutoMixerSizeBackWithDirectOutputs()
+        {
+            CModule auto = Place(EnumModuleType.Mixer_Auto);
+            int n = auto.Node.LeftPortsCount;
+            using (FormAutoMixerPara dlg = new FormAutoMixerPara(auto, false))
+            {
+                dlg.Show();
+                Find<CheckEdit>(dlg, c => c.Name == "checkDirectOutput").Checked = true;
+                ComboBoxEdit count = Find<ComboBoxEdit>(dlg, c => c.Name == "comboCount");
+                int size = count.SelectedIndex;
+                count.SelectedIndex = size == 0 ? 1 : 0;
+                count.SelectedIndex = size;
+                Find<SimpleButton>(dlg, b => b.Text == "OK").PerformClick();
+            }
+            Assert.Equal(n, auto.Node.LeftPortsCount);
+            Assert.Equal(n + 1, auto.Node.RightPortsCount);
         }
 
         [Fact]
