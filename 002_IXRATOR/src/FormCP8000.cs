@@ -226,7 +226,7 @@ namespace IXRATOR
                 if (inUse) RestoreChannelCombo(rowIndex);  //恢復之前的通道挑選
                 else cp8000.SetChannelAttrType(rowIndex, ChannelAttrTypesArr[rowIndex][channelIndex]);
             }
-            else
+            else if (channelIndex >= 0 && ChannelAttrTypesArr[rowIndex] != null)
             {
                 cp8000.SetChannelAttrType(rowIndex, ChannelAttrTypesArr[rowIndex][channelIndex]);
             }
@@ -365,6 +365,7 @@ namespace IXRATOR
             else
             {
                 // With no free channel left, the row's editors are emptied.
+                cp8000.SetVolumeModule(i, null);
                 LookUpModules[i].EditValue = null;
                 SetComboChannelItems(i, null);
             }
