@@ -262,7 +262,7 @@ namespace IXRATOR
 
         public override void UpdateUIForModeImpl()
         {
-            textMeterLabel.ReadOnly = Module.View.RunMode;
+            textMeterLabel.ReadOnly = spinAttackTime.ReadOnly || Module.View.RunMode;
         }
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
