@@ -63,8 +63,8 @@ namespace IXRATOR
             comboUnits.Properties.Items.AddRange( new object[] { "milliseconds", "centimeters", "meters", "inches", "feet" } );
             comboUnits.Text = delay.Units;
 
-            spinValue.EditValue = delay.Delay_Value;
             SetSpinMax();
+            spinValue.EditValue = delay.Delay_Value;
 
             checkBypass.Checked = delay.Bypass;
 
@@ -108,6 +108,7 @@ namespace IXRATOR
             else if( des.Name == "Units" )
             {
                 comboUnits.Text = delay.Units;
+                SetSpinMax();
                 spinValue.EditValue = delay.Delay_Value;
 
                 UpdateLabel();
