@@ -91,6 +91,12 @@ namespace IXRATOR
             if (!CheckClient(Client))
                 return;
 
+            if (Client.LoginUser == null)
+            {
+                CMsgBox.MsgBoxErr("Please log in to the device again.");
+                return;
+            }
+
             string text = "Disable Protection will clear all users of device, continue?";
             DialogResult dlgResult = CMsgBox.ConfirmBox(text, "Confirm");
             if (dlgResult == DialogResult.Yes)
