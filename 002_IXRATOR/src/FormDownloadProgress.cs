@@ -98,9 +98,11 @@ namespace IXRATOR
                     return;
                 }
             }
-            // Only the confirm callback is detached here; the other reply callbacks stay pointed
-            // at this form.
+            // Every reply callback is detached here, so none stays pointed at this form.
             Client.CmdProcessor.DownloadConfirmCallback = null;
+            Client.CmdProcessor.DownloadDesignReplyCallback = null;
+            Client.CmdProcessor.DownloadPresetReplyCallback = null;
+            Client.CmdProcessor.DownloadDeviceReadyCallback = null;
         }
         #endregion
 
