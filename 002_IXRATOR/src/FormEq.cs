@@ -156,7 +156,7 @@ namespace IXRATOR
             Module.SetPropertyValue("Center Frequence (Hz)", eq.Center_Frequence_HZ[i]);
             Module.SetPropertyValue("Bandwidth (octaves)", eq.Bandwidth_octaves[i]);
             Module.SetPropertyValue("Filter Gain (dB)", eq.Filter_Gain_dB[i]);
-            Module.SetPropertyValue("Bypass Band", eq.Bypass_Band[i]);
+            Module.SetPropertyValue("Bypass Band", eq.Bypass_Band[i] ? "YES" : "NO");
 
             Module.propertyGrid.Refresh();
         }
