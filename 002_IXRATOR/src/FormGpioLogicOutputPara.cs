@@ -65,9 +65,8 @@ namespace IXRATOR
             Output = (DataGpioLogicOutput) Module.CoreData;
 
             AvailableGpioIDs = Module.View.GetAvailableGpioListExclude(Module);
-            // Fixed at six slots, so N above six would overflow this array even if more GPIOs are
-            // available.
-            GpioIDs = new int[6];
+            // At least six slots, grown to hold every available GPIO and the current count.
+            GpioIDs = new int[Math.Max(Math.Max(6, N), AvailableGpioIDs.Length)];
             for (int i = 0; i < N; i++)
             {
                 // When inserting, output i defaults to the i-th available GPIO, so N must not
