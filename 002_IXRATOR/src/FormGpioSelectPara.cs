@@ -91,9 +91,12 @@ namespace IXRATOR
             // set
             if (IsInserting)
             {
-                // Assumes at least one GPIO is available; an empty list makes this index invalid.
-                comboCount.SelectedIndex = 0;
-                GpioIDNew = countList[comboCount.SelectedIndex];
+                // With no GPIO available nothing is selected and OK stays disabled.
+                if (countList.Count > 0)
+                {
+                    comboCount.SelectedIndex = 0;
+                    GpioIDNew = countList[comboCount.SelectedIndex];
+                }
             }
             else
                 comboCount.SelectedIndex = countList.IndexOf(GpioID);
@@ -128,10 +131,10 @@ namespace IXRATOR
 
         private void EnableOK()
         {
-            // Inserting always allows OK; editing allows it only when the GPIO or the mode differs
+            // Inserting allows OK when a GPIO is available; editing allows it only when the GPIO or the mode differs
             // from the stored values.
             if (IsInserting)
-                btnOK.Enabled = true;
+                btnOK.Enabled = countList.Count > 0;
             else
                 btnOK.Enabled = (GpioIDNew != GpioID || GpioModeNew != GpioMode) ;
         }
