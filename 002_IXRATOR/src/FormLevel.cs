@@ -597,7 +597,7 @@ namespace IXRATOR
             }
             else if (pd.Name == "Level Inc/Dec (dB)")
             {
-                spinSteps[level.ChannelIndex].Value = level.Level_Inc_Dec_dB[level.ChannelIndex];
+                if (spinSteps != null) spinSteps[level.ChannelIndex].Value = level.Level_Inc_Dec_dB[level.ChannelIndex];
             }
             else if (pd.Name == "Ramp Rate (ms)")
             {
@@ -896,7 +896,7 @@ namespace IXRATOR
                     // label bottom). Rows after the first are placed with it.
                     minHeightSpace = textLabels[0].Bottom - checkMutes[0].Top;
                 }
-                minSzie.Width = textLabels[i].Right + 1;
+                minSzie.Width = Math.Max(i == 0 ? 0 : minSzie.Width, textLabels[i].Right + 1);
                 minSzie.Height = textLabels[i].Bottom + 1;
             }
             this.Size = new Size(minSzie.Width, minSzie.Height);
