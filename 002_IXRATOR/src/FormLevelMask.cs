@@ -32,13 +32,14 @@ namespace IXRATOR
         void InitUI()
         {
             CMaskAttrGroup group = Mask.AddGroup();
-            group.RowNames =new string[] { "Muted", "Level", "Level Inc/Dec", "Ramp Rate" };
+            List<string> names = new List<string> { "Muted", "Level" };
             List<bool[]> arr = new List<bool[]> { level.Mask_Muted, level.Mask_Level_dB };
             // Optional rows are appended after the two fixed ones in this order. The grid
             // therefore holds two to four rows, depending on whether the block has Inc/Dec and
             // ramp enabled.
-            if (level.IsIncDec) arr.Add( level.Mask_Level_Inc_Dec_dB);
-            if (level.RampEnabled) arr.Add(level.Mask_Ramp_Rate);
+            if (level.IsIncDec) { arr.Add( level.Mask_Level_Inc_Dec_dB); names.Add("Level Inc/Dec"); }
+            if (level.RampEnabled) { arr.Add(level.Mask_Ramp_Rate); names.Add("Ramp Rate"); }
+            group.RowNames = names.ToArray();
             group.MaskValuesOrg = arr.ToArray();
             CreateLayout(Mask);
             this.Text = Module.ModuleProto.FullName;
