@@ -33,6 +33,7 @@ namespace IXRATOR
 
         private DevExpress.XtraBars.Ribbon.BackstageViewItemSeparator backstageViewItemSeparator1;
         private CControlStateManager m_ControlStateManager = new CControlStateManager();
+        private bool m_PrivilegeReadOnly;
 
         //============================================================
         // <T>构造器。</T>
@@ -267,19 +268,20 @@ namespace IXRATOR
         public override void UpdateUIForModeImpl()
         {
             foreach (var tbx in textLabels)
-                tbx.ReadOnly = Module.View.RunMode;
+                tbx.ReadOnly = m_PrivilegeReadOnly || Module.View.RunMode;
 
             // Only flip-flop check boxes follow run mode. Logic-state check boxes keep whatever
             // the privilege update left.
             if (logic.ModuleType == EnumModuleType.Control_Flip_Flop)
             {
                 foreach (var cbx in checkStates)
-                    cbx.ReadOnly = Module.View.RunMode;
+                    cbx.ReadOnly = m_PrivilegeReadOnly || Module.View.RunMode;
             }
         }
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
         {
+            m_PrivilegeReadOnly = readOnly;
             foreach (var cbx in checkStates)
                 cbx.ReadOnly = readOnly;
 
