@@ -813,8 +813,11 @@ namespace IXRATOR
                 // selection is shown in the property grid.
                 if (comboNode.SelectedItem.ToString() == "Background")
                 {
-                    if (ActiveDesignView != null) ActiveDesignView.Selection.Clear();
-                    SelectObjectForPropertyGrid(ActiveDesignView.Selection);
+                    if (ActiveDesignView != null)
+                    {
+                        ActiveDesignView.Selection.Clear();
+                        SelectObjectForPropertyGrid(ActiveDesignView.Selection);
+                    }
                 }
                 else
                 {

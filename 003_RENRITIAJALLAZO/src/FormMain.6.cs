@@ -495,8 +495,10 @@ namespace RENRITIA.JALLAZO
                 if (comboNode.SelectedItem.ToString() == "Background")
                 {
                     if (ActiveDesignView != null)
+                    {
                         ActiveDesignView.Selection.Clear();
-                    SelectObjectForPropertyGrid(ActiveDesignView.Selection);
+                        SelectObjectForPropertyGrid(ActiveDesignView.Selection);
+                    }
                 }
                 else
                 {
