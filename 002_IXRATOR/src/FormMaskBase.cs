@@ -248,7 +248,7 @@ namespace IXRATOR
              for (int c = 0; c < nCol; c++)
              {
                  labelCols[c] = new ControlTableCell();
-                 labelCols[c].Text = group.ColNames != null ? group.ColNames[c] : (c + 1).ToString();
+                 labelCols[c].Text = group.ColNames != null && group.ColNames.Length > c ? group.ColNames[c] : (c + 1).ToString();
                  labelCols[c].Size = new Size(nColWidth, nColHeaderHeight0 - nColHeaderHeight + 1);
                  labelCols[c].Location = new Point(xTotal + c * (nColWidth - 1) , yColHeader + nColHeaderHeight - 1);
                  // Column actions are offered only when a column has more than one cell.
