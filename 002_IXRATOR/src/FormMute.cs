@@ -236,7 +236,9 @@ namespace IXRATOR
 
                         SuspendLayout();
 
+                        FireByCode = true;
                         for (int i = 0; i < checkMutes.Length; i++) checkMutes[i].Checked = mute.Muted[i];
+                        FireByCode = false;
 
                         ResumeLayout(false);
                     }
@@ -344,7 +346,7 @@ namespace IXRATOR
         {
             // Labels are read-only in run mode whatever the privilege is; checkboxes follow
             // privilege only.
-            foreach (TextEdit t in textLabels) t.ReadOnly = Module.View.RunMode;
+            foreach (TextEdit t in textLabels) t.ReadOnly = Module.View.RunMode || checkMutes[0].ReadOnly;
         }
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
