@@ -211,7 +211,7 @@ namespace IXRATOR
         #region IMode override
         public override void UpdateUIForModeImpl()
         {
-            textMeterLabel.ReadOnly = Module.View.RunMode;
+            textMeterLabel.ReadOnly = spinAttackTime.ReadOnly || Module.View.RunMode;
         }
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
         {
