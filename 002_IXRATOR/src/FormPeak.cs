@@ -32,6 +32,7 @@ namespace IXRATOR
         private TextEdit[] textMeterLabels;
 
         int cols, rows;
+        private bool m_PrivilegeReadOnly;
         CControlStateManager m_ControlStateManager = new CControlStateManager();
         
         #endregion
@@ -82,8 +83,8 @@ namespace IXRATOR
                 ((System.ComponentModel.ISupportInitialize)(checkIndefinites[i].Properties)).BeginInit();
             }
 
-            // This picks a grid of cols by rows cells for the channel count. Any N above 16 falls
-            // through to one column and one row.
+            // This picks a grid of cols by rows cells for the channel count. Any N above 16 uses
+            // four columns and as many rows as needed.
             cols = 1; rows = 1;
             if (N <= 5)
             {
@@ -118,6 +119,11 @@ namespace IXRATOR
             {
                 cols = 4;
                 rows = 4;
+            }
+            else if (N > 16)
+            {
+                cols = 4;
+                rows = (N + cols - 1) / cols;
             }
             this.SuspendLayout();
             for (int i = 0; i < N; i++)
@@ -536,11 +542,12 @@ namespace IXRATOR
         {
             //PropertyGrid --> TextEdit
             foreach (TextEdit tb in textMeterLabels)
-                tb.ReadOnly = Module.View.RunMode;
+                tb.ReadOnly = m_PrivilegeReadOnly || Module.View.RunMode;
         }
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
         {
+            m_PrivilegeReadOnly = readOnly;
             foreach (CheckEdit tb in checkHolds)
                 tb.ReadOnly = readOnly;
             foreach (SpinEdit tb in spins)

@@ -83,8 +83,8 @@ namespace IXRATOR
 			int cols = 1, rows = 1;
 
 			// The grid shape depends on the channel count. For example, 7 or 8 channels give 4×2,
-			// 13 to 15 give 5×3, and 16 gives 4×4. Any count outside 1 to 16 keeps cols = rows =
-			// 1.
+			// 13 to 15 give 5×3, and 16 gives 4×4. Above 16, four columns and as many rows as
+			// needed.
 			if (N <= 5)
 			{
 				cols = N;
@@ -118,6 +118,11 @@ namespace IXRATOR
 			{
 				cols = 4;
 				rows = 4;
+			}
+			else if (N > 16)
+			{
+				cols = 4;
+				rows = (N + cols - 1) / cols;
 			}
 
             SuspendLayout();
