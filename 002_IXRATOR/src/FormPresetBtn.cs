@@ -125,8 +125,8 @@ namespace IXRATOR {
                 comboPresets[i].Properties.Items.Clear();
                 comboPresets[i].Properties.Items.AddRange(presetNamesCombined);
                 comboPresets[i].Text = presetBtn.GetCombinePresetName(i);
-                // Recall is enabled only for rows that have an assigned preset.
-                btnRecalls[i].Enabled = (presetBtn.Presets[i] != null);
+                // Recall is enabled only for rows that have an assigned preset, and not while read-only.
+                btnRecalls[i].Enabled = (presetBtn.Presets[i] != null) && !comboPresets[i].ReadOnly;
             }
 
             Module.RebuildProperties();
@@ -214,7 +214,7 @@ namespace IXRATOR {
                 sizeNew.Width = btnRecalls[i].Right + 1;
                 sizeNew.Height = btnRecalls[i].Bottom + 1;
 
-                btnRecalls[i].Enabled = (comboPresets[i].Text != "None");
+                btnRecalls[i].Enabled = (comboPresets[i].Text != "None") && !comboPresets[i].ReadOnly;
             }
 
             Size = new Size(sizeNew.Width, sizeNew.Height);
@@ -227,7 +227,7 @@ namespace IXRATOR {
             int colCounter;
             int colGroup = N;
             for (colCounter = 0; colCounter < colGroup; ++colCounter) {
-                btnRecalls[colCounter].Enabled = (comboPresets[colCounter].Text != "None");
+                btnRecalls[colCounter].Enabled = (comboPresets[colCounter].Text != "None") && !comboPresets[colCounter].ReadOnly;
             }
         }
 
