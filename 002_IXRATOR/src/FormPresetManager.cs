@@ -715,8 +715,12 @@ namespace IXRATOR
                     return false;
 
                 // Last
-                if (HandleChangedEditingPreset() == EnumAskResult.CANCEL) return false; // first
-                EnterEditingMode(SelectedPresetRec);     // after HandleChangedEditingPreset()
+                CPresetRec preset = SelectedPresetRec;
+                EnumAskResult result = HandleChangedEditingPreset();
+                if (result == EnumAskResult.CANCEL) return false; // first
+                // DELETE means DeletePresetCore moved the selection, so it is restored here.
+                if (result == EnumAskResult.DELETE) SelectPreset(preset);
+                EnterEditingMode(preset);     // after HandleChangedEditingPreset()
                 UpdatePresetBtnState();             // after EnterEditingMode()
             }
             return true;
