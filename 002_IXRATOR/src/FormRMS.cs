@@ -514,8 +514,9 @@ namespace IXRATOR
 		#region Implementation of IMode
 		public override void UpdateUIForModeImpl()
 		{
-		    foreach (TextEdit t in textMeterLabels)
-		        t.ReadOnly = Module.View.RunMode;
+		    // The hold check boxes carry the privilege read-only state, so it is kept here.
+		    for (int i = 0; i < N; i++)
+		        textMeterLabels[i].ReadOnly = checkHolds[i].ReadOnly || Module.View.RunMode;
 		}
 		#endregion
 
