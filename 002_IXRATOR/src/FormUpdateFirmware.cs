@@ -150,9 +150,9 @@ namespace IXRATOR
                 if ((string)tree.Nodes[0].GetValue(this.fileVerColumn) != verFirmware)
                     tree.Nodes[0].SetValue(this.fileVerColumn, verFirmware);
                 if ((string)tree.Nodes[0].Nodes[0].GetValue(this.fileVerColumn) != verAEC)
-                    tree.Nodes[0].Nodes[1].SetValue(this.fileVerColumn, verAEC);
+                    tree.Nodes[0].Nodes[0].SetValue(this.fileVerColumn, verAEC);
                 if ((string)tree.Nodes[0].Nodes[1].GetValue(this.fileVerColumn) != verDSP)
-                    tree.Nodes[0].Nodes[0].SetValue(this.fileVerColumn, verDSP);
+                    tree.Nodes[0].Nodes[1].SetValue(this.fileVerColumn, verDSP);
                 if ((string)tree.Nodes[0].Nodes[2].GetValue(this.fileVerColumn) != verFPGA)
                     tree.Nodes[0].Nodes[2].SetValue(this.fileVerColumn, verFPGA);
                 if ((string)tree.Nodes[0].Nodes[3].GetValue(this.fileVerColumn) != verMCU)
@@ -208,7 +208,7 @@ namespace IXRATOR
                 return;
 
             DisplayDeviceID(deviceID);
-            UpdateVer(this.treeDevice, verFirmware, verDSP, verAEC, verFPGA, verMCU);
+            UpdateVer(this.treeDevice, verFirmware, verAEC, verDSP, verFPGA, verMCU);
         }
 
         public void DisplayDeviceID(string deviceID)
