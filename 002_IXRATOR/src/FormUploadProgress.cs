@@ -46,10 +46,19 @@ namespace IXRATOR
 
         private void ProcessUploadPreset(int totalPresetCount, int uploadedPresetCount)
         {
-            // Device callbacks can arrive off the UI thread; re-invoking through the stored
-            // callback runs this same method on the UI thread.
+            // Device callbacks can arrive off the UI thread; re-invoking through a delegate to this
+            // method runs it on the UI thread.
             if (this.InvokeRequired)
-                this.Invoke(Client.CmdProcessor.UploadPresetCallback, totalPresetCount, uploadedPresetCount);
+            {
+                if (this.IsDisposed || !this.IsHandleCreated) return;
+                try
+                {
+                    this.Invoke(new CDelegate.delegateV2II(ProcessUploadPreset), totalPresetCount, uploadedPresetCount);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+            }
             else
             {
                 // Zero presets is handled apart to avoid dividing by zero and to jump straight to
