@@ -385,6 +385,8 @@ namespace IXRATOR
             if (!IsLogicLink(link))
                 return;
             CModuleNode start = GetRealFromNodeOfLink(link);
+            if (start == null)
+                return;
             GetLogicFirstAndMiddleRealNodes(start, listFirstNodes, middleNodes);
         }
 

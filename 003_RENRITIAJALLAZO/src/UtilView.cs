@@ -495,6 +495,8 @@ namespace RENRITIA.JALLAZO
             if (!IsLogicLink(link))
                 return;
             CModuleNode fromNode = GetRealFromNodeOfLink(link);
+            if (fromNode == null)
+                return;
             GetLogicFirstAndMiddleRealNodes(fromNode, listFirstNodes, middleNodes);
         }
 
