@@ -159,7 +159,7 @@ namespace IXRATOR
             delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, 5, Icons["module_delay"]));
             delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, 10, Icons["module_delay"]));
             delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, 50, Icons["module_delay"]));
-            delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, MouseScrollSpeed, Icons["module_delay"]));
+            delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, 100, Icons["module_delay"]));
             delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, 500, Icons["module_delay"]));
             delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, 1000, Icons["module_delay"]));
             delaysList.Add(CreateModuleListItem(EnumModuleType.Module_Delay, 1, 1, 0, 0, 2000, Icons["module_delay"]));
