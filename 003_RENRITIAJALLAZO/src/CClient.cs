@@ -246,6 +246,7 @@ namespace RENRITIA.JALLAZO
             // The connected flag is sampled before the update so that only the move from not
             // connected to connected triggers the steps below.
             bool connected1 = DeviceState.IsConnected;
+            bool wasReadyOrByOther = DeviceState.IsReady || DeviceState.IsConnectedByOther;
             DeviceState.UpdateConnectedState();
 
             if (!connected1 && DeviceState.IsConnected)
@@ -255,7 +256,7 @@ namespace RENRITIA.JALLAZO
                 NetService.ClientManager.CleanDuplicationWhenConnected(this);
 
                 DeviceChangedArgs eventArg = new DeviceChangedArgs();
-                if (DeviceState.IsReady || DeviceState.IsConnectedByOther)
+                if (wasReadyOrByOther)
                     eventArg.ChangedType = EnumChangedType.DevicePropertiesChanged;
                 else
                     eventArg.ChangedType = EnumChangedType.DeviceAdded;
