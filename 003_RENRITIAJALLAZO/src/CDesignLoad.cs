@@ -119,6 +119,8 @@ namespace RENRITIA.JALLAZO
             uint newCrc = RENRITIA.Utils.CRC.CRC32Mcu(data, offset + 8, designLen - 8);
             if (crc != newCrc)
             {
+                FormMain.IsLoadingDesign = false;
+                CViewGlobalVars.gIsLoadingDesign = false;
                 CMsgBox.MsgBoxErr("Invalid file!", "Fail");
                 return false;
             }
@@ -135,7 +137,11 @@ namespace RENRITIA.JALLAZO
             int linksZoneLen = BitConverter.ToInt32(data, offsetLinksZone);
             int offsetPrivateZone = offsetLinksZone + linksZoneLen;
             if (!UnpackPrivateZone(view, data, offsetPrivateZone))
+            {
+                FormMain.IsLoadingDesign = false;
+                CViewGlobalVars.gIsLoadingDesign = false;
                 return false;
+            }
 
             PostUnpack(view);
 
