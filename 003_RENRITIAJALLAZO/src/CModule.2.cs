@@ -444,10 +444,9 @@ namespace RENRITIA.JALLAZO
             {
                 AddProperty("Gate", "Gate " + (d.GateIndex + 1));
                 AddProperty("Logic", d.Logic_Output[d.GateIndex]);
-                // Gate view: the inverted flag is read at the selected channel index, not at the
-                // gate index shown above it; both indexes must be in range for the arrays or this
-                // throws.
-                AddProperty("Inverted", d.Inverted[d.ChannelIndex] ? "ON" : "OFF");
+                // Gate view: the inverted flag is read at the gate index shown above it; that
+                // index must be in range for the arrays or this throws.
+                AddProperty("Inverted", d.Inverted[d.GateIndex] ? "ON" : "OFF");
             }
         }
     }
