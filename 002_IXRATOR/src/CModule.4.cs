@@ -584,7 +584,7 @@ namespace IXRATOR
             SetPropEditorCombo("Noise Reduction", "combo_NR_Off");
             SetPropEditorCombo("Non-linear Processing", "combo_Nonlinear");
             // if AEC off disable non-linear field
-            EnableProperty("Non-linear Processing", dAec.Aec_Enabled[dAec.ChannelIndex] == 1);
+            EnableProperty("Non-linear Processing", dAec.IsAecEnabled(dAec.ChannelIndex));
         }
         public void SetPropsEditorUSBInput()
         {

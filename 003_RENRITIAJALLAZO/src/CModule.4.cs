@@ -266,7 +266,7 @@ namespace RENRITIA.JALLAZO
                 this.SetPropertyValue("Noise Reduction", coreData.NRValueToText(j));
                 this.SetPropertyValue("Non-linear Processing", CRepositoryLib.Instance.EnumItem(DT._enum_Non_linear_processing, coreData.Nonlinear_Processing[j]));
                 this.SetPropertyValue("Channel Identifier", coreData.Channel_Identifier[j]);
-                this.EnableProperty("Non-linear Processing", coreData.Aec_Enabled[j] == 1);
+                this.EnableProperty("Non-linear Processing", coreData.IsAecEnabled(j));
                 propertyGrid.Refresh();
             }
             else if (pd.Name == "AEC Enabled")

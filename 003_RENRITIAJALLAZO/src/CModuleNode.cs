@@ -230,9 +230,9 @@ namespace RENRITIA.JALLAZO
             SetPropEditorCombo("AEC Enabled", "combo_NOYES");
             SetPropEditorCombo("Noise Reduction", "combo_NR_Off");
             SetPropEditorCombo("Non-linear Processing", "combo_Nonlinear");
-            // Non-linear Processing is editable only when the selected channel's AEC flag is
-            // exactly 1. ChannelIndex must lie within Aec_Enabled.
-            EnableProperty("Non-linear Processing", t.Aec_Enabled[t.ChannelIndex] == 1);
+            // Non-linear Processing is editable only when the selected channel's AEC is on.
+            // ChannelIndex must lie within Aec_Enabled.
+            EnableProperty("Non-linear Processing", t.IsAecEnabled(t.ChannelIndex));
         }
 
         public void SetPropsEditorUSBInput()
