@@ -840,7 +840,7 @@ namespace RENRITIA.JALLAZO
                 data.Bypass_All = (string)pd.Value == "YES";
             }
             else if (String.Compare(pd.Name, "Channel Identifier 1", true) >= 0
-                && String.Compare(pd.Name, "Channel Identifier 8", true) < 0)
+                && String.Compare(pd.Name, "Channel Identifier 8", true) <= 0)
             {
                 string value = pd.Name.Substring(pd.Name.Length - 1, 1);
                 int itemIndex = (int)TxtToNum(value) - 1;

@@ -61,6 +61,18 @@ namespace Tests.Jallazo
         }
 
         [Fact]
+        public void EightChannelEqKeepsItsLastChannelIdentifier()
+        {
+            CModuleProto proto = CModuleProtoLib.Clone(EnumModuleType.Equalizer_Band_Parametric);
+            proto.nIn = proto.nOut = 8;
+            CModule eq = ModuleCreator.Create(proto);
+            view.Document.Add(eq.Node);
+            eq.View = view;
+            EditProperty(eq, "Channel Identifier 8", "Sub");
+            Assert.Equal("Sub", ((DataEq)eq.CoreData).Channel_Identifiers[7]);
+        }
+
+        [Fact]
         public void CopiedCalendarKeepsItsOutputState()
         {
             CModule calendar = Place(EnumModuleType.Calendar);
