@@ -659,7 +659,7 @@ namespace RENRITIA.JALLAZO
             oField.EditorIncrement = 0.1m;
             oField = CoreData.DataTbl.Fields.AddNumericField("Minimum Threshold(dBu)", "", MyNumericDataType.Single, -30, 20);
             oField.EditorIncrement = 0.1m;
-            oField = CoreData.DataTbl.Fields.AddNumericField("Hold Time(s)", "", MyNumericDataType.Int16, 0, 350000);
+            oField = CoreData.DataTbl.Fields.AddNumericField("Hold Time(s)", "", MyNumericDataType.Int32, 0, 350000);
             oField.EditorIncrement = 100;
             oField = CoreData.DataTbl.Fields.AddNumericField("Maximum Attenuation(dB)", "", MyNumericDataType.Single, 0, 30);
             oField.EditorIncrement = 0.1m;
