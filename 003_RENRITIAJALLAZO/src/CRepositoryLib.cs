@@ -135,10 +135,10 @@ namespace RENRITIA.JALLAZO
                 else if (s == "Last Mic Hold") return 1;
                 else if (s.StartsWith("Channel "))
                 {
-                    // With a combo-name lookup the channel number itself is returned: "Channel 3"
-                    // gives 3.
+                    // With a combo-name lookup the index in the combo list is returned: "Channel 3"
+                    // gives 4.
                     int s2 = int.Parse(s.Substring("Channel ".Length));
-                    return s2;
+                    return s2 + 1;
                 }
             }
             else
