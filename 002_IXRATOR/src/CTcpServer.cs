@@ -24,9 +24,9 @@ namespace IXRATOR
             {
                 m_tcpListener = new TcpListener(listenIP, 10091);
                 m_tcpListener.Start();
+                Running = true;
                 m_tcpListener.BeginAcceptTcpClient(new AsyncCallback(TcpAcceptCallback), null);
                 Log.Info("TCP server listens on port " + 10091);
-                Running = true;
                 return true;
             }
             catch (Exception ex)
@@ -38,6 +38,7 @@ namespace IXRATOR
                 }
 
                 Log.Error("Exception in StartTcpServer(): " + ex.ToString());
+                Running = false;
                 try
                 {
                     if (m_tcpListener != null)

@@ -27,10 +27,10 @@ namespace RENRITIA.JALLAZO
 			{
 				m_tcpListener = new TcpListener(listenIP, AppSettings.TcpListenPort);
 				m_tcpListener.Start();
+				Running = true;
 				m_tcpListener.BeginAcceptTcpClient(new AsyncCallback(TcpAcceptCallback),null);
 				
 				Log.Info("TCP server listens on port "+ AppSettings.TcpListenPort);
-				Running = true;
 				return true;
 			}
 			catch (Exception e)
@@ -42,6 +42,7 @@ namespace RENRITIA.JALLAZO
 				}
 
 				Log.Error("Exception in StartTcpServer(): " + e.ToString());
+				Running = false;
 				try
 				{
                     // Releases a listener that was created but failed to start, so a later start
