@@ -90,7 +90,7 @@ namespace RENRITIA.JALLAZO
         {
             if (m_HighLightFocusRow)
             {
-                int nFocusDataRowIndex = m_GridView.GetFocusedDataSourceRowIndex();
+                int nFocusDataRowIndex = m_GridView.FocusedRowHandle;
                 if (e.RowHandle == nFocusDataRowIndex)
                 {
                     e.Appearance.BackColor = BACKCOLOR_SELECTED;
