@@ -1172,11 +1172,11 @@ namespace RENRITIA.JALLAZO
             // Edits apply to the input selected when the event arrives.
             int i = InputIndex;
 
-            if (pd.Name == "Channel")
+            if (pd.Name == "Input")
             {//当前输入
-                // The value is expected as "Channel N", one-based; it is parsed by stripping the
+                // The value is expected as "Input N", one-based; it is parsed by stripping the
                 // prefix.
-                int newIndex = int.Parse(((string)pd.Value).Substring("Channel ".Length)) - 1;
+                int newIndex = int.Parse(((string)pd.Value).Substring("Input ".Length)) - 1;
                 InputIndex = newIndex;
 
                 SetPropertyValue("Command Id", Command_ID[newIndex]);
