@@ -685,10 +685,10 @@ namespace RENRITIA.JALLAZO
 					//如果输入通道号与输出对应通道号相同
 					if (e.InputLinkIndex == inputLinkIndex)
 					{
-						// The band index is the output link index mod Ways. The link is cancelled
+						// The band index is the output link index divided by the channel count. The link is cancelled
 						// when that band's Output flag is true, so only bands whose flag is false
 						// accept a link.
-						int num2 = e.OutputLinkIndex % Ways;
+						int num2 = e.OutputLinkIndex / count;
 						bool bCanLink = Output[num2];
 						e.Cancel = bCanLink;
 					}
