@@ -667,11 +667,17 @@ namespace RENRITIA.JALLAZO
                     ++attrsCount;
                 }
 
-                // Each logic array is packed as a whole value under a single id.
-                FillAttr((int)EnumAttrType.Lake_LogicIn, DT._bool, LogicIn, ref mapData, ref offsetAttr, ref attrsDataLen);
-                ++attrsCount;
-                FillAttr((int)EnumAttrType.Lake_LogicOut, DT._bool, LogicOut, ref mapData, ref offsetAttr, ref attrsDataLen);
-                ++attrsCount;
+                // Each logic pin is packed under its own id, consecutive from the array's base id.
+                for (int i = 0; i < N_LogicIn; ++i)
+                {
+                    FillAttr((int)EnumAttrType.Lake_LogicIn + i, DT._bool, LogicIn[i], ref mapData, ref offsetAttr, ref attrsDataLen);
+                    ++attrsCount;
+                }
+                for (int i = 0; i < N_LogicOut; ++i)
+                {
+                    FillAttr((int)EnumAttrType.Lake_LogicOut + i, DT._bool, LogicOut[i], ref mapData, ref offsetAttr, ref attrsDataLen);
+                    ++attrsCount;
+                }
             }
 
             return 0;
@@ -883,6 +889,7 @@ namespace RENRITIA.JALLAZO
             m.AddProperty("Show Mains", ShowMains ? "YES" : "NO");
             m.AddProperty("Show Frame Presets", ShowFramePresets ? "YES" : "NO");
             m.AddProperty("Show Input Routers And Mixers", ShowInputRoutersAndMixers ? "YES" : "NO");
+            m.AddProperty("Show Load Pilot", ShowLoadPilot ? "YES" : "NO");
             
         }
 
@@ -958,21 +965,27 @@ namespace RENRITIA.JALLAZO
             {
                 return null;
             }
-            // A fresh writer on every call keeps an earlier list out of this one. It also replaces
-            // the writer that is null after deserialization, because that field is not serialized.
-            _bufferWriter = new TBufferWriter(1024);
-            // Each group is written from offset 1 and rewrites byte 0 with its own count. The
-            // constructor passes a single type.
+            var buffer = new byte[N_AttributeList_Length];
+            int offset = 1;
+            byte total = 0;
+            // Each group is written by a fresh writer from offset 1. Its ids are appended after
+            // those of earlier groups and its count is added to byte 0. A fresh writer also
+            // replaces the one that is null after deserialization, because that field is not
+            // serialized.
             foreach (DSeriesLakeAttributeType type in listType)
             {
+                _bufferWriter = new TBufferWriter(1024);
                 AttachAttributeToList(type);
+                var actualBuffer = _bufferWriter.GetActualBuffer();
+                int idBytes = actualBuffer[0] * sizeof(int);
+                TDesignUtil.BytesCopy(actualBuffer, 1, ref buffer, offset, idBytes);
+                offset += idBytes;
+                total = (byte)(total + actualBuffer[0]);
             }
-            var actualBuffer = _bufferWriter.GetActualBuffer();
-            var buffer = new byte[N_AttributeList_Length];
+            buffer[0] = total;
             // Byte 0 holds the count and each id is an Int32, so 121 bytes hold 30 ids. The
             // largest group, LoadPilot with 4 channels, has 28 ids and needs 1 + 28 × 4 = 113
             // bytes. Raising N_Channel, N_Router or N_Mixer can push a group past this size.
-            TDesignUtil.BytesCopy(actualBuffer, 0, ref buffer, 0, actualBuffer.Length);
 
             return buffer;
         }
