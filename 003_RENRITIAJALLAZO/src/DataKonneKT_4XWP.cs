@@ -113,6 +113,10 @@ namespace RENRITIA.JALLAZO
                     int i = (int)val - 12253;
                     ChannelStatus[i] = GetAttrStringValue(data, attrInfoOffset);
                 }
+                else
+                {
+                    return base.UnpackAttr(data, attrInfoOffset, isPrivate);
+                }
             }
 
             // Unlike the base, the tick is counted for private records too.
