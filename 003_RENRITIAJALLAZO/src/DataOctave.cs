@@ -361,6 +361,7 @@ namespace RENRITIA.JALLAZO
 					Bypass_Band[n] = false;
 					}
 				this.BandIndex = 0;
+				InitMask();
 				}
 			}
 
