@@ -304,7 +304,7 @@ namespace RENRITIA.JALLAZO
             {
                int nMod = nIndex % 2;
                int nMixChannelIndex = CalcMixInputIndex(nIndex);
-               string sIdentifier = "Input " + InputIdentifier[nMixChannelIndex];
+               string sIdentifier = "Input " + InputIdentifier[CalcInputIndex(nMixChannelIndex)];
                if (nMod == 0)
                   return sIdentifier + " Left";
                else
@@ -315,7 +315,7 @@ namespace RENRITIA.JALLAZO
                // With 4 channels index 6 is group 1, channel 3.
                int nMod = nIndex % ChannelCount;
                int nMixChannelIndex = CalcMixInputIndex(nIndex);
-               string sIdentifier = "Input " + InputIdentifier[nMixChannelIndex];
+               string sIdentifier = "Input " + InputIdentifier[CalcInputIndex(nMixChannelIndex)];
                string sChannelNumber = " Channel " + (nMod + 1).ToString();
                return sIdentifier + sChannelNumber;
             }
@@ -334,7 +334,7 @@ namespace RENRITIA.JALLAZO
             {
                int nMod = nIndex % 2;
                int nMixChannelIndex = CalcMixOutputIndex(nIndex);
-               string sIdentifier = "Output " + OutputIdentifier[nMixChannelIndex];
+               string sIdentifier = "Output " + OutputIdentifier[CalcOutputIndex(nMixChannelIndex)];
                if (nMod == 0)
                   return sIdentifier + " Left";
                else
@@ -344,7 +344,7 @@ namespace RENRITIA.JALLAZO
             {
                int nMod = nIndex % ChannelCount;
                int nMixChannelIndex = CalcMixOutputIndex(nIndex);
-               string sIdentifier = "Output " + OutputIdentifier[nMixChannelIndex];
+               string sIdentifier = "Output " + OutputIdentifier[CalcOutputIndex(nMixChannelIndex)];
                string sChannelNumber = " Channel " + (nMod + 1).ToString();
                return sIdentifier + sChannelNumber;
             }
