@@ -223,9 +223,8 @@ namespace IXRATOR.DevGridOp
                     {
                         // duble click 3.1.0.12 143 2020/07/15  // 이방법은 ctp 방식
                         int cellKey = GetCellKey(GridView.FocusedRowHandle, GridView.FocusedColumn.AbsoluteIndex);
-                        // A first click on a new cell only records the cell and clears the
-                        // timestamp, so the next click there starts timing and cannot count as a
-                        // double click.
+                        // A first click on a new cell records the cell and its time, so a second
+                        // click there within the double-click time counts as a double click.
                         if (m_MouseDownCellKey == cellKey)
                         {
                             int newClick = Environment.TickCount;
@@ -241,7 +240,7 @@ namespace IXRATOR.DevGridOp
                         else
                         {
                             m_MouseDownCellKey = cellKey;
-                            m_previousClick = 0;
+                            m_previousClick = Environment.TickCount;
 
                             return;
                         }

@@ -201,8 +201,8 @@ namespace RENRITIA.JALLAZO.DevGridOp
 					 }
 
 					 // A second press on the same cell within the system double-click time counts
-					 // as a double click. Moving to a new cell resets the timer to 0, so the first
-					 // press there never counts.
+					 // as a double click. Moving to a new cell starts the timer from that first
+					 // press there.
 					 int nCurrentCellKey = GetCellKey(GridView.FocusedRowHandle, GridView.FocusedColumn.AbsoluteIndex);
 					 if (m_MouseDownCellKey == nCurrentCellKey)
 					 {
@@ -219,7 +219,7 @@ namespace RENRITIA.JALLAZO.DevGridOp
 					 else
 					 {
 						 m_MouseDownCellKey = nCurrentCellKey;
-						 m_previousClick = 0;
+						 m_previousClick = System.Environment.TickCount;
 					 }
 				 }
 			 }
