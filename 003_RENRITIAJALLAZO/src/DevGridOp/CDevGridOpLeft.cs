@@ -192,14 +192,14 @@ namespace RENRITIA.JALLAZO.DevGridOp
 					TMinMax item = m_MinMaxDict[nColumnIndex];
 					// Decimal.ToInt32 drops the fraction, so a range of 0.5 to 9.9 becomes 0 to 9
 					// on the slider.
-					m_PopSpinTrackMaxValue = Decimal.ToInt32(item.MaxValue);
-					m_PopSpinTrackMinValue = Decimal.ToInt32(item.MinValue);
+					int nMaxValue = Decimal.ToInt32(item.MaxValue);
+					int nMinValue = Decimal.ToInt32(item.MinValue);
 					bool bIsFloat = m_PopSpinIsTrackFloat;
 					if (item.IsPan)
 					{
 						bIsFloat = false;
 					}
-					GridOpManager.PopSpinTrack.SetMaxMinExtend(m_PopSpinTrackMaxValue, m_PopSpinTrackMinValue, bIsFloat, item.IsPan);
+					GridOpManager.PopSpinTrack.SetMaxMinExtend(nMaxValue, nMinValue, bIsFloat, item.IsPan);
 				}
 				else
 				{
