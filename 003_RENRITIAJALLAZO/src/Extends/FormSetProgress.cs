@@ -18,10 +18,10 @@ namespace RENRITIA.JALLAZO.Extends {
         private TApplicationJALLAZO m_App;
         public TClientDevice Client;
         /// <summary>
-        /// Stays Failed unless a reply sets it, so a caller sees Failed if the user closes the
-        /// dialog before a reply.
+        /// Stays None until a reply sets it; if the user closes the dialog before a reply it is
+        /// set to Failed, so a caller sees Failed.
         /// </summary>
-        public MyReplyStatus Status = MyReplyStatus.Failed;
+        public MyReplyStatus Status = MyReplyStatus.None;
         public string ErrorMsg = "";
         /// <summary>
         /// Positional and cast with no checks: string paths for file and folder commands, a
@@ -127,7 +127,7 @@ namespace RENRITIA.JALLAZO.Extends {
         }
 
         /// <summary>
-        /// The prompt appears only when Status is None, which this form never sets itself; any
+        /// The prompt appears only when Status is still None, meaning no reply has arrived; any
         /// status set by a reply closes without asking.
         /// </summary>
         private void TFormSetPwdProgress_FormClosing(object sender, FormClosingEventArgs e) {
@@ -140,6 +140,7 @@ namespace RENRITIA.JALLAZO.Extends {
                     e.Cancel = true;
                     return;
                 }
+                Status = MyReplyStatus.Failed;
             }
             // All three reply slots are cleared, not only the one used, so later replies reach no
             // closed form.
