@@ -106,6 +106,10 @@ namespace RENRITIA.JALLAZO.Extends {
         private void SetDeviceDateTime() {
             // Unboxing assumes EditValue holds a DateTime; it is set from DateTime.Now or
             // Client.DeviceDateTime.
+            if (!(this.txtNowTime.EditValue is DateTime)) {
+                CMsgBox.MsgBoxErr("Please enter the device datetime.");
+                return;
+            }
             DateTime targetTime = (DateTime)this.txtNowTime.EditValue;
 
             // Constructing the progress form replaces Client.CommonReplyCallback, so after it
