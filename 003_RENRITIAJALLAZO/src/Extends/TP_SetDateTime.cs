@@ -74,7 +74,7 @@ namespace RENRITIA.JALLAZO.Extends
                 eStatus = (byte)reader.ReadByte(ref nPtrData);
             }
             // Same layout as TProcessComm: status byte, 100-byte string, Int32.
-            if (nCmdLen >= 100)
+            if (nCmdLen >= 1 + 100)
             {
                 sMsg = reader.ReadFixedString(ref nPtrData, 100);
                 nExtendMsg = reader.ReadInt32(ref nPtrData);

@@ -60,7 +60,7 @@ namespace RENRITIA.JALLAZO.Extends
                 nPtrData += 1;
             }
             // Layout after the status byte: a fixed 100-byte string, then one Int32.
-            if (nCmdLen >= C_Table_Desc_Len)
+            if (nCmdLen >= 1 + C_Table_Desc_Len)
             {
                 sMsg = reader.ReadFixedString(ref nPtrData, C_Table_Desc_Len);
                 nExtendMsg = reader.ReadInt32(nPtrData);
