@@ -235,7 +235,7 @@ namespace RENRITIA.JALLAZO
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            Module.View.StatusUpdateCenter.Unsubscribe(Module, (int)StatusAttrType, OnStatusUpdated);
+            Module.View.StatusUpdateCenter.Unsubscribe(Module, 3605, OnStatusUpdated);
             ParentFormAec.ChildFormClosing(this);
             base.OnFormClosing(e);
         }
