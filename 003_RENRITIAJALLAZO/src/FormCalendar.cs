@@ -433,6 +433,8 @@ namespace RENRITIA.JALLAZO
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
         {
             m_ReadOnly = readOnly;
+            btnAdd.Enabled = !readOnly;
+            btnDelete.Enabled = !readOnly;
         }
 
         private void gridDetail_MouseDoubleClick(object sender, MouseEventArgs e)
