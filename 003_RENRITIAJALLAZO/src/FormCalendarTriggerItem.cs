@@ -94,6 +94,13 @@ namespace RENRITIA.JALLAZO
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // OK carries DialogResult.OK, so a refused input must clear it to keep the dialog open.
+            if (this.txtTriggerDate.EditValue == null || txtTriggerTime.EditValue == null)
+            {
+                DialogResult = DialogResult.None;
+                return;
+            }
+
             m_CalendarTrigger.TriggerEnabled = chkTriggerEnabled.Checked;
 
             DateTime t1 = (DateTime)( this.txtTriggerDate.EditValue);

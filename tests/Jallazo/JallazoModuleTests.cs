@@ -189,6 +189,22 @@ namespace Tests.Jallazo
         }
 
         [Fact]
+        public void ACalendarTriggerWithItsDateClearedIsNotSaved()
+        {
+            TCalendarTrigger trigger = new TCalendarTrigger();
+            trigger.TriggerTime = new DateTime(2026, 3, 14, 7, 30, 0);
+            using (FormCalendarTriggerItem form = new FormCalendarTriggerItem(Insert(EnumModuleType.Calendar), trigger))
+            {
+                form.Show();
+                BindingFlags field = BindingFlags.NonPublic | BindingFlags.Instance;
+                ((ControlDateEdit)typeof(FormCalendarTriggerItem).GetField("txtTriggerDate", field).GetValue(form)).EditValue = null;
+                ((Button)typeof(FormCalendarTriggerItem).GetField("btnOK", field).GetValue(form)).PerformClick();
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.Equal(new DateTime(2026, 3, 14, 7, 30, 0), trigger.TriggerTime);
+            }
+        }
+
+        [Fact]
         public void ACommandSequenceIsPackedAndUnpackedToTheSameValues()
         {
             DataCommandExtend source = (DataCommandExtend)Insert(EnumModuleType.CommandStringExtend).CoreData;
