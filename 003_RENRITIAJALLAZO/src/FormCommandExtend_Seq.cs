@@ -72,7 +72,7 @@ namespace RENRITIA.JALLAZO
         {
             if (this.m_SeqList.Count > 0)
             {
-                int focusedRowHandle = this.gridView1.FocusedRowHandle;
+                int focusedRowHandle = this.gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle);
                 // The focused handle can be negative when no data row is focused, so only a handle
                 // inside the list is removed.
                 if ((focusedRowHandle >= 0) && (focusedRowHandle < this.m_SeqList.Count))
