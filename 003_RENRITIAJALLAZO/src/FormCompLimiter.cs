@@ -302,7 +302,7 @@ namespace RENRITIA.JALLAZO
         }
         public override void UpdateUIForModeImpl()
         {
-            this.textMeterLabel.ReadOnly = ((Node.CView)Module.View).RunMode;
+            this.textMeterLabel.ReadOnly = this.spinAttackTime.ReadOnly || ((Node.CView)Module.View).RunMode;
         }
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
         {
