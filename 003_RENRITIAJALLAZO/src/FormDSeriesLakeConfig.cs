@@ -18,7 +18,7 @@ namespace RENRITIA.JALLAZO
 
         /// <summary>
         /// Last decimal word -2147483648 sets the sign bit, so {60,0,0,-2147483648} is -60; spins
-        /// span -60 to 24.
+        /// span -60 to 24, except the router priority spins, which span 0 to 4.
         /// </summary>
         private void InitializeComponentPart3()
         {
@@ -682,15 +682,15 @@ namespace RENRITIA.JALLAZO
             this.spinRoutersPriority4.Properties.IsFloatValue = false;
             this.spinRoutersPriority4.Properties.Mask.EditMask = "N00";
             this.spinRoutersPriority4.Properties.MaxValue = new decimal(new int[] {
-            24,
+            4,
             0,
             0,
             0});
             this.spinRoutersPriority4.Properties.MinValue = new decimal(new int[] {
-            60,
             0,
             0,
-            -2147483648});
+            0,
+            0});
             this.spinRoutersPriority4.Size = new System.Drawing.Size(70, 20);
             this.spinRoutersPriority4.TabIndex = 61;
             // spinRoutersPriority3
@@ -706,15 +706,15 @@ namespace RENRITIA.JALLAZO
             this.spinRoutersPriority3.Properties.IsFloatValue = false;
             this.spinRoutersPriority3.Properties.Mask.EditMask = "N00";
             this.spinRoutersPriority3.Properties.MaxValue = new decimal(new int[] {
-            24,
+            4,
             0,
             0,
             0});
             this.spinRoutersPriority3.Properties.MinValue = new decimal(new int[] {
-            60,
             0,
             0,
-            -2147483648});
+            0,
+            0});
             this.spinRoutersPriority3.Size = new System.Drawing.Size(70, 20);
             this.spinRoutersPriority3.TabIndex = 60;
             // spinRoutersPriority2
@@ -730,15 +730,15 @@ namespace RENRITIA.JALLAZO
             this.spinRoutersPriority2.Properties.IsFloatValue = false;
             this.spinRoutersPriority2.Properties.Mask.EditMask = "N00";
             this.spinRoutersPriority2.Properties.MaxValue = new decimal(new int[] {
-            24,
+            4,
             0,
             0,
             0});
             this.spinRoutersPriority2.Properties.MinValue = new decimal(new int[] {
-            60,
             0,
             0,
-            -2147483648});
+            0,
+            0});
             this.spinRoutersPriority2.Size = new System.Drawing.Size(70, 20);
             this.spinRoutersPriority2.TabIndex = 59;
             // label50
@@ -787,15 +787,15 @@ namespace RENRITIA.JALLAZO
             this.spinRoutersPriority1.Properties.IsFloatValue = false;
             this.spinRoutersPriority1.Properties.Mask.EditMask = "N00";
             this.spinRoutersPriority1.Properties.MaxValue = new decimal(new int[] {
-            24,
+            4,
             0,
             0,
             0});
             this.spinRoutersPriority1.Properties.MinValue = new decimal(new int[] {
-            60,
             0,
             0,
-            -2147483648});
+            0,
+            0});
             this.spinRoutersPriority1.Size = new System.Drawing.Size(70, 20);
             this.spinRoutersPriority1.TabIndex = 51;
 
