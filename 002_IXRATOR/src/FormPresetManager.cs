@@ -605,6 +605,7 @@ namespace IXRATOR
                     CPresetExcludeModuleRec preset = SelectedPresetRec.ListExcludeModule[indexDataSource];
                     DesignView.Selection.Add(preset.Module.Node);
                 }
+                DesignView.RaiseSelectionFinished();
             }
         }
 

@@ -288,6 +288,8 @@ namespace RENRITIA.JALLAZO
                     CPresetExcludeModuleRec rec = SelectedPresetRec.ListExcludeModule[iDataSource];
                     DesignView.Selection.Add(rec.Module.Node);
                 }
+
+                DesignView.RaiseSelectionFinished();
             }
         }
 
