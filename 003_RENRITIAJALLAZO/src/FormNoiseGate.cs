@@ -262,7 +262,7 @@ namespace RENRITIA.JALLAZO
 
         public override void UpdateUIForModeImpl()
         {
-            this.textMeterLabel.ReadOnly = Module.View.RunMode;
+            this.textMeterLabel.ReadOnly = Module.View.RunMode || spinAttackTime.ReadOnly;
         }
 
         public override void UpdateUIForPrivilegeImpl(bool readOnly)
@@ -272,7 +272,7 @@ namespace RENRITIA.JALLAZO
             spinThreshold.ReadOnly = readOnly;
             checkBypass.ReadOnly = readOnly;
             // The meter label stays read-only in run mode even with edit privilege.
-            // UpdateUIForModeImpl sets it from run mode alone.
+            // UpdateUIForModeImpl sets it from run mode and the privilege state of the other editors.
             textMeterLabel.ReadOnly = readOnly || Module.View.RunMode;
         }
 
