@@ -1066,6 +1066,8 @@ namespace IXRATOR
 
 
             int hasPreset = 0;
+            if (Client.DesignView == null)
+                return;
             CPresetRec preset = UtilPreset.FindPresetByID(Client.DesignView.ListPreset, nPresetID);
             if (preset != null)
             {

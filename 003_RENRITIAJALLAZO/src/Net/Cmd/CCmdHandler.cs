@@ -984,7 +984,7 @@ namespace RENRITIA.JALLAZO.Net.Cmd
             CDesignLoad.Instance.UnpackAttr(module.CoreData, cmd, attrInfoOffset, false, true);
             module.CoreData.__NoFire = origFireTag;
 
-            string msg = "ATTR_UPDATE:  AttrType=" + Util.BytesToHex(cmd, 18, 2) + " ID=" + instanceID
+            string msg = "ATTR_UPDATE:  AttrType=" + Util.BytesToHex(cmd, attrInfoOffset + 2, 2) + " ID=" + instanceID
                 + " Name=" + module.ModuleProto.FullName;
             Log.Info(msg);
 
@@ -1057,6 +1057,10 @@ namespace RENRITIA.JALLAZO.Net.Cmd
             Int16 presetIdInDesignFile = BitConverter.ToInt16(cmd, 0);
             LogRecvInfo("DEVICE_RECALL_PRESET(" + presetIdInDesignFile + ")");
             byte replyStatus = 0;
+            if (Client.DesignView == null)
+            {
+                return;
+            }
             CPresetRec preset = UtilPreset.FindPresetByID(Client.DesignView.ListPreset, presetIdInDesignFile);
             if (preset != null)
             {
