@@ -133,10 +133,9 @@ namespace RENRITIA.Compile.GALRELOR
             for(int i=0;i< instanceTagList.Length; i++)
             {
                 byte[] tmpBytes = ASCIIEncoding.ASCII.GetBytes(instanceTagList[i].InstanceTag);
-                // Names over 32 bytes throw when copied past the end of the zone or overwrite the
-                // next entry's fields. Shorter names are zero-padded because the array starts
-                // zeroed.
-                Array.Copy(tmpBytes, 0, zoneBuf, 8 + 34 * i, tmpBytes.Length);
+                // Names over 32 bytes are cut to the 32-byte name field. Shorter names are
+                // zero-padded because the array starts zeroed.
+                Array.Copy(tmpBytes, 0, zoneBuf, 8 + 34 * i, Math.Min(tmpBytes.Length, 32));
                 zoneBuf[8 + 34 * i+32] = instanceTagList[i].ModuleType;
                 zoneBuf[8 + 34 * i+33] = instanceTagList[i].InstanceID;
             }
