@@ -31,8 +31,8 @@ namespace RENRITIA.Core.Modules
         public RENRITIA.JALLAZO.EnumAecTailLength TailLength = RENRITIA.JALLAZO.EnumAecTailLength.Ms150;
 
         /// <summary>
-        /// Sets inputs and outputs to the same count. Throws if no handler is subscribed, because
-        /// the event is raised without a null check.
+        /// Sets inputs and outputs to the same count. The event is raised only if a handler
+        /// is subscribed.
         /// </summary>
         public void ChangeChannelCount(int channelCount)
         {
@@ -40,7 +40,7 @@ namespace RENRITIA.Core.Modules
             ChannelCountArgs e = new ChannelCountArgs();
             e.nIn = channelCount;
             e.nOut = channelCount;
-            ChannelCountChanged(this, e);
+            ChannelCountChanged?.Invoke(this, e);
         }
     }
 }
