@@ -111,7 +111,7 @@ namespace RENRITIA.Upgrade.GALRELOR
         }
 
         /// <summary>
-        /// Node 0 is the overall firmware. verDSP goes to child 0, verAEC to child 1, verFPGA to
+        /// Node 0 is the overall firmware. verAEC goes to child 0, verDSP to child 1, verFPGA to
         /// child 2 and verMCU to child 3. An empty verFirmware clears every row instead.
         /// </summary>
         private void UpdateVer(TreeList tree, string verFirmware, string verAEC, string verDSP, string verFPGA, string verMCU)
@@ -129,10 +129,10 @@ namespace RENRITIA.Upgrade.GALRELOR
                 // A value is written only when it differs, which avoids needless cell updates.
                 if ((string)tree.Nodes[0].GetValue(fileVerColumn) != verFirmware)
                     tree.Nodes[0].SetValue(fileVerColumn, verFirmware);           
-                if ((string)tree.Nodes[0].Nodes[1].GetValue(fileVerColumn) != verAEC)
-                    tree.Nodes[0].Nodes[1].SetValue(fileVerColumn, verAEC);
-                if ((string)tree.Nodes[0].Nodes[0].GetValue(fileVerColumn) != verDSP)
-                    tree.Nodes[0].Nodes[0].SetValue(fileVerColumn, verDSP);
+                if ((string)tree.Nodes[0].Nodes[0].GetValue(fileVerColumn) != verAEC)
+                    tree.Nodes[0].Nodes[0].SetValue(fileVerColumn, verAEC);
+                if ((string)tree.Nodes[0].Nodes[1].GetValue(fileVerColumn) != verDSP)
+                    tree.Nodes[0].Nodes[1].SetValue(fileVerColumn, verDSP);
                 if ((string)tree.Nodes[0].Nodes[2].GetValue(fileVerColumn) != verFPGA)
                     tree.Nodes[0].Nodes[2].SetValue(fileVerColumn, verFPGA);
                 if ((string)tree.Nodes[0].Nodes[3].GetValue(fileVerColumn) != verMCU)
@@ -183,9 +183,9 @@ namespace RENRITIA.Upgrade.GALRELOR
             if (Client.DeviceID != deviceID)
                 return;
             DisplayDeviceID(deviceID);
-            // The argument order here is DSP then AEC, which differs from UpdateVer's parameter
+            // The argument order here is AEC then DSP, which matches UpdateVer's parameter
             // order.
-            UpdateVer(treeDevice, verFirmware, verDSP, verAEC, verFPGA, verMCU);
+            UpdateVer(treeDevice, verFirmware, verAEC, verDSP, verFPGA, verMCU);
         }
 
         public void DisplayDeviceID(string deviceID)
