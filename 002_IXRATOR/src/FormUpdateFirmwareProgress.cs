@@ -185,8 +185,14 @@ namespace IXRATOR
                     this.Invoke(Client.CmdProcessor.UpgradeMgrDeviceStatusCallback, new object[] { status });
                 else
                 {
-                    // Every status, including failure, ends with a device-grid update and closing
-                    // the form.
+                    // Status 0 means the device is still upgrading, so the form keeps waiting; every
+                    // other status, including failure, ends with a device-grid update and closing the
+                    // form.
+                    if (status == 0)
+                    {
+                        UpdateStatus(80, "Waiting for device upgrading firmware...");
+                        return;
+                    }
                     if (status == (int)EnumUpgradeState.Succeed)
                     {
                         UpdateStatus(100, "Waiting for device upgrading firmware...");

@@ -213,8 +213,14 @@ namespace RENRITIA.Upgrade.GALRELOR
                     this.Invoke(this.Client.CmdHandler.UpgradeMgrDeviceStatusCallback, new object[] { status });
                     return;
                 }
-                // Status 1 is success and 2 is a hardware error; any other value, including 0, is
-                // reported as failure, and the form always closes afterward.
+                // Status 0 means upgrading is still in progress, so the form keeps waiting. Status 1
+                // is success and 2 is a hardware error; any other value is reported as failure, and
+                // the form then closes.
+                if (status == 0)
+                {
+                    UpdateStatus(80, "Waiting for device upgrading firmware...");
+                    return;
+                }
                 if (status == 1)
                 {
                     UpdateStatus(100, "Waiting for device upgrading firmware...");
