@@ -318,7 +318,7 @@ namespace RENRITIA.JALLAZO
                 oEntityType = MyMpdEntityType.MPD_ENTITY_TYPE_SONG;
                 sTitle = oItem.Title;
                 nFileSizeMB = oItem.FileSizeMB;
-                oItem = oSongBindingList.AddObject(oEntityType, sTitle, nFileSizeMB);
+                oSongBindingList.AddObject(oEntityType, sTitle, nFileSizeMB).Tag = oItem.Tag;
             }
 
             //返回列表
