@@ -491,15 +491,15 @@ namespace IXRATOR
 
         /// <summary>
         /// Returns the first PassThrough_Audio_In or PassThrough_Logic_In module in the node's
-        /// group, so each group is expected to hold one such entry point. The node's own kind is
-        /// not compared, and the result is null when the group holds no In module.
+        /// group of the node's own kind (audio or logic), so each group is expected to hold one
+        /// such entry point per kind. The result is null when the group holds no such In module.
         /// </summary>
         private static CModuleNode FindPassThroughInByOut(CModuleNode node)
         {
             CModule[] modules = node.Module.Group.Modules;
             foreach (CModule m in modules)
-                if (m.ModuleProto.ModuleType == EnumModuleType.PassThrough_Audio_In
-                    || m.ModuleProto.ModuleType == EnumModuleType.PassThrough_Logic_In)
+                if (IsPassThroughInNode(m.ModuleProto.ModuleType)
+                    && IsAudioPassThroughNode(m.ModuleProto.ModuleType) == IsAudioPassThroughNode(node))
                     return m.Node;
             return null;
         }

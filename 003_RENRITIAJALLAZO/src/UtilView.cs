@@ -593,12 +593,12 @@ namespace RENRITIA.JALLAZO
         /// <returns></returns>
         private static CModuleNode FindPassThroughInByOut(CModuleNode node)
         {
-            // Returns the first pass-through input of either kind in the group, not one matched by
-            // kind or index. This assumes a group holds one input pass-through. The result is null
+            // Returns the first pass-through input of the same kind in the group, not one matched by
+            // index. This assumes a group holds one input pass-through of each kind. The result is null
             // when there is none, and callers dereference it without a check.
             foreach (CModule m in node.Module.Group.Modules)
-                if (m.ModuleProto.ModuleType == EnumModuleType.PassThrough_Audio_In
-                   || m.ModuleProto.ModuleType == EnumModuleType.PassThrough_Logic_In)
+                if (IsPassThroughInModule(m)
+                   && IsAudioPassThroughNode(m.ModuleProto.ModuleType) == IsAudioPassThroughNode(node))
                     return m.Node;
             return null;
         }
