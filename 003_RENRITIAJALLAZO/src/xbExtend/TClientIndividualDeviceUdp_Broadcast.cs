@@ -44,7 +44,7 @@ namespace RENRITIA.JALLAZO.xbExtend
                 catch (Exception ex)
                 {
                     Console.WriteLine(ex);
-                    throw;
+                    if (ex is ObjectDisposedException) break;
                 }
             }
 
