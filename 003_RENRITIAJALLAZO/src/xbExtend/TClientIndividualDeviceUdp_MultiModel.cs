@@ -120,11 +120,12 @@ namespace RENRITIA.JALLAZO.xbExtend
                     _ReceivedDataList.Add(oTReceivedData);
                     DataReceivedEvent.Set();
                 }
+                if (IsRunning)
+                    Udp.BeginReceive(new AsyncCallback(UdpReceiveCallback), this);
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex);
-                throw;
             }
         }
 
@@ -220,12 +221,20 @@ namespace RENRITIA.JALLAZO.xbExtend
             {
                 if (disposing)
                 {
+                    IsRunning = false;
+                    Interlocked.Increment(ref _backgroudThreadExitCounter);
+                    DataReceivedEvent.Set();
                     try
                     {
+                        if (Udp != null) Udp.Close();
                     }
                     catch (SocketException)
                     {
                     }
+                    if (_threadBackgroud != null && _threadBackgroud != Thread.CurrentThread)
+                        _threadBackgroud.Join();
+                    _threadBackgroud = null;
+                    DataReceivedEvent.Close();
                 }
 
                 this.disposed = true;
