@@ -377,9 +377,12 @@ namespace RENRITIA.Upgrade.JALLAZO
         {
             try
             {
+                byte[][] parts = CreateParts(content);
+                if (parts == null)
+                    return;
                 FormUpdateFirmwareProgress form = new FormUpdateFirmwareProgress();
                 form.Client = Client;
-                form.DataParts = CreateParts(content);
+                form.DataParts = parts;
                 form.ShowDialog();
                 form.Dispose();
                 // DialogResult is still readable after Dispose; only an OK result from the
@@ -411,11 +414,11 @@ namespace RENRITIA.Upgrade.JALLAZO
             // Node 0 is the "Firmware Version" row and node 1 the "Firmware Description" row, both
             // created in InitializeComponent. A value is only written when it differs from the
             // current one.
-            if (((string)tree.Nodes[0].GetValue(versionColumn)) != firmwareVer)
-                tree.Nodes[0].SetValue(versionColumn, firmwareVer);
+            if (((string)tree.Nodes[0].GetValue(deviceVerColumn)) != firmwareVer)
+                tree.Nodes[0].SetValue(deviceVerColumn, firmwareVer);
 
-            if (((string)tree.Nodes[1].GetValue(versionColumn)) != firmwareDesc)
-                tree.Nodes[1].SetValue(versionColumn, firmwareDesc);
+            if (((string)tree.Nodes[1].GetValue(deviceVerColumn)) != firmwareDesc)
+                tree.Nodes[1].SetValue(deviceVerColumn, firmwareDesc);
         }
 
         public void UpdateDeviceInfo(string deviceSN, string firmwareVer, string firmwareDesc)
@@ -442,7 +445,7 @@ namespace RENRITIA.Upgrade.JALLAZO
             // 4000-byte chunks gives (9500+3999)/4000 = 3 parts of 4000, 4000 and 1500.
             int count = (data.Length + dataLength - 1) / (dataLength);
             // Each part stores its index and the total count in one byte each, so more than 255
-            // parts can't be encoded. On this path null is returned and handed on as DataParts.
+            // parts can't be encoded. On this path null is returned and the upgrade is not started.
             if (count > 255)
             {
                 CMsgBox.MsgBox("Too many parts:" + count);
