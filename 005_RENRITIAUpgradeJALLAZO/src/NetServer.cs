@@ -410,6 +410,9 @@ namespace RENRITIA.Upgrade.JALLAZO
                 if (sSN != null)
                 {
                     CClient client = null;
+                    if (!LockClients.IsWriteLockHeld) LockClients.EnterWriteLock();
+                    try
+                    {
                     // Devices are matched by serial number. A repeat reply refreshes the existing
                     // entry, including the LastActiveTime that HandleTick times out against.
                     foreach (var c in Clients)
@@ -434,6 +437,11 @@ namespace RENRITIA.Upgrade.JALLAZO
                         client.LastActiveTime = Environment.TickCount;
 
                         Clients.Add(client);
+                    }
+                    }
+                    finally
+                    {
+                        if (LockClients.IsWriteLockHeld) LockClients.ExitWriteLock();
                     }
 
                     // The device list is refreshed on every accepted reply, even when nothing
