@@ -45,7 +45,10 @@ namespace RENRITIA.Upgrade.JALLAZO
                 for (int i = 0; i < ipN.GetLength(0); i++)
                 {
                     oneMask = maskN[i].Trim();
+                    int ipByte, maskByte;
                     if (oneMask == "0" || oneMask == "") ipN[i] = "255";
+                    else if (int.TryParse(ipN[i].Trim(), out ipByte) && int.TryParse(oneMask, out maskByte))
+                        ipN[i] = (ipByte | (~maskByte & 255)).ToString();
                     if (boardcastAddress.Length < 1)
                         boardcastAddress = ipN[i].Trim();
                     else
