@@ -737,9 +737,10 @@ namespace RENRITIA.Utils
         {
             byte[] bytes = new byte[len + 4];
             byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(s);
-            byte[] byteLength = BitConverter.GetBytes((short)utf8.Length);
+            int copyLen = Math.Min(utf8.Length, len);
+            byte[] byteLength = BitConverter.GetBytes((short)copyLen);
             Array.Copy(byteLength, bytes, byteLength.Length);
-            Array.Copy(utf8, 0, bytes, 4, utf8.Length);
+            Array.Copy(utf8, 0, bytes, 4, copyLen);
             return bytes;
         }
         /// <summary>
