@@ -191,7 +191,7 @@ namespace Node
             {
                 // Backward starts one past the end: with 3 items the index becomes 3, and MoveNext
                 // then yields 2, 1, 0.
-                myIndex = myArray.Count;
+                myIndex = myArray != null ? myArray.Count : 0;
             }
         }
         #endregion
