@@ -1163,6 +1163,7 @@ namespace Node
 						// following the cursor with the same offset as its start port has from the
 						// source port.
 						r = new RectangleF(ptDestPoint.X, ptDestPoint.Y, 0f, 0f);
+						tempPort.AllocatedPort = null;
 					}
 					
 					oCObject.Bounds = r;
