@@ -308,8 +308,7 @@ namespace Node.Comm
 			return ToString();
 		}
 		/// <summary>
-		/// A null value prints the field name, so ValueIsEmpty is false for a null value whenever
-		/// Name is non-empty.
+		/// A null value prints the field name; ValueIsEmpty treats a null value as empty on its own.
 		/// </summary>
 		public override string ToString()
 		{
@@ -335,7 +334,7 @@ namespace Node.Comm
 		}
 		public bool ValueIsEmpty()
 		{
-			return String.IsNullOrEmpty(this.ToString());			
+			return Value == null || String.IsNullOrEmpty(this.ToString());			
 		}
 
 		/// <summary>
@@ -386,9 +385,9 @@ namespace Node.Comm
 			if (DataCategory == MyDataCategory.TDateTime)
 			{
 				DateTime dValue;
-				// The cast throws when Value is null or not a DateTime, even though the result is
-				// not used.
-				dValue = (DateTime)this.Value;
+				// The current value is cast only when it holds a DateTime, and the result is not
+				// used.
+				dValue = this.Value is DateTime ? (DateTime)this.Value : DateTime.MinValue;
 				int nDate = oRd.ReadInt32();
 				// The time integer is read only to advance the stream, and just the date part is
 				// restored.
