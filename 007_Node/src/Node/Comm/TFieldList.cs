@@ -268,11 +268,19 @@ namespace Node.Comm
 							}
 						}
 						break;
-					// This option always sets Enabled, whatever action is given.
+					// This option clears for Clear and sets Enabled for any other action.
 					case lbeControlOption.EditControlFields:
 						if (oTempField.HasBindedControl() == true && oTempField.Visible == true)
 						{
-							oTempField.BindedControl.Enabled = (bool)Value;
+							if (eControlAction == lbeControlAction.Clear)
+							{
+								oTempField.Value = null;
+								oTempField.BindedControl.Value = oTempField.Value;
+							}
+							else
+							{
+								oTempField.BindedControl.Enabled = (bool)Value;
+							}
 						}							
 						break;
 					case lbeControlOption.NonEditCtrlFields:
@@ -327,13 +335,29 @@ namespace Node.Comm
 						// three conditions must hold.
 						if (oTempField.HasBindedControl() == true && oTempField.Visible == true & oTempField.IsPrimaryKey)
 						{
-							oTempField.BindedControl.Enabled = (bool)Value;
+							if (eControlAction == lbeControlAction.Clear)
+							{
+								oTempField.Value = null;
+								oTempField.BindedControl.Value = oTempField.Value;
+							}
+							else
+							{
+								oTempField.BindedControl.Enabled = (bool)Value;
+							}
 						}							
 						break;
 					case lbeControlOption.NonPrimaryKeyFields:
 						if (oTempField.HasBindedControl() == true && oTempField.Visible == true & oTempField.IsPrimaryKey == false)
 						{
-							oTempField.BindedControl.Enabled = (bool)Value;
+							if (eControlAction == lbeControlAction.Clear)
+							{
+								oTempField.Value = null;
+								oTempField.BindedControl.Value = oTempField.Value;
+							}
+							else
+							{
+								oTempField.BindedControl.Enabled = (bool)Value;
+							}
 						}							
 						break;
 				}
