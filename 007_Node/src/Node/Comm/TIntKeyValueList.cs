@@ -86,15 +86,20 @@ namespace Node.Comm
 		}
 
 		/// <summary>
-		/// For an existing key only the texts are replaced; the text index is not updated, so
-		/// lookups by the new text fail.
+		/// For an existing key only the texts are replaced; a new text already used by another key
+		/// is not taken over.
 		/// </summary>
 		public void Add(int nKey, string sValue, string sValue2="")
 		{			
 			if (m_KeyList.ContainsKey(nKey))
 			{
 				TIntKeyValue OldtemKeyValue = m_KeyList[nKey];
-				OldtemKeyValue.Value = sValue;
+				if (!m_ValueList.ContainsKey(sValue))
+				{
+					m_ValueList.Remove(OldtemKeyValue.Value);
+					OldtemKeyValue.Value = sValue;
+					m_ValueList.Add(sValue, OldtemKeyValue);
+				}
 				OldtemKeyValue.Value2 = sValue2;
 			}
 			else
