@@ -37,7 +37,7 @@ namespace Node.Draw
             {
                 Brush brush = Brushes.Black;
                 object found = PropertyModifier.FindProperty(Property, CPropertyModifierPart.BrushStyle, PropertyChoice);
-                found = PropertyModifier.FindProperty(1102, CPropertyModifierPart.All, PropertyChoice);
+                found = PropertyModifier.FindProperty(Property, CPropertyModifierPart.All, PropertyChoice);
                 if (found is Brush)
                     return (Brush)found;
                 else
