@@ -573,7 +573,12 @@ namespace Node.Draw
 
 			// N.b.: adjust the user's entry so they 
 			// can't get by with entering bad data
-			myRgbHexTextbox.Text = aHex;
+			if (myRgbHexTextbox.Text != aHex)
+			{
+				int aCaret = myRgbHexTextbox.SelectionStart - (myRgbHexTextbox.Text.Length - aHex.Length);
+				myRgbHexTextbox.Text = aHex;
+				myRgbHexTextbox.SelectionStart = Math.Max (0, Math.Min (aCaret, aHex.Length));
+			}
 		}
 
 		#endregion // Private Methods
