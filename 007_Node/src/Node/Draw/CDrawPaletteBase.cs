@@ -442,6 +442,8 @@ namespace Node.Draw
 
 		public override void Refresh()
 		{
+			if (!GetVerticalScrollBarVisibility()) myScrollPosition.Y = 0;
+			if (!GetHorizontalScrollBarVisibility()) myScrollPosition.X = 0;
 			LayoutScrollBars(true);
 			base.Refresh();
 		}
@@ -546,6 +548,11 @@ namespace Node.Draw
 				if (visibility)
 				{
 					int value = GetVerticalScrollBarValue();
+					if (value > myVerticalScrollBar.Maximum)
+					{
+						value = myVerticalScrollBar.Maximum;
+						myScrollPosition.Y = value * (ItemSize.Height + ItemSpacing.Height);
+					}
 					myVerticalScrollBar.Value = value;
 				}
 			}
@@ -555,6 +562,11 @@ namespace Node.Draw
 				if (visibility)
 				{
 					int value = GetHorizontalScrollBarValue();
+					if (value > myHorizontalScrollBar.Maximum)
+					{
+						value = myHorizontalScrollBar.Maximum;
+						myScrollPosition.X = value * (ItemSize.Width + ItemSpacing.Width);
+					}
 					myHorizontalScrollBar.Value = value;
 				}
 			}
@@ -791,14 +803,14 @@ namespace Node.Draw
 			base.OnClick(e);
 			// Click takes the hovered item as the selection, so a click with nothing hovered
 			// clears the selection to -1.
-			this.SelectedIndex = HighlightedIndex;
+			this.SelectedIndex = GetIndexAtPoint(PointToClient(Control.MousePosition));
 			this.HighlightedIndex = -1;
 		}
 
 		protected override void OnDoubleClick(EventArgs e)
 		{
 			base.OnDoubleClick(e);
-			this.SelectedIndex = HighlightedIndex;
+			this.SelectedIndex = GetIndexAtPoint(PointToClient(Control.MousePosition));
 			this.HighlightedIndex = -1;
 		}
 
