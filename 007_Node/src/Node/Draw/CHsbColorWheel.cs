@@ -30,6 +30,7 @@ namespace Node.Draw
         private bool myDynamic;
         private Pen myCursorColorPen = new Pen(System.Drawing.Color.Black);
         private float myBrightness = 1.0f;
+        private float myDrawnBrightness;
         #endregion
 
         #region Private Status Properties
@@ -133,6 +134,7 @@ namespace Node.Draw
         protected virtual void OnColorChanged(EventArgs e)
         {
             if (ColorChanged != null) ColorChanged(this, e);
+            if (Dynamic && myColor.HsbBrightness != myDrawnBrightness) InvalidateWheel();
             // The cursor moves whenever the colour changes, whether it was set by code or by the
             // mouse.
             InvalidateCursor();
@@ -249,6 +251,7 @@ namespace Node.Draw
         private void DrawWheel()
         {
             myUpdateWheel = false;
+            myDrawnBrightness = myColor.HsbBrightness;
             int lRadius = Radius;
             Point lCenter = Center;
             // Every pixel of the square around the circle is tested, and only those inside the
@@ -389,6 +392,7 @@ namespace Node.Draw
         private bool myDynamic;
         private Pen myCursorColorPen = new Pen(System.Drawing.Color.Black);
         private float myLuminance = 0.5f;
+        private float myDrawnLuminance;
         #endregion
 
         #region Private Status Properties
@@ -486,6 +490,7 @@ namespace Node.Draw
         protected virtual void OnColorChanged(EventArgs e)
         {
             if (ColorChanged != null) ColorChanged(this, e);
+            if (Dynamic && myColor.HslLuminance != myDrawnLuminance) InvalidateWheel();
             InvalidateCursor();
         }
         #endregion
@@ -590,6 +595,7 @@ namespace Node.Draw
         private void DrawWheel()
         {
             myUpdateWheel = false;
+            myDrawnLuminance = myColor.HslLuminance;
             int lRadius = Radius;
             Point lCenter = Center;
             for (int i = myWheelClip.X; i < myWheelClip.Width + myWheelClip.X; i++)
