@@ -333,11 +333,11 @@ namespace Node.Draw
           object result = FindItemProperty(x, e);
           if (result != null)
             return result;
-          // primary is cleared only after an element has been examined. The first non-null value
-          // in enumeration order wins, so when selected items differ, the earliest one's value is
-          // reported.
-          primary = false;
         }
+        // primary is cleared after the first element, whether or not it was examined. The first
+        // non-null value in enumeration order wins, so when selected items differ, the earliest
+        // one's value is reported.
+        primary = false;
       }
       return null;
     }
@@ -642,17 +642,23 @@ namespace Node.Draw
       // clear the observed list nor raise Document_Changed notifications, and a reentrant
       // ModifyProperty call returns at the guard above.
       StartUpdate();
-      bool primary = true;
-      foreach (CObject x in Collection)
+      try
       {
-        if (primary && (e.Choice & CPropertyModifierChoice.Primary) != 0 ||
-          !primary && (e.Choice & CPropertyModifierChoice.Secondary) != 0)
+        bool primary = true;
+        foreach (CObject x in Collection)
         {
-          ModifyItemProperty(x, e, newval);
+          if (primary && (e.Choice & CPropertyModifierChoice.Primary) != 0 ||
+            !primary && (e.Choice & CPropertyModifierChoice.Secondary) != 0)
+          {
+            ModifyItemProperty(x, e, newval);
+          }
           primary = false;
         }
       }
-      FinishUpdate();
+      finally
+      {
+        FinishUpdate();
+      }
     }
 
     /// <summary>Handles changing subgraphs and nodesAndLinks</summary>
