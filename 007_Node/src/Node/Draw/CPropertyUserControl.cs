@@ -182,10 +182,10 @@ namespace Node.Draw
 			{
 				p.X = 0;
 			}
-			// Keeps the right edge of the form within the working area's width.
-			if (workingArea.Width - pos.Width < p.X)
+			// Keeps the right edge of the form within the working area's right edge.
+			if (workingArea.Right - pos.Width < p.X)
 			{
-				p.X = workingArea.Width - pos.Width;
+				p.X = workingArea.Right - pos.Width;
 			}
 			return p;
 		}
