@@ -5,6 +5,7 @@ using System.Collections;
 using System.ComponentModel;
 using Node.Draw;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Node.Draw
 {
@@ -246,7 +247,7 @@ namespace Node.Draw
 
 		private bool ShouldSerializeMarks()
 		{
-			return Marks.Equals(myDefaultMarks);
+			return Marks == null || !Marks.SequenceEqual(myDefaultMarks);
 		}
 		private void ResetMarks()
 		{
@@ -292,7 +293,7 @@ namespace Node.Draw
 
 		private bool ShouldSerializeIntervals()
 		{
-			return Intervals.Equals(myDefaultIntervals);
+			return Intervals == null || !Intervals.SequenceEqual(myDefaultIntervals);
 		}
 
 		private void ResetIntervals()
