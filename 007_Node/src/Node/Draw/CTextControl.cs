@@ -83,13 +83,13 @@ namespace Node.Draw {
       if (PropertyModifier==null || IsUpdating || !Enabled)
         return;
 
-      StartUpdate();
+      base.StartUpdate();
       myFontList.UpdateControl();
       mySizeList.UpdateControl();
       myAlignment.UpdateControl();
       myBasicAttributes.UpdateControl();
       myColorButton.UpdateControl();
-      FinishUpdate();
+      base.FinishUpdate();
     }
 
     // @include .\\Doc\\Draw.xdoc#StartUpdateMethod
