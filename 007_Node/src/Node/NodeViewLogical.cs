@@ -63,9 +63,9 @@ namespace Node
         {
             m_UnitNode = oUnitNode;
             m_UnitNodePort = oUnitNodePort;
-            // The port's parent node always replaces the oUnitNode argument, so a null port throws
-            // here and the node passed in is never kept.
-            m_UnitNode = oUnitNodePort.ParentNode as UnitNode;
+            // The port's parent node is used only when no node is passed in and a port is given.
+            if (m_UnitNode == null && oUnitNodePort != null)
+                m_UnitNode = oUnitNodePort.ParentNode as UnitNode;
 
             Cancel = false;
             m_OldToolTip = sOldToolTip;
