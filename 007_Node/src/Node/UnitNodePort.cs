@@ -48,10 +48,14 @@ namespace Node
       set
       {
         _Enable = value;
-        // A disabled port loses its icon and link validity; re-enabling restores only the icon via
-        // CreateIcon, so IsValidFrom and IsValidTo stay false until set again.
+        // A disabled port loses its icon and link validity; re-enabling restores the icon via
+        // CreateIcon and sets IsValidFrom and IsValidTo again from the side.
         if(_Enable == true)
+        {
           CreateIcon();
+          IsValidFrom = WhichSide == RightSide || WhichSide == BottomSide;
+          IsValidTo = WhichSide == LeftSide || WhichSide == TopSide;
+        }
         else
         {
           Style = CPortStyle.None;
