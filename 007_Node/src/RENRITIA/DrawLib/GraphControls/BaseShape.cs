@@ -270,7 +270,7 @@ namespace RENRITIA.DrawLib.GraphControls
             {
                 // The result is rounded to two decimals. This is the inverse of ValueToY, but
                 // without clamping Y.
-                return (float)(Math.Round((lY - mvarMaxY) * m_ValueLen / m_YLen + mvarMinValue, 2));
+                return (float)(Math.Round((lY - mvarMinY) * m_ValueLen / m_YLen + mvarMinValue, 2));
             }
             else
             {
