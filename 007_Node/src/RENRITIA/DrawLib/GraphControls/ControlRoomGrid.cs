@@ -632,7 +632,7 @@ namespace RENRITIA.DrawLib.GraphControls {
 		[
 		Category("Behavior"),
 		Description("Whether the user can cell checked in this grid."),
-		DefaultValue(true)
+		DefaultValue(false)
 		]
 		public bool AllowCellChecked {
 			get {
@@ -807,7 +807,11 @@ namespace RENRITIA.DrawLib.GraphControls {
 		private void autoScrollCallback(object obj) {
 			if (this.IsHandleCreated) {
 				// we need to get back to the UI thread in order to invoke
-				this.Invoke((EventHandler)obj);
+				try {
+					this.Invoke((EventHandler)obj);
+				} catch (ObjectDisposedException) {
+				} catch (InvalidOperationException) {
+				}
 			}
 		}
 
