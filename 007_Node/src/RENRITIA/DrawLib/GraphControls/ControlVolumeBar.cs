@@ -121,7 +121,7 @@ namespace RENRITIA.DrawLib.GraphControls
         }
 
         /// <summary>
-        /// Calls BeginUpdate and sets the four colors. The method itself has no matching EndUpdate.
+        /// Calls BeginUpdate, sets the four colors and ends the update with EndUpdate.
         /// </summary>
         public void SetColors(Color cControlBackColor,Color cScaleForeColor,Color cValueBackColor, Color cValueForeColor)
         {
@@ -130,6 +130,7 @@ namespace RENRITIA.DrawLib.GraphControls
             m_VolumeBar.ScaleForeColor = cScaleForeColor;
             m_VolumeBar.ValueBackColor = cValueBackColor;
             m_VolumeBar.ValueForeColor = cValueForeColor; 
+            this.EndUpdate(false); 
         }
 
 
