@@ -1140,7 +1140,7 @@ namespace RENRITIA.DrawLib.GraphControls.RoomGrid
 
                 RaiseSelectionStarting();
 
-                Selection.Clear();
+                sel.Clear();
 
                 RaiseSelectionFinished();
 
@@ -1254,7 +1254,8 @@ namespace RENRITIA.DrawLib.GraphControls.RoomGrid
 
             // A -1 code, meaning before the area or past the last column, maps to the top row or
             // left column. A -2 code, meaning beyond the area, maps to one past the last visible
-            // index, capped at the last index of the grid.
+            // index for the start and to the last visible index for the end, capped at the last
+            // index of the grid.
             if (r1 == -1) r1 = TopRowIndex;
             else if (r1 == -2) { r1 = TopRowIndex + ViewInfo.ViewRowsCount; if (r1 > Grid.RowsCount - 1) r1 = Grid.RowsCount - 1; }
 
@@ -1262,17 +1263,17 @@ namespace RENRITIA.DrawLib.GraphControls.RoomGrid
             else if (c1 == -2) { c1 = LeftColumnIndex + ViewInfo.ViewColumnsCount; if (c1 > Grid.ColumnsCount - 1) c1 = Grid.ColumnsCount - 1; }
 
             if (r2 == -1) r2 = TopRowIndex;
-            else if (r2 == -2) { r2 = TopRowIndex + ViewInfo.ViewRowsCount; if (r2 > Grid.RowsCount - 1) r2 = Grid.RowsCount - 1; }
+            else if (r2 == -2) { r2 = TopRowIndex + ViewInfo.ViewRowsCount - 1; if (r2 > Grid.RowsCount - 1) r2 = Grid.RowsCount - 1; }
 
             if (c2 == -1) c2 = LeftColumnIndex;
-            else if (c2 == -2) { c2 = LeftColumnIndex + ViewInfo.ViewColumnsCount; if (c2 > Grid.ColumnsCount - 1) c2 = Grid.ColumnsCount - 1; }
+            else if (c2 == -2) { c2 = LeftColumnIndex + ViewInfo.ViewColumnsCount - 1; if (c2 > Grid.ColumnsCount - 1) c2 = Grid.ColumnsCount - 1; }
 
 
             CRoomGridCell oARoomGridCell = null;
-            // The loop runs from r1 and c1 up to, but not including, r2 and c2.
-            for (int r = r1; r < r2; r++)
+            // The loop runs from r1 and c1 up to and including r2 and c2.
+            for (int r = r1; r <= r2; r++)
             {
-                for (int c = c1; c < c2; c++)
+                for (int c = c1; c <= c2; c++)
                 {
                     oARoomGridCell = m_Grid.Cells(r, c);
                     if (oARoomGridCell.CanSelect())
