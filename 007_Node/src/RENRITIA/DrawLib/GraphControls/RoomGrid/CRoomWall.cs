@@ -330,8 +330,9 @@ namespace RENRITIA.DrawLib.GraphControls.RoomGrid
 
         internal CRoomWallObject(IRoomGridCell oCell, IRoomWall oRoomWall)
         {
-            m_Cell = oCell;
+            m_WallDirection = oRoomWall.WallDirection;
             CopyFrom(oRoomWall);
+            m_Cell = oCell;
         }
 
         #endregion

@@ -77,6 +77,7 @@ namespace RENRITIA.DrawLib.GraphControls.RoomGrid
     {
         int ID { get; set; }
         IRoomGridCell Cell { get; }
+        RoomWallDirection WallDirection { get; }
         Border Border { get; }
         RoomWallType WallType { get; }
         bool HasWall { get; }
