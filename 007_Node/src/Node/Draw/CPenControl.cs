@@ -164,7 +164,7 @@ namespace Node.Draw
 				return;
 			}
 			
-			StartUpdate();
+			base.StartUpdate();
 			
 			myPenWidthDropDown.UpdateControl();
 		
@@ -172,7 +172,7 @@ namespace Node.Draw
 		
 			myPenDashStyleDropDown.UpdateControl();
 					
-			FinishUpdate();
+			base.FinishUpdate();
 		}
 		
 		//-----------------------------------------------------------------------
