@@ -16,7 +16,7 @@ while [ $# -gt 0 ]; do
 done
 case "$device" in ""|galrelor|jallazo) ;; *) echo "--device takes galrelor or jallazo" >&2; exit 2 ;; esac
 
-exe=003_RENRITIAJALLAZO/bin/Debug/net48/RENRITIA.JALLAZO.exe
+exe=RENRITIA.JALLAZO/bin/Debug/net48/RENRITIA.JALLAZO.exe
 stand_in=stubs/Device/bin/Debug/net48/Device.exe
 if [ ! -f "$exe" ] || [ ! -f "$stand_in" ] || [ -n "$(find 00* stubs -newer "$exe" \( -name '*.cs' -o -name '*.CS' -o -name '*.csproj' -o -name '*.resx' -o -name '*.xml' \) -not -path '*/obj/*' -not -path '*/bin/*' -print -quit)" ]; then
   dotnet build DMDesigner.sln -nologo -v q -clp:ErrorsOnly || exit 1
