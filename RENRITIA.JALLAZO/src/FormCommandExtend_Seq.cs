@@ -72,12 +72,12 @@ namespace RENRITIA.JALLAZO
         {
             if (this.m_SeqList.Count > 0)
             {
-                int focusedRowHandle = this.gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle);
-                // The focused handle can be negative when no data row is focused, so only a handle
-                // inside the list is removed.
-                if ((focusedRowHandle >= 0) && (focusedRowHandle < this.m_SeqList.Count))
+                int focusedIndex = this.gridView1.GetDataSourceRowIndex(this.gridView1.FocusedRowHandle);
+                // The index is negative when no data row is focused, so only an index inside the
+                // list is removed.
+                if ((focusedIndex >= 0) && (focusedIndex < this.m_SeqList.Count))
                 {
-                    this.m_SeqList.RemoveAt(focusedRowHandle);
+                    this.m_SeqList.RemoveAt(focusedIndex);
                     this.gridControlMain.RefreshDataSource();
                     this.m_DataChanged = true;
                     this.EnableOK();
