@@ -482,7 +482,7 @@ namespace IXRATOR
                     linkColl[i].Item.Enabled = bSupportCmdString;
                 else if (linkColl[i].Item == this.pDeviceInfo)
                     linkColl[i].Item.Enabled = bSupportCmdString;
-                linkColl[i].Item.Tag = deviceNode != null ? (object)deviceNode.DeviceID : null;
+                linkColl[i].Item.Tag = deviceNode != null ? deviceNode.DeviceID : null;
             }
         }
 

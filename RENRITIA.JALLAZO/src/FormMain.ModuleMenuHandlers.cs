@@ -171,7 +171,7 @@ namespace RENRITIA.JALLAZO
                 // Every link in the popup gets the device ID as its Tag, not only the two items
                 // enabled above, so any item's handler can tell which device the menu was opened
                 // for.
-                links[count].Item.Tag = deviceNode != null ? (object)deviceNode.DeviceID : null;
+                links[count].Item.Tag = deviceNode != null ? deviceNode.DeviceID : null;
             }
         }
         #region CContainer Menus
