@@ -73,7 +73,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int i = 0; i < 10; i++)
                 {
-                    list.Add("Input " + ((int)(i + 1)).ToString() + " Level");
+                    list.Add("Input " + (i + 1).ToString() + " Level");
                     list2.Add((short)(0xa22 + i));
                 }
             }
@@ -81,7 +81,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int j = 0; j < 6; j++)
                 {
-                    list.Add("Output " + ((int)(j + 1)).ToString() + " Level");
+                    list.Add("Output " + (j + 1).ToString() + " Level");
                     list2.Add((short)(0xcd1 + j));
                 }
             }
@@ -89,7 +89,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int k = 0; k < 2; k++)
                 {
-                    list.Add("Input " + ((int)(k + 1)).ToString() + " Level");
+                    list.Add("Input " + (k + 1).ToString() + " Level");
                     list2.Add((short)(0xa22 + k));
                 }
             }
@@ -97,7 +97,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int m = 0; m < 2; m++)
                 {
-                    list.Add("Output " + ((int)(m + 1)).ToString() + " Level");
+                    list.Add("Output " + (m + 1).ToString() + " Level");
                     list2.Add((short)(0xcd1 + m));
                 }
             }
@@ -105,7 +105,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int n = 0; n < ModuleProto.nIn; n++)
                 {
-                    list.Add("Input " + ((int)(n + 1)).ToString() + " Level");
+                    list.Add("Input " + (n + 1).ToString() + " Level");
                     list2.Add((short)(0xa22 + n));
                 }
                 list.Add("Mix Level");
@@ -119,7 +119,7 @@ namespace RENRITIA.JALLAZO
                 {
                     for (int num4 = 0; num4 < ModuleProto.nIn; num4++)
                     {
-                        list.Add("Direct Output " + ((int)(num4 + 1)).ToString() + " Level");
+                        list.Add("Direct Output " + (num4 + 1).ToString() + " Level");
                         list2.Add((short)(0x10a9 + num4));
                     }
                 }
@@ -130,12 +130,12 @@ namespace RENRITIA.JALLAZO
             {
                 for (int num5 = 0; num5 < ModuleProto.nIn; num5++)
                 {
-                    list.Add("Level In " + ((int)(num5 + 1)).ToString());
+                    list.Add("Level In " + (num5 + 1).ToString());
                     list2.Add((short)(0xa22 + num5));
                 }
                 for (int num6 = 0; num6 < ModuleProto.nOut; num6++)
                 {
-                    list.Add("Level Out " + ((int)(num6 + 1)).ToString());
+                    list.Add("Level Out " + (num6 + 1).ToString());
                     list2.Add((short)(0xc91 + num6));
                 }
             }
@@ -143,19 +143,19 @@ namespace RENRITIA.JALLAZO
             {
                 for (int num7 = 0; num7 < ModuleProto.nIn; num7++)
                 {
-                    list.Add("Level In " + ((int)(num7 + 1)).ToString());
+                    list.Add("Level In " + (num7 + 1).ToString());
                     list2.Add((short)(0xa22 + num7));
                 }
                 for (int num8 = 0; num8 < ModuleProto.nOut; num8++)
                 {
-                    list.Add("Level Out " + ((int)(num8 + 1)).ToString());
+                    list.Add("Level Out " + (num8 + 1).ToString());
                     list2.Add((short)(0xc91 + num8));
                 }
                 for (int num9 = 0; num9 < ModuleProto.nIn; num9++)
                 {
                     for (int num10 = 0; num10 < ModuleProto.nOut; num10++)
                     {
-                        list.Add("XPoint Level " + ((int)(num9 + 1)).ToString() + "," + ((int)(num10 + 1)).ToString());
+                        list.Add("XPoint Level " + (num9 + 1).ToString() + "," + (num10 + 1).ToString());
                         // Crosspoint codes advance by 0x18 per input row, so input 2 output 3
                         // gives 0x42c + 24 + 2 = 0x446. With more than 24 outputs a row would run
                         // into the next one's codes.
@@ -167,19 +167,19 @@ namespace RENRITIA.JALLAZO
             {
                 for (int num11 = 0; num11 < ModuleProto.nIn; num11++)
                 {
-                    list.Add("Level In " + ((int)(num11 + 1)).ToString());
+                    list.Add("Level In " + (num11 + 1).ToString());
                     list2.Add((short)(0xa22 + num11));
                 }
                 for (int num12 = 0; num12 < ModuleProto.nOut; num12++)
                 {
-                    list.Add("Level Out " + ((int)(num12 + 1)).ToString());
+                    list.Add("Level Out " + (num12 + 1).ToString());
                     list2.Add((short)(0xc91 + num12));
                 }
                 for (int num13 = 0; num13 < ModuleProto.nIn; num13++)
                 {
                     for (int num14 = 0; num14 < ModuleProto.nOut; num14++)
                     {
-                        list.Add("XPoint Level " + ((int)(num13 + 1)).ToString() + "," + ((int)(num14 + 1)).ToString());
+                        list.Add("XPoint Level " + (num13 + 1).ToString() + "," + (num14 + 1).ToString());
                         list2.Add((short)(0x42c + (num13 * 0x18) + num14));
                     }
                 }
@@ -189,17 +189,17 @@ namespace RENRITIA.JALLAZO
                 // Room combiner entries count rooms by nOut, not nIn, for all three level groups.
                 for (int num15 = 0; num15 < ModuleProto.nOut; num15++)
                 {
-                    list.Add("Room " + ((int)(num15 + 1)).ToString() + " Level In");
+                    list.Add("Room " + (num15 + 1).ToString() + " Level In");
                     list2.Add((short)(0xef0 + num15));
                 }
                 for (int num16 = 0; num16 < ModuleProto.nOut; num16++)
                 {
-                    list.Add("Room " + ((int)(num16 + 1)).ToString() + " Level Out");
+                    list.Add("Room " + (num16 + 1).ToString() + " Level Out");
                     list2.Add((short)(0xf51 + num16));
                 }
                 for (int num17 = 0; num17 < ModuleProto.nOut; num17++)
                 {
-                    list.Add("Room " + ((int)(num17 + 1)).ToString() + " Level Source");
+                    list.Add("Room " + (num17 + 1).ToString() + " Level Source");
                     list2.Add((short)(0xfd2 + num17));
                 }
             }
@@ -240,7 +240,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int num22 = 0; num22 < ModuleProto.nPara; num22++)
                 {
-                    list.Add("Gain " + ((int)(num22 + 1)).ToString());
+                    list.Add("Gain " + (num22 + 1).ToString());
                     list2.Add((short)(0x8cd + num22));
                 }
             }
@@ -326,7 +326,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int num26 = 0; num26 < ModuleProto.nIn; num26++)
                 {
-                    list.Add("Level " + ((int)(num26 + 1)).ToString());
+                    list.Add("Level " + (num26 + 1).ToString());
                     list2.Add((short)(0xa96 + num26));
                 }
             }
@@ -334,7 +334,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int num27 = 0; num27 < ModuleProto.nIn; num27++)
                 {
-                    list.Add("Level " + ((int)(num27 + 1)).ToString());
+                    list.Add("Level " + (num27 + 1).ToString());
                     list2.Add((short)(0xa96 + num27));
                 }
             }
@@ -342,7 +342,7 @@ namespace RENRITIA.JALLAZO
             {
                 for (int num28 = 0; num28 < ModuleProto.nIn; num28++)
                 {
-                    list.Add("Level " + ((int)(num28 + 1)).ToString());
+                    list.Add("Level " + (num28 + 1).ToString());
                     list2.Add((short)(0xa96 + num28));
                 }
             }
