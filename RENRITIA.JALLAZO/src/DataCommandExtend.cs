@@ -394,7 +394,7 @@ namespace RENRITIA.JALLAZO
             TCmdSequence oItem = null;
             for (int i = 0; i < oList.Count; i++)
             {
-                oItem = oList[i] as TCmdSequence;
+                oItem = oList[i];
                 SequenceExpected[i] = oItem.Expected;
                 SequenceResponse[i] = oItem.Response;
             }
@@ -547,7 +547,7 @@ namespace RENRITIA.JALLAZO
             index += writer.WriteInt32(index, count);
             for (int i = 0; i < count; i++)
             {
-                oItem = oList[i] as TExpectedResponse;
+                oItem = oList[i];
                 // Slot ids are always renumbered 1..count from the slot position, so whatever id
                 // the incoming item carried is not stored in ExpectedResponseId; only the buffer
                 // written below keeps the item's own id.
@@ -1151,7 +1151,7 @@ namespace RENRITIA.JALLAZO
             }
 
             BindingList<TCmdSequence> oList = GetSequenceItems();
-            FormCommandExtend_Seq dlg = new FormCommandExtend_Seq(Module, true, oList) as FormCommandExtend_Seq;
+            FormCommandExtend_Seq dlg = new FormCommandExtend_Seq(Module, true, oList);
             // Sequence changes are applied only on OK; cancel leaves the data as it was.
             if (dlg.ShowDialog() == DialogResult.OK)
             {

@@ -102,7 +102,7 @@ namespace RENRITIA.JALLAZO
             CLayerCollectionObjectEnumerator itr = m_doc.GetEnumerator();
             while (itr.MoveNext())
             {
-                CLink vl = (CLink)(itr.Current as CLink);
+                CLink vl = itr.Current as CLink;
                 if (vl != null)
                 {
                     UtilUI.SetSkinLinkColor(vl);

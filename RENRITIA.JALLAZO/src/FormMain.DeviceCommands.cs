@@ -27,7 +27,7 @@ namespace RENRITIA.JALLAZO
         {
             if (ActiveDesignView != null)
             {
-                CDocument doc = (CDocument)ActiveDesignView.Document;
+                CDocument doc = ActiveDesignView.Document;
                 CLayerCollectionObjectEnumerator enu = doc.GetEnumerator();
 
                 // BeginUpdate/EndUpdate batch the clear and refill into a single repaint.

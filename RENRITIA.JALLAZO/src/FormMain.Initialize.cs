@@ -438,7 +438,7 @@ namespace RENRITIA.JALLAZO
         /// </summary>
         private ListItem CreateModuleListItem(EnumModuleType moduleType, int nIn, int nOut, int nTop, int nBottom, int nPara, Image img)
         {
-            CModuleProto proto = CModuleProtoLib.DictModuleProtos[moduleType].Clone() as CModuleProto;
+            CModuleProto proto = CModuleProtoLib.DictModuleProtos[moduleType].Clone();
             if (nIn >= 0) proto.nIn = nIn;
             if (nOut >= 0) proto.nOut = nOut;
             if (nTop >= 0) proto.nTop = nTop;

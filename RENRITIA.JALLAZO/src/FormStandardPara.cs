@@ -94,7 +94,7 @@ namespace IXRATOR
             }
             else
             {
-                string str = (string)items[comboCount.SelectedIndex];
+                string str = items[comboCount.SelectedIndex];
                 // Splits e.g. "16x6" into "16" and "6", giving N = 16 and M = 6.
                 string[] subStr = str.Split(new Char[] { 'x' });
 

@@ -2122,7 +2122,7 @@ namespace RENRITIA.JALLAZO
             {
                 if(gv.IsRowSelected(nRow))
                 {
-                    TMpdItem oRow = (TMpdItem)oGridDataSource[nRow];				
+                    TMpdItem oRow = oGridDataSource[nRow];				
     
                     // Add file to List
                     oList.AddFileName(oRow.Title);
@@ -2148,7 +2148,7 @@ namespace RENRITIA.JALLAZO
 				    // Using the view row number as an index into the list holds only while the
 				    // view cannot sort, filter or group; SetGridStyle and the designer settings
 				    // switch those off.
-				    TMpdItem oRow = (TMpdItem)oGridDataSource[nRow];				
+				    TMpdItem oRow = oGridDataSource[nRow];				
         			
                     // The SortedList drops duplicate titles (a second Add of the same key would
                     // throw) and returns titles in sorted order, not grid order. Selecting "b",

@@ -550,7 +550,7 @@ namespace RENRITIA.JALLAZO
                 CPortFilteredLinkEnumerator it = port.SourceLinks;//回溯所有输入端
                 while (it.MoveNext())//逐个便利
                 {
-                    CLink link = (CLink)it.Current;
+                    CLink link = it.Current;
                     CModuleNode fromNode = GetRealFromNodeOfLink(link);
                     if (fromNode != null)
                         lstNodes.Add(fromNode);
@@ -570,7 +570,7 @@ namespace RENRITIA.JALLAZO
                 CPortFilteredLinkEnumerator it = port.DestinationLinks;
                 while (it.MoveNext())
                 {
-                    CLink link = (CLink)it.Current;
+                    CLink link = it.Current;
                     GetRealToNodesOfLink(link, lstNodes);
                 }
             }
@@ -806,7 +806,7 @@ namespace RENRITIA.JALLAZO
             CPortFilteredLinkEnumerator it = fromPort.DestinationLinks;
             while (it.MoveNext())
             {
-                var link = it.Current as CLink;
+                var link = it.Current;
                 GetRealToPortsOfLink(link, listToPorts);
             }
             return listToPorts;
@@ -825,7 +825,7 @@ namespace RENRITIA.JALLAZO
                 CPortFilteredLinkEnumerator it = port.SourceLinks;
                 while (it.MoveNext())
                 {
-                    CLink link = (CLink)it.Current;
+                    CLink link = it.Current;
                     CModuleNode fromNode = GetRealFromNodeOfLink(link);
                     if (fromNode != null)
                         lstNodes.Add(fromNode);
@@ -846,7 +846,7 @@ namespace RENRITIA.JALLAZO
                 CPortFilteredLinkEnumerator it = port.DestinationLinks;
                 while (it.MoveNext())
                 {
-                    CLink link = (CLink)it.Current;
+                    CLink link = it.Current;
                     GetRealToNodesOfLink(link, lstNodes);
                 }
             }
