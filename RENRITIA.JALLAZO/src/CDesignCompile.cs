@@ -829,7 +829,7 @@ namespace RENRITIA.JALLAZO
         private static void PackAttrPassThrough(DataPassThrough d, CAttrWriter w, bool isPrivate)
         {
             if (!isPrivate)
-                w.Int(EnumAttrType.Number, (int)d.PassThroughID);
+                w.Int(EnumAttrType.Number, d.PassThroughID);
             else
                 for (int i = 0; i < d.N; i++)
                     w.String((EnumAttrType)(1996 + i), d.Channel_Identifier[i]);
@@ -907,11 +907,11 @@ namespace RENRITIA.JALLAZO
             w.Byte(EnumAttrType.OML_Max_Open_Mics, (byte)(sbyte)d.OML_Max_Open_Mics);
             w.Byte(EnumAttrType.RC_RoomCount, (byte)(sbyte)d.RoomCount);
             w.Byte(EnumAttrType.RC_WallCount, (byte)(sbyte)d.WallCount);
-            w.Int(EnumAttrType.RC_GroupUsed, (int)d.GroupUsed);
+            w.Int(EnumAttrType.RC_GroupUsed, d.GroupUsed);
             for (int i = 0; i < 64 && i < d.WallRoomIDs.Length; i++)
                 w.Short((EnumAttrType)(3726 + i), (short)d.WallRoomIDs[i]);
-            w.Int(EnumAttrType.RC_WallState, (int)d.WallState1);
-            w.Int((EnumAttrType)3791, (int)d.WallState2);
+            w.Int(EnumAttrType.RC_WallState, d.WallState1);
+            w.Int((EnumAttrType)3791, d.WallState2);
             int muteOut = 0, muteSource = 0;
             for (int i = 0; i < rooms; i++)
             {

@@ -403,7 +403,7 @@ namespace RENRITIA.JALLAZO
     }
     private void SetRoomCombinerLabel()
     {
-      int wallCount = (int)Module.ModuleProto.nPara;
+      int wallCount = Module.ModuleProto.nPara;
       var data = Module.CoreData as DataRoomCombiner;
       // With wall logic off, no top or bottom ports are treated as walls. Every port from index 0
       // is then labelled and grouped as a room source.

@@ -90,7 +90,7 @@ namespace RENRITIA.JALLAZO
 				this.ERL[i] = this.ERLE[i] = this.TER[i] = 0f;
 				// Level meters start at negative infinity so they show silence until the device
 				// reports a level.
-				this.Ref[i] = this.Mic[i] = this.Out[i] = (float)float.NegativeInfinity ;
+				this.Ref[i] = this.Mic[i] = this.Out[i] = float.NegativeInfinity ;
                 this.IsFromDMInput[i] = true;
 			}
 			InitMask() ;

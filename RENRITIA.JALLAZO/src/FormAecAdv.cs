@@ -150,7 +150,7 @@ namespace RENRITIA.JALLAZO
         {
             if (FireByCode) return;
             // Only DataAec is updated here; no property write is made.
-            DataAec.MinThreshold[ChannelIndex] = (decimal)spinMinThreshold.Value;
+            DataAec.MinThreshold[ChannelIndex] = spinMinThreshold.Value;
         }
 
         private void OnStatusUpdated(object sender, StatusArgs args)

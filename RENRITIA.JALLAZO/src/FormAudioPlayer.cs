@@ -368,7 +368,7 @@ namespace RENRITIA.JALLAZO
                 return;
             lblError.Text = sError;
             this.errorProvider1.SetError(this.lblError, sError);
-            int nIndex = (int)this.tlpMain.RowCount - 1;
+            int nIndex = this.tlpMain.RowCount - 1;
             if (nIndex >= 0)
                 tlpMain.RowStyles[nIndex].Height = 35;
             timerError.Enabled = true;
@@ -378,7 +378,7 @@ namespace RENRITIA.JALLAZO
 
         protected void HideError()
         {
-            int nIndex = (int)this.tlpMain.RowCount - 1;
+            int nIndex = this.tlpMain.RowCount - 1;
             if (nIndex >= 0)
                 tlpMain.RowStyles[nIndex].Height = 0;
             timerError.Enabled = false;

@@ -71,7 +71,7 @@ namespace RENRITIA.JALLAZO.Extends
             if (nCmdLen >= 1)
             {
                 // This overload advances nPtrData, unlike the by-value read in TProcessComm.
-                eStatus = (byte)reader.ReadByte(ref nPtrData);
+                eStatus = reader.ReadByte(ref nPtrData);
             }
             // Same layout as TProcessComm: status byte, 100-byte string, Int32.
             if (nCmdLen >= 1 + 100)

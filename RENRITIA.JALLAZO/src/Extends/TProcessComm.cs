@@ -56,7 +56,7 @@ namespace RENRITIA.JALLAZO.Extends
             {
                 // This ReadByte overload takes the index by value, so the pointer is advanced by
                 // hand.
-                eStatus = (byte)reader.ReadByte(nPtrData);
+                eStatus = reader.ReadByte(nPtrData);
                 nPtrData += 1;
             }
             // Layout after the status byte: a fixed 100-byte string, then one Int32.
