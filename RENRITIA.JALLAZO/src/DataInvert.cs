@@ -114,7 +114,7 @@ namespace RENRITIA.JALLAZO
             ChannelIndex = 0;
 
 
-            Invert = new Bools(ArrLen, (CDataBase)this, 2611, DT._bool);
+            Invert = new Bools(ArrLen, this, 2611, DT._bool);
             Invert_Label = new string[ArrLen];
             // Sized by n, not ArrLen. This keeps one identifier per physical channel even when the
             // block is ganged.

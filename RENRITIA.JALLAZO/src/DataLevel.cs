@@ -163,15 +163,15 @@ namespace RENRITIA.JALLAZO
             ChannelIndex = 0;
 
 
-            Muted = new Bools(ArrLen, (CDataBase)this, 3009, DT._bool);
-            Level_dB = new Decimals(ArrLen, (CDataBase)this, 2710, DT._float);
+            Muted = new Bools(ArrLen, this, 3009, DT._bool);
+            Level_dB = new Decimals(ArrLen, this, 2710, DT._float);
             // SendInterval is set only for level. It is presumably the spacing between sends while
             // the value changes.
             Level_dB.SendInterval = 100;
-            Maximum = new Decimals(ArrLen, (CDataBase)this, 2873, DT._float);
-            Minimum = new Decimals(ArrLen, (CDataBase)this, 2939, DT._float);
-            Level_Inc_Dec_dB = new Decimals(ArrLen, (CDataBase)this, 2743, DT._float);
-            Ramp_Rate = new Ints(ArrLen,(CDataBase)this,3368,DT._short);
+            Maximum = new Decimals(ArrLen, this, 2873, DT._float);
+            Minimum = new Decimals(ArrLen, this, 2939, DT._float);
+            Level_Inc_Dec_dB = new Decimals(ArrLen, this, 2743, DT._float);
+            Ramp_Rate = new Ints(ArrLen,this,3368,DT._short);
 
             Level_Label = new string[ArrLen];
             Channel_Identifier = new string[n];

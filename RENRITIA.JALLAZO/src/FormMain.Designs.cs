@@ -387,7 +387,7 @@ namespace RENRITIA.JALLAZO
         public void SetDocmentToEditMode(XMdiTabPageDocument doc)
         {            
             SetDocmentImage(doc, false);
-            ControlDesignView designView = ((ControlDesign)(object)doc.Control).DesignView;
+            ControlDesignView designView = ((ControlDesign)doc.Control).DesignView;
             // A caption that no longer fits "[designN]" (run-mode tabs show the device name) gets
             // a fresh number from DocCount, which may differ from what GetDocMaxCount would pick.
             if (!designView.Caption.StartsWith("[design") || !designView.Caption.EndsWith("]"))
@@ -421,7 +421,7 @@ namespace RENRITIA.JALLAZO
         public void SetDocmentToRunMode(XMdiTabPageDocument doc)
         {
             SetDocmentImage(doc, true);
-            ControlDesignView designView = ((ControlDesign)(object)doc.Control).DesignView;
+            ControlDesignView designView = ((ControlDesign)doc.Control).DesignView;
             // Run-mode tabs show the device name, falling back to the device ID when the name is
             // empty.
             if (string.IsNullOrEmpty(designView.ConnetedClient.DeviceName))

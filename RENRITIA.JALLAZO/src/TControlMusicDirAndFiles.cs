@@ -2217,7 +2217,7 @@ namespace RENRITIA.JALLAZO
                 if (this.InvokeRequired) 
                 {
                     MethodInvoker mi = new MethodInvoker(this.RefreshDetailGridDNS); 
-                    this.BeginInvoke((Delegate)mi);   // async, otherwise caller will be blocked
+                    this.BeginInvoke(mi);   // async, otherwise caller will be blocked
                     mi = null; 
                 }
                 else 
@@ -2275,7 +2275,7 @@ namespace RENRITIA.JALLAZO
                         if (this.InvokeRequired) 
                         {
                             MethodInvoker mi = new MethodInvoker(this.RefreshDetailGridDNS); 
-                            this.BeginInvoke((Delegate)mi);   // async, otherwise caller will be blocked
+                            this.BeginInvoke(mi);   // async, otherwise caller will be blocked
                             mi = null; 
                         }
                         else 

@@ -133,8 +133,8 @@ namespace RENRITIA.JALLAZO.DevGridOp
 				if (m.CheckStyle != DevExpress.XtraEditors.Controls.CheckStyles.Style16)
 				{
 					m.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Style16;
-					m.PictureChecked = (Image)RENRITIA.JALLAZO.Properties.Resources.check_peak;
-					m.PictureUnchecked = (Image)RENRITIA.JALLAZO.Properties.Resources.check_off;
+					m.PictureChecked = RENRITIA.JALLAZO.Properties.Resources.check_peak;
+					m.PictureUnchecked = RENRITIA.JALLAZO.Properties.Resources.check_off;
 				}
 			}
 

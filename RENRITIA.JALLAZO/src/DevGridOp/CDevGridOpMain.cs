@@ -37,8 +37,8 @@ namespace RENRITIA.JALLAZO.DevGridOp
 					if (repo.CheckStyle != DevExpress.XtraEditors.Controls.CheckStyles.Style16)
 					{
 						repo.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Style16;
-						repo.PictureChecked = (Image)RENRITIA.JALLAZO.Properties.Resources.check_peak;
-						repo.PictureUnchecked = (Image)RENRITIA.JALLAZO.Properties.Resources.check_off;
+						repo.PictureChecked = RENRITIA.JALLAZO.Properties.Resources.check_peak;
+						repo.PictureUnchecked = RENRITIA.JALLAZO.Properties.Resources.check_off;
 					}
 				}
 			}
