@@ -220,7 +220,7 @@ namespace Node.Draw
                 // The Tag must be set before Checked. Checking raises CheckedChanged, which
                 // assigns the Tag to CBrushStyle, so a stale Tag would replace the style just
                 // shown with the old one.
-                myButtonBrushHatch.Tag = (object)brushStyle;
+                myButtonBrushHatch.Tag = brushStyle;
                 myButtonBrushHatch.Checked = true;
                 myColorButtonBrush.Enabled = true;
                 myColorButtonFore.Enabled = true;
@@ -230,7 +230,7 @@ namespace Node.Draw
             {
                 // Same order as for hatch: the Tag comes first, so rechecking this button later
                 // reapplies the last gradient shown.
-                myButtonBrushGradient.Tag = (object)brushStyle;
+                myButtonBrushGradient.Tag = brushStyle;
                 myButtonBrushGradient.Checked = true;
                 myColorButtonBrush.Enabled = true;
                 myColorButtonFore.Enabled = true;

@@ -120,10 +120,10 @@ namespace Node.Draw
 				// even. For example, 0.5 * 255 = 127.5 becomes 128. The static ColorFrom* methods
 				// truncate instead and give 127.
 				return Color.FromArgb(
-					(int)(byte)Math.Round(this.Alpha * 255.0f),
-					(int)(byte)Math.Round(this.RgbRed * 255.0f),
-					(int)(byte)Math.Round(this.RgbGreen * 255.0f),
-					(int)(byte)Math.Round(this.RgbBlue * 255.0f) );
+					(byte)Math.Round(this.Alpha * 255.0f),
+					(byte)Math.Round(this.RgbRed * 255.0f),
+					(byte)Math.Round(this.RgbGreen * 255.0f),
+					(byte)Math.Round(this.RgbBlue * 255.0f) );
 			}
 			set {
 				// Goes through SetArgb so that range checks and the update of the derived models

@@ -67,7 +67,7 @@ namespace Node.Draw
             {
                 // Skips value 0, Solid and every value from 0xFD upward, so only the gradient
                 // styles appear as samples.
-                if ((int)lStyle < 0xFD && (int)lStyle != (int)0 && lStyle != CBrushStyle.Solid)
+                if ((int)lStyle < 0xFD && (int)lStyle != 0 && lStyle != CBrushStyle.Solid)
                     Items.Add(lStyle);
             }
         }

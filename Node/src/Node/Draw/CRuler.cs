@@ -745,7 +745,7 @@ namespace Node.Draw
 			}
 
 
-			int pixelMeasure = (int)((this.Orientation == Orientation.Horizontal) ? this.Width : this.Height);
+			int pixelMeasure = (this.Orientation == Orientation.Horizontal) ? this.Width : this.Height;
 			pixelMeasure = pixelMeasure - 2 * GetBorderWidth();
 
 
