@@ -192,7 +192,7 @@ namespace Node {
                     if (o || fs != 0 || sl) this.AddPoint(newfpt);
                     if (o) AddOrthoPoints(newfpt, sav_ang, newtpt, sav_toang);
                     for (int i = 0; i < m_UserInsertedPoints.Count; i++) {
-                        this.AddPoint((PointF)m_UserInsertedPoints[i]);
+                        this.AddPoint(m_UserInsertedPoints[i]);
                     }
                     if (o || ts != 0 || sl) this.AddPoint(newtpt);
                     this.AddPoint(tp);

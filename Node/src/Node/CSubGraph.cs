@@ -736,7 +736,7 @@ public class CSubGraph : CSubGraphBase, ICollapsible {
     }
     // Second, after all of the objects have been copied, add copies to the new subgraph
     foreach (CObject child in this) {
-      CObject newchild = (CObject)env[child];
+      CObject newchild = env[child];
       newsubgraph.Add(newchild);
       if (child == myHandle) {
         newsubgraph.myHandle = (CSubGraphHandle)newchild;
@@ -752,7 +752,7 @@ public class CSubGraph : CSubGraphBase, ICollapsible {
     newsubgraph.myBoundsHashtable = new Dictionary<CObject, RectangleF>();
     foreach (KeyValuePair<CObject, RectangleF> kvp in this.myBoundsHashtable) {
       CObject key = kvp.Key;  // CNode or CLink
-      CObject newkey = (CObject)env[key];
+      CObject newkey = env[key];
       if (newkey != null) {
         RectangleF value = kvp.Value;
         newsubgraph.myBoundsHashtable[newkey] = value;
@@ -762,7 +762,7 @@ public class CSubGraph : CSubGraphBase, ICollapsible {
     newsubgraph.myPathsHashtable = new Dictionary<CObject,PointF[]>();
     foreach (KeyValuePair<CObject, PointF[]> kvp in this.myPathsHashtable) {
       CObject key = kvp.Key;  // CLink
-      CObject newkey = (CObject)env[key];
+      CObject newkey = env[key];
       if (newkey != null) {
         PointF[] path = kvp.Value;
         // Path arrays are cloned so the copy and the original never share point storage.

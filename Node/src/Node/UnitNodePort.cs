@@ -435,7 +435,7 @@ namespace Node
           break;
         
         case ChangedSideIndex:
-          this.SideIndex = (int)e.GetInt(undo);
+          this.SideIndex = e.GetInt(undo);
           break;
 
         default:
