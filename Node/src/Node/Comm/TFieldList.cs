@@ -105,7 +105,7 @@ namespace Node.Comm
 			// already present, so later arguments are ignored.
 			if (this.ContainsKey(sName))
 			{
-				return this[sName] as TField;
+				return this[sName];
 			}
 
 			TField oField;					
@@ -128,7 +128,7 @@ namespace Node.Comm
 		{
 			if (this.ContainsKey(sName))
 			{
-				return this[sName] as TField;
+				return this[sName];
 			}
 
 			string sWorkText = sText;
@@ -159,7 +159,7 @@ namespace Node.Comm
 		{
 			if (this.ContainsKey(sName))
 			{
-				return this[sName] as TField;	
+				return this[sName];	
 			}
 
 			TField oField;
@@ -175,7 +175,7 @@ namespace Node.Comm
 		{
 			if (this.ContainsKey(sName))
 			{
-				return this[sName] as TField;
+				return this[sName];
 			}
 
 			TField oField;
@@ -193,7 +193,7 @@ namespace Node.Comm
 		{
 			if (this.ContainsKey(sName))
 			{
-				return this[sName] as TField;
+				return this[sName];
 			}
 
 			TField oField;
@@ -208,7 +208,7 @@ namespace Node.Comm
 		{
 			if (this.ContainsKey(sName))
 			{
-				return this[sName] as TField;
+				return this[sName];
 			}
 
 			TField oField;
@@ -241,7 +241,7 @@ namespace Node.Comm
 			
 			for (i = 0; i <= UBound; i++)
 			{								
-				oTempField =(TField)this[i];
+				oTempField =this[i];
 
 				switch (eControlOption)
 				{
@@ -692,11 +692,11 @@ namespace Node.Comm
 				sKeyOrIndex = UtilStrings.Trim(arrFields[i]);
 				if (UtilStrings.IsNumeric(sKeyOrIndex))
 				{					
-					oField = (TField)oFields[Convert.ToInt32(sKeyOrIndex)];
+					oField = oFields[Convert.ToInt32(sKeyOrIndex)];
 				}
 				else
 				{					
-					oField = (TField)oFields[sKeyOrIndex];
+					oField = oFields[sKeyOrIndex];
 				}
 				// Names already in the range are skipped, so repeated entries add a field only
 				// once.
@@ -717,11 +717,11 @@ namespace Node.Comm
 				sKeyOrIndex = arrFields[i];
 				if (UtilStrings.IsNumeric(sKeyOrIndex))
 				{
-					oField = (TField)oFields[Convert.ToInt32(sKeyOrIndex)];
+					oField = oFields[Convert.ToInt32(sKeyOrIndex)];
 				}
 				else
 				{
-					oField = (TField)oFields[sKeyOrIndex];
+					oField = oFields[sKeyOrIndex];
 				}
 				if (!this.ContainsKey(oField.Name))
 				{
@@ -739,11 +739,11 @@ namespace Node.Comm
 				sKeyOrIndex = oListOfField[i];
 				if (UtilStrings.IsNumeric(sKeyOrIndex))
 				{
-					oField = (TField)oFields[Convert.ToInt32(sKeyOrIndex)];
+					oField = oFields[Convert.ToInt32(sKeyOrIndex)];
 				}
 				else
 				{
-					oField = (TField)oFields[sKeyOrIndex];
+					oField = oFields[sKeyOrIndex];
 				}
 				if (!this.ContainsKey(oField.Name))
 				{
