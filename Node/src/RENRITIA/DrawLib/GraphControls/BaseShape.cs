@@ -104,7 +104,7 @@ namespace RENRITIA.DrawLib.GraphControls
                 strFullTypeName = rd.ReadString();
                 // The type name is read before each shape's own data. Shapes are made with no new
                 // ID, because their stored data supplies it.
-                oShape = (TShapeBase)oRoot.ShapeCreator.CreateShape(strFullTypeName, false);
+                oShape = oRoot.ShapeCreator.CreateShape(strFullTypeName, false);
                 oShape.Read(rd, e);
                 this.Add(oShape);
             }
@@ -136,7 +136,7 @@ namespace RENRITIA.DrawLib.GraphControls
         /// </summary>
         public void CopyFrom(YConvert oSourceConvert)
         {
-            YConvert tSourceConvert = (YConvert)oSourceConvert;
+            YConvert tSourceConvert = oSourceConvert;
             mvarMaxValue = tSourceConvert.MaxValue;
             mvarMaxY = tSourceConvert.MaxY;
             mvarMinValue = tSourceConvert.MinValue;

@@ -34,18 +34,18 @@ namespace RENRITIA.DrawLib.GraphControls
 			{
 				// Pow(2, BitIndex) gives the bit mask; BitIndex must be 0 to 7 for the mask to fit
 				// a byte.
-				newValue = (byte)System.Math.Pow(2.0, (double)BitIndex);
+				newValue = (byte)System.Math.Pow(2.0, BitIndex);
 				this.m_ByteValue |= newValue;
 				return;
 			}
 			// The clear mask is 255 minus the bit, e.g. bit 2 gives 251, so only that bit is
 			// cleared.
-			newValue = (byte)(byte.MaxValue - System.Math.Pow(2.0, (double)BitIndex));
+			newValue = (byte)(byte.MaxValue - System.Math.Pow(2.0, BitIndex));
 			this.m_ByteValue &= newValue;
 		}
 		public bool GetValue(byte BitIndex)
 		{
-			return (this.m_ByteValue & (byte)System.Math.Pow(2.0, (double)BitIndex)) != 0;
+			return (this.m_ByteValue & (byte)System.Math.Pow(2.0, BitIndex)) != 0;
 		}
 		public bool this[byte BitIndex]
 		{
@@ -63,18 +63,18 @@ namespace RENRITIA.DrawLib.GraphControls
 			byte newValue = 0;
 			if (bTrue)
 			{
-				newValue = (byte)System.Math.Pow(2.0, (double)BitIndex);
+				newValue = (byte)System.Math.Pow(2.0, BitIndex);
 				// BitValue is passed by value, so this change is not seen by the caller.
 				BitValue |= newValue;
 				return;
 			}
-			newValue = (byte)(byte.MaxValue - System.Math.Pow(2.0, (double)BitIndex));
+			newValue = (byte)(byte.MaxValue - System.Math.Pow(2.0, BitIndex));
 			BitValue &= newValue;
 		}
 		public static bool GetBitValue(byte bValue, byte BitIndex)
 		{
 			bool bTrue = false;
-			if ((bValue & (byte)System.Math.Pow(2.0, (double)BitIndex)) != 0)
+			if ((bValue & (byte)System.Math.Pow(2.0, BitIndex)) != 0)
 			{
 				bTrue = true;
 			}
