@@ -39,8 +39,7 @@ namespace JALLAZO
         /// </summary>
         public override CObject CopyObject(CCopyDictionary env)
         {
-            BaseNodeTest test = (BaseNodeTest) base.CopyObject(env);
-            return test;
+            return (BaseNodeTest) base.CopyObject(env);
         }
     }
 }

@@ -1393,8 +1393,7 @@ public class CSubGraph : CSubGraphBase, ICollapsible {
   }
   protected virtual RectangleF ComputeCollapsedRectangle(SizeF s) {
     PointF cpos = ComputeReferencePoint();
-    RectangleF r = new RectangleF(cpos.X, cpos.Y, s.Width, s.Height);
-    return r;
+    return new RectangleF(cpos.X, cpos.Y, s.Width, s.Height);
   }
 
   /// <summary>

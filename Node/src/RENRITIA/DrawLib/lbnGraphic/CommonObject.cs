@@ -238,8 +238,7 @@ namespace RENRITIA.DrawLib.lbnGraphic
         {
             // The Font is built on every call and the caller owns it. Zoom scales only the drawn
             // size, so size 10 at zoom 1.5 draws at 15.
-            Font fn = new Font(_fontName, _fontSize*_Zoom, _fontStyle);
-            return fn;
+            return new Font(_fontName, _fontSize*_Zoom, _fontStyle);
         }
         public string FontKey
         {

@@ -1529,8 +1529,7 @@ namespace RENRITIA.DrawLib.GraphControls.RoomGrid
             bool hasSufficientDataToScroll = (Grid.RowsCount > ViewInfo.ViewRowsCount);
             int value = TopRowIndex;
 
-            CRoomScrollBarProperties oSbp = new CRoomScrollBarProperties(minimum, maximum, smallChange, largeChange, hasSufficientDataToScroll, value);
-            return oSbp;
+            return new CRoomScrollBarProperties(minimum, maximum, smallChange, largeChange, hasSufficientDataToScroll, value);
         }
 
         public CRoomScrollBarProperties GetHScrollBarProperties()
@@ -1542,8 +1541,7 @@ namespace RENRITIA.DrawLib.GraphControls.RoomGrid
             bool hasSufficientDataToScroll = (Grid.ColumnsCount > ViewInfo.ViewColumnsCount);
             int value = LeftColumnIndex;
 
-            CRoomScrollBarProperties oSbp = new CRoomScrollBarProperties(minimum, maximum, smallChange, largeChange, hasSufficientDataToScroll, value);
-            return oSbp;
+            return new CRoomScrollBarProperties(minimum, maximum, smallChange, largeChange, hasSufficientDataToScroll, value);
         }
 
         /// <summary>
