@@ -113,7 +113,7 @@ namespace Node.Draw
 			myColorButton.PropertyPart = CPropertyModifierPart.Color;
 			// Points the colour button at the same property id, 1101, that the width drop-down
 			// sets for itself, so both edit parts of one pen.
-			myColorButton.Property = 1101;
+			myColorButton.Property = CPropertyId.Pen;
 		}
 	
 		//-----------------------------------------------------------------------

@@ -40,7 +40,7 @@ namespace Node.Draw
 		{
 			// The colour button in CPenControl is given the same id, so width and colour are parts
 			// of one property.
-			Property = 1101;
+			Property = CPropertyId.Pen;
 			PropertyPart = CPropertyModifierPart.Width;
 			foreach(float aWidth in myDataSource)
 			{
