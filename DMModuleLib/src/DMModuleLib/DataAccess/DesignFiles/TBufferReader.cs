@@ -67,14 +67,14 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public short ReadInt16(int offset)
         {
             if (CheckInvalid(offset, 2)) return 0;
-            short value = (Int16)BitConverter.ToInt16(m_Buffer, offset);
+            short value = BitConverter.ToInt16(m_Buffer, offset);
             return value;
         }
 
         public Int32 ReadInt32(int offset)
         {
             if (CheckInvalid(offset, 4)) return 0;
-            Int32 value = (Int32)BitConverter.ToInt32(m_Buffer, offset);
+            Int32 value = BitConverter.ToInt32(m_Buffer, offset);
             return value;
         }
 
@@ -101,14 +101,14 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public double ReadDouble(int offset)
         {
             if (CheckInvalid(offset, 8)) return 0;
-            double value = (double)BitConverter.ToDouble(m_Buffer, offset);
+            double value = BitConverter.ToDouble(m_Buffer, offset);
             return value;
         }
 
         public decimal ReadDecimal(int offset)
         {
             if (CheckInvalid(offset, 8)) return 0;
-            double value = (double)BitConverter.ToDouble(m_Buffer, offset);
+            double value = BitConverter.ToDouble(m_Buffer, offset);
             return Convert.ToDecimal(value);
         }
 

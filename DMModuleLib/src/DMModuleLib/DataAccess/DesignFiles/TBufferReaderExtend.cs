@@ -84,7 +84,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public short ReadInt16(ref int offset)
         {
             if (CheckInvalid(offset, 2)) return 0;
-            short value = (Int16)BitConverter.ToInt16(m_Buffer, offset);
+            short value = BitConverter.ToInt16(m_Buffer, offset);
             offset += 2;
             return value;
         }
@@ -92,7 +92,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public Int32 ReadInt32(ref int offset)
         {
             if (CheckInvalid(offset, 4)) return 0;
-            Int32 value = (Int32)BitConverter.ToInt32(m_Buffer, offset);
+            Int32 value = BitConverter.ToInt32(m_Buffer, offset);
             offset += 4;
             return value;
         }
@@ -124,7 +124,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public double ReadDouble(ref int offset)
         {
             if (CheckInvalid(offset, 8)) return 0;
-            double value = (double)BitConverter.ToDouble(m_Buffer, offset);
+            double value = BitConverter.ToDouble(m_Buffer, offset);
             offset += 8;
             return value;
         }
@@ -132,7 +132,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public decimal ReadDecimal(ref int offset)
         {
             if (CheckInvalid(offset, 8)) return 0;
-            var value = (double)BitConverter.ToDouble(m_Buffer, offset);
+            var value = BitConverter.ToDouble(m_Buffer, offset);
             offset += 8;
             return Convert.ToDecimal(value);
         }

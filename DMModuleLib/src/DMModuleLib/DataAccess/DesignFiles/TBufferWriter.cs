@@ -170,7 +170,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
 
         public int WriteFloat(int offset, float value)
         {          
-            byte[] arrValue = BitConverter.GetBytes((Single)value);
+            byte[] arrValue = BitConverter.GetBytes(value);
             WriteBytes(offset, arrValue);
             return 4;
         }
@@ -182,7 +182,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
         }
         public int WriteDecimal(int offset, decimal value)
         {
-            double dateTmp = (double)decimal.ToDouble(value);
+            double dateTmp = decimal.ToDouble(value);
             byte[] arrValue = BitConverter.GetBytes(dateTmp);
             WriteBytes(offset, arrValue);
             return 8;
