@@ -67,15 +67,13 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public short ReadInt16(int offset)
         {
             if (CheckInvalid(offset, 2)) return 0;
-            short value = BitConverter.ToInt16(m_Buffer, offset);
-            return value;
+            return BitConverter.ToInt16(m_Buffer, offset);
         }
 
         public Int32 ReadInt32(int offset)
         {
             if (CheckInvalid(offset, 4)) return 0;
-            Int32 value = BitConverter.ToInt32(m_Buffer, offset);
-            return value;
+            return BitConverter.ToInt32(m_Buffer, offset);
         }
 
         public Int64 ReadInt64(int offset)
@@ -87,22 +85,19 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public float ReadSingle(int offset)
         {
             if (CheckInvalid(offset, 4)) return 0;
-            float value = BitConverter.ToSingle(m_Buffer, offset);
-            return value;
+            return BitConverter.ToSingle(m_Buffer, offset);
         }
 
         public float ReadFloat(int offset)
         {
             if (CheckInvalid(offset, 4)) return 0;
-            float value = BitConverter.ToSingle(m_Buffer, offset);
-            return value;
+            return BitConverter.ToSingle(m_Buffer, offset);
         }
 
         public double ReadDouble(int offset)
         {
             if (CheckInvalid(offset, 8)) return 0;
-            double value = BitConverter.ToDouble(m_Buffer, offset);
-            return value;
+            return BitConverter.ToDouble(m_Buffer, offset);
         }
 
         public decimal ReadDecimal(int offset)

@@ -206,8 +206,7 @@ namespace DMModuleLib.DataAccess.DesignFiles
         public string ReadStringWithLength(ref int offset)
         {
             Int16 imgLen = (Int16)this.ReadUInt16(ref offset);
-            string strFileName = ReadStringNoLength(ref offset, imgLen);
-            return strFileName;
+            return ReadStringNoLength(ref offset, imgLen);
         }
 
     }
