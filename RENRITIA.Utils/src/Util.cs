@@ -863,8 +863,7 @@ namespace RENRITIA.Utils
             UInt32 a = version >> 24;
             UInt32 b = (version >> 16) & 0xff;
 
-            string s = a.ToString() + "." + b.ToString();
-            return s;
+            return a.ToString() + "." + b.ToString();
         }
 
         /// <summary>
@@ -916,8 +915,7 @@ namespace RENRITIA.Utils
             if (string.IsNullOrEmpty(ipStr))
                 return -1;
             byte[] ip = StrToIP(ipStr);
-            int ipInt = BitConverter.ToInt32(ip, 0);
-            return ipInt;
+            return BitConverter.ToInt32(ip, 0);
         }
 
         /// <summary>
@@ -928,8 +926,7 @@ namespace RENRITIA.Utils
         public static string IntToStrIP(int ipInt)
         {
             byte[] ip = BitConverter.GetBytes(ipInt);
-            string ipStr = IPToStr(ip);
-            return ipStr;
+            return IPToStr(ip);
         }
 
         public static bool RegexForIp(string strIp)
