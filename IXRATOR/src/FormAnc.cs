@@ -123,16 +123,16 @@ namespace IXRATOR
             FireByCode = true;
 
             checkProgramMute.Checked = anc.Program_Mute;
-            spinProgramLevel.EditValue = (decimal)anc.Program_Level;
+            spinProgramLevel.EditValue = anc.Program_Level;
             checkAmbMute.Checked = anc.Ambient_Mute;
-            spinAmbLevel.EditValue = (decimal)anc.Ambient_Level;
-            spinAmbThreshold.EditValue = (decimal)anc.Ambient_Threshold;
-            spinAmbResponseTime.EditValue = (decimal)anc.Ambient_Response_Time;
+            spinAmbLevel.EditValue = anc.Ambient_Level;
+            spinAmbThreshold.EditValue = anc.Ambient_Threshold;
+            spinAmbResponseTime.EditValue = anc.Ambient_Response_Time;
             checkProgramMute.Checked = anc.Program_Mute;
-            spinMin.EditValue = (decimal)anc.Minimum_Gain;
-            spinMax.EditValue = (decimal)anc.Maximum_Gain;
+            spinMin.EditValue = anc.Minimum_Gain;
+            spinMax.EditValue = anc.Maximum_Gain;
             spinRatio.EditValue = anc.Gain_Ratio;
-            spinTime.EditValue = (decimal)anc.Time;
+            spinTime.EditValue = anc.Time;
             textGainLabel.Text = anc.Gain_Label;
             textProgramLabel.Text = anc.Program_Label;
             textAmbLabel.Text = anc.Ambient_Label;
@@ -156,7 +156,7 @@ namespace IXRATOR
             }
             else if (desc.Name == "Program Level")
             {
-                spinProgramLevel.EditValue = (decimal)anc.Program_Level;
+                spinProgramLevel.EditValue = anc.Program_Level;
             }
             else if (desc.Name == "Program Label")
             {
@@ -171,15 +171,15 @@ namespace IXRATOR
             }
             else if (desc.Name == "Ambient Level")
             {
-                spinAmbLevel.EditValue = (decimal)anc.Ambient_Level;
+                spinAmbLevel.EditValue = anc.Ambient_Level;
             }
             else if (desc.Name == "Ambient Threshold")
             {
-                spinAmbThreshold.EditValue = (decimal)anc.Ambient_Threshold;
+                spinAmbThreshold.EditValue = anc.Ambient_Threshold;
             }
             else if (desc.Name == "Ambient Response Time")
             {
-                spinAmbResponseTime.EditValue = (decimal)anc.Ambient_Response_Time;
+                spinAmbResponseTime.EditValue = anc.Ambient_Response_Time;
             }
             else if (desc.Name == "Ambient Label")
             {
@@ -188,11 +188,11 @@ namespace IXRATOR
             }
             else if (desc.Name == "Minimum Gain")
             {
-                spinMin.EditValue = (decimal)anc.Minimum_Gain;
+                spinMin.EditValue = anc.Minimum_Gain;
             }
             else if (desc.Name == "Maximum Gain")
             {
-                spinMax.EditValue = (decimal)anc.Maximum_Gain;
+                spinMax.EditValue = anc.Maximum_Gain;
             }
             else if (desc.Name == "Gain Ratio")
             {
@@ -200,7 +200,7 @@ namespace IXRATOR
             }
             else if (desc.Name == "Time")
             {
-                spinTime.EditValue = (decimal)anc.Time;
+                spinTime.EditValue = anc.Time;
             }
             else if (desc.Name == "Gain Label")
             {

@@ -204,7 +204,7 @@ namespace IXRATOR
 			}
 			else if (pd.Name == "Output Level(dB)")
 			{
-				spinLeveldbs[chanIndex].Value = (decimal)output.Output_Level_dB[chanIndex];
+				spinLeveldbs[chanIndex].Value = output.Output_Level_dB[chanIndex];
 			}
 			else if (pd.Name == "Inverted")
 			{

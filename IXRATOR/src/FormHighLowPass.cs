@@ -179,7 +179,7 @@ namespace IXRATOR
             {
                 // The module is written once, when the drag ends, with the last frequency the drag
                 // produced.
-                Module.SetPropertyValueImmediately("Cutoff Frequency", (decimal)pass.Cutoff_Frequency);
+                Module.SetPropertyValueImmediately("Cutoff Frequency", pass.Cutoff_Frequency);
             }
         }
 

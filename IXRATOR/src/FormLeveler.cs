@@ -56,7 +56,7 @@ namespace IXRATOR
 
             this.spinResponseTime.EditValue = leveler.Response_Time_ms;
             // Threshold_dB is cast to decimal because that is the type the spin editor holds.
-            this.spinThreshold.EditValue = (decimal)leveler.Threshold_dB;
+            this.spinThreshold.EditValue = leveler.Threshold_dB;
             this.checkBypass.Checked = leveler.Bypass;
             this.textMeterLabel.Text = leveler.Meter_Label;
 
@@ -73,7 +73,7 @@ namespace IXRATOR
             this.FireByCode = true;
 
             this.spinResponseTime.EditValue = leveler.Response_Time_ms;
-            this.spinThreshold.EditValue = (decimal)leveler.Threshold_dB;
+            this.spinThreshold.EditValue = leveler.Threshold_dB;
             this.checkBypass.Checked = leveler.Bypass;
 
             this.FireByCode = false;
@@ -92,7 +92,7 @@ namespace IXRATOR
             }
             else if (pd.Name == "Threshold (dBu)")
             {
-                this.spinThreshold.EditValue = (decimal)leveler.Threshold_dB;
+                this.spinThreshold.EditValue = leveler.Threshold_dB;
             }
             else if (pd.Name == "Bypass")
             {

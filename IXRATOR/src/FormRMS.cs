@@ -303,7 +303,7 @@ namespace IXRATOR
 
 			if (i >= 0)
 			{
-                decimal val = (decimal)spins[i].Value;
+                decimal val = spins[i].Value;
 				rms.Hold_Time_ms[i] = val;
 
 				// Editing a channel that the property grid is not showing switches the grid to
