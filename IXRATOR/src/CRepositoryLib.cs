@@ -488,7 +488,7 @@ namespace IXRATOR
         /// </summary>
         public RepositoryItem GetRepositoryItem(string name)
         {
-           RepositoryItem repositoryItemCombo = (RepositoryItem)persistentRepository.Items[name];
+           RepositoryItem repositoryItemCombo = persistentRepository.Items[name];
            if (repositoryItemCombo != null)
                return repositoryItemCombo;
 
@@ -516,7 +516,7 @@ namespace IXRATOR
         }
         public RepositoryItem GetRepositoryItem(string name,int spinIndex, decimal fIncrement)
         {
-            RepositoryItem repositoryItemCombo = (RepositoryItem)persistentRepository.Items[name];
+            RepositoryItem repositoryItemCombo = persistentRepository.Items[name];
             if (repositoryItemCombo != null)
             {
                 return repositoryItemCombo;

@@ -304,8 +304,8 @@ namespace IXRATOR
         private void OnOK()
         {
             decimal d = popSpinEditValue;
-            if (d > popSpin.Properties.MaxValue) d = (decimal)popSpin.Properties.MaxValue;
-            if (d < popSpin.Properties.MinValue) d = (decimal)popSpin.Properties.MinValue;
+            if (d > popSpin.Properties.MaxValue) d = popSpin.Properties.MaxValue;
+            if (d < popSpin.Properties.MinValue) d = popSpin.Properties.MinValue;
             FireByCode = true;
             popSpin.EditValue = d;
             FireByCode = false;

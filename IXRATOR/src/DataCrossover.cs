@@ -73,11 +73,11 @@ namespace IXRATOR
             DataCrossover dataPreset = (DataCrossover)MemberwiseClone();
             dataPreset.IsPreset = true;
 
-            dataPreset.Output = (Bools)Output.Clone(dataPreset);
-            dataPreset.Output_Level_dB = (Decimals)Output_Level_dB.Clone(dataPreset);
-            dataPreset.Output_Polarity = (Bools)Output_Polarity.Clone(dataPreset);
-            dataPreset.Cutoff_Frequency = (Decimals)Cutoff_Frequency.Clone(dataPreset);
-            dataPreset.Filter_Type_Slope = (Strings)Filter_Type_Slope.Clone(dataPreset);
+            dataPreset.Output = Output.Clone(dataPreset);
+            dataPreset.Output_Level_dB = Output_Level_dB.Clone(dataPreset);
+            dataPreset.Output_Polarity = Output_Polarity.Clone(dataPreset);
+            dataPreset.Cutoff_Frequency = Cutoff_Frequency.Clone(dataPreset);
+            dataPreset.Filter_Type_Slope = Filter_Type_Slope.Clone(dataPreset);
 
             dataPreset.CopyMaskFrom(this);
             return dataPreset;

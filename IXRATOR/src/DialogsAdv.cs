@@ -236,7 +236,7 @@ namespace IXRATOR
                     // AttrType + i. For example, with AttrType 40, writing index 3 sends attribute
                     // 43.
                     if (!DataBase.__NoFire)
-                        DataBase.FireCmd(AttrType + i, DataType, (object)V[i], false, SendInterval);
+                        DataBase.FireCmd(AttrType + i, DataType, V[i], false, SendInterval);
                     // The preset-changed flag is set independently of firing, so a write made
                     // while firing is suppressed can still mark the preset as modified.
                     if (!DataBase.__NoPresetValueChanged)
@@ -447,7 +447,7 @@ namespace IXRATOR
                 {
                     V[i] = value;
                     if (!DataBase.__NoFire)
-                        DataBase.FireCmd(AttrType + i, DataType, (object)V[i]);
+                        DataBase.FireCmd(AttrType + i, DataType, V[i]);
                     if (!DataBase.__NoPresetValueChanged)
                         DataBase.PresetValueChanged = true;
                 }
@@ -515,7 +515,7 @@ namespace IXRATOR
                 {
                     V[i] = value;
                     if (!DataBase.__NoFire)
-                        DataBase.FireCmd(AttrType + i, DataType, (object)V[i]);
+                        DataBase.FireCmd(AttrType + i, DataType, V[i]);
                     if (!DataBase.__NoPresetValueChanged)
                         DataBase.PresetValueChanged = true;
                 }

@@ -735,7 +735,7 @@ namespace IXRATOR
 				if (m_TabbedMdiManager == null)
 					return null;
 
-				return (XMdiTabPageDocument)m_TabbedMdiManager.ActiveDocument;
+				return m_TabbedMdiManager.ActiveDocument;
 			}
 		}
 

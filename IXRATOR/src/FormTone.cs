@@ -282,7 +282,7 @@ namespace IXRATOR
             if (FireByCode)
                 return;
 
-            tone.Sweep_Interval = (String)comboSweepInterval.Text;
+            tone.Sweep_Interval = comboSweepInterval.Text;
             Module.SetPropertyValueImmediately("Sweep Interval", tone.Sweep_Interval);
         }
 

@@ -454,7 +454,7 @@ namespace IXRATOR
                 CPortFilteredLinkEnumerator links = p.SourceLinks;
                 while (links.MoveNext())
                 {
-                    CLink link = (CLink)links.Current;
+                    CLink link = links.Current;
                     CModuleNode n = GetRealFromNodeOfLink(link);
                     if (n != null)
                         listFrom.Add(n);
@@ -471,7 +471,7 @@ namespace IXRATOR
                 CPortFilteredLinkEnumerator links = p.DestinationLinks;
                 while (links.MoveNext())
                 {
-                    CLink link = (CLink)links.Current;
+                    CLink link = links.Current;
                     GetRealToNodesOfLink(link, listTo);
                 }
             }
@@ -709,7 +709,7 @@ namespace IXRATOR
                 CPortFilteredLinkEnumerator links = p.SourceLinks;
                 while (links.MoveNext())
                 {
-                    CLink link = (CLink)links.Current;
+                    CLink link = links.Current;
                     CModuleNode n = GetRealFromNodeOfLink(link);
                     if (n != null)
                         listFrom.Add(n);
@@ -726,7 +726,7 @@ namespace IXRATOR
                 CPortFilteredLinkEnumerator links = p.DestinationLinks;
                 while (links.MoveNext())
                 {
-                    CLink link = (CLink)links.Current;
+                    CLink link = links.Current;
                     GetRealToNodesOfLink(link, listTo);
                 }
             }
