@@ -22,11 +22,11 @@ namespace IXRATOR
 
             try
             {
-                m_tcpListener = new TcpListener(listenIP, 10091);
+                m_tcpListener = new TcpListener(listenIP, AppSettings.TcpServerPort);
                 m_tcpListener.Start();
                 Running = true;
                 m_tcpListener.BeginAcceptTcpClient(new AsyncCallback(TcpAcceptCallback), null);
-                Log.Info("TCP server listens on port " + 10091);
+                Log.Info("TCP server listens on port " + AppSettings.TcpServerPort);
                 return true;
             }
             catch (Exception ex)
@@ -83,7 +83,7 @@ namespace IXRATOR
 
             if (socketEx.SocketErrorCode == SocketError.AddressAlreadyInUse)
             {
-                CMsgBox.MsgBoxErr("TCP port " + 10091
+                CMsgBox.MsgBoxErr("TCP port " + AppSettings.TcpServerPort
                                 + " is in use by other application, please check and free this port.");
             }
             else if (socketEx.SocketErrorCode == SocketError.AddressNotAvailable)

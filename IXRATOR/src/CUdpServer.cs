@@ -369,11 +369,11 @@ namespace IXRATOR
 
             try
             {
-                IPEndPoint localEndPoint = new IPEndPoint(listenIP, 10090);
+                IPEndPoint localEndPoint = new IPEndPoint(listenIP, AppSettings.UdpServerPort);
                 m_udpServer = new UdpClient(localEndPoint);
                 PreventConnectResetError(m_udpServer);
                 m_udpServer.BeginReceive(new AsyncCallback(UdpReadCallback), null);
-                Log.Info("UDP server listens on port " + 10090);
+                Log.Info("UDP server listens on port " + AppSettings.UdpServerPort);
                 Running = true;
 
                 return true;
@@ -441,7 +441,7 @@ namespace IXRATOR
 
             if (socketEx.SocketErrorCode == SocketError.AddressAlreadyInUse)
             {
-                CMsgBox.MsgBoxErr("UDP port " + 10090
+                CMsgBox.MsgBoxErr("UDP port " + AppSettings.UdpServerPort
                                 + " is in use by other application, please check and free this port.");
             }
             else if (socketEx.SocketErrorCode == SocketError.AddressNotAvailable)
