@@ -570,7 +570,7 @@ namespace IXRATOR
                 CModule module = UnpackModule(data, offset);
                 if (module != null)
                 {
-                    module.ID += 9984;  // MODULE_ID_PassThrough_STARTS
+                    module.ID += ControlDesignView.PassThroughIDStarts;  // MODULE_ID_PassThrough_STARTS
                     view.Document.Add(module.Node);
                     module.View = view;
                     ObjListForOrder.Add(module.Node);
