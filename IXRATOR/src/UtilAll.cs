@@ -290,8 +290,7 @@ namespace IXRATOR
                     {
                         int x = int.Parse(ss[0]);
                         int y = int.Parse(ss[1]);
-                        var pt = new Point(x, y);
-                        return pt;
+                        return new Point(x, y);
                     }
                 }
             }
@@ -314,8 +313,7 @@ namespace IXRATOR
                         int y = int.Parse(ss[1]);
                         int w = int.Parse(ss[2]);
                         int h = int.Parse(ss[3]);
-                        var rect = new Rectangle(x, y, w, h);
-                        return rect;
+                        return new Rectangle(x, y, w, h);
                     }
                 }
             }
@@ -338,8 +336,7 @@ namespace IXRATOR
                         int g = int.Parse(ss[1]);
                         int b = int.Parse(ss[2]);
 
-                        var clr = Color.FromArgb(r, g, b);
-                        return clr;
+                        return Color.FromArgb(r, g, b);
                     }
                 }
             }
