@@ -187,8 +187,7 @@ namespace IXRATOR
         {
             GridViewInfo gridViewInfo = m_GridView.GetViewInfo() as GridViewInfo;
             GridCellInfo cellInfo = gridViewInfo.GetGridCellInfo(nRowIndex, m_GridView.Columns[nColumnIndex]);
-            Rectangle cellRect = cellInfo.CellValueRect;
-            return cellRect;
+            return cellInfo.CellValueRect;
         }
         public void Popup(Point p)
         {

@@ -735,8 +735,7 @@ namespace IXRATOR.DevGridOp
         {
             GridViewInfo oViewInfo = GridViewInfo;
             GridCellInfo oGridCellInfo = oViewInfo.GetGridCellInfo(m_GridView.FocusedRowHandle, m_GridView.FocusedColumn);
-            Rectangle oRect = oGridCellInfo.CellValueRect;
-            return oRect;
+            return oGridCellInfo.CellValueRect;
         }
         /// <summary>
         /// 获取Grid中的单元格的Rectangle
@@ -746,8 +745,7 @@ namespace IXRATOR.DevGridOp
         {
             GridViewInfo oViewInfo = GridViewInfo;
             GridCellInfo oGridCellInfo = oViewInfo.GetGridCellInfo(nRowIndex, m_GridView.Columns[nColumnIndex]);
-            Rectangle oRect = oGridCellInfo.CellValueRect;
-            return oRect;
+            return oGridCellInfo.CellValueRect;
         }
         /// <summary>
         /// 获取单元格在窗口上的位置
