@@ -555,10 +555,7 @@ namespace IXRATOR
         }
         public void SetPropsEditorAppearance()
         {
-            for (int i = 0; i < CoreData.DataTbl.Fields.Count; i++)
-            {
-                if (CoreData.DataTbl.Fields[i].Name == "TextAlignment") SetPropEditorCombo(CoreData.DataTbl.Fields[i]);
-            }
+            SetPropEditorCombo(CoreData.DataTbl.Fields["TextAlignment"]);
         }
         public void SetPropsEditorDmInput()
         {
