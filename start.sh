@@ -18,7 +18,7 @@ case "$device" in ""|galrelor|jallazo) ;; *) echo "--device takes galrelor or ja
 
 exe=RENRITIA.JALLAZO/bin/Debug/net48/RENRITIA.JALLAZO.exe
 stand_in=stubs/Device/bin/Debug/net48/Device.exe
-if [ ! -f "$exe" ] || [ ! -f "$stand_in" ] || [ -n "$(find 00* stubs -newer "$exe" \( -name '*.cs' -o -name '*.CS' -o -name '*.csproj' -o -name '*.resx' -o -name '*.xml' \) -not -path '*/obj/*' -not -path '*/bin/*' -print -quit)" ]; then
+if [ ! -f "$exe" ] || [ ! -f "$stand_in" ] || [ -n "$(find DMModuleLib IXRATOR Node RENRITIA.* stubs -newer "$exe" \( -name '*.cs' -o -name '*.CS' -o -name '*.csproj' -o -name '*.resx' -o -name '*.xml' \) -not -path '*/obj/*' -not -path '*/bin/*' -print -quit)" ]; then
   dotnet build DMDesigner.sln -nologo -v q -clp:ErrorsOnly || exit 1
 fi
 
