@@ -1,3 +1,4 @@
+using DMModuleLib.DataAccess;
 using DMModuleLib.DataAccess.DesignFiles;
 using Xunit;
 
@@ -46,6 +47,15 @@ namespace Tests.Protocol
             var f = new TBufferReader(buf);
             Assert.Equal(-1234567890123L, f.ReadInt64(14));
             Assert.Equal(18000000000000000000UL, f.ReadUInt64(22));
+        }
+
+        [Fact]
+        public void BufferReusedForSmallerDataComparesByItsValidBytes()
+        {
+            var reused = new TBuffer(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
+            reused.CopyFrom(new TBuffer(new byte[] { 1, 2, 3, 4 }));
+            Assert.True(reused == new TBuffer(new byte[] { 1, 2, 3, 4 }));
+            Assert.True(reused != new TBuffer(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }));
         }
     }
 }

@@ -215,21 +215,22 @@ namespace DMModuleLib.DataAccess
         }
 
         /// <summary>
-        /// Compares the whole underlying arrays, bytes past BufferSize included. Two buffers with
-        /// the same valid bytes but different capacities compare unequal.
+        /// Compares the valid bytes only: bytes past BufferSize and the capacity do not count.
         /// </summary>
         public override bool Equals(Object obj)
         {
             TBuffer b = obj as TBuffer;
             byte[] aBytes = null;
+            int nSize = 0;
             if (obj != null && b != null)
             {
                 aBytes = b.GetBuffer();
+                nSize = b.m_BufferSize;
             }
-            return ByteArrayIsEqual(m_pBuffer, aBytes);
+            return ByteArrayIsEqual(m_pBuffer, m_BufferSize, aBytes, nSize);
         }
 
-        private bool ByteArrayIsEqual(byte[] arrA, byte[] arrB)
+        private bool ByteArrayIsEqual(byte[] arrA, int nSizeA, byte[] arrB, int nSizeB)
         {
             if (arrA == null && arrB == null)
                 return true;
@@ -239,9 +240,9 @@ namespace DMModuleLib.DataAccess
                 return false;
             else if (arrA != null && arrB != null)
             {
-                if (arrA.Length != arrB.Length)
+                if (nSizeA != nSizeB)
                     return false;
-                for (int i = 0; i < arrA.Length; i++)
+                for (int i = 0; i < nSizeA; i++)
                 {
                     if (arrA[i] != arrB[i])
                         return false;
