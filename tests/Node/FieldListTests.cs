@@ -26,7 +26,7 @@ namespace Tests.Node
             table.Fields["Bypass"].Value = true;
             table.Fields["Label"].Value = "Main";
             TField stamp = table.Fields.AddDateTimeField("Stamp", "");
-            stamp.Value = new System.DateTime(2024, 5, 17);
+            stamp.Value = new System.DateTime(2024, 5, 17, 14, 30, 15);
             MemoryStream ms = new MemoryStream();
             table.Fields.WriteAll(new BinaryWriter(ms));
 
@@ -37,8 +37,8 @@ namespace Tests.Node
             Assert.Equal(-3.5f, gain.Value);
             Assert.Equal(true, table.Fields["Bypass"].Value);
             Assert.Equal("Main", table.Fields["Label"].Value);
-            // The emptied date field is read back too.
-            Assert.Equal(new System.DateTime(2024, 5, 17), stamp.Value);
+            // The emptied date field is read back too, with its time of day.
+            Assert.Equal(new System.DateTime(2024, 5, 17, 14, 30, 15), stamp.Value);
         }
     }
 }

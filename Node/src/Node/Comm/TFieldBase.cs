@@ -389,10 +389,9 @@ namespace Node.Comm
 				// used.
 				dValue = this.Value is DateTime ? (DateTime)this.Value : DateTime.MinValue;
 				int nDate = oRd.ReadInt32();
-				// The time integer is read only to advance the stream, and just the date part is
-				// restored.
+				// The time integer holds the time of day as HHmmss.
 				int nTime = oRd.ReadInt32();
-				this.Value = UtilStrings.IntToDate(nDate);
+				this.Value = UtilStrings.IntToDate(nDate).Add(new TimeSpan(nTime / 10000, nTime / 100 % 100, nTime % 100));
 			}
 			else if (DataCategory == MyDataCategory.TNumeric)
 			{
@@ -447,7 +446,7 @@ namespace Node.Comm
 			{
 				DateTime dValue = (DateTime)Value;
 				int nDate = UtilStrings.DateToInt(dValue);
-				int nTime = UtilStrings.DateToInt(dValue);
+				int nTime = dValue.Hour * 10000 + dValue.Minute * 100 + dValue.Second;
 				oWt.Write(nDate);
 				oWt.Write(nTime);
 			}
