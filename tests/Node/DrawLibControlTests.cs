@@ -64,5 +64,20 @@ namespace Tests.Node
                 Assert.True(atMin < atZero && atZero < high, atMin + " " + atZero + " " + high);
             }
         }
+
+        [Fact]
+        public void VolumeScaleReadsBackTheColoursItWrote()
+        {
+            TVolumeScale scale = new TVolumeScale(-10f, TColorPair.VolGreenColorPair);
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            scale.Write(new System.IO.BinaryWriter(ms), null);
+            ms.Position = 0;
+            TVolumeScale loaded = new TVolumeScale();
+            loaded.Read(new System.IO.BinaryReader(ms), null);
+            Assert.Equal(-10f, loaded.ScaleValue);
+            Assert.Equal(scale.FillColorDark.ToArgb(), loaded.FillColorDark.ToArgb());
+            Assert.Equal(scale.FillColorActive.ToArgb(), loaded.FillColorActive.ToArgb());
+            Assert.Equal(scale.FillColorActiveTo.ToArgb(), loaded.FillColorActiveTo.ToArgb());
+        }
     }
 }

@@ -777,8 +777,8 @@ namespace RENRITIA.DrawLib.GraphControls
             FillColorActiveTo = ColorHelper.ChangeColor(FillColorActive, 0.5F);
         }
         /// <summary>
-        /// Only ScaleValue and the two dark colours are stored. The field order must match Write
-        /// exactly.
+        /// ScaleValue, the two dark colours and the two active colours are stored. The field order
+        /// must match Write exactly.
         /// </summary>
         public bool Read(BinaryReader rd, CReadArgs e)
         {
@@ -787,6 +787,10 @@ namespace RENRITIA.DrawLib.GraphControls
             FillColorDark = Color.FromArgb(nValue);
             nValue = rd.ReadInt32();
             FillColorDarkTo = Color.FromArgb(nValue);
+            nValue = rd.ReadInt32();
+            FillColorActive = Color.FromArgb(nValue);
+            nValue = rd.ReadInt32();
+            FillColorActiveTo = Color.FromArgb(nValue);
             return true;
         }
         public bool Write(BinaryWriter wt, CWriteArgs e)
@@ -794,6 +798,8 @@ namespace RENRITIA.DrawLib.GraphControls
             wt.Write(ScaleValue);
             wt.Write(FillColorDark.ToArgb());
             wt.Write(FillColorDarkTo.ToArgb());
+            wt.Write(FillColorActive.ToArgb());
+            wt.Write(FillColorActiveTo.ToArgb());
             return true;
         }
     }
