@@ -79,5 +79,15 @@ namespace Tests.Node
             Assert.Equal(scale.FillColorActive.ToArgb(), loaded.FillColorActive.ToArgb());
             Assert.Equal(scale.FillColorActiveTo.ToArgb(), loaded.FillColorActiveTo.ToArgb());
         }
+
+        [Fact]
+        public void StaticBitSetterChangesTheCallersByte()
+        {
+            byte flags = 1;
+            TBitArray.SetBitValue(ref flags, true, 3);
+            Assert.Equal(9, flags);
+            TBitArray.SetBitValue(ref flags, false, 0);
+            Assert.Equal(8, flags);
+        }
     }
 }

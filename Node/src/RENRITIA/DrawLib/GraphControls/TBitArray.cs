@@ -58,13 +58,12 @@ namespace RENRITIA.DrawLib.GraphControls
 				this.SetValue(BitIndex, value);
 			}
 		}
-		public static void SetBitValue(byte BitValue, bool bTrue, byte BitIndex)
+		public static void SetBitValue(ref byte BitValue, bool bTrue, byte BitIndex)
 		{
 			byte newValue = 0;
 			if (bTrue)
 			{
 				newValue = (byte)System.Math.Pow(2.0, BitIndex);
-				// BitValue is passed by value, so this change is not seen by the caller.
 				BitValue |= newValue;
 				return;
 			}
