@@ -896,9 +896,8 @@ namespace RENRITIA.JALLAZO
         }
 
         /// <summary>
-        /// Unknown means no changes or a successful compile was not reached. If the user says Yes
-        /// but compiling fails, the result stays Unknown and callers still close the tab without
-        /// saving. A null view gives UnChanged.
+        /// Unknown means no changes. If the user says Yes but compiling fails, the result is Cancel,
+        /// so callers keep the tab open with its edits. A null view gives UnChanged.
         /// </summary>
         private CloseViewResult AskCloseDesign(ControlDesignView designView)
         {
@@ -924,6 +923,8 @@ namespace RENRITIA.JALLAZO
                                 CDesignCompile.Instance.CompileView(designView, false);
                                 if (designView.CompileResult.State == CompileState.Success)
                                     result = CDesignCompile.Instance.Save(designView) ? CloseViewResult.OK : CloseViewResult.Error;
+                                else
+                                    result = CloseViewResult.Cancel;
                             }
                             else
                             {
@@ -945,6 +946,8 @@ namespace RENRITIA.JALLAZO
                                 CDesignCompile.Instance.CompileView(designView, false);
                                 if (designView.CompileResult.State == CompileState.Success)
                                     result = CDesignCompile.Instance.SaveAsDesignToFile(designView) ? CloseViewResult.OK : CloseViewResult.Error;
+                                else
+                                    result = CloseViewResult.Cancel;
                             }
                             else
                             {

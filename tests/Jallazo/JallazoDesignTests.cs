@@ -189,6 +189,22 @@ namespace Tests.Jallazo
             Assert.Contains("3 modules, 1 links", form.tbCompile.Text);
         }
 
+        /// <summary>A changed design that fails to compile, closed with Yes to saving, stays open with its edits.</summary>
+        [Fact]
+        public void DesignThatFailsToCompileStaysOpenWhenClosedWithSave()
+        {
+            NewDesign();
+            ControlDesignView view = form.ActiveDesignView;
+            view.FilePath = Path.Combine(dir, "big.dmd");
+            do Insert(view, EnumModuleType.Mixer_Matrix_wDelay, 0);
+            while (CDesignCompile.Instance.CalcModulesCost(view).Sum(c => c.Mips) <= 100);
+
+            form.TabbedMdiManager.Close(view.Doc);
+
+            Assert.Contains(form.TabbedMdiManager.Documents, d => d.diagram.DesignView == view);
+            Assert.True(view.IsDocumentChanged);
+        }
+
         static void Click(object owner, string handler)
         {
             owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
