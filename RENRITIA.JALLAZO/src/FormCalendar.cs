@@ -453,10 +453,8 @@ namespace RENRITIA.JALLAZO
                 FormCalendarTriggerItem form = new FormCalendarTriggerItem(Module, triggerItem);
                 if (form.ShowDialog() == DialogResult.OK)
                 {
-                    // The dialog edits triggerItem in place; the edited item is then passed to the
-                    // calendar data at the same index.
-                    m_DataCalendar.UpdateItemData(triggerItem, rowIndex, true);
-
+                    // The dialog edits triggerItem in place; btnOK_Click writes the list to the
+                    // calendar data.
                     gridDetail.RefreshDataSource();
                     GridColumnsBestFit();
                     m_DataChanged = true;

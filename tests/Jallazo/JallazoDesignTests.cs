@@ -280,6 +280,29 @@ namespace Tests.Jallazo
             return module.ControlDlg;
         }
 
+        /// <summary>A calendar schedule edited by a double click in the calendar's dialog, then the dialog's Cancel, leaves the calendar as it was.</summary>
+        [Fact]
+        public void CalendarScheduleEditIsDroppedByCancel()
+        {
+            NewDesign();
+            CModule calendar = Insert(form.ActiveDesignView, EnumModuleType.Calendar, 0);
+            ((DataCalendar)calendar.CoreData).UpdateData(new RENRITIA.JALLAZO.Extends.TCalendarTriggerList { new RENRITIA.JALLAZO.Extends.TCalendarTrigger() }, true);
+            Form dialog = ControlDialog(form.ActiveDesignView, calendar);
+            ((DevExpress.XtraGrid.Views.Grid.GridView)Get(dialog, "gridviewDetail")).FocusedRowHandle = 0;
+            answerer.Stop();
+            Tests.Online.Online.RunModal(() => Invoke(dialog, "gridDetail_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 10, 30, 0)), 10000, () =>
+            {
+                FormCalendarTriggerItem item = Tests.Online.Online.Open<FormCalendarTriggerItem>();
+                if (item == null)
+                    return false;
+                ((CheckEdit)Get(item, "chkTriggerEnabled")).Checked = false;
+                return Tests.Online.Online.Press(item, "OK");
+            });
+            Invoke(dialog, "btnCancel_Click", null, EventArgs.Empty);
+
+            Assert.True(((DataCalendar)calendar.CoreData).TriggerEnabled[0]);
+        }
+
         /// <summary>
         /// A GPIO Volume bound in its dialog to a level's channel 2 and a CP8000 to its channel 1:
         /// the saved design, closed and opened, shows the level in both dialogs and both channels in use.
