@@ -104,7 +104,7 @@ namespace RENRITIA.JALLAZO
             DevExpress.XtraEditors.Repository.RepositoryItemTextEdit r = e.RepositoryItem as DevExpress.XtraEditors.Repository.RepositoryItemTextEdit;
             if (r != null)
             {
-                int nColumnIndex = e.Column.VisibleIndex;
+                int nColumnIndex = e.Column.AbsoluteIndex;
 
                 TXtraGridColumn oTXtraGridColumn = (TXtraGridColumn)m_MyColumnDict[nColumnIndex];
                 if (oTXtraGridColumn != null)
@@ -151,7 +151,7 @@ namespace RENRITIA.JALLAZO
                 return;
 
             bool bEditable = this.Editable;
-            int nColumnIndex = m_GridView.FocusedColumn.VisibleIndex;
+            int nColumnIndex = m_GridView.FocusedColumn.AbsoluteIndex;
             TXtraGridColumn oTXtraGridColumn = m_MyColumnDict[nColumnIndex] as TXtraGridColumn;
             if (oTXtraGridColumn != null)
             {
