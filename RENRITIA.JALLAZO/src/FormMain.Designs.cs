@@ -759,7 +759,7 @@ namespace RENRITIA.JALLAZO
             }
 
 
-            if (r != CloseViewResult.Cancel)
+            if (r != CloseViewResult.Cancel && r != CloseViewResult.Error)
             {
                 int nIndex = m_TabbedMdiManager.Documents.IndexOf(document);
 
@@ -772,7 +772,7 @@ namespace RENRITIA.JALLAZO
                 oDsgn.DesignView.OnClosing();
             }
 
-            return r != CloseViewResult.Cancel;
+            return r != CloseViewResult.Cancel && r != CloseViewResult.Error;
 
         }
 

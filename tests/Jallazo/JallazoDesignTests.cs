@@ -205,6 +205,18 @@ namespace Tests.Jallazo
             Assert.True(view.IsDocumentChanged);
         }
 
+        /// <summary>A changed design never saved, closed with Yes to saving and then Cancel in the Save As dialog, stays open with its edits.</summary>
+        [Fact]
+        public void DesignStaysOpenWhenItsSaveAsIsCancelledOnClose()
+        {
+            ControlDesignView view = BuildDesign();
+            Tests.Online.Online.RunModal(() => form.TabbedMdiManager.Close(view.Doc), 10000, () =>
+                Tests.Online.Online.Press(Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == "Save")), "Cancel"));
+
+            Assert.Contains(form.TabbedMdiManager.Documents, d => d.diagram.DesignView == view);
+            Assert.True(view.IsDocumentChanged);
+        }
+
         static void Click(object owner, string handler)
         {
             owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
