@@ -89,10 +89,8 @@ namespace IXRATOR
                 spinInCount.Value = N;
             }
 
-            // Keep M while N matches the module, so an unchanged count does not make OK look like
-            // a change.
-            if (N != Module.ModuleProto.nIn)
-                M = 1 + (checkDirectOutput.Checked ? N : 0);
+            // One mix output plus one direct output per input when direct output is on.
+            M = 1 + (checkDirectOutput.Checked ? N : 0);
 
             EnableOK();
 

@@ -241,6 +241,25 @@ namespace Tests.Galrelor
         }
 
         [Fact]
+        public void GainSharingMixerSizeBackWithDirectOutputs()
+        {
+            CModule mixer = Place(EnumModuleType.Mixer_Auto_GainSharing);
+            int n = mixer.Node.LeftPortsCount;
+            using (FormAutoMixerGainSharingPara dlg = new FormAutoMixerGainSharingPara(mixer, false))
+            {
+                dlg.Show();
+                Find<CheckEdit>(dlg, c => c.Name == "checkDirectOutput").Checked = true;
+                ComboBoxEdit count = Find<ComboBoxEdit>(dlg, c => c.Name == "comboCount");
+                int size = count.SelectedIndex;
+                count.SelectedIndex = size == 0 ? 1 : 0;
+                count.SelectedIndex = size;
+                Find<SimpleButton>(dlg, b => b.Text == "OK").PerformClick();
+            }
+            Assert.Equal(n, mixer.Node.LeftPortsCount);
+            Assert.Equal(n + 1, mixer.Node.RightPortsCount);
+        }
+
+        [Fact]
         public void PresetMaskDialogClearsAField()
         {
             CModule agc = Place(EnumModuleType.Dynamic_AGC);
