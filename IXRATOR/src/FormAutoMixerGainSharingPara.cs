@@ -101,8 +101,7 @@ namespace IXRATOR
         {
             if (FireByCode) return;
             N =decimal.ToInt32(spinInCount.Value);
-            if (N != Module.ModuleProto.nIn)
-                M = 1 + (checkDirectOutput.Checked ? N : 0);
+            M = 1 + (checkDirectOutput.Checked ? N : 0);
 
             EnableOK();
         }

@@ -253,6 +253,10 @@ namespace Tests.Galrelor
                 int size = count.SelectedIndex;
                 count.SelectedIndex = size == 0 ? 1 : 0;
                 count.SelectedIndex = size;
+                count.SelectedIndex = 6;     // "Custom"
+                SpinEdit custom = Find<SpinEdit>(dlg, c => c.Name == "spinInCount");
+                custom.Value = n + 1;
+                custom.Value = n;
                 Find<SimpleButton>(dlg, b => b.Text == "OK").PerformClick();
             }
             Assert.Equal(n, mixer.Node.LeftPortsCount);
