@@ -310,6 +310,31 @@ namespace Tests.Galrelor
             Assert.Equal("2", mixer.GetPropertyValue("Input Identifier"));
         }
 
+        /// <summary>A 32x24 matrix's control dialog: its crosspoints and the output levels above them follow the horizontal bar when it jumps two columns at once.</summary>
+        [Fact]
+        public void MatrixGridsFollowTheBarAcrossSeveralColumns()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            Invoke(main, "iNew_ItemClick", null, null);
+            ControlDesignView view = main.ActiveDesignView;
+            CModuleProto proto = CModuleProtoLib.Clone(EnumModuleType.Mixer_Matrix);
+            proto.nIn = 32;
+            proto.nOut = 24;
+            CModule matrix = new CModule(proto);
+            Assert.True(view.AddModule(matrix, new PointF(100, 100)));
+            view.DoDoubleClick(new CInputEventArgs(), matrix.Node);
+            FormMatrix dialog = (FormMatrix)matrix.ControlDlg;
+            ScrollBar bar = Data.Field<ScrollBar>(dialog, "hScrollBar1");
+            bar.Value = 2 * dialog.CalcDefaultColumnWidth();     // two columns in one step
+            foreach (string grid in new[] { "gridMain", "gridLevelOuts" })
+                Assert.Equal(bar.Value, Data.Field<Control>(dialog, grid).Controls.OfType<DataGridView>().First().HorizontalScrollingOffset);
+            dialog.Close();
+            using (Timer discard = Tests.Online.Online.PressOnDialogs("No"))
+                main.TabbedMdiManager.Close(view.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
         static void Invoke(object owner, string method, params object[] args)
         {
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);

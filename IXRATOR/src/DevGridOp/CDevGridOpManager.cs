@@ -379,24 +379,25 @@ namespace IXRATOR.DevGridOp
 
             int nDefaultColumnWidth = DefaultColumnWidth;
             //移动距离大于一定数量才能触发滚动，iVersion2.2
-            int nColumn = m_HScrollBar.Value / nDefaultColumnWidth;
-            int nLeftCoord = nColumn * nDefaultColumnWidth;
+            // The column edge nearest the bar: half a column or more rounds up.
+            int nColumn = (m_HScrollBar.Value + nDefaultColumnWidth / 2) / nDefaultColumnWidth;
+            int nColumnCoord = nColumn * nDefaultColumnWidth;
 
             foreach (CDevGridOpBase item in m_List)
             {
                 if (item.IsTopBottomGrid == true || item.IsMainGrid == true)
                 {
-                    // Each grid moves at most one column width per event: it moves only once the
-                    // bar passes half a column beyond the grid's current offset.
-                    nLeftCoord = item.GridView.LeftCoord;
+                    // A grid moves only once the bar passes half a column beyond the grid's current
+                    // offset, and then straight to the column edge nearest the bar.
+                    int nLeftCoord = item.GridView.LeftCoord;
                     if (nLeftCoord != m_HScrollBar.Value)
                     {
                         //右移
                         if (m_HScrollBar.Value >= item.GridView.LeftCoord + nDefaultColumnWidth / 2)
-                            nLeftCoord += nDefaultColumnWidth;
+                            nLeftCoord = nColumnCoord;
                         //左移
                         else if (m_HScrollBar.Value < item.GridView.LeftCoord - nDefaultColumnWidth / 2)
-                            nLeftCoord -= nDefaultColumnWidth;
+                            nLeftCoord = nColumnCoord;
                     }
                     if (item.GridView.LeftCoord != nLeftCoord)
                     {
