@@ -205,6 +205,7 @@ namespace IXRATOR
         public void Add(ControlDesign diagram , string caption, bool runningMode, string filename)
         {
             FormDiagram oForm = new FormDiagram(this.FormMain);
+            oForm.Diagram = diagram;
             m_CurFormAddedArgs = new FormAddedArgs(oForm, runningMode, filename);
             oForm.Text = caption;
       

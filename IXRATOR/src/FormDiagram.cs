@@ -66,6 +66,14 @@ namespace IXRATOR
             {
                 return this.ControlDesignMain;
             }
+            set
+            {
+                // The design handed in takes the place of the form's own empty one.
+                this.ControlDesignMain.Dispose();
+                this.ControlDesignMain = value;
+                this.ControlDesignMain.Dock = DockStyle.Fill;
+                this.Controls.Add(this.ControlDesignMain);
+            }
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)

@@ -188,6 +188,24 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Activate(before);
         }
 
+        /// <summary>A design handed to the tab manager's Add shows in the new tab, with its level on it.</summary>
+        [Fact]
+        public void DesignHandedToTheTabManagerShowsInItsTab()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            ControlDesign design = new ControlDesign();
+            Assert.True(design.DesignView.AddModule(new CModule(EnumModuleType.Control_Level), new PointF(50, 50)));
+            main.TabbedMdiManager.Add(design, "[handed]", false, "");
+            XMdiTabPageDocument doc = main.TabbedMdiManager.Documents.Last();
+            Assert.Same(design, doc.diagram);
+            Assert.Same(doc, design.DesignView.Doc);
+            Assert.Single(doc.diagram.DesignView.FindModule(EnumModuleType.Control_Level));
+            using (Timer discard = Tests.Online.Online.PressOnDialogs("No"))
+                main.TabbedMdiManager.Close(doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
         /// <summary>
         /// The device has no pass-through modules: its links zone (what CDesignLoad reads without
         /// the virtual modules) joins the level straight to the mute that a pass-through pair feeds;
