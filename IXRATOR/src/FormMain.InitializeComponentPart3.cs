@@ -484,7 +484,7 @@ namespace IXRATOR
 			this.mCenter.Caption = "&Center in View";
 			this.mCenter.CategoryGuid = new System.Guid("ff78a6ab-3bf1-411c-bf49-c6cddee64404");
 			this.mCenter.Glyph = ((System.Drawing.Image)(IXRATOR.Properties.Resources.center));
-			this.mCenter.Id = MouseScrollSpeed;
+			this.mCenter.Id = 100;
 			this.mCenter.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
             new DevExpress.XtraBars.LinkPersistInfo(this.iCenterBoth),
             new DevExpress.XtraBars.LinkPersistInfo(this.iCenterHorizontal),
