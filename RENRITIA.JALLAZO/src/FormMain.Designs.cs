@@ -830,7 +830,6 @@ namespace RENRITIA.JALLAZO
                             m_TabbedMdiManager.Close(document);
                             break;
                         case CloseViewResult.Error:
-                            break;
                         case CloseViewResult.Cancel:
                             DontAskWhenCloseDesign = false;
                             return false;
