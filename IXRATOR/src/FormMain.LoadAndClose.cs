@@ -43,7 +43,7 @@ namespace IXRATOR
                 ControlDesign control = document.Control as ControlDesign;
                 result = AskCloseDesign(control.DesignView);
             }
-            if (result != CloseViewResult.Cancel)
+            if (result != CloseViewResult.Cancel && result != CloseViewResult.Error)
             {
                 // The tab to activate is chosen while the closing document is still in the
                 // collection, so its neighbour can be found by index.
@@ -58,8 +58,8 @@ namespace IXRATOR
                 ControlDesign control2 = document.Control as ControlDesign;
                 control2.DesignView.OnClosing();
             }
-            // Error and No both let the close go ahead; only Cancel keeps the tab open.
-            return result != CloseViewResult.Cancel;
+            // Cancel and a failed save (Error) keep the tab open; No lets the close go ahead.
+            return result != CloseViewResult.Cancel && result != CloseViewResult.Error;
         }
 
         private bool CloseAllDoc(bool bButThis = false)
@@ -108,12 +108,10 @@ namespace IXRATOR
                         case CloseViewResult.No:
                             m_TabbedMdiManager.Close(doc);
                             break;
-                        // A failed save leaves that document open and moves on to the next one;
-                        // the method still returns true.
+                        // A failed save or a Cancel stops the loop at once and leaves that
+                        // document open. Documents closed before it stay closed, and the caller
+                        // treats the whole close as cancelled.
                         case CloseViewResult.Error:
-                            break;
-                        // A Cancel stops the loop at once. Documents closed before it stay closed,
-                        // and the caller treats the whole close as cancelled.
                         case CloseViewResult.Cancel:
                             DontAskWhenCloseDesign = false;
                             return false;
@@ -171,9 +169,9 @@ namespace IXRATOR
         }
 
         /// <summary>
-        /// Maps the save prompt to a result. Unknown means the document was unchanged, or the user
-        /// chose Yes but the compile failed, so nothing was saved and the close still goes ahead.
-        /// UnChanged is returned only when there is no view.
+        /// Maps the save prompt to a result. Unknown means the document was unchanged. If the user
+        /// chose Yes but the compile failed, the result is Cancel, so the tab stays open with its
+        /// edits. UnChanged is returned only when there is no view.
         /// </summary>
         private CloseViewResult AskCloseDesign(ControlDesignView designView)
         {
@@ -199,6 +197,8 @@ namespace IXRATOR
                             CDesignCompile.CompileView(designView, false);
                             if (designView.CompileResult.State == CompileState.Success)
                                 retval = CDesignCompile.Save(designView) ? CloseViewResult.OK : CloseViewResult.Error;
+                            else
+                                retval = CloseViewResult.Cancel;
                         }
                         else
                         {
@@ -219,6 +219,8 @@ namespace IXRATOR
                             {
                                 retval = CDesignCompile.SaveAsDesignToFile(designView) ? CloseViewResult.OK : CloseViewResult.Error;
                             }
+                            else
+                                retval = CloseViewResult.Cancel;
                         }
                         else
                         {

@@ -353,6 +353,39 @@ namespace Tests.Galrelor
             main.TabbedMdiManager.Activate(before);
         }
 
+        /// <summary>
+        /// A changed design closed with Yes to saving stays open with its edits when its Save As is
+        /// cancelled (Close All, as on exit, then reports it kept) and when it fails to compile.
+        /// </summary>
+        [Fact]
+        public void ChangedDesignStaysOpenWhenItsSaveOnCloseFails()
+        {
+            FormMain main = Main();
+            XMdiTabPageDocument before = main.ActiveDesignView.Doc;
+            Invoke(main, "iNew_ItemClick", null, null);
+            ControlDesignView view = main.ActiveDesignView;
+            Assert.True(view.AddModule(new CModule(EnumModuleType.Control_Level), new PointF(50, 50)));
+            Func<bool>[] yesThenCancel = {
+                () => Tests.Online.Online.Press(Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible), "Yes"),
+                () => Tests.Online.Online.Press(Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == "Save")), "Cancel") };
+            Tests.Online.Online.RunModal(() => main.TabbedMdiManager.Close(view.Doc), 10000, yesThenCancel);
+            Assert.Contains(main.TabbedMdiManager.Documents, d => d.diagram.DesignView == view);
+            bool closedAll = true;
+            Tests.Online.Online.RunModal(() => closedAll = (bool)typeof(FormMain).GetMethod("CloseAllDoc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { false }), 10000, yesThenCancel);
+            Assert.False(closedAll);
+
+            view.FilePath = Path.Combine(Path.GetTempPath(), "galrelor-too-big.dmd");
+            for (int i = 0; CDesignCompile.CalcModulesCost(view).Sum(c => c.Mips) <= 100; i++)
+                Assert.True(view.AddModule(new CModule(EnumModuleType.Mixer_Matrix), new PointF(50 + 150 * i, 300)));
+            using (Timer yes = Tests.Online.Online.PressOnDialogs("Yes"))
+                main.TabbedMdiManager.Close(view.Doc);
+            Assert.Contains(main.TabbedMdiManager.Documents, d => d.diagram.DesignView == view);
+            Assert.True(view.IsDocumentChanged);
+            using (Timer discard = Tests.Online.Online.PressOnDialogs("No"))
+                main.TabbedMdiManager.Close(view.Doc);
+            main.TabbedMdiManager.Activate(before);
+        }
+
         static void Invoke(object owner, string method, params object[] args)
         {
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
