@@ -847,7 +847,7 @@ namespace IXRATOR
 			this.gridColumn9.OptionsFilter.AllowFilter = false;
 			this.gridColumn9.Visible = true;
 			this.gridColumn9.VisibleIndex = 0;
-			this.gridColumn9.Width = MouseScrollSpeed;
+			this.gridColumn9.Width = 100;
 			// 
 			// gridColumn11
 			// 
@@ -867,7 +867,7 @@ namespace IXRATOR
 			this.gridColumn11.OptionsFilter.AllowFilter = false;
 			this.gridColumn11.Visible = true;
 			this.gridColumn11.VisibleIndex = 1;
-			this.gridColumn11.Width = MouseScrollSpeed;
+			this.gridColumn11.Width = 100;
 			// 
 			// gridColumn10
 			// 
@@ -887,7 +887,7 @@ namespace IXRATOR
 			this.gridColumn10.OptionsFilter.AllowFilter = false;
 			this.gridColumn10.Visible = true;
 			this.gridColumn10.VisibleIndex = 2;
-			this.gridColumn10.Width = MouseScrollSpeed;
+			this.gridColumn10.Width = 100;
 			// 
 			// gridColumn2
 			// 
