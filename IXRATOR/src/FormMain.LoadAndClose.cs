@@ -170,8 +170,8 @@ namespace IXRATOR
 
         /// <summary>
         /// Maps the save prompt to a result. Unknown means the document was unchanged. If the user
-        /// chose Yes but the compile failed, the result is Cancel, so the tab stays open with its
-        /// edits. UnChanged is returned only when there is no view.
+        /// chose Yes but the compile failed, nothing is saved and the result is Error, so the tab
+        /// stays open with its edits. UnChanged is returned only when there is no view.
         /// </summary>
         private CloseViewResult AskCloseDesign(ControlDesignView designView)
         {
@@ -198,7 +198,7 @@ namespace IXRATOR
                             if (designView.CompileResult.State == CompileState.Success)
                                 retval = CDesignCompile.Save(designView) ? CloseViewResult.OK : CloseViewResult.Error;
                             else
-                                retval = CloseViewResult.Cancel;
+                                retval = CloseViewResult.Error;
                         }
                         else
                         {
@@ -220,7 +220,7 @@ namespace IXRATOR
                                 retval = CDesignCompile.SaveAsDesignToFile(designView) ? CloseViewResult.OK : CloseViewResult.Error;
                             }
                             else
-                                retval = CloseViewResult.Cancel;
+                                retval = CloseViewResult.Error;
                         }
                         else
                         {

@@ -895,8 +895,9 @@ namespace RENRITIA.JALLAZO
         }
 
         /// <summary>
-        /// Unknown means no changes. If the user says Yes but compiling fails, the result is Cancel,
-        /// so callers keep the tab open with its edits. A null view gives UnChanged.
+        /// Unknown means no changes. If the user says Yes but compiling fails, nothing is saved and
+        /// the result is Error, so callers keep the tab open with its edits. A null view gives
+        /// UnChanged.
         /// </summary>
         private CloseViewResult AskCloseDesign(ControlDesignView designView)
         {
@@ -923,7 +924,7 @@ namespace RENRITIA.JALLAZO
                                 if (designView.CompileResult.State == CompileState.Success)
                                     result = CDesignCompile.Instance.Save(designView) ? CloseViewResult.OK : CloseViewResult.Error;
                                 else
-                                    result = CloseViewResult.Cancel;
+                                    result = CloseViewResult.Error;
                             }
                             else
                             {
@@ -946,7 +947,7 @@ namespace RENRITIA.JALLAZO
                                 if (designView.CompileResult.State == CompileState.Success)
                                     result = CDesignCompile.Instance.SaveAsDesignToFile(designView) ? CloseViewResult.OK : CloseViewResult.Error;
                                 else
-                                    result = CloseViewResult.Cancel;
+                                    result = CloseViewResult.Error;
                             }
                             else
                             {

@@ -210,16 +210,16 @@ namespace Tests.Jallazo
         public void DesignStaysOpenWhenItsSaveAsIsCancelledOnClose()
         {
             ControlDesignView view = BuildDesign();
-            Tests.Online.Online.RunModal(() => form.TabbedMdiManager.Close(view.Doc), 10000, () =>
-                Tests.Online.Online.Press(Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == "Save")), "Cancel"));
+            Func<bool> cancelSaveAs = () =>
+                Tests.Online.Online.Press(Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == "Save")), "Cancel");
+            Tests.Online.Online.RunModal(() => form.TabbedMdiManager.Close(view.Doc), 10000, cancelSaveAs);
 
             Assert.Contains(form.TabbedMdiManager.Documents, d => d.diagram.DesignView == view);
             Assert.True(view.IsDocumentChanged);
 
             // Close All, as on exit, reports the kept tab, so the window stays open too.
             bool closedAll = true;
-            Tests.Online.Online.RunModal(() => closedAll = (bool)typeof(FormMain).GetMethod("CloseAllDoc", Any).Invoke(form, new object[] { false }), 10000, () =>
-                Tests.Online.Online.Press(Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Controls.OfType<Button>().Any(b => b.Text == "Save")), "Cancel"));
+            Tests.Online.Online.RunModal(() => closedAll = (bool)typeof(FormMain).GetMethod("CloseAllDoc", Any).Invoke(form, new object[] { false }), 10000, cancelSaveAs);
             Assert.False(closedAll);
             Assert.Contains(form.TabbedMdiManager.Documents, d => d.diagram.DesignView == view);
         }
